@@ -1,0 +1,25 @@
+using UnityEngine;
+using BRARIZO_ControllerPattern;
+using JALVOTIA.Core;
+using TaskPattern;
+using BRARIZO_GeneralTaskPattern;
+using JalvotiaHub;
+
+namespace Back2
+{
+    /// <summary>
+    /// Uses the remedial task runner for the two-back phases.
+    /// </summary>
+    public class Back2TaskController: JalvotiaRoutedController
+    {
+        protected override ITasksProvider CreateTasksProvider()
+        {
+            return new Back2TasksProvider();
+        }
+
+        protected override ITaskRunner CreateTaskRunner()
+        {
+            return new RemedialTaskRunner();
+        }
+    }
+}

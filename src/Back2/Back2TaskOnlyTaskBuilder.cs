@@ -1,0 +1,29 @@
+using UnityEngine;
+
+using BRARIZO_ControllerPattern;
+using BRARIZO_AssetManaging;
+using BRARIZO_GeneralTaskPattern;
+using JalvotiaHub;
+using TaskPattern;
+using JALVOTIA.Core;
+namespace Back2
+{
+    /// <summary>
+    /// Single-phase run on the default dataset.
+    /// </summary>
+    public class Back2TaskOnlyTaskBuilder: Back2AssessmentTaskBuilder
+    {
+
+
+		protected override GeneralTask UseTask()
+		{
+			return new Back2TaskOnlyTask();
+		}
+
+   
+        protected override Back2Dataset UseDataset(Back2DataSource dataSource)
+        {
+            return dataSource.DatasetWithKey("default");
+        }
+    }
+}

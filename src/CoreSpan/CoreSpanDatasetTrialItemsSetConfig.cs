@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using VisualCollection;
+
+
+namespace CoreSpan
+{
+    /// <summary>
+    /// Per-item display settings for a trial.
+    /// </summary>
+    public class CoreSpanDatasetTrialItemsSetConfig
+    {
+        public List<CoreSpanItemConfig> itemConfigs = new List<CoreSpanItemConfig>();
+    }
+}

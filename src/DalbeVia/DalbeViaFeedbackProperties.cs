@@ -1,0 +1,20 @@
+using BDFL.AWindEffects;
+using BDFL.EffectKit;
+using UnityEngine;
+using UnityEngine.UI;
+using JALVOTIA;
+using JalvotiaHub;
+using TaskPattern;
+
+namespace DalbeVia
+{
+    public class DalbeViaFeedbackProperties : ITaskTrialFeedbackProperties
+    {
+        /// <summary>
+        /// Timeout feedback is tracked separately from correctness.
+        /// </summary>
+        public bool isCorrect = false;
+        public bool isTimeout = false; 
+        public DalbeViaTimingConfig timingConfig;
+    }
+}

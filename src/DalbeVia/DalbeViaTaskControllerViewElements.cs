@@ -1,0 +1,19 @@
+using UnityEngine;
+using JALVOTIA;
+using JALVOTIA.Core;
+using System.Collections.Generic;
+
+namespace DalbeVia
+{
+    /// <summary>
+    /// Holds the scene references that the flanker builders cast to.
+    /// </summary>
+    public class DalbeViaTaskControllerViewElements : CoreTaskControllerViewElements
+    {
+        public Transform container;
+
+        public List<DalbeViaStimulusSet> stimulusSets;
+        public DatasetSourceAssetSet datasetSourceAssetSet;
+
+    }
+}

@@ -1,0 +1,16 @@
+using TaskPattern;
+using TMPro;
+using UnityEngine;
+using MURI;
+
+namespace DalbeVia
+{
+    /// <summary>
+    /// Adds only typed accessors for its elements and config.
+    /// </summary>
+    public class DalbeViaTaskView : SolvirelTaskView
+    {
+        private DalbeViaTaskViewElements _elements => Elements as DalbeViaTaskViewElements;
+        private DalbeViaTaskViewConfig _config => Config as DalbeViaTaskViewConfig;
+    }
+}

@@ -1,0 +1,12 @@
+using TaskPattern;
+using MURI;
+using UnityEngine;
+
+namespace DalbeVia {
+	/// <summary>
+	/// View settings for this task; progress display is off unless set.
+	/// </summary>
+	public class DalbeViaTaskViewConfig : ITaskViewConfig {
+		public bool includeProgess = false;
+	}
+}

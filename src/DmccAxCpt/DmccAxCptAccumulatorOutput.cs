@@ -1,0 +1,22 @@
+using EFMat;
+using UnityEngine;
+
+
+namespace DmccAxCpt {
+    /// <summary>
+    /// Trial counts per run; only the four totals are filled by the accumulator.
+    /// </summary>
+    public class DmccAxCptAccumulatorOutput : EFMatAccumulatorOutput
+    {
+        public int totalCorrect;
+        public int totalIncorrect;
+        public int totalNoResponse;
+        public int totalTrials;
+        public double minValueLog;
+        public double maxValueLog;
+        public double valueRange;
+        
+        public double averageAbsoluteError;
+        public double averageDifference;
+    }
+}

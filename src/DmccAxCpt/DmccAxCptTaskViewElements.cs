@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using TaskPattern;
+using JALVOTIA.Core;
+namespace DmccAxCpt
+{
+    /// <summary>
+    /// Scene references for the task container.
+    /// </summary>
+    public class DmccAxCptTaskViewElements: CoreTaskViewElements
+    {
+        public Transform container;
+    }
+}

@@ -1,0 +1,14 @@
+using TaskPattern;
+
+namespace DmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Per-trial outcome that is handed to the feedback display.
+    /// </summary>
+    public class DmccCuedTaskSwitchingFeedbackProperties : ITaskTrialFeedbackProperties
+    {
+        public bool isCorrect;
+        public bool isTimeout;
+        public DmccCuedTaskSwitchingTimingConfig timingConfig;
+    }
+}

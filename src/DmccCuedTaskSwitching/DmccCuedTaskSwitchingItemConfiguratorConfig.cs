@@ -1,0 +1,14 @@
+using TaskPattern;
+
+namespace DmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Holds the dataset and stimulus set for one task run.
+    /// </summary>
+    public class DmccCuedTaskSwitchingItemConfiguratorConfig : ITaskItemConfiguratorConfig
+    {
+        public DmccCuedTaskSwitchingDataset dataset;
+        public DmccCuedTaskSwitchingStimulusSet stimulusSet;
+
+    }
+}

@@ -1,0 +1,11 @@
+using TaskPattern;
+using UnityEngine;
+
+namespace DmccSternberg
+{
+	public class DmccSternbergItemConfiguratorConfig : ITaskItemConfiguratorConfig
+	{
+		public DmccSternbergDataset							dataset;
+		public DmccSternbergStimulusSet						stimulusSet;
+	}
+}

@@ -1,0 +1,13 @@
+using TaskPattern;
+using JALVOTIA.Core;
+
+namespace DmccSternberg
+{
+	public class DmccSternbergResponseViewConfig : ITaskViewConfig
+	{
+		public DmccSternbergItemConfig									itemConfig;
+		public DmccSternbergTimingConfig 								timingConfig;
+		public DmccSternbergTaskConfig									taskConfig;
+		public NewGeneralTaskResponseKeyboardInputConfig 						keyboardInputConfig;
+	}
+}

@@ -1,0 +1,28 @@
+using CoreTP;
+using TaskPattern;
+using JALVOTIA.Core;
+using BraviRa.Data;
+
+
+namespace DmccStroop {
+	/// <summary>
+	/// Same flow as practice, with its own task type, dataset and tutorial key.
+	/// </summary>
+	public class DmccStroopRemedialTaskBuilder : DmccStroopPracticeTaskBuilder {
+		
+		protected override GeneralTask UseTask() {
+			return new DmccStroopRemedialTask();
+		}
+		protected override DmccStroopDataset UseDataset(DmccStroopDataSource dataSource) {
+			return dataSource.DatasetWithKey("remedial");
+		}
+
+		protected override ICoreTaskTros UseCoreTaskTros() {
+			return new MURI.MuriTutorialTros();
+		}
+
+		protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() {
+			return new MURI.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"remedial"}};
+		}
+	}
+}

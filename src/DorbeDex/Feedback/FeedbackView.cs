@@ -1,0 +1,11 @@
+using ActivityUx;
+using UnityEngine.UI;
+
+namespace DorbeDex.Feedback {
+
+    /// <summary>
+    /// Plain presentation with no added behaviour.
+    /// </summary>
+    public class FeedbackView : ActivityPresentation {
+    }
+}

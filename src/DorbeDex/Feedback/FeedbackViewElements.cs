@@ -1,0 +1,11 @@
+using ActivityUx;
+
+namespace DorbeDex.Feedback {
+
+    /// <summary>
+    /// No extra elements.
+    /// </summary>
+    public class FeedbackViewElements : ActivityPresentationElements
+    {
+    }
+}

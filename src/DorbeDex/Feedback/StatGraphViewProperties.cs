@@ -1,0 +1,12 @@
+using ActivityUx;
+
+namespace DorbeDex.Feedback
+{
+    /// <summary>
+    /// Has no fields.
+    /// </summary>
+    public class StatGraphViewProperties : IActivityPresentationProperties
+    {
+        
+    }
+}

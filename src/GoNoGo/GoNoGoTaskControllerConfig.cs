@@ -1,0 +1,28 @@
+using UnityEngine;
+using TaskPattern;
+
+using Newtonsoft.Json;
+
+
+using System.Security.Cryptography;
+
+using NewJalvotia.Constants;
+using BGC.Scripting;
+using BGC.MUIR.DataCollectors;
+
+
+namespace GoNoGo
+{
+	/// <summary>
+	/// Plain holder of the view elements and task config that BuildTasks hands to the task list
+	/// builder.
+	/// </summary>
+	public class GoNoGoTaskControllerConfig : TaskPattern.ITaskControllerConfig
+	{
+		public ITaskViewElements viewElements;
+
+		public GoNoGoTaskConfig taskConfig;
+
+
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// MonoBehaviour with empty Start and Update methods; it has no behaviour.
+/// </summary>
+public class IGeneralTrialTiming: MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

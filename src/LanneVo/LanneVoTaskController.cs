@@ -1,0 +1,16 @@
+using UnityEngine;
+using MURI;
+using JALVOTIA.Core;
+using MuriHub;
+
+namespace LanneVo
+{
+    public class LanneVoTaskController : MuriRoutedController
+    {
+        protected override ITasksProvider CreateTasksProvider() { return new LanneVoTasksProvider(); }
+        /// <summary>
+        /// Uses the remedial runner, although the provider shown here never builds a remedial task.
+        /// </summary>
+        protected override ITaskRunner CreateTaskRunner() { return new RemedialTaskRunner(); }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+using JALVOTIA.Core;
+using MURI;
+
+namespace LanneVo
+{
+    /// <summary>
+    /// Scene references for the task. stimulusSets needs at least one entry, and
+    /// datasetSourceAssetSet supplies the trial JSON.
+    /// </summary>
+    public class LanneVoTaskControllerViewElements : CoreTaskControllerViewElements
+    {
+        public Transform container;
+        public List<LanneVoStimulusSet> stimulusSets;
+        public DatasetSourceAssetSet datasetSourceAssetSet;
+    }
+}

@@ -1,0 +1,18 @@
+using TaskPattern;
+using CoreTP;
+using JALVOTIA.Core;
+using MURI;
+
+namespace LanneVo
+{
+    /// <summary>
+    /// A single run of the "default" items with no instructions. The null Tros turns them off.
+    /// </summary>
+    public class LanneVoTaskOnlyTaskBuilder : LanneVoAssessmentTaskBuilder
+    {
+        protected override GeneralTask UseTask() { return new LanneVoTaskOnlyTask(); }
+        protected override LanneVoDataset UseDataset(LanneVoDataSource dataSource) { return dataSource.DatasetWithKey("default"); }
+        protected override ICoreTaskTros UseCoreTaskTros() { return null; }
+        protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() { return null; }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using MURI;
+using JALVOTIA.Core;
+using UnityEngine;
+
+namespace MuriMulti {
+    /// <summary>
+    /// Scene references: stimulusSets needs at least one entry, and the asset set provides the
+    /// trial JSON.
+    /// </summary>
+    public class MuriMultiTaskControllerViewElements : CoreTaskControllerViewElements
+    {
+     
+        public Transform container;
+        public List<MuriMultiStimulusSet> stimulusSets;
+        public DatasetSourceAssetSet datasetSourceAssetSet;
+
+
+    }
+
+}

@@ -1,0 +1,10 @@
+using TaskPattern;
+
+namespace NewDmccCuedTaskSwitching
+{
+  public class DmccCuedTaskSwitchingItemConfiguratorConfig : ITaskItemConfiguratorConfig
+  {
+    public DmccCuedTaskSwitchingDataset dataset;
+    public DmccCuedTaskSwitchingStimulusSet stimulusSet;
+  }
+}

@@ -1,0 +1,31 @@
+using Algorithms;
+using BGC.Hardware.BackButton;
+using BGC.MonoBase;
+using CoreTP;
+using Logging;
+using Newtonsoft.Json;
+using NewMuri;
+using NewMuri.Core;
+using NewMuriHub;
+using UnityEngine;
+using Object = UnityEngine.Object;
+ 
+namespace NewDmccCuedTaskSwitching
+{
+  /// <summary>
+  /// Routed controller that pairs this task's provider with a runner able to handle remedial
+  /// rounds.
+  /// </summary>
+  public class DmccCuedTaskSwitchingTaskController : MuriRoutedController
+  {
+    protected override ITasksProvider CreateTasksProvider()
+    {
+      return new DmccCuedTaskSwitchingTasksProvider();
+    }
+ 
+    protected override ITaskRunner CreateTaskRunner()
+    {
+      return new RemedialTaskRunner();
+    }
+  }
+}

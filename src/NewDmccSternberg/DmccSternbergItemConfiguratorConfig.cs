@@ -1,0 +1,10 @@
+using TaskPattern;
+
+namespace NewDmccSternberg
+{
+    public class DmccSternbergItemConfiguratorConfig : ITaskItemConfiguratorConfig
+    {
+        public DmccSternbergDataset dataset;
+        public DmccSternbergStimulusSet stimulusSet;
+    }
+}

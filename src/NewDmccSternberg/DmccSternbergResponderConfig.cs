@@ -1,0 +1,7 @@
+using TaskPattern;
+
+namespace NewDmccSternberg {
+	public class DmccSternbergResponderConfig : GeneralTaskResponderConfig {
+		public DmccSternbergTimingConfig timingConfig;
+	}
+}

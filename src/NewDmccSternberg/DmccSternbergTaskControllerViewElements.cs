@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using UnityEngine;
+using NewMuri;
+
+namespace NewDmccSternberg
+{
+    /// <summary>
+    /// Scene references for the controller; datasetSourceAssetSet is where the trial JSON text is
+    /// read from.
+    /// </summary>
+    public class DmccSternbergTaskControllerViewElements : CoreTaskControllerViewElements
+    {
+        public Transform container;
+        public List<DmccSternbergStimulusSet> stimulusSets;
+        public DatasetSourceAssetSet datasetSourceAssetSet;
+    }
+}

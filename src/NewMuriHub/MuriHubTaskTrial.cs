@@ -1,0 +1,11 @@
+using TaskPattern;
+
+namespace NewMuriHub
+{
+    /// <summary>
+    /// The hub's trial type.
+    /// </summary>
+    public class MuriHubTaskTrial: GeneralTaskTrial
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using TaskPattern;
+
+namespace SOM.Progression.Dummy
+{
+    /// <summary>
+    /// Configuration for SOM progression.
+    /// </summary>
+    public class SOMProgressionDummyTaskConfig : ITaskConfig
+    {
+    }
+}

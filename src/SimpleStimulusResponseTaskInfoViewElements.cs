@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SimpleStimulusResponseTaskInfoViewElements : MonoBehaviour
+{
+    public AssessmentTimer taskTimer;
+}

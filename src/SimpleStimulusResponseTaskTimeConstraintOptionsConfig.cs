@@ -1,0 +1,4 @@
+public class SimpleStimulusResponseTaskTimeConstraintOptionsConfig
+{
+    public AssessmentTimer assessmentTimer;
+}

@@ -1,0 +1,47 @@
+using GoNoGoGamified;
+using GoNoGo;
+using TaskPattern;
+using Stimuli;
+
+using UnityEngine;
+using Assets.Scripts.Main.Task.BatteryScenes;
+
+#nullable enable
+
+namespace Stimuli
+{
+    /// <summary>
+    /// Gamified variant of the GoNoGo task: swaps in the gamified controller and hands the run to
+    /// GameSceneManager.
+    /// </summary>
+    public class GoNoGoGamifiedBootstrapper : GoNoGoTaskBootstrapper
+    {
+        protected override ITaskController CreateController()
+        {        
+            // The controller gets the bootstrapper's view elements and a newly built task config.
+            return new GoNoGoGamifiedTaskController()
+                .Configure(new GoNoGoTaskControllerConfig()
+                {
+                    viewElements = this.viewsConfig,
+                    taskConfig = CreateTaskConfig()
+                });
+        }
+
+        protected override void StartController()
+        {
+            // The double cast through object compiles whatever the declared type of stageInfo is,
+            // but at run time the stage info must implement IGamifiedTaskStageInfo or an
+            // InvalidCastException is thrown. FinishTask and the mode panel's quit handler are
+            // passed as callbacks.
+            GameSceneManager.BeginTask((IGamifiedTaskStageInfo)(object)stageInfo, taskConfig, controller, FinishTask, modePanel.OnConfirmedQuit);
+        }
+
+        /// <summary>
+        /// Abort goes through GameSceneManager, which receives the finish callback.
+        /// </summary>
+        public override void AbortTask(System.Action finishCallback)
+        {
+            GameSceneManager.AbortTask(finishCallback);
+        }
+    }
+}

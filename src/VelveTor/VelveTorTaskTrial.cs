@@ -1,0 +1,14 @@
+using TaskPattern;
+using MURI;
+using JALVOTIA.Core;
+
+namespace VelveTor
+{
+    /// <summary>
+    /// Carries the keyboard config, which NextTrial sets on every trial.
+    /// </summary>
+    public class VelveTorTaskTrial : SquaredTaskTrial
+    {
+        public NewGeneralTaskResponseKeyboardInputConfig keyboardInputConfig;
+    }
+}

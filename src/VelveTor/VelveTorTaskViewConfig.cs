@@ -1,0 +1,12 @@
+using TaskPattern;
+
+namespace VelveTor
+{
+    public class VelveTorTaskViewConfig : ITaskViewConfig
+    {
+        /// <summary>
+        /// Progress display is off unless a builder turns it on.
+        /// </summary>
+        public bool includeProgess = false;
+    }
+}

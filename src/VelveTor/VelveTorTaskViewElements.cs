@@ -1,0 +1,12 @@
+using TaskPattern;
+using MURI;
+
+namespace VelveTor
+{
+    /// <summary>
+    /// Keeps the task's view-element type separate while adding no fields.
+    /// </summary>
+    public class VelveTorTaskViewElements : SquaredTaskViewElements
+    {
+    }
+}

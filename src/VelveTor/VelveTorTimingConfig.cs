@@ -1,0 +1,13 @@
+using TaskPattern;
+using MURI;
+
+namespace VelveTor
+{
+    public class VelveTorTimingConfig : GeneralTaskTimingConfig
+    {
+        /// <summary>
+        /// The inter-trial interval length, added to the general timing settings.
+        /// </summary>
+        public float itiDuration;
+    }
+}
