@@ -50,10 +50,11 @@ public class RandomWithoutReplacementItemSelector : ItemSelectorBase
         if (currentSequence == null || currentSequence.Count == 0)
         {
             var generator = new ConstrainedElementTypeSequenceGenerator(uniqueItemCounts.ToArray(), Constraints);
-            currentSequence = new Queue<int>(generator.GenerateFullList());
+            var fullList = generator.GenerateFullList();
 
-            if (currentSequence == null)
+            if (fullList == null)
                 throw new InvalidOperationException("Failed to generate a valid sequence. Check that your constraints are possible.");
+            currentSequence = new Queue<int>(fullList);
         }
 
         return currentSequence.Dequeue();

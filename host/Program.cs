@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    /// <summary>
+    /// The start: what Unity does before the app's code runs. Sets the data and resources folders,
+    /// hands the scene registry to the engine stand-in, loads the first scene and runs the player
+    /// loop with the scripted input.
+    /// usage: Host [--data DIR] [--scene NAME] [INPUT_FILE]
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string repo = RepoRoot();
+            string data = Path.Combine(repo, "out", "data");
+            string scene = SceneRegistry.FirstScene;
+            string inputFile = null;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--data": data = Path.GetFullPath(args[++i]); break;
+                    case "--scene": scene = args[++i]; break;
+                    default: inputFile = args[i]; break;
+                }
+            }
+
+            Setup(repo, data);
+            string[] missing = SceneRegistry.MissingTypes(scene).ToArray();
+            if (missing.Length > 0)
+            {
+                Console.WriteLine($"Scene {scene} cannot be built yet: {string.Join(", ", missing)} not in the build. " +
+                    $"Start another scene with --scene NAME (registered: {string.Join(", ", SceneRegistry.Scenes.Keys)}).");
+                return 2;
+            }
+
+            SceneManager.LoadScene(scene);
+            InputScript script = inputFile == null ? new InputScript() : InputScript.Parse(File.ReadAllLines(inputFile));
+            script.Run(Console.Out);
+            Console.WriteLine($"Done at {Time.unscaledTime:0.00}s simulated. Data and logs: {data}");
+            return 0;
+        }
+
+        /// <summary>Sets the folders and the scene registry, as Unity's player would at start.</summary>
+        public static void Setup(string repo, string data)
+        {
+            Directory.CreateDirectory(data);
+            EngineLoop.Reset();
+            Application.SetDataPaths(data);
+            Resources.RootFolder = Path.Combine(repo, "src", "Resources");
+            SceneRegistry.AssetsFolder = Path.Combine(repo, "src", "Assets");
+            SceneRegistry.Install();
+        }
+
+        /// <summary>The checkout: the first folder upwards holding src/Assembly-CSharp.csproj.</summary>
+        public static string RepoRoot()
+        {
+            for (string dir = AppContext.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+            {
+                if (File.Exists(Path.Combine(dir, "src", "Assembly-CSharp.csproj")))
+                {
+                    return dir;
+                }
+            }
+            return Directory.GetCurrentDirectory();
+        }
+    }
+}
