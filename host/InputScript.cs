@@ -94,9 +94,14 @@ namespace Host
 
         static IEnumerable<GameObject> AllObjects()
         {
+            var scenes = new List<Scene> { SceneManager.GetDontDestroyOnLoadScene() };
             for (int i = 0; i < SceneManager.sceneCount; i++)
             {
-                foreach (GameObject root in SceneManager.GetSceneAt(i).GetRootGameObjects())
+                scenes.Add(SceneManager.GetSceneAt(i));
+            }
+            foreach (Scene scene in scenes)
+            {
+                foreach (GameObject root in scene.GetRootGameObjects())
                 {
                     foreach (GameObject go in Walk(root))
                     {

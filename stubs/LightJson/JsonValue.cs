@@ -106,8 +106,6 @@ namespace LightJson
         public string AsString => type switch
         {
             JsonValueType.String => (string)reference,
-            JsonValueType.Boolean => number == 1 ? "true" : "false",
-            JsonValueType.Number => number.ToString("R", CultureInfo.InvariantCulture),
             _ => null,
         };
 

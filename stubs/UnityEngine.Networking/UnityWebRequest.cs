@@ -180,9 +180,24 @@ namespace UnityEngine.Networking
 
         private volatile bool _aborted;
 
+        /// <summary>
+        /// Once a frame while transfers are pending, waits up to the frame's length in real time for one of them, so
+        /// simulated time does not run ahead of the network (as frames take real time in Unity).
+        /// </summary>
+        private static void PaceFrame()
+        {
+            if (s_PacedFrame == Time.frameCount) return;
+            s_PacedFrame = Time.frameCount;
+            Task[] running = s_Pending.Where(r => r._task != null && !r._task.IsCompleted).Select(r => (Task)r._task).ToArray();
+            if (running.Length > 0) Task.WaitAny(running, TimeSpan.FromSeconds(Math.Max(0.001f, Time.unscaledDeltaTime)));
+        }
+
+        private static int s_PacedFrame = -1;
+
         /// <summary>Runs on the player loop: once the transfer has ended, publishes its outcome and completes the operation.</summary>
         private void Poll()
         {
+            PaceFrame();
             if (_task == null || !_task.IsCompleted) return;
             EngineLoop.OnUpdate -= Poll;
             s_Pending.Remove(this);

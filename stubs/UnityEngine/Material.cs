@@ -24,6 +24,9 @@ namespace UnityEngine
         private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
         private readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
 
+        /// <summary>For the stand-in's asset loader: a material of the "Standard" shader.</summary>
+        internal Material() : this(Shader.Find("Standard")) { }
+
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 
         /// <summary>A copy of the source material's shader and property values.</summary>
