@@ -11,8 +11,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 
         /// <summary>Viewport rect as fractions of the screen (0..1).</summary>
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);

@@ -13,7 +13,6 @@ namespace UnityEngine
         public float scaleFactor { get; set; } = 1f;
 
         public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
     }
 
     /// <summary>Alpha and input settings shared by a UI subtree; the UI stand-ins read interactable and blocksRaycasts.</summary>

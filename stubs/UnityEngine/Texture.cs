@@ -158,11 +158,6 @@ namespace UnityEngine
 
         public float pixelsPerUnit { get; private set; }
 
-        /// <summary>Extent in world units around the pivot.</summary>
-        public Bounds bounds => new Bounds(
-            new Vector3((rect.width / 2f - pivot.x) / pixelsPerUnit, (rect.height / 2f - pivot.y) / pixelsPerUnit, 0f),
-            new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0.2f));
-
         /// <summary>A sprite of the texture's rect; the pivot is given as a fraction of the rect (0..1).</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {

@@ -306,6 +306,7 @@ namespace Core.DownloadManager
 
                 // Prepare for download (either resume or fresh)
                 bool needsResume = canResume && localFileSize > 0;
+                if (!needsResume) File.WriteAllText(metadataFilePath, JsonUtility.ToJson(CacheMetadata.FromHeaders(url, remoteHeaders)));
 
                 // PERIODIC PROGRESS UPDATE BLOCK
                 UnityWebRequest request = UnityWebRequest.Get(url);
