@@ -14,4 +14,6 @@ public class BoolDisplayAttribute : FieldDisplayAttribute
         initial = defaultValue;
         this.tooltip = tooltip;
     }
+
+    public override object DefaultValue => initial;
 }

@@ -17,4 +17,9 @@ public abstract class FieldDisplayAttribute : Attribute
         this.fieldName = fieldName;
         this.displayTitle = displayTitle;
     }
+
+    /// <summary>
+    /// The value a property bound to this field starts with; null when the display gives none.
+    /// </summary>
+    public virtual object DefaultValue => null;
 }

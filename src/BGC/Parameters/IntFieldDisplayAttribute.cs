@@ -24,4 +24,6 @@ public class IntFieldDisplayAttribute : FieldDisplayAttribute
         maximum = maxValue;
         postfix = suffixText;
     }
+
+    public override object DefaultValue => initial;
 }

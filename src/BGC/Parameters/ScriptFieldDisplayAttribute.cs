@@ -12,4 +12,6 @@ public class ScriptFieldDisplayAttribute : FieldDisplayAttribute
     {
         initial = defaultScript;
     }
+
+    public override object DefaultValue => initial;
 }

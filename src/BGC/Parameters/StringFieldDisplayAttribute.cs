@@ -12,4 +12,6 @@ public class StringFieldDisplayAttribute : FieldDisplayAttribute
     {
         initial = defaultValue;
     }
+
+    public override object DefaultValue => initial;
 }

@@ -1,0 +1,21 @@
+using System;
+using BGC.Parameters;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// Base of the stages that open a task scene through its battery stage entry point. Each
+    /// subclass gives StageLabel its default with a class-level StringFieldDisplay("StageLabel").
+    /// </summary>
+    public abstract class GeneralBatteryStageInfo : BatteryStageInfo
+    {
+        [DisplayInputField("StageLabel")]
+        public string StageLabel { get; set; }
+
+        /// <summary>
+        /// The id the runner puts into the stage's service context as "taskId"; Guid.Empty puts
+        /// none.
+        /// </summary>
+        public virtual Guid TaskId => Guid.Empty;
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marks a practice task that may be cut short.
+    /// </summary>
+    public interface IAbortablePracticeTask
+    {
+    }
+}

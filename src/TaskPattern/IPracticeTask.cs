@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marks a task as a practice round.
+    /// </summary>
+    public interface IPracticeTask
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for a task's configuration object, read by the task through <c>Config</c>.
+    /// </summary>
+    public interface ITaskConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the configuration handed to <see cref="ITaskController.Configure"/>.
+    /// </summary>
+    public interface ITaskControllerConfig
+    {
+    }
+}

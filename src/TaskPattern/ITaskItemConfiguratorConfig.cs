@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the configuration given to <see cref="ITaskItemConfigurator.Configure"/>.
+    /// </summary>
+    public interface ITaskItemConfiguratorConfig
+    {
+    }
+}

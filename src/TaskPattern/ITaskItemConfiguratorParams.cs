@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the per-trial parameters an item configurator is updated with.
+    /// </summary>
+    public interface ITaskItemConfiguratorParams
+    {
+    }
+}

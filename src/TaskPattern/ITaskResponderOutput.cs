@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for what a responder reports when it finishes (response or timeout).
+    /// </summary>
+    public interface ITaskResponderOutput
+    {
+    }
+}

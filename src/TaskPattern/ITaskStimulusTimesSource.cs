@@ -1,0 +1,10 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// A stimulus view that records when its stimulus was presented.
+    /// </summary>
+    public interface ITaskStimulusTimesSource
+    {
+        double GetPresentationTime();
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for a task's timing settings.
+    /// </summary>
+    public interface ITaskTimingConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the per-trial configuration given to <see cref="ITaskTrial.Configure"/>.
+    /// </summary>
+    public interface ITaskTrialConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the configuration a view presents from.
+    /// </summary>
+    public interface ITaskViewConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaskPattern
+{
+    /// <summary>
+    /// Marker for the scene elements a view draws into.
+    /// </summary>
+    public interface ITaskViewElements
+    {
+    }
+}
