@@ -60,11 +60,16 @@ namespace Host
         /// <summary>The checkout: the first folder upwards holding src/Assembly-CSharp.csproj.</summary>
         public static string RepoRoot()
         {
-            for (string dir = AppContext.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+            string built = typeof(Program).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+                .Cast<System.Reflection.AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == "RepoRoot")?.Value;
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory(), built ?? "." })
             {
-                if (File.Exists(Path.Combine(dir, "src", "Assembly-CSharp.csproj")))
+                for (string dir = Path.GetFullPath(start); dir != null; dir = Path.GetDirectoryName(dir))
                 {
-                    return dir;
+                    if (File.Exists(Path.Combine(dir, "src", "Assembly-CSharp.csproj")))
+                    {
+                        return dir;
+                    }
                 }
             }
             return Directory.GetCurrentDirectory();

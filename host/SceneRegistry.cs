@@ -19,10 +19,24 @@ namespace Host
         /// <summary>The app's first scene: the persistent one holding MenuManager.</summary>
         public const string FirstScene = "Main";
 
-        /// <summary>Scene name → root component type names (one line a scene).</summary>
+        /// <summary>
+        /// Scene name → root component type names (one line a scene). An entry "path=Type" gives the
+        /// concrete type a scene file puts in a serialized field, by its path from the root component
+        /// (ControllerViewElements.TaskElements), where the field is declared with a base type.
+        /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
         {
             [FirstScene] = new[] { "MenuManager" },
+            ["NewMuriHubTaskScene"] = new[] { "NewMuriHub.NewMuriHubTaskModePanel",
+                "ControllerViewElements=NewMuriHub.MuriHubTaskControllerViewElements",
+                "ControllerViewElements.TaskElements=NewMuriHub.MuriHubTaskViewElements",
+                "ControllerViewElements.TaskElements.StimulusViewElements=NewMuriHub.MuriHubStimulusViewElements",
+                "ControllerViewElements.TaskElements.ResponseViewElements=NewMuriHub.MuriHubResponseViewElements" },
+            ["NewDmccSternbergTaskScene"] = new[] { "NewDmccSternberg.NewDmccSternbergTaskModePanel",
+                "ControllerViewElements=NewDmccSternberg.DmccSternbergTaskControllerViewElements",
+                "ControllerViewElements.TaskElements.StimulusViewElements=NewDmccSternberg.DmccSternbergStimulusItemViewElements",
+                "ControllerViewElements.TaskElements.ResponseViewElements=NewDmccSternberg.DmccSternbergResponseViewElements",
+                "ControllerViewElements.TrosViewElements.<DefaultTapElement>k__BackingField=UnityEngine.UI.Button" },
         };
 
         /// <summary>Folder of the data files that fill ScriptableObject and TextAsset fields.</summary>
@@ -36,17 +50,22 @@ namespace Host
 
         /// <summary>The component types of a scene that are not in the build, by name.</summary>
         public static IEnumerable<string> MissingTypes(string sceneName) =>
-            Scenes.TryGetValue(sceneName, out string[] types) ? types.Where(t => FindType(t) == null) : new[] { sceneName };
+            Scenes.TryGetValue(sceneName, out string[] types) ? types.Select(t => t.Split('=').Last()).Where(t => FindType(t) == null) : new[] { sceneName };
+
+        record Context(string Scene, Dictionary<string, Type> FieldTypes);
 
         /// <summary>Creates the scene's root objects with their components.</summary>
         public static void Build(string sceneName)
         {
-            foreach (string typeName in Scenes[sceneName])
+            var fieldTypes = Scenes[sceneName].Where(e => e.Contains('='))
+                .ToDictionary(e => e.Split('=')[0], e => FindType(e.Split('=')[1]) ?? throw new InvalidOperationException(
+                    $"Scene {sceneName}: type {e.Split('=')[1]} is not in the build"));
+            foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
             {
                 Type type = FindType(typeName) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
-                Fill(root.AddComponent(type), root.transform, sceneName, 0);
+                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes), "");
             }
         }
 
@@ -64,9 +83,9 @@ namespace Host
         }
 
         /// <summary>Fills the serialized fields of target with new objects, children of parent.</summary>
-        static void Fill(object target, Transform parent, string sceneName, int depth)
+        static void Fill(object target, Transform parent, Context context, string path)
         {
-            if (target == null || depth > 6)
+            if (target == null || path.Count(c => c == '.') > 6)
             {
                 return;
             }
@@ -78,7 +97,9 @@ namespace Host
                     {
                         continue;
                     }
-                    object value = Create(field.FieldType, field.Name, parent, sceneName, depth);
+                    string fieldPath = path.Length == 0 ? field.Name : path + "." + field.Name;
+                    Type fieldType = context.FieldTypes.TryGetValue(fieldPath, out Type concrete) ? concrete : field.FieldType;
+                    object value = Create(fieldType, field.Name, parent, context, fieldPath);
                     if (value != null)
                     {
                         field.SetValue(target, value);
@@ -93,20 +114,26 @@ namespace Host
 
         static bool IsEmpty(object value) => value == null || (value is UnityEngine.Object o && o == null);
 
-        static object Create(Type type, string name, Transform parent, string sceneName, int depth)
+        static object Create(Type type, string name, Transform parent, Context context, string path)
         {
+            string sceneName = context.Scene;
             if (type == typeof(GameObject))
             {
                 GameObject go = new GameObject(name);
                 go.transform.SetParent(parent, false);
                 return go;
             }
+            if (typeof(Component).IsAssignableFrom(type) && type.IsAbstract)
+            {
+                // A scene file holds a concrete component where the field names an abstract one.
+                type = type.Assembly.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.FullName).FirstOrDefault() ?? type;
+            }
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
                 GameObject go = new GameObject(name);
                 go.transform.SetParent(parent, false);
                 Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-                Fill(component, go.transform, sceneName, depth + 1);
+                Fill(component, go.transform, context, path);
                 return component;
             }
             if (type == typeof(TextAsset))
@@ -124,19 +151,25 @@ namespace Host
                 }
                 return asset;
             }
-            if (type.IsArray)
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && typeof(IList).IsAssignableFrom(type) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
             {
-                return Array.CreateInstance(type.GetElementType(), 0);
-            }
-            if (typeof(IList).IsAssignableFrom(type) && type.IsGenericType && type.GetConstructor(Type.EmptyTypes) != null)
-            {
-                return Activator.CreateInstance(type);
+                // A list of assets is read from a JSON array, one element an asset.
+                string file = typeof(ScriptableObject).IsAssignableFrom(element) ? DataFile(sceneName, name, ".json") : null;
+                var items = file == null ? new List<object>() : Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(file))
+                    .Select(item => (object)item.ToObject(element, Newtonsoft.Json.JsonSerializer.Create(AssetSettings))).ToList();
+                IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (IList)Activator.CreateInstance(type);
+                for (int i = 0; i < items.Count; i++)
+                {
+                    if (type.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                }
+                return list;
             }
             if (type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute)) &&
                 type.Namespace?.StartsWith("System") != true && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 object nested = Activator.CreateInstance(type);
-                Fill(nested, parent, sceneName, depth + 1);
+                Fill(nested, parent, context, path);
                 return nested;
             }
             return null;
@@ -145,7 +178,44 @@ namespace Host
         static readonly Newtonsoft.Json.JsonSerializerSettings AssetSettings = new Newtonsoft.Json.JsonSerializerSettings
         {
             ContractResolver = new FieldResolver(),
+            Converters = { new AssetConverter() },
         };
+
+        /// <summary>
+        /// Asset references in data files: a ScriptableObject is created and filled from its object,
+        /// a TextAsset holds its string (or the file it names under the assets folder), a Sprite or
+        /// Texture2D is a blank placeholder named by its string.
+        /// </summary>
+        class AssetConverter : Newtonsoft.Json.JsonConverter
+        {
+            public override bool CanConvert(Type type) =>
+                typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(TextAsset) || type == typeof(Sprite) || type == typeof(Texture2D);
+
+            public override object ReadJson(Newtonsoft.Json.JsonReader reader, Type type, object existing, Newtonsoft.Json.JsonSerializer serializer)
+            {
+                if (reader.TokenType == Newtonsoft.Json.JsonToken.Null)
+                {
+                    return null;
+                }
+                if (typeof(ScriptableObject).IsAssignableFrom(type))
+                {
+                    ScriptableObject asset = ScriptableObject.CreateInstance(type);
+                    serializer.Populate(reader, asset);
+                    return asset;
+                }
+                string text = reader.Value as string ?? Newtonsoft.Json.Linq.JToken.Load(reader).ToString();
+                if (type == typeof(TextAsset))
+                {
+                    string path = AssetsFolder == null ? null : Path.Combine(AssetsFolder, text);
+                    return new TextAsset(path != null && File.Exists(path) ? File.ReadAllText(path) : text) { name = Path.GetFileNameWithoutExtension(text) };
+                }
+                var texture = new Texture2D(2, 2) { name = text };
+                return type == typeof(Texture2D) ? texture : Sprite.Create(texture, new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+            }
+
+            public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) =>
+                throw new NotSupportedException();
+        }
 
         /// <summary>Reads fields as a scene file would: public and [SerializeField] ones.</summary>
         class FieldResolver : Newtonsoft.Json.Serialization.DefaultContractResolver

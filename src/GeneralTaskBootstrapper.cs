@@ -3,7 +3,7 @@ using System;
 using BGC.Parameters;
 using BGC.Parameters.Algorithms;
 using BGC.Scripting;
-using BGC.Users.PlayerData;
+using static BGC.Users.PlayerData;
 using LightJson;
 
 using Algorithm.AdaptiveDifficultyAlgorithm;

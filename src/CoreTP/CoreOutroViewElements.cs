@@ -2,7 +2,6 @@ using CoreTP;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using JALVOTIA.Core;
 
 namespace CoreTP
 {

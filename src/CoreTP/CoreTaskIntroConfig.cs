@@ -1,4 +1,3 @@
-using JALVOTIA.Core;
 
 namespace CoreTP
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using EFMat;
 using TaskPattern;
-using BGC.Analytics;
 
 namespace NewDmccSternberg
 {

@@ -1,7 +1,6 @@
 using EFMat;
 using LightJson;
 using TaskPattern;
-using BGC.Analytics;
 using BGC.Utility;
 
 namespace NewDmccSternberg

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NewMuri;
+using NewMuri.Core;
 
 namespace NewDmccSternberg
 {

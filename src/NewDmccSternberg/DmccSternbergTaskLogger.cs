@@ -3,7 +3,6 @@ using NewMuri;
 using NewMuri.Core;
 
 // analytics
-using BGC.Analytics;
 using EFMat;
 
 namespace NewDmccSternberg {

@@ -7,11 +7,6 @@ using NewMuri.Core;
 using NewMuri;
 
 //analytics
-using BGC.Analytics;
-using BGC.Audio;
-using BGC.Display;
-using BGC.Reporting;
-using BGC.Study;
 using BGC.Utility;
 using LightJson;
 

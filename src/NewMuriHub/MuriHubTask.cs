@@ -23,7 +23,7 @@ namespace NewMuriHub
 
         private async void WaitForITI(ITaskTrial trial)
         {
-            
+            PretrialDone(trial);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

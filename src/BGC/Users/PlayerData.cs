@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using BGC.IO;
+using LightJson;
+
+namespace BGC.Users;
+
+/// <summary>
+/// The logged-in user and the data kept for all users. A user's data lives in
+/// &lt;data&gt;/Users/&lt;name&gt;.json: LogIn reads it, ProfileData reads and changes it in memory, and
+/// Save writes it back. The data for all users is &lt;data&gt;/GlobalData.json, read as GlobalData.
+/// </summary>
+public static class PlayerData
+{
+    private const string GlobalDataFileName = "GlobalData.json";
+
+    private static UserData currentUser;
+
+    /// <summary>
+    /// The logged-in user's name; null when no one is logged in.
+    /// </summary>
+    public static string UserName => currentUser?.UserName;
+
+    public static bool UserExists(string userName)
+    {
+        return IsValidUserName(userName) && File.Exists(UserData.PathForUser(userName));
+    }
+
+    /// <summary>
+    /// Creates the user with no data. False when the user exists or the name cannot be a file
+    /// name (blank, or holding a path separator).
+    /// </summary>
+    public static bool AddUser(string userName)
+    {
+        if (!IsValidUserName(userName) || UserExists(userName))
+        {
+            return false;
+        }
+        new UserData(userName).Serialize();
+        return true;
+    }
+
+    /// <summary>
+    /// Makes the user the logged-in one, with the data last saved for them; changes not saved for
+    /// the user logged in before are dropped. False, with no change, when the user does not exist
+    /// or their file cannot be read.
+    /// </summary>
+    public static bool LogIn(string userName)
+    {
+        if (!UserExists(userName))
+        {
+            return false;
+        }
+        UserData loaded = new UserData(userName);
+        if (!loaded.Deserialize())
+        {
+            return false;
+        }
+        currentUser = loaded;
+        return true;
+    }
+
+    /// <summary>
+    /// Writes the logged-in user's data to their file; does nothing when no one is logged in.
+    /// </summary>
+    public static void Save()
+    {
+        currentUser?.Serialize();
+    }
+
+    private static bool IsValidUserName(string userName)
+    {
+        return !string.IsNullOrWhiteSpace(userName) && userName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
+    }
+
+    private static UserData RequireUser()
+    {
+        return currentUser ?? throw new InvalidOperationException("No user is logged in, so there is no profile data.");
+    }
+
+    /// <summary>
+    /// The data kept for all users, read from its file each time; a missing file holds nothing.
+    /// </summary>
+    public static class GlobalData
+    {
+        /// <summary>
+        /// Whether the device is locked to a study ("study mode"): tasks then offer no quit.
+        /// </summary>
+        public static bool IsLocked => Read().GetJsonValue("IsLocked", false).AsBoolean;
+
+        private static UserData Read()
+        {
+            UserData global = new UserData("GlobalData", DataManagement.PathForDataFile("", GlobalDataFileName));
+            global.Deserialize();
+            return global;
+        }
+    }
+
+    /// <summary>
+    /// The logged-in user's values, such as saved algorithm states. Each member throws
+    /// InvalidOperationException when no one is logged in.
+    /// </summary>
+    public static class ProfileData
+    {
+        public static bool HasKey(string key)
+        {
+            return RequireUser().HasKey(key);
+        }
+
+        /// <summary>
+        /// The value under key, or defaultValue when the user has none.
+        /// </summary>
+        public static JsonValue GetJsonValue(string key, JsonValue defaultValue = default)
+        {
+            return RequireUser().GetJsonValue(key, defaultValue);
+        }
+
+        /// <summary>
+        /// Sets the value in memory; PlayerData.Save writes it.
+        /// </summary>
+        public static void SetJsonValue(string key, JsonValue value)
+        {
+            RequireUser().SetJsonValue(key, value);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CoreTP
+{
+    /// <summary>
+    /// Marker for the settings of a task's instruction screens, such as which pages to show.
+    /// </summary>
+    public interface ICoreTaskTrosConfig
+    {
+    }
+}

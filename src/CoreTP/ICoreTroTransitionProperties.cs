@@ -1,0 +1,9 @@
+namespace CoreTP
+{
+    /// <summary>
+    /// Marker for the settings of an intro or outro view's transition in or out.
+    /// </summary>
+    public interface ICoreTroTransitionProperties
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CoreTP
+{
+    /// <summary>
+    /// Marker for a scene component holding the elements of a CoreTP view.
+    /// </summary>
+    public interface ICoreViewElements
+    {
+    }
+}

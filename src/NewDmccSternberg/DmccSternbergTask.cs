@@ -1,0 +1,167 @@
+using CoreTP;
+using NewMuri.Core;
+using TaskPattern;
+
+namespace NewDmccSternberg
+{
+    /// <summary>
+    /// Runs the Sternberg trials in dataset order: waits the trial's inter-trial interval, shows the
+    /// two word lists, the delay and the probe, then takes a NO (0) or YES (1) answer until the
+    /// timeout. An answer is correct when it equals the trial's correct index; a timeout is
+    /// incorrect. Each trial is written to the "NewDmccSternberg" general log and the counts to the
+    /// battery log when the task ends.
+    /// </summary>
+    public class DmccSternbergTask : CoreTask
+    {
+        private CoreTimer _itiTimer;
+        private DmccSternbergItemConfigurator _itemConfigurator => ItemConfigurator as DmccSternbergItemConfigurator;
+        private DmccSternbergTaskConfig _taskConfig => Config as DmccSternbergTaskConfig;
+
+        protected override void DoPretrial(ITaskTrial trial)
+        {
+            WaitForITI(trial);
+        }
+
+        /// <summary>
+        /// The trial starts (PretrialDone) once the inter-trial interval has passed.
+        /// </summary>
+        private async void WaitForITI(ITaskTrial trial)
+        {
+            if (_itiTimer == null)
+            {
+                _itiTimer = new CoreTimer();
+            }
+
+            await _itiTimer.StartDelay(_itemConfigurator.Trial.iti);
+            PretrialDone(trial);
+        }
+
+        protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
+        {
+            GeneralTaskResponseOutput responseOutput = ResponseOutput(trialOutput);
+            var responderOutput = ResponderOutput(trialOutput) as DmccSternbergResponderOutput;
+            bool timedOut = responderOutput.timedOut;
+            int response = timedOut ? -1 : responseOutput.SelectedInt;
+
+            return new DmccSternbergTaskTrialResult
+            {
+                presentationTime = EFMatNonITIPresentationTime,
+                responseStartTime = responderOutput.responseStartTime,
+                responseTime = responderOutput.responseTime,
+                response = response,
+                isCorrect = !timedOut && _taskConfig.dataset.Evaluator.Evaluate(_itemConfigurator.TrialConfig, response),
+                timedOut = timedOut
+            };
+        }
+
+        protected override ITaskTrialFeedbackProperties CreateTrialFeedbackProperties(ITaskTrialOutput trialOutput, ITaskTrialResult trialResult)
+        {
+            var result = trialResult as DmccSternbergTaskTrialResult;
+            return new DmccSternbergFeedbackProperties
+            {
+                isCorrect = result.isCorrect,
+                isTimeout = result.timedOut,
+                timingConfig = _taskConfig.TimingConfig as DmccSternbergTimingConfig
+            };
+        }
+
+        /// <summary>
+        /// Returns null, ending the task, once the dataset has no trial at the sequence index.
+        /// </summary>
+        protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
+        {
+            _itemConfigurator.Update(new GeneralTaskItemConfiguratorParams
+            {
+                trialIndex = ((InfiniteSequenceAlgorithmValue)algorithmValue).SequenceIndex,
+                trialOutput = TrialOutput,
+                trialResult = TrialResult
+            });
+
+            if (!_itemConfigurator.HasItemConfig)
+            {
+                return null;
+            }
+
+            currentTrial.StimulusView()?.SetConfig(NextStimulusViewConfig());
+            currentTrial.ResponseView()?.SetConfig(NextResponseViewConfig());
+            return currentTrial;
+        }
+
+        protected virtual DmccSternbergStimulusViewConfig NextStimulusViewConfig()
+        {
+            return new DmccSternbergStimulusViewConfig
+            {
+                itemConfig = _itemConfigurator.StimConfig,
+                timingConfig = _taskConfig.TimingConfig as DmccSternbergTimingConfig
+            };
+        }
+
+        /// <summary>
+        /// Without a keyboard config the buttons answer by tap only.
+        /// </summary>
+        protected virtual DmccSternbergResponseViewConfig NextResponseViewConfig()
+        {
+            return new DmccSternbergResponseViewConfig
+            {
+                itemConfig = _itemConfigurator.ResponseConfig,
+                timingConfig = _taskConfig.TimingConfig as DmccSternbergTimingConfig,
+                keyboardInputConfig = _taskConfig.KeyboardConfig ?? new GeneralTaskResponseKeyboardInputConfig(),
+                enabledButtonAlpha = _taskConfig.enabledResponseButtonOpacity,
+                disabledButtonAlpha = _taskConfig.disabledResponseButtonOpacity
+            };
+        }
+
+        /// <summary>
+        /// Log names and start times are always set; the stage info and script context only when
+        /// the config carries a PartLoggingMeta.
+        /// </summary>
+        protected override void SetupLoggers()
+        {
+            TrialLogger.startTime = OldEFMatPresentationTime;
+            TrialLogger.logName = "NewDmccSternberg";
+            TaskSummaryLogger.startTime = OldEFMatPresentationTime;
+            TaskSummaryLogger.logName = "NewDmccSternberg";
+
+            var partLoggingMeta = _taskConfig?.LoggingMeta as PartLoggingMeta;
+            if (partLoggingMeta == null)
+            {
+                return;
+            }
+
+            TrialLogger.serializedStageInfo = partLoggingMeta.serializedBatteryStageInfo;
+            TrialLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
+            TrialLogger.includeFeedbackTimeInReactionTime = partLoggingMeta.includeFeedbackTimeInReactionTime;
+            TaskSummaryLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
+        }
+
+        /// <summary>
+        /// The trial logger reads the current trial from the item configurator, so it is handed
+        /// over before each result.
+        /// </summary>
+        protected override void LogTrialOutput(ITaskTrialOutput trialOutput)
+        {
+            ((DmccSternbergTrialLogger)TrialLogger).SetItemAndTaskConfigurator(_itemConfigurator, _taskConfig);
+            TrialLogger.AddResults(TrialResult, trialOutput);
+        }
+
+        protected override void AddResultsToAccumulator(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
+        {
+            ((DmccSternbergAccumulator)TaskAccumulator).SetTaskConfig(_taskConfig);
+            TaskAccumulator.AddResults(taskTrialResult, trialOutput);
+        }
+
+        /// <summary>
+        /// A task that ran no trial opened no log and has nothing to sum up, so it writes nothing.
+        /// </summary>
+        protected override void FinalizeLoggers()
+        {
+            if (TrialResult == null)
+            {
+                return;
+            }
+
+            TrialLogger.EndTrialLogger();
+            TaskSummaryLogger.Finalize(TaskAccumulator.Output());
+        }
+    }
+}

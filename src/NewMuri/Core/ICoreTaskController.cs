@@ -1,0 +1,11 @@
+using TaskPattern;
+
+namespace NewMuri.Core
+{
+    /// <summary>
+    /// A MURI task controller: configured with an ICoreTaskControllerConfig, then begun.
+    /// </summary>
+    public interface ICoreTaskController : ITaskController
+    {
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using BGC.Parameters;
+using BGC.Scripting;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// One assessment: a named task configuration that a battery runs through an assessment stage.
+    /// It is a general battery stage info so that the battery runner can hand it to a task scene's
+    /// entry point, which tells it from a plain stage info by its type. In JSON the task
+    /// configuration is a chosen group under "TaskConfiguration"; its choices are every concrete
+    /// ITaskConfiguration class in the build.
+    /// </summary>
+    [StringFieldDisplay("Name", "Name", "")]
+    public class AssessmentInfo : GeneralBatteryStageInfo
+    {
+        [DisplayInputField("Name")]
+        public string Name { get; set; }
+
+        [PropertyGroupTitle("Task Configuration", "TaskConfiguration")]
+        [TaskConfigurationSelection]
+        public ITaskConfiguration TaskConfiguration { get; set; }
+
+        /// <summary>
+        /// The kind of task the configuration runs.
+        /// </summary>
+        public TaskType TaskType => TaskConfiguration.GetTaskType();
+
+        public override string DisplayStageTypeText => "Assessment";
+        public override string DisplayText => Name;
+        public override string DisplayName => Name;
+
+        /// <summary>
+        /// A copy made through JSON: it holds the same settings, and running it (parameters bound
+        /// from a script context, algorithm state) leaves this one unchanged.
+        /// </summary>
+        public AssessmentInfo Clone()
+        {
+            AssessmentInfo clone = new AssessmentInfo();
+            clone.Deserialize(Serialize());
+            return clone;
+        }
+
+        /// <summary>
+        /// Runs the scripts of the assessment's scripted groups against the context, after its
+        /// parameters are bound. No group in the build carries scripts yet (the scripted groups
+        /// wait for the script engine), so there is nothing to run.
+        /// </summary>
+        public void InitializeScripts(GlobalRuntimeContext scriptContext)
+        {
+        }
+
+        /// <summary>
+        /// Readies the assessment for a run once its parameters, scripts and algorithm are set. The
+        /// parts it readies (the stimulus collection and its transforms) are not in the build yet,
+        /// so there is nothing to ready.
+        /// </summary>
+        public void InitializeAssessment()
+        {
+        }
+
+        /// <summary>
+        /// Offers every concrete ITaskConfiguration class, by full name, as the task configuration's
+        /// choices; the list is built once.
+        /// </summary>
+        private sealed class TaskConfigurationSelectionAttribute : AppendSelectionAttribute
+        {
+            private static readonly Lazy<Type[]> TaskConfigurationTypes = new Lazy<Type[]>(() =>
+                typeof(ITaskConfiguration).Assembly.GetTypes()
+                    .Where(x => x.IsClass && !x.IsAbstract && typeof(ITaskConfiguration).IsAssignableFrom(x))
+                    .OrderBy(x => x.FullName, StringComparer.Ordinal)
+                    .ToArray());
+
+            public TaskConfigurationSelectionAttribute()
+                : base(TaskConfigurationTypes.Value)
+            {
+            }
+        }
+    }
+}

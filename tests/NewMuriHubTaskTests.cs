@@ -1,0 +1,30 @@
+using System.Linq;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class NewMuriHubTaskTests
+{
+    const string Buttons = "NewMuriHubTaskModePanel/ControllerViewElements/TaskElements/ResponseViewElements/";
+
+    [Fact]
+    public void T12_NewMuriHub_PresentsEveryTrialTakesBothButtonsAndATimeoutThenFinishes()
+    {
+        var scene = new TaskScene("NewMuriHubTaskScene");
+        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewMuriHubTaskStageInfo>(s => s.ResponseTimeoutTime = 3));
+
+        EngineLoop.RunFor(1.5f);
+        TaskScene.Click(Buttons + "itemB/button");
+        EngineLoop.RunFor(1.5f);
+        TaskScene.Click(Buttons + "itemA/button");
+        EngineLoop.RunFor(1.5f);
+        // The third trial needs no response: both buttons say NA, and the response times out.
+        Assert.Contains("itemA/buttonLabel \"NA\"", Host.InputScript.Screen());
+        Assert.True(scene.RunUntilFinished(20));
+
+        Assert.Equal(3, Debug.Logged.Count(l => l.message.StartsWith("ShowStims")));
+        Assert.Contains(Debug.Logged, l => l.message.Contains("TappedButton: 1"));
+        Assert.Contains(Debug.Logged, l => l.message.Contains("TappedButton: 0"));
+        Assert.False(scene.Finished[0].IsAborting);
+    }
+}
