@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using BGC.Parameters;
+using BGC.UI.Panels;
 using UnityEngine.SceneManagement;
 
 namespace Host
@@ -10,7 +12,7 @@ namespace Host
     /// The start: what Unity does before the app's code runs. Sets the data and resources folders,
     /// hands the scene registry to the engine stand-in, loads the first scene and runs the player
     /// loop with the scripted input.
-    /// usage: Host [--data DIR] [--scene NAME] [INPUT_FILE]
+    /// usage: Host [--data DIR] [--scene NAME [--stage STAGE_JSON]] [INPUT_FILE]
     /// </summary>
     public static class Program
     {
@@ -20,12 +22,14 @@ namespace Host
             string data = Path.Combine(repo, "out", "data");
             string scene = SceneRegistry.FirstScene;
             string inputFile = null;
+            string stageFile = null;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
                 {
                     case "--data": data = Path.GetFullPath(args[++i]); break;
                     case "--scene": scene = args[++i]; break;
+                    case "--stage": stageFile = args[++i]; break;
                     default: inputFile = args[i]; break;
                 }
             }
@@ -40,10 +44,33 @@ namespace Host
             }
 
             SceneManager.LoadScene(scene);
+            if (stageFile != null)
+            {
+                BeginStage(scene, File.ReadAllText(stageFile));
+            }
             InputScript script = inputFile == null ? new InputScript() : InputScript.Parse(File.ReadAllLines(inputFile));
             script.Run(Console.Out);
             Console.WriteLine($"Done at {Time.unscaledTime:0.00}s simulated. Data and logs: {data}");
             return 0;
+        }
+
+        /// <summary>
+        /// Starts the scene's entry point with a stage info read from JSON, as the battery runner
+        /// does for a general battery stage (Setup, then BeginTask); the app quits when the stage
+        /// finishes. Stands in for the runner while BaseBatteryStageRunner is not in the build.
+        /// </summary>
+        public static void BeginStage(string scene, string stageJson)
+        {
+            EngineLoop.Step();
+            var stageInfo = (Stimuli.GeneralBatteryStageInfo)PropertyGroupExtensions.DeserializeChoice(LightJson.JsonValue.Parse(stageJson).AsJsonObject,
+                typeof(Stimuli.GeneralBatteryStageInfo).Assembly.GetTypes().Where(t => typeof(Stimuli.GeneralBatteryStageInfo).IsAssignableFrom(t) && !t.IsAbstract));
+            IBatteryStageEntryPoint entryPoint = SceneManager.GetSceneByName(scene).GetComponentInChildren<IBatteryStageEntryPoint>(false);
+            entryPoint.Setup(Guid.NewGuid(), new BGC.Scripting.GlobalRuntimeContext(), finished =>
+            {
+                Console.WriteLine($"Stage finished at {Time.unscaledTime:0.00}s{(finished.IsAborting ? ", aborted" : "")}.");
+                Application.Quit();
+            });
+            entryPoint.BeginTask(stageInfo);
         }
 
         /// <summary>Sets the folders and the scene registry, as Unity's player would at start.</summary>

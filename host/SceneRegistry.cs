@@ -71,7 +71,7 @@ namespace Host
 
         public static Type FindType(string name)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly assembly in new[] { typeof(Stimuli.BatteryStageInfo).Assembly, typeof(GameObject).Assembly })
             {
                 Type type = assembly.GetType(name) ?? assembly.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
                 if (type != null)
@@ -99,7 +99,8 @@ namespace Host
                     }
                     string fieldPath = path.Length == 0 ? field.Name : path + "." + field.Name;
                     Type fieldType = context.FieldTypes.TryGetValue(fieldPath, out Type concrete) ? concrete : field.FieldType;
-                    object value = Create(fieldType, field.Name, parent, context, fieldPath);
+                    string name = field.Name.StartsWith("<") ? field.Name.Substring(1, field.Name.IndexOf('>') - 1) : field.Name;
+                    object value = Create(fieldType, name, parent, context, fieldPath);
                     if (value != null)
                     {
                         field.SetValue(target, value);

@@ -2,6 +2,7 @@ using System;
 using BGC.Scripting;
 using BGC.UI.Panels;
 using BGC.Users;
+using EFMat;
 using Stimuli;
 using UnityEngine;
 
@@ -17,6 +18,10 @@ public class TaskModePanel : ModePanel, IBatteryStageEntryPoint
 {
     [SerializeField]
     protected GeneralTaskControllerViewElements controllerViewElements;
+
+    [SerializeField]
+    protected QuitPanelViewElements quitPanelViewElements;
+    protected QuitPanel _quitPanel;
 
     protected GeneralTaskBootstrapper bootstrapper;
     protected GlobalRuntimeContext scriptContext;
@@ -70,16 +75,20 @@ public class TaskModePanel : ModePanel, IBatteryStageEntryPoint
     }
 
     /// <summary>
-    /// Offers quitting when it is allowed. The quit panel that offers it (EFMat.QuitPanel, as the
-    /// sibling task panels use) is not in the build yet, so for now a quit comes only from the task
-    /// itself through OnConfirmedQuit.
+    /// Shows the quit panel when quitting is allowed.
     /// </summary>
     protected virtual void ShowQuitPanel()
     {
-        if (!CanQuit())
+        bool canQuit = CanQuit();
+        if (!canQuit)
         {
             return;
         }
+        if (_quitPanel == null)
+        {
+            _quitPanel = new QuitPanel();
+        }
+        _quitPanel.Present(canQuit, quitPanelViewElements, OnConfirmedQuit);
     }
 
     /// <summary>

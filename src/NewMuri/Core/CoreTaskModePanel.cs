@@ -16,6 +16,8 @@ namespace NewMuri.Core
     public abstract class CoreTaskModePanel : ModePanel, IBatteryStageEntryPoint
     {
         [SerializeField] protected CoreTaskControllerViewElements ControllerViewElements;
+        [SerializeField] protected EFMat.QuitPanelViewElements quitPanelViewElements;
+        protected EFMat.QuitPanel _quitPanel;
 
         protected GeneralBatteryStageInfo baseStageInfo;
         protected GlobalRuntimeContext scriptContext;
@@ -57,6 +59,20 @@ namespace NewMuri.Core
                 TaskConfig = CreateTaskConfig(baseStageInfo)
             });
             _controller.Begin(ControllerDone);
+            ShowQuitPanel();
+        }
+
+        /// <summary>
+        /// The quit panel is offered only when the player data is not locked.
+        /// </summary>
+        protected virtual void ShowQuitPanel()
+        {
+            if (BGC.Users.PlayerData.GlobalData.IsLocked)
+            {
+                return;
+            }
+            _quitPanel ??= new EFMat.QuitPanel();
+            _quitPanel.Present(true, quitPanelViewElements, OnConfirmedQuit);
         }
 
         protected abstract ICoreTaskController CreateController();
@@ -71,7 +87,7 @@ namespace NewMuri.Core
         /// <summary>
         /// Ends the stage as aborted rather than advancing the battery.
         /// </summary>
-        public virtual void OnConfirmedQuit()
+        protected virtual void OnConfirmedQuit()
         {
             _isAborting = true;
             FinishTask();
