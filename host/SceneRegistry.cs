@@ -20,24 +20,15 @@ namespace Host
         public const string FirstScene = "Main";
 
         /// <summary>
-        /// Scene name → root component type names (one line a scene). An entry "path=Type" gives the
-        /// concrete type a scene file puts in a serialized field, by its path from the root component
+        /// Scene name → root component type names, read from host/Scenes.txt, one line a scene:
+        /// "Scene: Type [path=Type ...]". An entry "path=Type" gives the concrete type a scene file
+        /// puts in a serialized field, by its path from the root component
         /// (ControllerViewElements.TaskElements), where the field is declared with a base type.
         /// </summary>
-        public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
-        {
-            [FirstScene] = new[] { "MenuManager" },
-            ["NewMuriHubTaskScene"] = new[] { "NewMuriHub.NewMuriHubTaskModePanel",
-                "ControllerViewElements=NewMuriHub.MuriHubTaskControllerViewElements",
-                "ControllerViewElements.TaskElements=NewMuriHub.MuriHubTaskViewElements",
-                "ControllerViewElements.TaskElements.StimulusViewElements=NewMuriHub.MuriHubStimulusViewElements",
-                "ControllerViewElements.TaskElements.ResponseViewElements=NewMuriHub.MuriHubResponseViewElements" },
-            ["NewDmccSternbergTaskScene"] = new[] { "NewDmccSternberg.NewDmccSternbergTaskModePanel",
-                "ControllerViewElements=NewDmccSternberg.DmccSternbergTaskControllerViewElements",
-                "ControllerViewElements.TaskElements.StimulusViewElements=NewDmccSternberg.DmccSternbergStimulusItemViewElements",
-                "ControllerViewElements.TaskElements.ResponseViewElements=NewDmccSternberg.DmccSternbergResponseViewElements",
-                "ControllerViewElements.TrosViewElements.<DefaultTapElement>k__BackingField=UnityEngine.UI.Button" },
-        };
+        public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
+            .Where(line => line.Contains(':') && !line.TrimStart().StartsWith("#"))
+            .ToDictionary(line => line.Substring(0, line.IndexOf(':')).Trim(),
+                line => line.Substring(line.IndexOf(':') + 1).Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 
         /// <summary>Folder of the data files that fill ScriptableObject and TextAsset fields.</summary>
         public static string AssetsFolder { get; set; }
