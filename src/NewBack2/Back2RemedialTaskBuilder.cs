@@ -3,7 +3,6 @@ using NewMuri;
 using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
-using Varjo.XR;
 
 namespace NewBack2
 {

@@ -1,9 +1,7 @@
-using BGC.JSON;
 using EFMat;
 using LightJson;
 using TaskPattern;
 using UnityEngine;
-using Varjo.XR;
 
 namespace NewBack2
 {

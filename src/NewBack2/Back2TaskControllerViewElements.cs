@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using NewMuri;
 using NewMuri.Core;
-using BGC.Input;
 using BGC.IO;
-using BGC.JSON;
-using Context.Games;
 using LightJson;
-using PlugNPlay.Input;
-using PlugNPlay.Tracker;
-using Tobii.XR;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -1,8 +1,6 @@
-using BGC.Input;
 using BGC.Utility;
 using EFMat;
 using NewMuri;
-using PlugNPlay.Input;
 using TaskPattern;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
-using BGC.JSON;
 using EFMat;
 using TaskPattern;
 using UnityEngine;
 using LightJson;
-using Varjo.XR;
 
 namespace NewBack2
 {

@@ -1,18 +1,11 @@
-using BGC.Input;
 using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.InputSystem;
-using UnityEngine.InputSystem.EnhancedTouch;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
-using UnityEngine.XR;
-using BGC.Audio;
-using Logging;
 using Newtonsoft.Json;
 using NewMuri;
-using UnityEngine.Windows;
  
 namespace NewDmccCuedTaskSwitching
 {

@@ -1,8 +1,6 @@
 using System;
 using BGC.Utility;
 using UnityEngine;
-using Logging;
-using S4GDemo.Logging;
 using Object = UnityEngine.Object;
 using LightJson;
 using EFMat;

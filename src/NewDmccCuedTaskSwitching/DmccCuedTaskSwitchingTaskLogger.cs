@@ -5,7 +5,6 @@ using NewMuri;
 using TaskPattern;
 using UnityEngine;
 using NewMuri.Core;
-using S4GDemo.Logging;
 
 namespace NewDmccCuedTaskSwitching
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Algorithms;
-using BGC.Hardware.BackButton;
 using CoreTP;
-using Logging;
 using Newtonsoft.Json;
 using NewMuri;
 using NewMuri.Core;

@@ -1,7 +1,6 @@
 using BGC.Scripting;
 using BGC.Utility;
 using LightJson;
-using Logging;
 using Newtonsoft.Json;
 using NewMuri;
 using TaskPattern;

@@ -1,7 +1,4 @@
-using Algorithms;
-using BGC.Hardware.BackButton;
 using CoreTP;
-using Logging;
 using Newtonsoft.Json;
 using NewMuri;
 using NewMuri.Core;

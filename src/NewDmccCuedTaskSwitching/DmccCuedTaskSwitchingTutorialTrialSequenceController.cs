@@ -5,7 +5,6 @@ using CoreSequence;
 using TaskPattern;
 using Stimuli;
 using NewMuri;
-using MuriUI;
 
 
 namespace NewDmccCuedTaskSwitching {

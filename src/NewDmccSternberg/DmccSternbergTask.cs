@@ -117,21 +117,7 @@ namespace NewDmccSternberg
         /// </summary>
         protected override void SetupLoggers()
         {
-            TrialLogger.startTime = OldEFMatPresentationTime;
-            TrialLogger.logName = "NewDmccSternberg";
-            TaskSummaryLogger.startTime = OldEFMatPresentationTime;
-            TaskSummaryLogger.logName = "NewDmccSternberg";
-
-            var partLoggingMeta = _taskConfig?.LoggingMeta as PartLoggingMeta;
-            if (partLoggingMeta == null)
-            {
-                return;
-            }
-
-            TrialLogger.serializedStageInfo = partLoggingMeta.serializedBatteryStageInfo;
-            TrialLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
-            TrialLogger.includeFeedbackTimeInReactionTime = partLoggingMeta.includeFeedbackTimeInReactionTime;
-            TaskSummaryLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
+            SetupEFMatLoggers("NewDmccSternberg", "NewDmccSternberg", _taskConfig?.LoggingMeta);
         }
 
         /// <summary>
@@ -155,13 +141,7 @@ namespace NewDmccSternberg
         /// </summary>
         protected override void FinalizeLoggers()
         {
-            if (TrialResult == null)
-            {
-                return;
-            }
-
-            TrialLogger.EndTrialLogger();
-            TaskSummaryLogger.Finalize(TaskAccumulator.Output());
+            FinalizeEFMatLoggers();
         }
     }
 }

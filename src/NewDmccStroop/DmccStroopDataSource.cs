@@ -4,6 +4,7 @@ using UnityEngine;
 using NewMuri;
 
 using NewMuri.Core;
+using TaskPattern;
 
 namespace NewDmccStroop
 {

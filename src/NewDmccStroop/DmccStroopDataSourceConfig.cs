@@ -7,6 +7,7 @@ using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 
 using NewMuri.Core;
+using TaskPattern;
 
 namespace NewDmccStroop
 {

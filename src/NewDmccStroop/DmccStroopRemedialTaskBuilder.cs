@@ -1,7 +1,6 @@
 namespace NewDmccStroop
 {
     using TaskPattern;
-    using Algorithm.ActionSequence;
     using CoreTP;
 
     /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Sirenix.OdinInspector;
 
 using NewMuri;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NewMuri.Core;
+using CoreTP;
 
 namespace NewDmccStroop
 {

@@ -2,7 +2,6 @@ using Algorithm.ItemSelector;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Utilities;
 using NewMuri;
 
 namespace NewLanneVo

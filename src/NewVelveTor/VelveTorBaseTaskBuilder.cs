@@ -1,6 +1,5 @@
 using CoreSequence;
 using CoreTP;
-using LitJson;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NewMuri;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CoreTP;
-using LitJson;
 using NewMuri;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using CoreSequence;
 using NewMuri;
 using Stimuli;
 using TaskPattern;

@@ -1,5 +1,4 @@
 using CoreTP;
-using DynamicTreatmentRegime;
 using NewMuri;
 using TaskPattern;
 

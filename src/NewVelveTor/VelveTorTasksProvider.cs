@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using CoreTP;
-using DynamicTreatmentRegime;
 using NewMuri;
 using NewMuri.Core;
-using Qualtrics.UXF;
 using TaskPattern;
 
 namespace NewVelveTor

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CoreSequence;
 using UnityEngine.Events;
-using Events;
 
 
 namespace NewVelveTor

@@ -1,8 +1,5 @@
 using System;
-using BGC.MonoBehaviours;
 using BGC.Parameters;
-using BGC.Timing;
-using ConfigDynamic;
 using Downloadable;
 using UnityEngine;
 

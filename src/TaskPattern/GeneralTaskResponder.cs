@@ -5,9 +5,10 @@ using UnityEngine;
 namespace TaskPattern
 {
     /// <summary>
-    /// Waits for the response view's answer, or for the timeout when CanTimeout is true, and reports
-    /// its output once. _startTime and _elapsedTime are seconds of game time; _noResponseTimeout is
-    /// true when the trial ended by timeout. DoFinishBegin runs after the responder listens and
+    /// Waits for the response view's answer, or for the timeout when CanTimeout is true or when the
+    /// view reports one (GeneralTaskResponseView.ResponseTimedOut), and reports its output once.
+    /// _startTime and _elapsedTime are seconds of game time; _noResponseTimeout is true when the
+    /// trial ended by timeout. DoFinishBegin runs after the responder listens and
     /// starts the timeout; subclasses call base first, then may tell the view it can take answers.
     /// </summary>
     public class GeneralTaskResponder
@@ -50,6 +51,11 @@ namespace TaskPattern
             if (taskView is GeneralTaskView view)
             {
                 view.ViewEventHandler = ViewEvent;
+            }
+
+            if (taskView is GeneralTaskResponseView responseView)
+            {
+                responseView.TimeoutHandler = ViewTimedOut;
             }
 
             DoFinishBegin();
@@ -129,6 +135,11 @@ namespace TaskPattern
             Finish(ConstructOutput(sender));
         }
 
+        private void ViewTimedOut(ITaskView sender)
+        {
+            TimedOut();
+        }
+
         private void TimedOut()
         {
             if (!_listening)
@@ -153,6 +164,11 @@ namespace TaskPattern
             if (TaskView is GeneralTaskView view && view.ViewEventHandler == (Action<ITaskView>)ViewEvent)
             {
                 view.ViewEventHandler = null;
+            }
+
+            if (TaskView is GeneralTaskResponseView responseView && responseView.TimeoutHandler == (Action<ITaskView>)ViewTimedOut)
+            {
+                responseView.TimeoutHandler = null;
             }
         }
 

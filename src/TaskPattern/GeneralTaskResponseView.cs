@@ -23,6 +23,12 @@ namespace TaskPattern
         internal Action<AbortRequest> AbortRequestHandler { get; set; }
 
         /// <summary>
+        /// Set by the listening responder to receive a timeout the view reports itself
+        /// (ResponseTimedOut).
+        /// </summary>
+        internal Action<ITaskView> TimeoutHandler { get; set; }
+
+        /// <summary>
         /// Called by the responder once it listens; turns on keyboard answers.
         /// </summary>
         public void ResponderFinishedStartup()
@@ -57,6 +63,15 @@ namespace TaskPattern
         protected void ResponseDone()
         {
             ViewEventHandler?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Reports that the view's own answer time ran out, for responders that leave the timeout to
+        /// their view: the responder ends the trial as timed out. Ignored when nobody listens.
+        /// </summary>
+        protected void ResponseTimedOut()
+        {
+            TimeoutHandler?.Invoke(this);
         }
 
         protected virtual void AddKeyboardListeners()

@@ -84,5 +84,40 @@ namespace NewMuri.Core
             base.FinalizeLoggers();
             TaskLogger?.FinalizeLoggers();
         }
+
+        /// <summary>
+        /// Names the trial and summary logs and gives them the task's start time and, when the
+        /// config carries a PartLoggingMeta, the stage info and script context they record.
+        /// </summary>
+        protected void SetupEFMatLoggers(string trialLogName, string summaryLogName, ICoreTaskLoggingMeta loggingMeta)
+        {
+            TrialLogger.startTime = OldEFMatPresentationTime;
+            TrialLogger.logName = trialLogName;
+            TaskSummaryLogger.startTime = OldEFMatPresentationTime;
+            TaskSummaryLogger.logName = summaryLogName;
+
+            if (loggingMeta is PartLoggingMeta partLoggingMeta)
+            {
+                TrialLogger.serializedStageInfo = partLoggingMeta.serializedBatteryStageInfo;
+                TrialLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
+                TrialLogger.includeFeedbackTimeInReactionTime = partLoggingMeta.includeFeedbackTimeInReactionTime;
+                TaskSummaryLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
+            }
+        }
+
+        /// <summary>
+        /// Ends the trial log and writes the summary; a task that ran no trial opened no log and has
+        /// nothing to sum up, so it writes nothing.
+        /// </summary>
+        protected void FinalizeEFMatLoggers()
+        {
+            if (TrialResult == null)
+            {
+                return;
+            }
+
+            TrialLogger.EndTrialLogger();
+            TaskSummaryLogger.Finalize(TaskAccumulator.Output());
+        }
     }
 }

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace NewDmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Practice variant 2. It reports failedPractice in its output so the runner can decide whether
+    /// a remedial run follows.
+    /// </summary>
+    public class DmccCuedTaskSwitchingPractice2Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
+    {
+        protected int practiceErrors;
+
+        protected override TaskPattern.ITaskTrialResult EvaluateTrial(TaskPattern.ITaskTrial trial, TaskPattern.ITaskTrialOutput trialOutput)
+        {
+            DmccCuedTaskSwitchingTaskTrialResult trialResult = base.EvaluateTrial(trial, trialOutput) as DmccCuedTaskSwitchingTaskTrialResult;
+            Debug.Log("Practice");
+            
+            practiceErrors++;
+           
+            return trialResult;
+        }
+        
+        protected int PracticeMissCount()
+        {
+            return practiceErrors;
+        }
+
+        protected virtual bool FailedPractice()
+        {
+            return PracticeMissCount() >= 0;
+        }
+
+        /// <summary>
+        /// The runner reads failedPractice from this output.
+        /// </summary>
+        public override TaskPattern.ITaskOutput TaskOutput()
+        {
+            return new EFMat.EFMatTaskOutput { failedPractice = FailedPractice() };
+        }
+    }
+}

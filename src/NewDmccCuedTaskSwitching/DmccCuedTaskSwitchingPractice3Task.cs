@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace NewDmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Practice variant 3. It reports failedPractice in its task output.
+    /// </summary>
+    public class DmccCuedTaskSwitchingPractice3Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
+    {
+        protected int practiceErrors;
+
+        protected override TaskPattern.ITaskTrialResult EvaluateTrial(TaskPattern.ITaskTrial trial, TaskPattern.ITaskTrialOutput trialOutput)
+        {
+            DmccCuedTaskSwitchingTaskTrialResult trialResult = base.EvaluateTrial(trial, trialOutput) as DmccCuedTaskSwitchingTaskTrialResult;
+            Debug.Log("Practice");
+            
+            practiceErrors++;
+           
+            return trialResult;
+        }
+        
+        protected int PracticeMissCount()
+        {
+            return practiceErrors;
+        }
+
+        protected virtual bool FailedPractice()
+        {
+            return PracticeMissCount() >= 0;
+        }
+
+        /// <summary>
+        /// The runner reads failedPractice from this output.
+        /// </summary>
+        public override TaskPattern.ITaskOutput TaskOutput()
+        {
+            return new EFMat.EFMatTaskOutput { failedPractice = FailedPractice() };
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using TaskPattern;
+using UnityEngine;
+
+namespace NewDmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Remedial run. It scores trials exactly like the base task.
+    /// </summary>
+    public class DmccCuedTaskSwitchingRemedial2Task : DmccCuedTaskSwitchingTask, IRemedialTask
+    {
+        protected virtual bool FailedPractice()
+        {
+            return false;
+        }
+
+        protected override TaskPattern.ITaskTrialResult EvaluateTrial(TaskPattern.ITaskTrial trial, TaskPattern.ITaskTrialOutput trialOutput)
+        {
+            Debug.Log("Remedial");
+           
+            return base.EvaluateTrial(trial, trialOutput);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using EFMat;
+
+namespace NewLanneVo
+{
+    /// <summary>
+    /// Counts of one block. Every trial is either correct or incorrect (correct + incorrect =
+    /// total); noResponse counts the timed-out trials among them, which are correct only where the
+    /// item wants no response.
+    /// </summary>
+    public class LanneVoAccumulatorOutput : EFMatAccumulatorOutput
+    {
+        public int totalTrials;
+        public int totalCorrect;
+        public int totalIncorrect;
+        public int totalNoResponse;
+    }
+}

@@ -1,0 +1,10 @@
+namespace NewMuri
+{
+    /// <summary>
+    /// A stage info that says whether its MURI task screen shows a close button.
+    /// </summary>
+    public interface INewMURICloseButtonValue
+    {
+        bool EnableCloseButton { get; }
+    }
+}
