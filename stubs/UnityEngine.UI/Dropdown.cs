@@ -7,8 +7,11 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A drop-down list of text/image options.</summary>
-    public class Dropdown : Selectable, IUiChoice
+    /// <summary>
+    /// A drop-down list of text/image options, shared by the Unity UI and TextMesh Pro drop-downs,
+    /// which differ only in the text component of their caption.
+    /// </summary>
+    public abstract class DropdownBase : Selectable, IUiChoice
     {
         [Serializable]
         public class OptionData
@@ -31,9 +34,7 @@ namespace UnityEngine.UI
 
         public List<OptionData> options { get => m_Options; set { m_Options = value ?? new List<OptionData>(); RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public Text captionText { get; set; }
         public Image captionImage { get; set; }
-        public Text itemText { get; set; }
         public Image itemImage { get; set; }
 
         /// <summary>The chosen index, clamped to the options; setting a new one refreshes the caption and raises onValueChanged.</summary>
@@ -55,13 +56,15 @@ namespace UnityEngine.UI
         public void RefreshShownValue()
         {
             OptionData data = m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
-            if (captionText != null) captionText.text = data?.text ?? "";
+            ShowCaptionText(data?.text ?? "");
             if (captionImage != null)
             {
                 captionImage.sprite = data?.image;
                 captionImage.enabled = data?.image != null;
             }
         }
+
+        protected abstract void ShowCaptionText(string text);
 
         public void AddOptions(List<OptionData> newOptions)
         {
@@ -86,5 +89,17 @@ namespace UnityEngine.UI
         int IUiChoice.IndexOf(string optionText) => m_Options.FindIndex(o => o.text == optionText);
 
         void IUiChoice.Choose(int index) => value = index;
+    }
+
+    /// <summary>A drop-down list of text/image options.</summary>
+    public class Dropdown : DropdownBase
+    {
+        public Text captionText { get; set; }
+        public Text itemText { get; set; }
+
+        protected override void ShowCaptionText(string text)
+        {
+            if (captionText != null) captionText.text = text;
+        }
     }
 }

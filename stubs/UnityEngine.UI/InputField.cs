@@ -59,14 +59,13 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A single- or multi-line text entry.</summary>
-    public class InputField : Selectable, IPointerClickHandler, ISubmitHandler, IUiTextEntry
+    /// <summary>
+    /// The text entry shared by the Unity UI and TextMesh Pro input fields: validated and limited
+    /// text, focus, the placeholder and the onValueChanged/onEndEdit events. The two differ in
+    /// their content types, label component and extra events.
+    /// </summary>
+    public abstract class InputFieldBase : Selectable, IPointerClickHandler, ISubmitHandler, IUiTextEntry
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-        public enum InputType { Standard, AutoCorrect, Password }
-        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
-        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-
         [Serializable]
         public class OnChangeEvent : UnityEvent<string> { }
 
@@ -74,8 +73,6 @@ namespace UnityEngine.UI
         public class SubmitEvent : UnityEvent<string> { }
 
         string m_Text = "";
-        ContentType m_ContentType;
-        Text m_TextComponent;
         Graphic m_Placeholder;
         bool m_Focused;
         OnChangeEvent m_OnValueChanged = new OnChangeEvent();
@@ -83,13 +80,122 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
-        public CharacterValidation characterValidation { get; set; }
-        public LineType lineType { get; set; }
-        public InputType inputType { get; set; }
         public int characterLimit { get; set; }
         public bool readOnly { get; set; }
         public bool isFocused => m_Focused;
-        public bool multiLine => lineType != LineType.SingleLine;
+        public abstract bool multiLine { get; }
+
+        /// <summary>The name of the validation mode the text is checked with (TextEntryRules).</summary>
+        protected abstract string ValidationMode { get; }
+
+        protected abstract bool IsPassword { get; }
+
+        /// <summary>Shows the text (or its mask) in the label component.</summary>
+        protected abstract void ShowLabel(string shown);
+
+        /// <summary>The graphic shown while the text is empty.</summary>
+        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
+
+        /// <summary>Setting the text validates and limits it, then raises onValueChanged if it changed.</summary>
+        public string text { get => m_Text; set => SetText(value, true); }
+
+        public void SetTextWithoutNotify(string input) => SetText(input, false);
+
+        void SetText(string value, bool sendCallback)
+        {
+            string v = TextEntryRules.Filter(ValidationMode, !multiLine, characterLimit, value);
+            if (v == m_Text) return;
+            m_Text = v;
+            UpdateLabel();
+            if (sendCallback) m_OnValueChanged.Invoke(m_Text);
+        }
+
+        protected void UpdateLabel()
+        {
+            ShowLabel(IsPassword ? new string('*', m_Text.Length) : m_Text);
+            if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
+        }
+
+        /// <summary>Starts editing (at once; Unity waits for the next frame).</summary>
+        public void ActivateInputField()
+        {
+            if (!IsActive() || !IsInteractable()) return;
+            m_Focused = true;
+        }
+
+        /// <summary>Stops editing, raising onEndEdit with the text.</summary>
+        public void DeactivateInputField()
+        {
+            if (!m_Focused) return;
+            m_Focused = false;
+            m_OnEndEdit.Invoke(m_Text);
+        }
+
+        public override void OnSelect(BaseEventData eventData)
+        {
+            base.OnSelect(eventData);
+            Selected();
+            ActivateInputField();
+        }
+
+        public override void OnDeselect(BaseEventData eventData)
+        {
+            DeactivateInputField();
+            Deselected();
+            base.OnDeselect(eventData);
+        }
+
+        /// <summary>Called when the field is selected, before editing starts.</summary>
+        protected virtual void Selected() { }
+
+        /// <summary>Called when the field is deselected, after editing ends.</summary>
+        protected virtual void Deselected() { }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField();
+        }
+
+        public virtual void OnSubmit(BaseEventData eventData) => ActivateInputField();
+
+        protected override void OnDisable()
+        {
+            DeactivateInputField();
+            base.OnDisable();
+        }
+
+        bool IUiTextEntry.CanEdit => IsActive() && IsInteractable() && !readOnly;
+
+        void IUiTextEntry.TypeText(string typed)
+        {
+            ActivateInputField();
+            SetText("", true);
+            foreach (char ch in typed) SetText(m_Text + ch, true);
+        }
+
+        void IUiTextEntry.EndTyping() => EndTyping();
+
+        /// <summary>Enter: editing ends (onEndEdit).</summary>
+        protected virtual void EndTyping() => DeactivateInputField();
+    }
+
+    /// <summary>A single- or multi-line text entry.</summary>
+    public class InputField : InputFieldBase
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public enum InputType { Standard, AutoCorrect, Password }
+        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
+        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
+
+        ContentType m_ContentType;
+        Text m_TextComponent;
+
+        public CharacterValidation characterValidation { get; set; }
+        public LineType lineType { get; set; }
+        public InputType inputType { get; set; }
+        public override bool multiLine => lineType != LineType.SingleLine;
+        protected override string ValidationMode => characterValidation.ToString();
+        protected override bool IsPassword => inputType == InputType.Password;
 
         /// <summary>Choosing a content type sets the validation, line and input types it implies.</summary>
         public ContentType contentType
@@ -121,78 +227,9 @@ namespace UnityEngine.UI
         /// <summary>The label showing the text (password fields show asterisks).</summary>
         public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
 
-        /// <summary>The graphic shown while the text is empty.</summary>
-        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
-
-        /// <summary>Setting the text validates and limits it, then raises onValueChanged if it changed.</summary>
-        public string text { get => m_Text; set => SetText(value, true); }
-
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
-
-        void SetText(string value, bool sendCallback)
+        protected override void ShowLabel(string shown)
         {
-            string v = TextEntryRules.Filter(characterValidation.ToString(), !multiLine, characterLimit, value);
-            if (v == m_Text) return;
-            m_Text = v;
-            UpdateLabel();
-            if (sendCallback) m_OnValueChanged.Invoke(m_Text);
+            if (m_TextComponent != null) m_TextComponent.text = shown;
         }
-
-        void UpdateLabel()
-        {
-            if (m_TextComponent != null) m_TextComponent.text = inputType == InputType.Password ? new string('*', m_Text.Length) : m_Text;
-            if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
-        }
-
-        /// <summary>Starts editing (at once; Unity waits for the next frame).</summary>
-        public void ActivateInputField()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            m_Focused = true;
-        }
-
-        /// <summary>Stops editing, raising onEndEdit with the text.</summary>
-        public void DeactivateInputField()
-        {
-            if (!m_Focused) return;
-            m_Focused = false;
-            m_OnEndEdit.Invoke(m_Text);
-        }
-
-        public override void OnSelect(BaseEventData eventData)
-        {
-            base.OnSelect(eventData);
-            ActivateInputField();
-        }
-
-        public override void OnDeselect(BaseEventData eventData)
-        {
-            DeactivateInputField();
-            base.OnDeselect(eventData);
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData) => ActivateInputField();
-
-        protected override void OnDisable()
-        {
-            DeactivateInputField();
-            base.OnDisable();
-        }
-
-        bool IUiTextEntry.CanEdit => IsActive() && IsInteractable() && !readOnly;
-
-        void IUiTextEntry.TypeText(string typed)
-        {
-            ActivateInputField();
-            SetText("", true);
-            foreach (char ch in typed) SetText(m_Text + ch, true);
-        }
-
-        void IUiTextEntry.EndTyping() => DeactivateInputField();
     }
 }
