@@ -1,14 +1,11 @@
 using NewMuri;
-using NewMuri.Core;
 
 namespace NewVelveTor
 {
     /// <summary>
     /// The two response buttons: buttonA answers 1, buttonB answers 2.
     /// </summary>
-    public class VelveTorResponseViewElements : CoreResponseViewElements
+    public class VelveTorResponseViewElements : SequenceButtonsResponseViewElements
     {
-        public MuriButton buttonA;
-        public MuriButton buttonB;
     }
 }
