@@ -1,67 +1,21 @@
-using TaskPattern;
+using NewMuri;
+using TMPro;
 using UnityEngine;
 
 namespace NewVelveTor
 {
     /// <summary>
-    /// Shows what the trial sequence asks for: "ITI" is the fixation mark, "Stim" the stimulus word
-    /// in its ink colour, raised by the configured vertical offset. Presenting and dismissing clear
-    /// both.
+    /// Shows the fixation mark and the stimulus word in its ink colour, raised by the configured
+    /// vertical offset, as the trial sequence asks.
     /// </summary>
-    public class VelveTorStimulusView : GeneralTaskView
+    public class VelveTorStimulusView : SequenceStimulusView
     {
         private VelveTorStimulusViewElements _elements => Elements as VelveTorStimulusViewElements;
         private VelveTorStimulusViewConfig _config => Config as VelveTorStimulusViewConfig;
 
-        protected override bool DoPresent()
-        {
-            _elements.container.gameObject.SetActive(true);
-            ShowFixation(false);
-            ShowStimulus(false);
-            return false;
-        }
+        protected override TMP_Text Fixation => _elements.fixation;
 
-        protected override bool DoDismiss()
-        {
-            ShowFixation(false);
-            ShowStimulus(false);
-            _elements.container.gameObject.SetActive(false);
-            return false;
-        }
-
-        public override void ShowElement(string key, object content = null)
-        {
-            switch (key)
-            {
-                case "ITI":
-                    ShowFixation(true);
-                    break;
-                case "Stim":
-                    ShowStimulus(true);
-                    break;
-            }
-        }
-
-        public override void HideElement(string key)
-        {
-            switch (key)
-            {
-                case "ITI":
-                    ShowFixation(false);
-                    break;
-                case "Stim":
-                    ShowStimulus(false);
-                    break;
-            }
-        }
-
-        private void ShowFixation(bool show)
-        {
-            _elements.fixation.text = "+";
-            _elements.fixation.gameObject.SetActive(show);
-        }
-
-        private void ShowStimulus(bool show)
+        protected override void ShowStimulus(bool show)
         {
             if (show && _config?.itemConfig != null)
             {
