@@ -12,27 +12,40 @@ namespace Host
     /// The start: what Unity does before the app's code runs. Sets the data and resources folders,
     /// hands the scene registry to the engine stand-in, loads the first scene and runs the player
     /// loop with the scripted input.
-    /// usage: Host [--data DIR] [--scene NAME [--stage STAGE_JSON]] [INPUT_FILE]
+    /// usage: Host [--data DIR] [--scene NAME] [EXAMPLE_FOLDER | INPUT_FILE]
+    /// An example folder is copied into a fresh data folder (out/examples/&lt;name&gt;, or --data) and
+    /// its input.txt is the input, so a run leaves the example as it was.
     /// </summary>
     public static class Program
     {
+        public const string ExampleInputFile = "input.txt";
+
         public static int Main(string[] args)
         {
             string repo = RepoRoot();
-            string data = Path.Combine(repo, "out", "data");
+            string data = null;
             string scene = SceneRegistry.FirstScene;
             string inputFile = null;
-            string stageFile = null;
+            string example = null;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
                 {
                     case "--data": data = Path.GetFullPath(args[++i]); break;
                     case "--scene": scene = args[++i]; break;
-                    case "--stage": stageFile = args[++i]; break;
-                    default: inputFile = args[i]; break;
+                    default:
+                        if (Directory.Exists(args[i])) example = Path.GetFullPath(args[i]);
+                        else inputFile = args[i];
+                        break;
                 }
             }
+            if (example != null)
+            {
+                data ??= Path.Combine(repo, "out", "examples", Path.GetFileName(example.TrimEnd(Path.DirectorySeparatorChar)));
+                CopyExample(example, data);
+                inputFile = Path.Combine(example, ExampleInputFile);
+            }
+            data ??= Path.Combine(repo, "out", "data");
 
             Setup(repo, data);
             string[] missing = SceneRegistry.MissingTypes(scene).ToArray();
@@ -44,33 +57,32 @@ namespace Host
             }
 
             SceneManager.LoadScene(scene);
-            if (stageFile != null)
-            {
-                BeginStage(scene, File.ReadAllText(stageFile));
-            }
-            InputScript script = inputFile == null ? new InputScript() : InputScript.Parse(File.ReadAllLines(inputFile));
+            InputScript script = inputFile == null || !File.Exists(inputFile) ? new InputScript() : InputScript.Parse(File.ReadAllLines(inputFile));
             script.Run(Console.Out);
             Console.WriteLine($"Done at {Time.unscaledTime:0.00}s simulated. Data and logs: {data}");
             return 0;
         }
 
         /// <summary>
-        /// Starts the scene's entry point with a stage info read from JSON, as the battery runner
-        /// does for a general battery stage (Setup, then BeginTask); the app quits when the stage
-        /// finishes. Stands in for the runner while BaseBatteryStageRunner is not in the build.
+        /// Empties the data folder and copies the example's files (its input aside) into it.
         /// </summary>
-        public static void BeginStage(string scene, string stageJson)
+        public static void CopyExample(string example, string data)
         {
-            EngineLoop.Step();
-            var stageInfo = (Stimuli.GeneralBatteryStageInfo)PropertyGroupExtensions.DeserializeChoice(LightJson.JsonValue.Parse(stageJson).AsJsonObject,
-                typeof(Stimuli.GeneralBatteryStageInfo).Assembly.GetTypes().Where(t => typeof(Stimuli.GeneralBatteryStageInfo).IsAssignableFrom(t) && !t.IsAbstract));
-            IBatteryStageEntryPoint entryPoint = SceneManager.GetSceneByName(scene).GetComponentInChildren<IBatteryStageEntryPoint>(false);
-            entryPoint.Setup(Guid.NewGuid(), new BGC.Scripting.GlobalRuntimeContext(), finished =>
+            if (Directory.Exists(data))
             {
-                Console.WriteLine($"Stage finished at {Time.unscaledTime:0.00}s{(finished.IsAborting ? ", aborted" : "")}.");
-                Application.Quit();
-            });
-            entryPoint.BeginTask(stageInfo);
+                Directory.Delete(data, true);
+            }
+            foreach (string file in Directory.GetFiles(example, "*", SearchOption.AllDirectories))
+            {
+                string relative = Path.GetRelativePath(example, file);
+                if (relative == ExampleInputFile)
+                {
+                    continue;
+                }
+                string target = Path.Combine(data, relative);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
         }
 
         /// <summary>Sets the folders and the scene registry, as Unity's player would at start.</summary>

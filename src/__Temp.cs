@@ -99,16 +99,13 @@ namespace Stimuli.Pod { public partial class PodCustomSelectionStageInfo { } }
 namespace Stimuli.Pod { public partial class PodInitializationStageInfo { } }
 namespace Stimuli.Pod { public partial class PodOpenIntervalStageInfo { } }
 namespace Stimuli.Pod { public partial class PodYesNoStageInfo { } }
-public partial class AbortResult { }
 public partial class AmbientNoiseFollowupStageInfo { }
 public partial class AmbientNoiseStageInfo { }
 public partial class AvdatStageInfo { }
 public partial class Axis { }
-public partial class BatteryInfo { }
 public partial class BeginSessionElement { }
 public partial class BreakStageInfo { }
 public partial class CancellationTaskStageInfo { }
-public partial class ConfigurationStageInfo { }
 public partial class ControlledStageInfo { }
 public partial class CopyPanel { }
 public partial class CoreKnowledgeBuilderTaskStageInfo { }
@@ -131,9 +128,7 @@ public partial class EFMatNumberLineTaskStageInfo { }
 public partial class EFMatPasatTaskStageInfo { }
 public partial class EFMatStroopTaskStageInfo { }
 public partial class FlankerStageInfo { }
-public partial class IBatteryStageRunner { }
 public partial class IGamifiedTaskStageInfo { }
-public partial class IParallelBlockPropertyGroup { }
 public partial class InputRectificationContainer { }
 public partial class InputStageElement { }
 public partial class InputStageInfo { }
@@ -141,7 +136,6 @@ public partial class InstructionsStageInfo { }
 public partial class KBStageInfo { }
 public partial class LanneVoTaskStageInfo { }
 public partial class LetterNumberStageInfo { }
-public partial class LocalAssessmentStageInfo { }
 public partial class MNReadTaskStageInfo { }
 public partial class MessageSessionElement { }
 public partial class ModalDialog { }
@@ -173,7 +167,6 @@ public partial class VideoTaskStageInfo { }
 public partial class WidgetFactory { }
 public partial class WordListBaseStageInfo { }
 public partial interface IBescriptedPropertyGroup { }
-public partial interface IBatteryStageConfiguration { }
 public enum ShowPanelMode { Slide, Inferior, Superior, ShowInstantly, DYNAMIC, Queue, Add, REPLACEALL_FORWARD }
 namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} } namespace UnityEngine.Scripting { class __x{} }
 public partial class Back2TaskStageInfo {}  public partial class ER40StageInfo{}
@@ -196,16 +189,11 @@ public partial class AmbientNoiseMonitorPanelUI { }
 public partial class ArgumentData { }
 public partial class AssessmentSettingsUI { }
 public partial class AvdatTaskEngine { }
-public partial class BGCScienceDownloadManagerConfig { }
-public partial class BaseSettingsMenu { }
 public partial class BatteryCustomizationUI { }
-public partial class BatterySerialization { }
-public partial class BeginParallelStageInfo { }
 public partial class BreakPanelUI { }
 public partial class Calibration { }
 public partial class ChegssTaskStageInfo { }
 public partial class ConditionalSubBatteryStageInfo { }
-public partial class ConfigureSkinStageInfo { }
 public partial class ControlledSettingsUI { }
 public partial class CoreEVTTaskStageInfo { }
 public partial class CoreGiltTaskStageInfo { }
@@ -228,7 +216,6 @@ public partial class DmccCuedTaskSwitchingTaskModePanel { }
 public partial class DmccSternbergTaskModePanel { }
 public partial class DmccStroopTaskModePanel { }
 public partial class DogsAndMonkeysEngine { }
-public partial class DownloadManager { }
 public partial class DrawingTaskEngine { }
 public partial class EFMatCancellationBootstrapper { }
 public partial class EFMatCorsiDistractorTaskModePanel { }
@@ -243,15 +230,12 @@ public partial class EFMatPasatTaskModePanel { }
 public partial class EFMatRuleSwitchTaskStageInfo { }
 public partial class EFMatStroopTaskModePanel { }
 public partial class EyeTrackingCalibrationVRManager { }
-public partial class EyeTrackingStartStageInfo { }
-public partial class EyeTrackingStopStageInfo { }
 public partial class FileBrowser { }
 public partial class FileReader { }
 public partial class FileWriter { }
 public partial class FixedValueSource { }
 public partial class FlankerEngine { }
 public partial class ForagingTaskBootstrapper { }
-public partial class FrameRateConfigurationOptions { }
 public partial class FramerateManager { }
 public partial class FunctionSignature { }
 public partial class GaborContourTaskStageInfo { }
@@ -262,18 +246,12 @@ public partial class GoNoGoGamifiedBootstrapper { }
 public partial class GoNoGoGamifiedTaskStageInfo { }
 public partial class GoNoGoTaskBootstrapper { }
 public partial class GoNoGoTaskStageInfo { }
-public partial class HubBatteryStageInfo { }
-public partial class HubBatteryStageRunner { }
-public partial class IDownloadable { }
 public partial class IValueSource { }
-public partial class IncrementProgressStageInfo { }
 public partial class KBModePanel { }
 public partial class KeyEmptyException { }
 public partial class KeyMismatchException { }
 public partial class LameBackBase { }
 public partial class LandoltCTaskEngine { }
-public partial class LanguageBatteryStage { }
-public partial class LanguageRegionSelectionStageInfo { }
 public partial class LanneVoTaskModePanel { }
 public partial class LetterNumberSpanEngine { }
 public partial class LevelRegulatorTransform { }
@@ -286,7 +264,6 @@ public partial class MNReadVRTaskBootstrapper { }
 public partial class ManagePanelUI { }
 public partial class MatchToSampleTaskStageInfo { }
 public partial class MatrixReasoningStageInfo { }
-public partial class Members { }
 public partial class ModePanelTranslator { }
 public partial class MotTaskModePanel { }
 public partial class MuriHubTaskModePanel { }
@@ -301,22 +278,16 @@ public partial class OpenIntervalTaskEngine { }
 public partial class Orientation { }
 public partial class PARTEyeTracking { }
 public partial class PLAssessmentSettingsUI { }
-public partial class ParallelBatteryStageRunner { }
 public partial class PasatPlusEngine { }
 public partial class PeripheryTaskEngine { }
 public partial class PipesTaskEngine { }
 public partial class PlatformLocalizationSettings { }
-public partial class PlatformLocalizationStageInfo { }
 public partial class PodInitializationPanelUI { }
 public partial class PodManager { }
 public partial class PolyRulesGamifiedBootstrapper { }
 public partial class PolyRulesGamifiedTaskStageInfo { }
 public partial class PolyRulesTaskBootstrapper { }
 public partial class PolyRulesTaskStageInfo { }
-public partial class ProgressConfigurationOptions { }
-public partial class ProgressionSubBatteryStageInfo { }
-public partial class ProgressionSubBatteryStageRunner { }
-public partial class ProtocolManager { }
 public partial class QAAQTaskEngine { }
 public partial class QuestionTaskEngine { }
 public partial class RdkTesterModePanel { }
@@ -326,7 +297,6 @@ public partial class RecollectNBackGamifiedTaskStageInfo { }
 public partial class RecollectSpanGamifiedTaskBootstrapper { }
 public partial class RecollectSpanGamifiedTaskStageInfo { }
 public partial class RecollectSpanTaskStageInfo { }
-public partial class ReportElement { }
 public partial class ReportPanelUI { }
 public partial class RovingValueSource { }
 public partial class RuleSwitchEngine { }
@@ -341,10 +311,6 @@ public partial class ScriptParsingException { }
 public partial class ScriptRuntimeException { }
 public partial class ScriptStageInfo { }
 public partial class SessionTimerManager { }
-public partial class SessionTimerStageInfo { }
-public partial class SettingsInnerPanel { }
-public partial class SettingsMenu { }
-public partial class SharedAssessmentStageInfo { }
 public partial class SimpleStimulusResponseTaskBootstrapper { }
 public partial class SkinningTaskBootstrapper { }
 public partial class SkinningTaskStageInfo { }
@@ -352,22 +318,17 @@ public partial class SoundLevelDialog { }
 public partial class SpaceRaceEngine { }
 public partial class SpaceRaceEngineTutorial { }
 public partial class SpatialReleaseEngine { }
-public partial class StandardBatteryStageRunner { }
-public partial class SubBatteryStageInfo { }
 public partial class SwipeTaskEngine { }
 public partial class SystemInitializer { }
 public partial class TLTaskEngine { }
 public partial class TrailMakingTaskEngine { }
-public partial class TutorialParallelBlockProperties { }
 public partial class UfovTaskModePanel { }
-public partial class UserAdapter { }
 public partial class VelveTorTaskModePanel { }
 public partial class VideoTaskModePanel { }
 public partial class ViewPodCalibrationPanel { }
 public partial class ViewReportsPanelUI { }
 public partial class VisionResultsStageInfo { }
 public partial class VisualizationPanelUI { }
-public partial class VisualizationStageInfo { }
 public partial class VoiceTaskBootstrapper { }
 public partial class WindowManager { }
 public partial class WordListTaskEngine { }

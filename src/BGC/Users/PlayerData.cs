@@ -68,6 +68,31 @@ public static class PlayerData
         currentUser?.Serialize();
     }
 
+    /// <summary>
+    /// The logged-in user's value under key; defaultValue when it is not set or no one is logged in.
+    /// </summary>
+    public static bool GetBool(string key, bool defaultValue)
+    {
+        return currentUser?.GetJsonValue(key, defaultValue).AsBoolean ?? defaultValue;
+    }
+
+    /// <summary>
+    /// The logged-in user's value under key; defaultValue when it is not set or no one is logged in.
+    /// </summary>
+    public static int GetInt(string key, int defaultValue)
+    {
+        return currentUser?.GetJsonValue(key, defaultValue).AsInteger ?? defaultValue;
+    }
+
+    /// <summary>
+    /// Sets the logged-in user's value in memory; Save writes it. Throws InvalidOperationException
+    /// when no one is logged in.
+    /// </summary>
+    public static void SetJsonValue(string key, JsonValue value)
+    {
+        RequireUser().SetJsonValue(key, value);
+    }
+
     private static bool IsValidUserName(string userName)
     {
         return !string.IsNullOrWhiteSpace(userName) && userName.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;

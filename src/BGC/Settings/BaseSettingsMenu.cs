@@ -1,0 +1,17 @@
+using BGC.Users;
+
+namespace BGC.Settings;
+
+/// <summary>
+/// The settings menu's values: named switches kept with the logged-in user's data, off until set.
+/// </summary>
+public abstract class BaseSettingsMenu : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// The named setting of the logged-in user; false when it is not set or no one is logged in.
+    /// </summary>
+    public static bool GetSettingBool(string settingName)
+    {
+        return PlayerData.GetBool(settingName, false);
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using BGC.Parameters;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// A battery: a named list of stages that BatteryManager runs in order. Battery files under
+    /// &lt;data&gt;/Batteries/ hold it as JSON ({"Name", "Description", "Stages": [...]}, each stage
+    /// with its "Type"); Stages may hold the stage types listed on it.
+    /// </summary>
+    [StringFieldDisplay("Name", "Name", "")]
+    [StringFieldDisplay("Description", "Description", "")]
+    public class BatteryInfo : CommonPropertyGroup
+    {
+        [DisplayInputField("Name")]
+        public string Name { get; set; }
+
+        [DisplayInputField("Description")]
+        public string Description { get; set; }
+
+        [PropertyGroupList("Stages", true)]
+        [AppendAddition(typeof(SubBatteryStageInfo), typeof(ConditionalSubBatteryStageInfo), typeof(HubBatteryStageInfo),
+            typeof(ProgressionSubBatteryStageInfo), typeof(BeginParallelStageInfo), typeof(EndParallelStageInfo),
+            typeof(InstructionsStageInfo), typeof(SurveyStageInfo), typeof(InputStageInfo), typeof(ScriptStageInfo),
+            typeof(BreakStageInfo), typeof(ConfigurationStageInfo), typeof(IncrementProgressStageInfo),
+            typeof(TestAudioStageInfo), typeof(NewMuriHubTaskStageInfo), typeof(NewDmccAxCptTaskStageInfo),
+            typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
+            typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
+            typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo))]
+        public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
+
+        public int StageCount => Stages.Count;
+
+        public BatteryInfo()
+        {
+        }
+
+        public BatteryInfo(string name, params BatteryStageInfo[] stages)
+            : this(name, "", stages)
+        {
+        }
+
+        public BatteryInfo(string name, string description, IEnumerable<BatteryStageInfo> stages)
+        {
+            Name = name;
+            Description = description;
+            Stages = stages.ToList();
+        }
+    }
+}
