@@ -132,7 +132,6 @@ public partial class EFMatPasatTaskStageInfo { }
 public partial class EFMatStroopTaskStageInfo { }
 public partial class FlankerStageInfo { }
 public partial class IBatteryStageRunner { }
-public partial class IGamifiedTaskStageInfo { }
 public partial class IParallelBlockPropertyGroup { }
 public partial class InputRectificationContainer { }
 public partial class InputStageElement { }
@@ -164,7 +163,6 @@ public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
 public partial class StatusPanel { }
 public partial class SurveyStageInfo { }
-public partial class TaskEvent { }
 public partial class TestAudioStageInfo { }
 public partial class TrailMakingBaseStageInfo { }
 public partial class UfovTaskStageInfo { }
@@ -215,7 +213,6 @@ public partial class CoreSkin { }
 public partial class CoreSpanTaskStageInfo { }
 public partial class CoreTroModePanel { }
 public partial class CoreTutorialTaskStageInfo { }
-public partial class CoroutineUtility { }
 public partial class CustomSelectionTaskEngine { }
 public partial class DalbeViaTaskModePanel { }
 public partial class DialTaskEngine { }
@@ -245,9 +242,6 @@ public partial class EFMatStroopTaskModePanel { }
 public partial class EyeTrackingCalibrationVRManager { }
 public partial class EyeTrackingStartStageInfo { }
 public partial class EyeTrackingStopStageInfo { }
-public partial class FileBrowser { }
-public partial class FileReader { }
-public partial class FileWriter { }
 public partial class FixedValueSource { }
 public partial class FlankerEngine { }
 public partial class ForagingTaskBootstrapper { }

@@ -6,13 +6,13 @@ namespace TaskPattern
     /// <summary>
     /// Hidden object that runs the task loop's waits (responder timeouts, view delays) as coroutines
     /// on the player loop, since views and responders are plain objects. Created on first use and
-    /// kept across scene loads.
+    /// kept across scene loads. BGC.Utility.CoroutineUtility.Mono hands it to other plain code.
     /// </summary>
     internal sealed class TaskPatternCoroutineHost : MonoBehaviour
     {
         private static TaskPatternCoroutineHost _instance;
 
-        private static TaskPatternCoroutineHost Instance
+        internal static TaskPatternCoroutineHost Instance
         {
             get
             {
