@@ -128,7 +128,6 @@ public partial class EFMatNumberLineTaskStageInfo { }
 public partial class EFMatPasatTaskStageInfo { }
 public partial class EFMatStroopTaskStageInfo { }
 public partial class FlankerStageInfo { }
-public partial class IGamifiedTaskStageInfo { }
 public partial class InputRectificationContainer { }
 public partial class InputStageElement { }
 public partial class InputStageInfo { }
@@ -158,7 +157,6 @@ public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
 public partial class StatusPanel { }
 public partial class SurveyStageInfo { }
-public partial class TaskEvent { }
 public partial class TestAudioStageInfo { }
 public partial class TrailMakingBaseStageInfo { }
 public partial class UfovTaskStageInfo { }
@@ -203,7 +201,6 @@ public partial class CoreSkin { }
 public partial class CoreSpanTaskStageInfo { }
 public partial class CoreTroModePanel { }
 public partial class CoreTutorialTaskStageInfo { }
-public partial class CoroutineUtility { }
 public partial class CustomSelectionTaskEngine { }
 public partial class DalbeViaTaskModePanel { }
 public partial class DialTaskEngine { }
@@ -230,9 +227,6 @@ public partial class EFMatPasatTaskModePanel { }
 public partial class EFMatRuleSwitchTaskStageInfo { }
 public partial class EFMatStroopTaskModePanel { }
 public partial class EyeTrackingCalibrationVRManager { }
-public partial class FileBrowser { }
-public partial class FileReader { }
-public partial class FileWriter { }
 public partial class FixedValueSource { }
 public partial class FlankerEngine { }
 public partial class ForagingTaskBootstrapper { }
