@@ -5,7 +5,6 @@ using BGC.Utility;
 using System.Collections;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Scripting;
 using UnityEngine.UI;
 
 /// <summary>

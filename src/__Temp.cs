@@ -9,20 +9,16 @@ namespace ACT.Utility { internal class __NsDummy7 {} }
 namespace ACT.WordList { internal class __NsDummy8 {} }
 namespace ACT.YesNo { internal class __NsDummy9 {} }
 namespace Audiometry { internal class __NsDummy10 {} }
-namespace BGC.Audio { internal class __NsDummy11 {} }
 namespace BGC.CapturePipeline { internal class __NsDummy12 {} }
 namespace BGC.Core.DownloadManager { internal class __NsDummy13 {} }
 namespace BGC.DS.DB { internal class __NsDummy14 {} }
 namespace BGC.DataCollection { internal class __NsDummy15 {} }
 namespace BGC.IO { internal class __NsDummy16 {} }
 namespace BGC.Localization { internal class __NsDummy17 {} }
-namespace BGC.MonoUtility { internal class __NsDummy18 {} }
-namespace BGC.MonoUtility.Interpolation { internal class __NsDummy19 {} }
 namespace BGC.Parameters { internal class __NsDummy20 {} }
 namespace BGC.Parameters.Exceptions { internal class __NsDummy21 {} }
 namespace BGC.Parameters.ParamObjects { internal class __NsDummy22 {} }
 namespace BGC.Parameters.Property { internal class __NsDummy23 {} }
-namespace BGC.Parameters.View { internal class __NsDummy24 {} }
 namespace BGC.Percept { internal class __NsDummy25 {} }
 namespace BGC.Percept.DAQ { internal class __NsDummy26 {} }
 namespace BGC.Reports { internal class __NsDummy27 {} }
@@ -33,7 +29,6 @@ namespace BGC.Scripting.Members.EyeTracking { internal class __NsDummy31 {} }
 namespace BGC.Settings { internal class __NsDummy32 {} }
 namespace BGC.Study { internal class __NsDummy33 {} }
 namespace BGC.Study.Patients { internal class __NsDummy34 {} }
-namespace BGC.UI.Dialogs { internal class __NsDummy35 {} }
 namespace BGC.UI.Overlay { internal class __NsDummy36 {} }
 namespace BGC.UI.Panels { internal class __NsDummy37 {} }
 namespace BGC.Users { internal class __NsDummy38 {} }
@@ -92,7 +87,6 @@ namespace TaskPattern { internal class __NsDummy90 {} }
 namespace UI { internal class __NsDummy91 {} }
 namespace XRPsys { internal class __NsDummy92 {} }
 // TEMP
-namespace BGC.MonoUtility { public partial class StatusPanel { } }
 namespace Stimuli.PL { public partial class LocalPLAssessmentStageInfo { } }
 namespace Stimuli.PL { public partial class PLAssessmentInfo { } }
 namespace Stimuli.Pod { public partial class PodCustomSelectionStageInfo { } }
@@ -103,17 +97,13 @@ public partial class AbortResult { }
 public partial class AmbientNoiseFollowupStageInfo { }
 public partial class AmbientNoiseStageInfo { }
 public partial class AvdatStageInfo { }
-public partial class Axis { }
 public partial class BatteryInfo { }
 public partial class BeginSessionElement { }
-public partial class BreakStageInfo { }
 public partial class CancellationTaskStageInfo { }
 public partial class ConfigurationStageInfo { }
 public partial class ControlledStageInfo { }
-public partial class CopyPanel { }
 public partial class CoreKnowledgeBuilderTaskStageInfo { }
 public partial class CoreTroStageInfo { }
-public partial class CoroutineStatus { }
 public partial class CorsiBlocksStageInfo { }
 public partial class DalbeViaTaskStageInfo { }
 public partial class DmccAxCptTaskStageInfo { }
@@ -135,17 +125,12 @@ public partial class IBatteryStageRunner { }
 public partial class IGamifiedTaskStageInfo { }
 public partial class IParallelBlockPropertyGroup { }
 public partial class InputRectificationContainer { }
-public partial class InputStageElement { }
-public partial class InputStageInfo { }
-public partial class InstructionsStageInfo { }
 public partial class KBStageInfo { }
 public partial class LanneVoTaskStageInfo { }
 public partial class LetterNumberStageInfo { }
 public partial class LocalAssessmentStageInfo { }
 public partial class MNReadTaskStageInfo { }
 public partial class MessageSessionElement { }
-public partial class ModalDialog { }
-public partial class ModalListDialog { }
 public partial class MotTaskStageInfo { }
 public partial class MuriHubTaskStageInfo { }
 public partial class MuriMultiTaskStageInfo { }
@@ -162,26 +147,19 @@ public partial class ScriptRuntimeContext { }
 public partial class ScriptedBeginSessionElement { }
 public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
-public partial class StatusPanel { }
-public partial class SurveyStageInfo { }
 public partial class TaskEvent { }
-public partial class TestAudioStageInfo { }
 public partial class TrailMakingBaseStageInfo { }
 public partial class UfovTaskStageInfo { }
 public partial class VelveTorTaskStageInfo { }
 public partial class VideoTaskStageInfo { }
-public partial class WidgetFactory { }
 public partial class WordListBaseStageInfo { }
 public partial interface IBescriptedPropertyGroup { }
 public partial interface IBatteryStageConfiguration { }
-public enum ShowPanelMode { Slide, Inferior, Superior, ShowInstantly, DYNAMIC, Queue, Add, REPLACEALL_FORWARD }
-namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} } namespace UnityEngine.Scripting { class __x{} }
+namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} }
 public partial class Back2TaskStageInfo {}  public partial class ER40StageInfo{}
 namespace BACK2.Task { class __x{} } namespace BACK2.Starter { class __x{} }
 public partial interface IBescriptedPropertyGroup { int InitPriority {get;} void Initialize(BGC.Scripting.GlobalRuntimeContext c); void UpdateStateVarRectifier(InputRectificationContainer c); }
 namespace ACT.Drawing { public partial class DrawingBaseStageInfo { } }
-namespace BGC.Audio { public partial class Visualization { } }
-namespace BGC.UI.Dialogs { public partial class ModalDialog { } }
 namespace CoreSessionTimer { public partial class SessionTimerManager { } }
 namespace PL { public partial class YesNoTaskEngine { } }
 namespace Pod { public partial class PodCustomSelectionTaskEngine { } }
@@ -221,7 +199,6 @@ public partial class DalbeViaTaskModePanel { }
 public partial class DialTaskEngine { }
 public partial class DichoticSentencesTaskEngine { }
 public partial class DigitSequenceEngine { }
-public partial class Direction { }
 public partial class DirectionTaskBootstrapper { }
 public partial class DmccAxCptTaskModePanel { }
 public partial class DmccCuedTaskSwitchingTaskModePanel { }
@@ -287,7 +264,6 @@ public partial class ManagePanelUI { }
 public partial class MatchToSampleTaskStageInfo { }
 public partial class MatrixReasoningStageInfo { }
 public partial class Members { }
-public partial class ModePanelTranslator { }
 public partial class MotTaskModePanel { }
 public partial class MuriHubTaskModePanel { }
 public partial class MuriMultiTaskModePanel { }
@@ -298,7 +274,6 @@ public partial class NewMNReadTaskBootstrapper { }
 public partial class NewMNReadTaskStageInfo { }
 public partial class NewMuriStarterTaskStageInfo { }
 public partial class OpenIntervalTaskEngine { }
-public partial class Orientation { }
 public partial class PARTEyeTracking { }
 public partial class PLAssessmentSettingsUI { }
 public partial class ParallelBatteryStageRunner { }
@@ -387,3 +362,14 @@ public partial class XRPsysTrailMakingTaskBootstrapper { }
 public partial class XRPsysTrailMakingTaskStageInfo { }
 public partial class YesNoTaskEngine { }
 public partial class Back2TaskModePanel : UnityEngine.MonoBehaviour { } public partial class D2Engine : UnityEngine.MonoBehaviour { } public partial class ER40Engine : UnityEngine.MonoBehaviour { }
+
+// UI-worktree assumptions about others' types
+public partial class PlatformStringInLineLocalizable { public PlatformStringInLineLocalizable(string a, string b, bool c) {} public bool TryGetLocalizedText(out string text, string key) { text = null; return false; } }
+public partial class ProtocolManager { public static bool IsParallelProtocol => false; }
+public partial class BaseSettingsMenu { public static bool GetSettingBool(string key) => false; }
+public partial class SettingsMenu { public static bool GetSettingBool(string key) => false; public static bool HasAdminAccess => false; public static bool HasTotalAccess => false; }
+public partial class BatterySerialization { public static System.Collections.Generic.IEnumerable<string> GetBatteryNames() => null; public static System.Collections.Generic.IEnumerable<string> GetVisibleBatteryNames() => null; public static BatteryInfo GetBattery(string name) => null; }
+public partial class PARTEyeTracking { public static string StudyName { get; set; } }
+public partial class FileBrowser { public static string ReturnToScene { get; set; } }
+public partial class InputRectificationContainer { public System.Collections.Generic.List<string> unsatisfiedVariables = new(); public System.Collections.Generic.Dictionary<string, __UiKeyInfo> typeMapping = new(); }
+public partial class __UiKeyInfo { public System.Type valueType; }

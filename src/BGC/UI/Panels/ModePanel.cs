@@ -13,6 +13,13 @@ public abstract class ModePanel : MonoBehaviour
     /// </summary>
     public RectTransform RectTransform => transform as RectTransform;
 
+    private LerpHandler lerpHandler;
+
+    /// <summary>
+    /// Runs the panel's slides.
+    /// </summary>
+    public LerpHandler LerpHandler => lerpHandler ??= new LerpHandler(this);
+
     /// <summary>
     /// Called when the panel becomes the shown screen.
     /// </summary>

@@ -24,4 +24,23 @@ public static class SceneExtensions
         }
         return default;
     }
+
+    /// <summary>
+    /// The first behaviour of type T in the scene, active or not; null when there is none.
+    /// </summary>
+    public static T GetMonoBehaviour<T>(this Scene scene)
+    {
+        return scene.GetComponentInChildren<T>(true);
+    }
+
+    /// <summary>
+    /// Activates or deactivates every root object of the scene.
+    /// </summary>
+    public static void SetActive(this Scene scene, bool active)
+    {
+        foreach (GameObject root in scene.GetRootGameObjects())
+        {
+            root.SetActive(active);
+        }
+    }
 }
