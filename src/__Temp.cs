@@ -92,7 +92,6 @@ namespace TaskPattern { internal class __NsDummy90 {} }
 namespace UI { internal class __NsDummy91 {} }
 namespace XRPsys { internal class __NsDummy92 {} }
 // TEMP
-namespace BGC.MonoUtility { public partial class StatusPanel { } }
 namespace Stimuli.PL { public partial class LocalPLAssessmentStageInfo { } }
 namespace Stimuli.PL { public partial class PLAssessmentInfo { } }
 namespace Stimuli.Pod { public partial class PodCustomSelectionStageInfo { } }
@@ -102,15 +101,11 @@ namespace Stimuli.Pod { public partial class PodYesNoStageInfo { } }
 public partial class AmbientNoiseFollowupStageInfo { }
 public partial class AmbientNoiseStageInfo { }
 public partial class AvdatStageInfo { }
-public partial class Axis { }
 public partial class BeginSessionElement { }
-public partial class BreakStageInfo { }
 public partial class CancellationTaskStageInfo { }
 public partial class ControlledStageInfo { }
-public partial class CopyPanel { }
 public partial class CoreKnowledgeBuilderTaskStageInfo { }
 public partial class CoreTroStageInfo { }
-public partial class CoroutineStatus { }
 public partial class CorsiBlocksStageInfo { }
 public partial class DalbeViaTaskStageInfo { }
 public partial class DmccAxCptTaskStageInfo { }
@@ -129,16 +124,11 @@ public partial class EFMatPasatTaskStageInfo { }
 public partial class EFMatStroopTaskStageInfo { }
 public partial class FlankerStageInfo { }
 public partial class InputRectificationContainer { }
-public partial class InputStageElement { }
-public partial class InputStageInfo { }
-public partial class InstructionsStageInfo { }
 public partial class KBStageInfo { }
 public partial class LanneVoTaskStageInfo { }
 public partial class LetterNumberStageInfo { }
 public partial class MNReadTaskStageInfo { }
 public partial class MessageSessionElement { }
-public partial class ModalDialog { }
-public partial class ModalListDialog { }
 public partial class MotTaskStageInfo { }
 public partial class MuriHubTaskStageInfo { }
 public partial class MuriMultiTaskStageInfo { }
@@ -155,24 +145,17 @@ public partial class ScriptRuntimeContext { }
 public partial class ScriptedBeginSessionElement { }
 public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
-public partial class StatusPanel { }
-public partial class SurveyStageInfo { }
-public partial class TestAudioStageInfo { }
 public partial class TrailMakingBaseStageInfo { }
 public partial class UfovTaskStageInfo { }
 public partial class VelveTorTaskStageInfo { }
 public partial class VideoTaskStageInfo { }
-public partial class WidgetFactory { }
 public partial class WordListBaseStageInfo { }
 public partial interface IBescriptedPropertyGroup { }
-public enum ShowPanelMode { Slide, Inferior, Superior, ShowInstantly, DYNAMIC, Queue, Add, REPLACEALL_FORWARD }
 namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} } namespace UnityEngine.Scripting { class __x{} }
 public partial class Back2TaskStageInfo {}  public partial class ER40StageInfo{}
 namespace BACK2.Task { class __x{} } namespace BACK2.Starter { class __x{} }
 public partial interface IBescriptedPropertyGroup { int InitPriority {get;} void Initialize(BGC.Scripting.GlobalRuntimeContext c); void UpdateStateVarRectifier(InputRectificationContainer c); }
 namespace ACT.Drawing { public partial class DrawingBaseStageInfo { } }
-namespace BGC.Audio { public partial class Visualization { } }
-namespace BGC.UI.Dialogs { public partial class ModalDialog { } }
 namespace CoreSessionTimer { public partial class SessionTimerManager { } }
 namespace PL { public partial class YesNoTaskEngine { } }
 namespace Pod { public partial class PodCustomSelectionTaskEngine { } }
@@ -206,7 +189,6 @@ public partial class DalbeViaTaskModePanel { }
 public partial class DialTaskEngine { }
 public partial class DichoticSentencesTaskEngine { }
 public partial class DigitSequenceEngine { }
-public partial class Direction { }
 public partial class DirectionTaskBootstrapper { }
 public partial class DmccAxCptTaskModePanel { }
 public partial class DmccCuedTaskSwitchingTaskModePanel { }
@@ -258,7 +240,6 @@ public partial class MNReadVRTaskBootstrapper { }
 public partial class ManagePanelUI { }
 public partial class MatchToSampleTaskStageInfo { }
 public partial class MatrixReasoningStageInfo { }
-public partial class ModePanelTranslator { }
 public partial class MotTaskModePanel { }
 public partial class MuriHubTaskModePanel { }
 public partial class MuriMultiTaskModePanel { }
@@ -269,7 +250,6 @@ public partial class NewMNReadTaskBootstrapper { }
 public partial class NewMNReadTaskStageInfo { }
 public partial class NewMuriStarterTaskStageInfo { }
 public partial class OpenIntervalTaskEngine { }
-public partial class Orientation { }
 public partial class PARTEyeTracking { }
 public partial class PLAssessmentSettingsUI { }
 public partial class PasatPlusEngine { }
