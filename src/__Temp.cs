@@ -19,15 +19,12 @@ namespace BGC.Localization { internal class __NsDummy17 {} }
 namespace BGC.MonoUtility { internal class __NsDummy18 {} }
 namespace BGC.MonoUtility.Interpolation { internal class __NsDummy19 {} }
 namespace BGC.Parameters { internal class __NsDummy20 {} }
-namespace BGC.Parameters.Exceptions { internal class __NsDummy21 {} }
 namespace BGC.Parameters.ParamObjects { internal class __NsDummy22 {} }
 namespace BGC.Parameters.Property { internal class __NsDummy23 {} }
 namespace BGC.Parameters.View { internal class __NsDummy24 {} }
 namespace BGC.Percept { internal class __NsDummy25 {} }
 namespace BGC.Percept.DAQ { internal class __NsDummy26 {} }
 namespace BGC.Reports { internal class __NsDummy27 {} }
-namespace BGC.Scripting { internal class __NsDummy28 {} }
-namespace BGC.Scripting.Exceptions { internal class __NsDummy29 {} }
 namespace BGC.Scripting.Members { internal class __NsDummy30 {} }
 namespace BGC.Scripting.Members.EyeTracking { internal class __NsDummy31 {} }
 namespace BGC.Settings { internal class __NsDummy32 {} }
@@ -134,7 +131,6 @@ public partial class FlankerStageInfo { }
 public partial class IBatteryStageRunner { }
 public partial class IGamifiedTaskStageInfo { }
 public partial class IParallelBlockPropertyGroup { }
-public partial class InputRectificationContainer { }
 public partial class InputStageElement { }
 public partial class InputStageInfo { }
 public partial class InstructionsStageInfo { }
@@ -157,8 +153,6 @@ public partial class QuestionBaseStageInfo { }
 public partial class RdkTesterStageInfo { }
 public partial class ReportStageInfo { }
 public partial class RuleSwitchStageInfo { }
-public partial class Script { }
-public partial class ScriptRuntimeContext { }
 public partial class ScriptedBeginSessionElement { }
 public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
@@ -172,13 +166,11 @@ public partial class VelveTorTaskStageInfo { }
 public partial class VideoTaskStageInfo { }
 public partial class WidgetFactory { }
 public partial class WordListBaseStageInfo { }
-public partial interface IBescriptedPropertyGroup { }
 public partial interface IBatteryStageConfiguration { }
 public enum ShowPanelMode { Slide, Inferior, Superior, ShowInstantly, DYNAMIC, Queue, Add, REPLACEALL_FORWARD }
 namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} } namespace UnityEngine.Scripting { class __x{} }
 public partial class Back2TaskStageInfo {}  public partial class ER40StageInfo{}
 namespace BACK2.Task { class __x{} } namespace BACK2.Starter { class __x{} }
-public partial interface IBescriptedPropertyGroup { int InitPriority {get;} void Initialize(BGC.Scripting.GlobalRuntimeContext c); void UpdateStateVarRectifier(InputRectificationContainer c); }
 namespace ACT.Drawing { public partial class DrawingBaseStageInfo { } }
 namespace BGC.Audio { public partial class Visualization { } }
 namespace BGC.UI.Dialogs { public partial class ModalDialog { } }
@@ -191,20 +183,17 @@ namespace Stimuli.PL { public partial class PLTaskType { } }
 public partial class ABTaskEngine { }
 public partial class AdhdProgressionDummyTaskBootstrapper { }
 public partial class AdhdProgressionDummyTaskStageInfo { }
-public partial class AlgorithmValueSource { }
 public partial class AmbientNoiseMonitorPanelUI { }
-public partial class ArgumentData { }
 public partial class AssessmentSettingsUI { }
 public partial class AvdatTaskEngine { }
 public partial class BGCScienceDownloadManagerConfig { }
 public partial class BaseSettingsMenu { }
 public partial class BatteryCustomizationUI { }
-public partial class BatterySerialization { }
+public partial class BatterySerialization { public static BatteryInfo GetBattery(string name) => null; }
 public partial class BeginParallelStageInfo { }
 public partial class BreakPanelUI { }
 public partial class Calibration { }
 public partial class ChegssTaskStageInfo { }
-public partial class ConditionalSubBatteryStageInfo { }
 public partial class ConfigureSkinStageInfo { }
 public partial class ControlledSettingsUI { }
 public partial class CoreEVTTaskStageInfo { }
@@ -248,12 +237,10 @@ public partial class EyeTrackingStopStageInfo { }
 public partial class FileBrowser { }
 public partial class FileReader { }
 public partial class FileWriter { }
-public partial class FixedValueSource { }
 public partial class FlankerEngine { }
 public partial class ForagingTaskBootstrapper { }
 public partial class FrameRateConfigurationOptions { }
 public partial class FramerateManager { }
-public partial class FunctionSignature { }
 public partial class GaborContourTaskStageInfo { }
 public partial class GaborContourTutorialStageInfo { }
 public partial class GamifiedDirectionTaskBootstrapper { }
@@ -265,11 +252,8 @@ public partial class GoNoGoTaskStageInfo { }
 public partial class HubBatteryStageInfo { }
 public partial class HubBatteryStageRunner { }
 public partial class IDownloadable { }
-public partial class IValueSource { }
 public partial class IncrementProgressStageInfo { }
 public partial class KBModePanel { }
-public partial class KeyEmptyException { }
-public partial class KeyMismatchException { }
 public partial class LameBackBase { }
 public partial class LandoltCTaskEngine { }
 public partial class LanguageBatteryStage { }
@@ -328,7 +312,6 @@ public partial class RecollectSpanGamifiedTaskStageInfo { }
 public partial class RecollectSpanTaskStageInfo { }
 public partial class ReportElement { }
 public partial class ReportPanelUI { }
-public partial class RovingValueSource { }
 public partial class RuleSwitchEngine { }
 public partial class SMETTaskBootstrapper { }
 public partial class SMETTaskStageInfo { }
@@ -336,10 +319,6 @@ public partial class SOMListeningTaskBootstrapper { }
 public partial class SOMListeningTaskStageInfo { }
 public partial class SOMProgressionDummyTaskBootstrapper { }
 public partial class SOMProgressionDummyTaskStageInfo { }
-public partial class ScriptParser { }
-public partial class ScriptParsingException { }
-public partial class ScriptRuntimeException { }
-public partial class ScriptStageInfo { }
 public partial class SessionTimerManager { }
 public partial class SessionTimerStageInfo { }
 public partial class SettingsInnerPanel { }

@@ -54,6 +54,16 @@ namespace Stimuli
         }
 
         /// <summary>
+        /// Before a battery runs, tells the rectifier which battery variables the stage writes and
+        /// reads: its bound output and input fields and its scripted groups. Stages that run a
+        /// script of their own add it.
+        /// </summary>
+        public virtual void UpdateStateVarRectifier(InputRectificationContainer rectifier)
+        {
+            this.RectifyScriptVariables(rectifier);
+        }
+
+        /// <summary>
         /// The frame rate the stage asks for; 0 asks for none.
         /// </summary>
         public int GetTargetFrameRate()

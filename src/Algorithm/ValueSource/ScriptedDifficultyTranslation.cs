@@ -25,16 +25,16 @@ public class ScriptedDifficultyTranslation : CommonPropertyGroup, IDifficultyTra
     /// maxValue]. For example, difficulty 3 gives 3.0 and difficulty 12 gives 10.0.
     /// </summary>
     internal const string DEFAULT_SCRIPT =
-@"const double baseValue = 0.0;
-const double stepSize = 1.0;
-const double minValue = 0.0;
-const double maxValue = 10.0;
+@"const baseValue = 0.0;
+const stepSize = 1.0;
+const minValue = 0.0;
+const maxValue = 10.0;
 
-void Initialize() { }
+function Initialize() { }
 
-double GetValue(int difficulty)
+function GetValue(difficulty)
 {
-    return Math.Clamp(baseValue + stepSize * difficulty, minValue, maxValue);
+    return Math.min(Math.max(baseValue + stepSize * difficulty, minValue), maxValue);
 }";
 
     [DisplayInputField("Script")]

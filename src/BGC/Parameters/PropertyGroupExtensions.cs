@@ -182,7 +182,8 @@ public static class PropertyGroupExtensions
     /// <summary>
     /// In the group and its nested groups, sets each input field whose paired DisplayInputFieldKey
     /// names a script variable to that variable's value. A named variable that does not exist is
-    /// logged as an error and the field keeps its own value.
+    /// logged as an error and the field keeps its own value. Then initializes the scripted groups
+    /// (IBescriptedPropertyGroup) against the context, lowest InitPriority first.
     /// </summary>
     public static void InitializeParameters(this IPropertyGroup group, GlobalRuntimeContext scriptContext)
     {
@@ -190,30 +191,18 @@ public static class PropertyGroupExtensions
         {
             return;
         }
-        foreach (IPropertyGroup current in group.GetAll<IPropertyGroup>().ToList())
+        foreach ((IPropertyGroup owner, PropertyInfo field, string variable) in GetBoundFields(group, false))
         {
-            List<PropertyInfo> properties = GetProperties(current.GetType());
-            foreach (PropertyInfo keyProperty in properties)
+            if (!scriptContext.VariableExists(variable))
             {
-                DisplayInputFieldKeyAttribute key = keyProperty.GetCustomAttribute<DisplayInputFieldKeyAttribute>(true);
-                string variable = key == null ? null : keyProperty.GetValue(current) as string;
-                if (string.IsNullOrWhiteSpace(variable))
-                {
-                    continue;
-                }
-                PropertyInfo field = properties.FirstOrDefault(
-                    x => x.GetCustomAttribute<DisplayInputFieldAttribute>(true)?.fieldName == key.fieldName);
-                if (field == null)
-                {
-                    continue;
-                }
-                if (!scriptContext.VariableExists(variable))
-                {
-                    Debug.LogError($"{current.GetType().Name}.{field.Name} is bound to script variable \"{variable}\", which does not exist.");
-                    continue;
-                }
-                field.SetValue(current, ConvertValue(scriptContext.GetRawValue(variable), field, key.fieldName));
+                Debug.LogError($"{owner.GetType().Name}.{field.Name} is bound to script variable \"{variable}\", which does not exist.");
+                continue;
             }
+            field.SetValue(owner, ConvertValue(scriptContext.GetRawValue(variable), field, variable));
+        }
+        foreach (IBescriptedPropertyGroup scripted in group.GetAll<IBescriptedPropertyGroup>().OrderBy(x => x.InitPriority).ToList())
+        {
+            scripted.Initialize(scriptContext);
         }
     }
 
@@ -228,22 +217,54 @@ public static class PropertyGroupExtensions
         {
             return;
         }
+        foreach ((IPropertyGroup owner, PropertyInfo field, string variable) in GetBoundFields(group, true))
+        {
+            scriptContext.AddOrSetValue(variable, field.PropertyType, field.GetValue(owner));
+        }
+    }
+
+    /// <summary>
+    /// Tells the rectifier which script variables the group and its nested groups write (bound
+    /// output fields, with the field's type), what their scripted groups declare and read, and
+    /// which variables they read (bound input fields), in that order.
+    /// </summary>
+    public static void RectifyScriptVariables(this IPropertyGroup group, InputRectificationContainer rectifier)
+    {
+        foreach ((IPropertyGroup owner, PropertyInfo field, string variable) in GetBoundFields(group, true))
+        {
+            rectifier.AddDeclaration(new KeyInfo(variable, field.PropertyType), $"{owner.GetType().Name}.{field.Name}");
+        }
+        foreach (IBescriptedPropertyGroup scripted in group.GetAll<IBescriptedPropertyGroup>().ToList())
+        {
+            scripted.UpdateStateVarRectifier(rectifier);
+        }
+        foreach ((IPropertyGroup owner, PropertyInfo field, string variable) in GetBoundFields(group, false))
+        {
+            rectifier.AddDependency(new KeyInfo(variable, field.PropertyType), $"{owner.GetType().Name}.{field.Name}");
+        }
+    }
+
+    /// <summary>
+    /// The input fields (DisplayInputField), or the output fields (OutputField), of the group and
+    /// its nested groups whose paired key property (DisplayInputFieldKey or DisplayOutputFieldKey
+    /// of the same field name) names a script variable, with that name.
+    /// </summary>
+    private static IEnumerable<(IPropertyGroup owner, PropertyInfo field, string variable)> GetBoundFields(IPropertyGroup group, bool outputs)
+    {
         foreach (IPropertyGroup current in group.GetAll<IPropertyGroup>().ToList())
         {
             List<PropertyInfo> properties = GetProperties(current.GetType());
-            foreach (PropertyInfo output in properties)
+            foreach (PropertyInfo field in properties)
             {
-                OutputFieldAttribute field = output.GetCustomAttribute<OutputFieldAttribute>(true);
-                if (field == null)
+                string fieldName = outputs
+                    ? field.GetCustomAttribute<OutputFieldAttribute>(true)?.fieldName
+                    : field.GetCustomAttribute<DisplayInputFieldAttribute>(true)?.fieldName;
+                PropertyInfo keyProperty = fieldName == null ? null : properties.FirstOrDefault(x => fieldName == (outputs
+                    ? x.GetCustomAttribute<DisplayOutputFieldKeyAttribute>(true)?.fieldName
+                    : x.GetCustomAttribute<DisplayInputFieldKeyAttribute>(true)?.fieldName));
+                if (keyProperty?.GetValue(current) is string variable && !string.IsNullOrWhiteSpace(variable))
                 {
-                    continue;
-                }
-                PropertyInfo keyProperty = properties.FirstOrDefault(
-                    x => x.GetCustomAttribute<DisplayOutputFieldKeyAttribute>(true)?.fieldName == field.fieldName);
-                string variable = keyProperty?.GetValue(current) as string;
-                if (!string.IsNullOrWhiteSpace(variable))
-                {
-                    scriptContext.AddOrSetValue(variable, output.PropertyType, output.GetValue(current));
+                    yield return (current, field, variable);
                 }
             }
         }

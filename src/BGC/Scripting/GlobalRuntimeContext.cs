@@ -8,8 +8,9 @@ namespace BGC.Scripting;
 
 /// <summary>
 /// The variables a battery run shares between its stages: each has a name, a declared type and a
-/// value. Stages read their bound inputs from it and write their outputs to it. This is the store
-/// only; the script engine that also runs scripts against these variables is not part of it.
+/// value. Stages read their bound inputs from it and write their outputs to it, and scripts read
+/// and write the variables they name through a ScriptRuntimeContext. It keeps its values for the
+/// whole battery run.
 /// </summary>
 public class GlobalRuntimeContext
 {
