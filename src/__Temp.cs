@@ -123,7 +123,6 @@ public partial class EFMatNumberLineTaskStageInfo { }
 public partial class EFMatPasatTaskStageInfo { }
 public partial class EFMatStroopTaskStageInfo { }
 public partial class FlankerStageInfo { }
-public partial class InputRectificationContainer { }
 public partial class KBStageInfo { }
 public partial class LanneVoTaskStageInfo { }
 public partial class LetterNumberStageInfo { }
@@ -140,8 +139,6 @@ public partial class QuestionBaseStageInfo { }
 public partial class RdkTesterStageInfo { }
 public partial class ReportStageInfo { }
 public partial class RuleSwitchStageInfo { }
-public partial class Script { }
-public partial class ScriptRuntimeContext { }
 public partial class ScriptedBeginSessionElement { }
 public partial class SimpleStimulusResponseTaskStageInfo { }
 public partial class SpaceRaceTutorialStageInfo { }
@@ -150,11 +147,9 @@ public partial class UfovTaskStageInfo { }
 public partial class VelveTorTaskStageInfo { }
 public partial class VideoTaskStageInfo { }
 public partial class WordListBaseStageInfo { }
-public partial interface IBescriptedPropertyGroup { }
 namespace BACK2 { class __x{} } namespace ER40 { class __x{} } namespace BGC.UX { public static class StudyStatus {} } namespace UnityEngine.UIElements { class __x{} } namespace UnityEngine.Scripting { class __x{} }
 public partial class Back2TaskStageInfo {}  public partial class ER40StageInfo{}
 namespace BACK2.Task { class __x{} } namespace BACK2.Starter { class __x{} }
-public partial interface IBescriptedPropertyGroup { int InitPriority {get;} void Initialize(BGC.Scripting.GlobalRuntimeContext c); void UpdateStateVarRectifier(InputRectificationContainer c); }
 namespace ACT.Drawing { public partial class DrawingBaseStageInfo { } }
 namespace CoreSessionTimer { public partial class SessionTimerManager { } }
 namespace PL { public partial class YesNoTaskEngine { } }
@@ -165,16 +160,13 @@ namespace Stimuli.PL { public partial class PLTaskType { } }
 public partial class ABTaskEngine { }
 public partial class AdhdProgressionDummyTaskBootstrapper { }
 public partial class AdhdProgressionDummyTaskStageInfo { }
-public partial class AlgorithmValueSource { }
 public partial class AmbientNoiseMonitorPanelUI { }
-public partial class ArgumentData { }
 public partial class AssessmentSettingsUI { }
 public partial class AvdatTaskEngine { }
 public partial class BatteryCustomizationUI { }
 public partial class BreakPanelUI { }
 public partial class Calibration { }
 public partial class ChegssTaskStageInfo { }
-public partial class ConditionalSubBatteryStageInfo { }
 public partial class ControlledSettingsUI { }
 public partial class CoreEVTTaskStageInfo { }
 public partial class CoreGiltTaskStageInfo { }
@@ -209,11 +201,9 @@ public partial class EFMatPasatTaskModePanel { }
 public partial class EFMatRuleSwitchTaskStageInfo { }
 public partial class EFMatStroopTaskModePanel { }
 public partial class EyeTrackingCalibrationVRManager { }
-public partial class FixedValueSource { }
 public partial class FlankerEngine { }
 public partial class ForagingTaskBootstrapper { }
 public partial class FramerateManager { }
-public partial class FunctionSignature { }
 public partial class GaborContourTaskStageInfo { }
 public partial class GaborContourTutorialStageInfo { }
 public partial class GamifiedDirectionTaskBootstrapper { }
@@ -222,10 +212,7 @@ public partial class GoNoGoGamifiedBootstrapper { }
 public partial class GoNoGoGamifiedTaskStageInfo { }
 public partial class GoNoGoTaskBootstrapper { }
 public partial class GoNoGoTaskStageInfo { }
-public partial class IValueSource { }
 public partial class KBModePanel { }
-public partial class KeyEmptyException { }
-public partial class KeyMismatchException { }
 public partial class LameBackBase { }
 public partial class LandoltCTaskEngine { }
 public partial class LanneVoTaskModePanel { }
@@ -272,7 +259,6 @@ public partial class RecollectSpanGamifiedTaskBootstrapper { }
 public partial class RecollectSpanGamifiedTaskStageInfo { }
 public partial class RecollectSpanTaskStageInfo { }
 public partial class ReportPanelUI { }
-public partial class RovingValueSource { }
 public partial class RuleSwitchEngine { }
 public partial class SMETTaskBootstrapper { }
 public partial class SMETTaskStageInfo { }
@@ -280,10 +266,6 @@ public partial class SOMListeningTaskBootstrapper { }
 public partial class SOMListeningTaskStageInfo { }
 public partial class SOMProgressionDummyTaskBootstrapper { }
 public partial class SOMProgressionDummyTaskStageInfo { }
-public partial class ScriptParser { }
-public partial class ScriptParsingException { }
-public partial class ScriptRuntimeException { }
-public partial class ScriptStageInfo { }
 public partial class SessionTimerManager { }
 public partial class SimpleStimulusResponseTaskBootstrapper { }
 public partial class SkinningTaskBootstrapper { }
