@@ -105,7 +105,7 @@ public static class BatteryManager
         
         //Create report
         string batteryName = info==null? "Custom": info.Name;
-        Members.UserAdapter.currentReport = new ReportElement(PlayerData.UserName, batteryName, DateTime.Now);
+        UserAdapter.currentReport = new ReportElement(PlayerData.UserName, batteryName, DateTime.Now);
             
         //Create variable context for battery
         var batteryContext = new GlobalRuntimeContext();

@@ -31,8 +31,7 @@ public class NewBack2TaskTests
     [Fact]
     public void T10_NewBack2_LogsEveryTrialAndTheSummaryWithTheNoAnswerNeededTrials()
     {
-        var scene = new TaskScene("NewBack2TaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewBack2TaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewBack2TaskStageInfo>(s =>
         {
             s.EnableTutorial = s.EnablePractice = false;
             s.ResponseTimeoutTime = 4;

@@ -11,8 +11,7 @@ public class NewDmccAxCptTaskTests
 
     static TaskScene Start(System.Action<NewDmccAxCptTaskStageInfo> set)
     {
-        var scene = new TaskScene("NewDmccAxCptTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewDmccAxCptTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewDmccAxCptTaskStageInfo>(s =>
         {
             s.EnableTutorial = s.EnablePractice = s.EnableTutorial2 = s.EnablePractice2 = false;
             s.DelayDuration = 1;

@@ -20,8 +20,7 @@ public class NewDmccCuedTaskSwitchingTaskTests
     [Fact]
     public void T8_NewDmccCuedTaskSwitching_LogsEachTrialWithItsSwitchTypeAndTheSummaryOfTheAnswers()
     {
-        var scene = new TaskScene("NewDmccCuedTaskSwitchingTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewDmccCuedTaskSwitchingTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewDmccCuedTaskSwitchingTaskStageInfo>(s =>
         {
             s.EnableTutorial = s.EnablePractice = s.EnableRemedial = false;
             s.EnableTutorial2 = s.EnablePractice2 = s.EnableRemedial2 = false;

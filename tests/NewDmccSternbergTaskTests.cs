@@ -11,8 +11,7 @@ public class NewDmccSternbergTaskTests
 
     static TaskScene Start(System.Action<NewDmccSternbergTaskStageInfo> set)
     {
-        var scene = new TaskScene("NewDmccSternbergTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
         {
             s.ResponseTimeoutTime = 3;
             set(s);

@@ -31,8 +31,7 @@ public class NewDmccStroopTaskTests
     [Fact]
     public void T6_NewDmccStroop_LogsPracticeAndAssessmentTrialsAndTheirSummaries()
     {
-        var scene = new TaskScene("NewDmccStroopTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewDmccStroopTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewDmccStroopTaskStageInfo>(s =>
         {
             s.EnableTutorial = false;
             s.PracticeTrials = "3";

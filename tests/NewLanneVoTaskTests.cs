@@ -33,8 +33,7 @@ public class NewLanneVoTaskTests
     [Fact]
     public void T16_NewLanneVo_RunsPracticeThenAssessmentAndLogsTheTrialsAndSummaries()
     {
-        var scene = new TaskScene("NewLanneVoTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewLanneVoTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewLanneVoTaskStageInfo>(s =>
         {
             s.EnableTutorial = s.EnableRemedial = false;
             s.PracticeTrials = "3";

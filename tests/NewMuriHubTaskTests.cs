@@ -10,8 +10,7 @@ public class NewMuriHubTaskTests
     [Fact]
     public void T12_NewMuriHub_PresentsEveryTrialTakesBothButtonsAndATimeoutThenFinishes()
     {
-        var scene = new TaskScene("NewMuriHubTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewMuriHubTaskStageInfo>(s => s.ResponseTimeoutTime = 3));
+        var scene = new TaskScene(TaskScene.StageInfo<NewMuriHubTaskStageInfo>(s => s.ResponseTimeoutTime = 3));
 
         EngineLoop.RunFor(1.5f);
         TaskScene.Click(Buttons + "itemB/button");

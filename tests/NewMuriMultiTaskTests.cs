@@ -33,19 +33,17 @@ public class NewMuriMultiTaskTests
     [Fact]
     public void T14_NewMuriMulti_RunsThePhasesOfTheFlagsAndLogsTheirTrialsAndSummaries()
     {
-        var scene = new TaskScene("NewMuriMultiTaskScene");
-        // The trial file at the stage's download path, its first trial renumbered 101.
-        File.WriteAllText(Path.Combine(scene.DataFolder, "multi.json"), File.ReadAllText(Path.Combine(Host.Program.RepoRoot(),
-            "src/Assets/NewMuriMultiTaskScene/trials.json")).Replace("\"trial_n\": 1,", "\"trial_n\": 101,"));
         int logged = Debug.Logged.Count;
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewMuriMultiTaskStageInfo>(s =>
+        // The trial file at the stage's download path, its first trial renumbered 101.
+        var scene = new TaskScene(TaskScene.StageInfo<NewMuriMultiTaskStageInfo>(s =>
         {
             s.TrialJsonFile = new DownloadableJsonFile { URL = "multi.json" };
             s.ResponseTimeoutTime = 3;
             s.TaskOnly = true;   // with practice trials and no Trials: practice, then remedial if failed
             s.EnableTutorial = s.EnablePractice = s.EnablePractice2 = s.EnableRemedial = s.EnableRemedial2 = false;
             s.PracticeTrials = "0, 2";
-        }));
+        }), data => File.WriteAllText(Path.Combine(data, "multi.json"), File.ReadAllText(Path.Combine(Host.Program.RepoRoot(),
+            "src/Assets/NewMuriMultiTaskScene/trials.json")).Replace("\"trial_n\": 1,", "\"trial_n\": 101,")));
         EngineLoop.RunFor(1);
         Continue(); Continue(); Continue();                    // shape tutorial's two pages, practice page
         WaitForAnswers("COLOR");
@@ -87,7 +85,9 @@ public class NewMuriMultiTaskTests
     [Fact]
     public void TasksProviderBuildsTheTutorialsThenTaskOnlyOrPracticeOrTheAssessment()
     {
-        var scene = new TaskScene("NewMuriMultiTaskScene");
+        Host.Program.Setup(Host.Program.RepoRoot(), Path.Combine(Path.GetTempPath(), "muri-multi-" + Guid.NewGuid().ToString("N")));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("NewMuriMultiTaskScene");
+        EngineLoop.Step();
         var elements = UnityEngine.Object.FindObjectOfType<MuriMultiTaskControllerViewElements>();
         string[] Build(Action<MuriMultiTaskConfig> set)
         {

@@ -11,8 +11,7 @@ public class NewVelveTorTaskTests
 
     static TaskScene Start()
     {
-        var scene = new TaskScene("NewVelveTorTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewVelveTorTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewVelveTorTaskStageInfo>(s =>
         {
             s.EnableTutorial = false;
             s.PracticeTrials = "0, 1";

@@ -14,8 +14,7 @@ public class TaskLoopRuleTests
 
     static TaskScene StartSternberg(System.Action<NewDmccSternbergTaskStageInfo> set)
     {
-        var scene = new TaskScene("NewDmccSternbergTaskScene");
-        scene.EntryPoint.BeginTask(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
+        var scene = new TaskScene(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
         {
             s.ResponseTimeoutTime = 3;
             s.EnableTutorial = s.EnablePractice = s.EnableRemedial = false;

@@ -1,33 +1,69 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BGC.Parameters;
-using BGC.Scripting;
-using BGC.UI.Panels;
+using LightJson;
 using Stimuli;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Starts a task scene as the host builds it and its entry point as the battery runner does
-/// (RunGeneralBatteryStageInitializationHelper: Setup, then BeginTask with the stage info).
+/// Runs a battery the way the program does at start: writes it with &lt;data&gt;/Batteries/autolaunch.json
+/// into a fresh data folder, loads the first scene (MenuManager), and lets CheckAutoLaunch log the
+/// user in and run it. A task battery gets an instant configuration stage after the task, so a
+/// stage that finished normally is told from one that aborted the battery.
 /// </summary>
 public class TaskScene
 {
-    public readonly List<FinishBatteryStageParams> Finished = new List<FinishBatteryStageParams>();
+    public const string User = "participant";
     public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "task-scene-" + Guid.NewGuid().ToString("N"));
-    public IBatteryStageEntryPoint EntryPoint;
+    private readonly List<BatteryStageInfo> begun = new List<BatteryStageInfo>();
+    private readonly BatteryStageInfo endStage;
+    private bool started;
 
-    public TaskScene(string sceneName)
+    /// <summary>Runs a battery of the task stage, then the end marker; prepare may first put files
+    /// into the data folder.</summary>
+    public TaskScene(BatteryStageInfo taskStage, Action<string> prepare = null)
+        : this(new BatteryInfo("Test", taskStage, EndStage()), null, null, prepare)
     {
-        Host.Program.Setup(Host.Program.RepoRoot(), DataFolder);
-        SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
-        EngineLoop.Step();
-        EntryPoint = SceneManager.GetSceneByName(sceneName).GetComponentInChildren<IBatteryStageEntryPoint>(false);
-        EntryPoint.Setup(Guid.NewGuid(), new GlobalRuntimeContext(), Finished.Add);
     }
 
-    public static T StageInfo<T>(Action<T> set = null) where T : GeneralBatteryStageInfo, new()
+    /// <summary>Runs the battery; extraBatteries are written beside it (sub-batteries).</summary>
+    public TaskScene(BatteryInfo battery, IEnumerable<BatteryInfo> extraBatteries, JsonObject userData = null, Action<string> prepare = null)
+    {
+        endStage = battery.Stages.LastOrDefault(s => s.DisplayName == "End");
+        string batteries = Path.Combine(DataFolder, "Batteries");
+        Directory.CreateDirectory(batteries);
+        foreach (BatteryInfo b in new[] { battery }.Concat(extraBatteries ?? Enumerable.Empty<BatteryInfo>()))
+        {
+            File.WriteAllText(Path.Combine(batteries, b.Name + ".json"), Serialize(b).ToString());
+        }
+        File.WriteAllText(Path.Combine(batteries, "autolaunch.json"), new JsonObject { ["batteryName"] = battery.Name, ["userName"] = User }.ToString());
+        if (userData != null)
+        {
+            Directory.CreateDirectory(Path.Combine(DataFolder, "Users"));
+            File.WriteAllText(Path.Combine(DataFolder, "Users", User + ".json"), userData.ToString());
+        }
+        prepare?.Invoke(DataFolder);
+        Host.Program.Setup(Host.Program.RepoRoot(), DataFolder);
+        BaseBatteryStageRunner.BatteryStageBegun += begun.Add;
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+        started = EngineLoop.RunUntil(() => BatteryManager.IsRunningBattery, 5);
+    }
+
+    /// <summary>The battery as its file holds it.</summary>
+    public static JsonObject Serialize(BatteryInfo battery)
+    {
+        var json = battery.Serialize();
+        json.Remove(PropertyGroupExtensions.TypeKey);
+        return json;
+    }
+
+    /// <summary>An instant stage that marks the end of a task battery.</summary>
+    public static BatteryStageInfo EndStage() => StageInfo<ConfigurationStageInfo>(s => s.StageLabel = "End");
+
+    public static T StageInfo<T>(Action<T> set = null) where T : BatteryStageInfo, new()
     {
         var stageInfo = new T();
         stageInfo.InitializeProperties();
@@ -35,9 +71,17 @@ public class TaskScene
         return stageInfo;
     }
 
+    /// <summary>The stages the runner has begun, in order.</summary>
+    public IReadOnlyList<BatteryStageInfo> Begun => begun;
+
+    /// <summary>Once the battery has ended: one entry, aborting unless the end marker ran.</summary>
+    public List<FinishBatteryStageParams> Finished => started && !BatteryManager.IsRunningBattery
+        ? new List<FinishBatteryStageParams> { new FinishBatteryStageParams { IsAborting = endStage == null || !begun.Contains(endStage) } }
+        : new List<FinishBatteryStageParams>();
+
     public static void Click(string path) => UnityEngine.EventSystems.UiInput.Click(Host.InputScript.Find(path));
 
-    /// <summary>Runs the loop until the stage finishes or maxSeconds of simulated time pass.</summary>
+    /// <summary>Runs the loop until the battery ends or maxSeconds of simulated time pass.</summary>
     public bool RunUntilFinished(float maxSeconds) => EngineLoop.RunUntil(() => Finished.Count > 0, maxSeconds);
 
     public string[] LogFiles(string prefix) => Directory.GetFiles(Path.Combine(DataFolder, "Logs"), prefix + "*.json", SearchOption.AllDirectories);

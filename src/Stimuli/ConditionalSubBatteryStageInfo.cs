@@ -1,5 +1,6 @@
 using BGC.Parameters;
 using BGC.Scripting;
+using Serialization;
 
 namespace Stimuli
 {
