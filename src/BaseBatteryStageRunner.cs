@@ -1,4 +1,3 @@
-using ACT.Utility;
 using ACT.Question;
 using ACT.WordList;
 using ACT.TrailMaking;
@@ -19,7 +18,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
-using XRPsys;
 using UnityEngine;
 
 /// <summary>
