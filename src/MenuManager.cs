@@ -8,7 +8,6 @@ using BGC.UI.Dialogs;
 using BGC.UI.Panels;
 using Cognitive.CorsiBlocks;
 using Cognitive.DogsAndMonkeys;
-using BGC.Localization;
 using BGC.Users;
 using Pod;
 using Serialization;

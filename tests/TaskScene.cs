@@ -55,7 +55,7 @@ public class TaskScene
     /// <summary>The battery as its file holds it.</summary>
     public static JsonObject Serialize(BatteryInfo battery)
     {
-        var json = battery.Serialize();
+        var json = battery.Internal_GetSerializedData();
         json.Remove(PropertyGroupExtensions.TypeKey);
         return json;
     }

@@ -1,3 +1,4 @@
+using Stimuli;
 using System;
 
 namespace CoreSkin

@@ -1,3 +1,4 @@
+using Stimuli;
 using System;
 using System.Collections.Generic;
 using LightJson;

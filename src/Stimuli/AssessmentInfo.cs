@@ -35,6 +35,34 @@ namespace Stimuli
         /// A copy made through JSON: it holds the same settings, and running it (parameters bound
         /// from a script context, algorithm state) leaves this one unchanged.
         /// </summary>
+        /// <summary>
+        /// The assessment's stimuli and the transforms applied to them.
+        /// </summary>
+        public StimulusCollection StimulusCollection { get; } = new StimulusCollection();
+
+        /// <summary>
+        /// The assessment's testing options. The assessment engines that read them are not in this
+        /// fragment.
+        /// </summary>
+        public ITestingFeatures TestingFeatures => throw new NotSupportedException("AssessmentInfo.TestingFeatures");
+
+        /// <summary>
+        /// Whether a transform regulates the stimulus level.
+        /// </summary>
+        public bool HasLevelRegulation()
+        {
+            return StimulusCollection.TransformCollection.Transforms.OfType<Transforms.LevelRegulatorTransform>().Any();
+        }
+
+        /// <summary>
+        /// Whether the modules the assessment's engine needs are present. The assessment engines and
+        /// their modules are not in this fragment.
+        /// </summary>
+        public bool GetHasRequiredModules()
+        {
+            throw new NotSupportedException("AssessmentInfo.GetHasRequiredModules");
+        }
+
         public AssessmentInfo Clone()
         {
             AssessmentInfo clone = new AssessmentInfo();

@@ -139,6 +139,14 @@ public static class PropertyGroupExtensions
     }
 
     /// <summary>
+    /// A new group of the same class holding the same values, nested groups copied too.
+    /// </summary>
+    public static T Clone<T>(this T group) where T : IPropertyGroup
+    {
+        return (T)BuildFromData(group.GetType(), group.Internal_GetSerializedData(), null);
+    }
+
+    /// <summary>
     /// The name a class is stored under as a choice: its PropertyChoiceTitle serialization string,
     /// else that title, else the class name.
     /// </summary>
