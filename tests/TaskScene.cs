@@ -19,7 +19,7 @@ public class TaskScene
     public const string User = "participant";
     public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "task-scene-" + Guid.NewGuid().ToString("N"));
     private readonly List<BatteryStageInfo> begun = new List<BatteryStageInfo>();
-    private readonly BatteryStageInfo endStage;
+    private readonly bool hasEndStage;
     private bool started;
 
     /// <summary>Runs a battery of the task stage, then the end marker; prepare may first put files
@@ -32,7 +32,7 @@ public class TaskScene
     /// <summary>Runs the battery; extraBatteries are written beside it (sub-batteries).</summary>
     public TaskScene(BatteryInfo battery, IEnumerable<BatteryInfo> extraBatteries, JsonObject userData = null, Action<string> prepare = null)
     {
-        endStage = battery.Stages.LastOrDefault(s => s.DisplayName == "End");
+        hasEndStage = battery.Stages.Any(s => s.DisplayName == "End");
         string batteries = Path.Combine(DataFolder, "Batteries");
         Directory.CreateDirectory(batteries);
         foreach (BatteryInfo b in new[] { battery }.Concat(extraBatteries ?? Enumerable.Empty<BatteryInfo>()))
@@ -76,7 +76,7 @@ public class TaskScene
 
     /// <summary>Once the battery has ended: one entry, aborting unless the end marker ran.</summary>
     public List<FinishBatteryStageParams> Finished => started && !BatteryManager.IsRunningBattery
-        ? new List<FinishBatteryStageParams> { new FinishBatteryStageParams { IsAborting = endStage == null || !begun.Contains(endStage) } }
+        ? new List<FinishBatteryStageParams> { new FinishBatteryStageParams { IsAborting = !hasEndStage || !begun.Any(s => s.DisplayName == "End") } }
         : new List<FinishBatteryStageParams>();
 
     public static void Click(string path) => UnityEngine.EventSystems.UiInput.Click(Host.InputScript.Find(path));
