@@ -76,6 +76,10 @@ namespace Host
                     int space = argument.IndexOf(' ');
                     UiInput.Type(Find(space < 0 ? argument : argument.Substring(0, space)), space < 0 ? "" : argument.Substring(space + 1));
                     break;
+                case "choose":
+                    int gap = argument.IndexOf(' ');
+                    UiInput.Choose(Find(argument.Substring(0, gap)), argument.Substring(gap + 1));
+                    break;
                 case "screen": output.Write(Screen()); break;
                 case "quit": Application.Quit(); break;
                 default: throw new FormatException($"Unknown input command: {command}");
@@ -148,7 +152,7 @@ namespace Host
                         case Toggle t: parts.Add($"[toggle {(t.isOn ? "on" : "off")}{Off(t)}]"); break;
                         case Button b: parts.Add($"[button{Off(b)}]"); break;
                         case Slider s: parts.Add($"[slider {s.value}{Off(s)}]"); break;
-                        case Dropdown d: parts.Add($"[dropdown {d.value}{Off(d)}]"); break;
+                        case Dropdown d: parts.Add($"[dropdown {d.value} of {string.Join(" | ", d.options.Select(o => o.text))}{Off(d)}]"); break;
                         case TMPro.TMP_Dropdown d: parts.Add($"[dropdown {d.value}{Off(d)}]"); break;
                     }
                 }

@@ -23,7 +23,8 @@ namespace Host
         /// Scene name → root component type names, read from host/Scenes.txt, one line a scene:
         /// "Scene: Type [path=Type ...]". An entry "path=Type" gives the concrete type a scene file
         /// puts in a serialized field, by its path from the root component
-        /// (ControllerViewElements.TaskElements), where the field is declared with a base type.
+        /// (ControllerViewElements.TaskElements), where the field is declared with a base type; an entry
+        /// "path=N" fills an array or list field of components with N new ones.
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
             .Where(line => line.Contains(':') && !line.TrimStart().StartsWith("#"))
@@ -41,14 +42,16 @@ namespace Host
 
         /// <summary>The component types of a scene that are not in the build, by name.</summary>
         public static IEnumerable<string> MissingTypes(string sceneName) =>
-            Scenes.TryGetValue(sceneName, out string[] types) ? types.Select(t => t.Split('=').Last()).Where(t => FindType(t) == null) : new[] { sceneName };
+            Scenes.TryGetValue(sceneName, out string[] types) ? types.Select(t => t.Split('=').Last()).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
 
-        record Context(string Scene, Dictionary<string, Type> FieldTypes);
+        record Context(string Scene, Dictionary<string, Type> FieldTypes, Dictionary<string, int> Counts);
 
         /// <summary>Creates the scene's root objects with their components.</summary>
         public static void Build(string sceneName)
         {
-            var fieldTypes = Scenes[sceneName].Where(e => e.Contains('='))
+            var counts = Scenes[sceneName].Where(e => e.Contains('=') && int.TryParse(e.Split('=')[1], out _))
+                .ToDictionary(e => e.Split('=')[0], e => int.Parse(e.Split('=')[1]));
+            var fieldTypes = Scenes[sceneName].Where(e => e.Contains('=') && !counts.ContainsKey(e.Split('=')[0]))
                 .ToDictionary(e => e.Split('=')[0], e => FindType(e.Split('=')[1]) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {e.Split('=')[1]} is not in the build"));
             foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
@@ -56,7 +59,7 @@ namespace Host
                 Type type = FindType(typeName) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
-                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes), "");
+                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes, counts), "");
             }
         }
 
@@ -150,6 +153,10 @@ namespace Host
                 string file = typeof(ScriptableObject).IsAssignableFrom(element) ? DataFile(sceneName, name, ".json") : null;
                 var items = file == null ? new List<object>() : Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(file))
                     .Select(item => (object)item.ToObject(element, Newtonsoft.Json.JsonSerializer.Create(AssetSettings))).ToList();
+                if (context.Counts.TryGetValue(path, out int count))
+                {
+                    items = Enumerable.Range(0, count).Select(i => Create(element, name + i, parent, context, path + i)).ToList();
+                }
                 IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (IList)Activator.CreateInstance(type);
                 for (int i = 0; i < items.Count; i++)
                 {

@@ -8,8 +8,8 @@ using UnityEngine;
 
 /// <summary>
 /// The app's logs, written as plain JSON files under the data folder, one file per log:
-/// <c>&lt;Application.persistentDataPath&gt;/Logs/default/</c>. There is no signed-in user yet
-/// (PlayerData is not part of the build), so every log goes to the fixed folder "default".
+/// <c>&lt;Application.persistentDataPath&gt;/Logs/&lt;user&gt;/</c>, the logged-in user's name, or "default"
+/// while no one is logged in.
 /// <list type="bullet">
 /// <item>A general log (<see cref="CreateGeneralLog"/>) is <c>&lt;logName&gt;_&lt;UTC yyyyMMdd_HHmmss_fff&gt;.json</c>.</item>
 /// <item>The battery log of a battery run is <c>Battery_&lt;timestamp&gt;.json</c>.</item>
@@ -25,13 +25,15 @@ public static class LogManager
 {
     private const string DefaultUser = "default";
 
+    private static string User => BGC.Users.PlayerData.UserName ?? DefaultUser;
+
     private static readonly object sync = new object();
     private static readonly List<JsonLogFile> taskLogs = new List<JsonLogFile>();
     private static BatteryLog batteryLog;
     private static JsonLogFile errorLog;
 
     /// <summary>The folder the logs are written to, created if it does not exist.</summary>
-    public static string LogDirectory => DataManagement.PathForDataSubDirectory("Logs", DefaultUser);
+    public static string LogDirectory => DataManagement.PathForDataSubDirectory("Logs", User);
 
     /// <summary>
     /// Opens a new general log file. The stage info, script context and additional header object are
@@ -48,7 +50,7 @@ public static class LogManager
         {
             { "Name", logName },
             { "Time", Epoch.Time },
-            { "User", DefaultUser },
+            { "User", User },
             { "StageInfo", serializedStageInfo },
             { "ScriptContext", serializedScriptContext }
         };
@@ -80,7 +82,7 @@ public static class LogManager
                 {
                     { "Name", "Battery" },
                     { "Time", Epoch.Time },
-                    { "User", DefaultUser }
+                    { "User", User }
                 }));
             }
             return batteryLog;
@@ -134,7 +136,7 @@ public static class LogManager
                 {
                     { "Name", "Errors" },
                     { "Time", Epoch.Time },
-                    { "User", DefaultUser }
+                    { "User", User }
                 });
             }
 

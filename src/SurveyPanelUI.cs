@@ -164,7 +164,7 @@ public class SurveyPanelUI : ModePanel
         toggleGroup.SetAllTogglesOff(false);
         continueButton.interactable = false;
         // Response starts at 0 until a toggle is picked, and Continue stays off until then.
-        surveyStageInfo.Response = 0;
+        surveyStageInfo?.Response = 0;
     }
 
     public override void FocusLost()

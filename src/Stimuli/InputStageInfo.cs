@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BGC.Parameters;
+using BGC.Scripting;
 
 namespace Stimuli
 {
@@ -35,6 +36,18 @@ namespace Stimuli
         [PropertyGroupList("Elements", true)]
         [AppendAddition(typeof(InputStageElement))]
         public List<InputStageElement> Elements { get; set; }
+
+        /// <summary>
+        /// The form sets its elements' variables, so later stages reading them are satisfied.
+        /// </summary>
+        public override void UpdateStateVarRectifier(InputRectificationContainer rectifier)
+        {
+            foreach (InputStageElement element in Elements)
+            {
+                rectifier.AddDeclaration(new KeyInfo(element.Key, element.type), element.Key);
+            }
+            base.UpdateStateVarRectifier(rectifier);
+        }
 
         /// <summary>
         /// Adds one element for each variable the rectifier found unsatisfied, labelled by its name
