@@ -128,6 +128,11 @@ namespace Host
                 GameObject go = new GameObject(name);
                 go.transform.SetParent(parent, false);
                 Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+                if (component is UnityEngine.UI.Button)
+                {
+                    // A scene's button carries its caption as a child text.
+                    new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(go.transform, false);
+                }
                 Fill(component, go.transform, context, path);
                 return component;
             }

@@ -25,7 +25,7 @@ public class LogManagerTests
             trial["Event"] = "Changed after logging";
             LogManager.GetBatteryLog().LogJsonObject("Summary", 42, new JsonObject { { "Correct", 7 } });
 
-            string dir = Path.Combine(dataDir, "Logs", "default");
+            string dir = LogManager.LogDirectory;
             JsonObject general = JsonValue.Parse(File.ReadAllText(Directory.GetFiles(dir, "TrialLog_*.json").Single()));
             Assert.Equal("TrialLog", general["Header"]["Name"].AsString);
             Assert.Equal("A", general["Header"]["StageInfo"]["Stage"].AsString);

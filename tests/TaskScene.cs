@@ -46,10 +46,23 @@ public class TaskScene
             File.WriteAllText(Path.Combine(DataFolder, "Users", User + ".json"), userData.ToString());
         }
         prepare?.Invoke(DataFolder);
-        Host.Program.Setup(Host.Program.RepoRoot(), DataFolder);
+        FreshProgram(DataFolder);
         BaseBatteryStageRunner.BatteryStageBegun += begun.Add;
         SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
         started = EngineLoop.RunUntil(() => BatteryManager.IsRunningBattery, 5);
+    }
+
+    /// <summary>
+    /// Sets up the program on a data folder as the host does, and forgets what an earlier test left
+    /// in the app's statics: a battery still running, system settings read from another folder.
+    /// </summary>
+    public static void FreshProgram(string dataFolder)
+    {
+        Host.Program.Setup(Host.Program.RepoRoot(), dataFolder);
+        const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(BatteryManager).GetField("batteryStageRunner", statics).SetValue(null, null);
+        typeof(SystemSettings).GetField("initialized", statics).SetValue(null, false);
+        SystemSettings.HiddenBatteries.Clear();
     }
 
     /// <summary>The battery as its file holds it.</summary>

@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Linq;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The program's start and its battery screens, run from the first scene as a user would.
+/// </summary>
+public class ShellTests
+{
+    static string Screen => Host.InputScript.Screen();
+
+    static bool Shows(string text, float seconds = 5) => EngineLoop.RunUntil(() => Screen.Contains(text), seconds);
+
+    static void Click(string path) => TaskScene.Click(path);
+
+    static void Type(string path, string text) => UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find(path), text);
+
+    /// <summary>Starts the program on a data folder holding the given files, with no autolaunch.</summary>
+    static string StartProgram(params (string file, string content)[] files)
+    {
+        string data = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N"));
+        foreach (var (file, content) in files)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(data, file)));
+            File.WriteAllText(Path.Combine(data, file), content);
+        }
+        TaskScene.FreshProgram(data);
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+        EngineLoop.RunFor(0.5f);
+        return data;
+    }
+
+    static string BatteryFile(string name, params BatteryStageInfo[] stages) => TaskScene.Serialize(new BatteryInfo(name, stages)).ToString();
+
+    static InstructionsStageInfo Instructions(string header, Action<InstructionsStageInfo> set = null) =>
+        TaskScene.StageInfo<InstructionsStageInfo>(s => { s.HeaderText = header; s.InstructionsText = header + " text"; set?.Invoke(s); });
+
+    static ConditionalSubBatteryStageInfo When(string battery, string script, bool loop = false) =>
+        TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s => { s.BatteryName = battery; s.Script = script; s.LoopBattery = loop; });
+
+    static JsonObject[] BatteryLog(TaskScene scene) => scene.LogFiles("Battery").OrderBy(f => f)
+        .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).ToArray();
+
+    [Fact]
+    public void S1_Start_ShowsTheSettingsWindowFirstThenTheTitleScreenForTheUserWhoLogsIn()
+    {
+        StartProgram(("Batteries/Demo.json", BatteryFile("Demo", Instructions("Hello"))));
+        Assert.Contains("SettingsInnerPanel/logInButton [button]", Screen);
+
+        Type("userNameField", "alice");
+        Click("logInButton");
+        Assert.True(Shows("TitleScreenUI/userName \"User:\nalice\""));
+        Assert.Contains("TitleScreenUI/batteryDropdown [dropdown 0 of Demo]", Screen);
+        Assert.DoesNotContain("SettingsInnerPanel", Screen);
+    }
+
+    [Fact]
+    public void S2_Autolaunch_LogsTheUserInAndRunsTheBatteryAndABadFileLeavesTheFirstWindow()
+    {
+        var scene = new TaskScene(new BatteryInfo("Demo", Instructions("Hello")), null);
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Hello\""));
+        Assert.True(File.Exists(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")));
+        Click("continueButton");
+        Assert.True(scene.RunUntilFinished(2));
+
+        foreach (var (autolaunch, error) in new[]
+        {
+            ("{\"userName\": \"bob\"}", "Autolaunch configuration missing 'batteryName' key."),
+            ("{\"batteryName\": \"Nowhere\"}", "Battery 'Nowhere' specified in autolaunch configuration does not exist."),
+        })
+        {
+            StartProgram(("Batteries/Demo.json", BatteryFile("Demo", Instructions("Hello"))), ("Batteries/autolaunch.json", autolaunch));
+            EngineLoop.RunFor(1);
+            Assert.Contains(Debug.Logged, l => l.message == error);
+            Assert.False(BatteryManager.IsRunningBattery);
+            Assert.Contains("SettingsInnerPanel/logInButton", Screen);
+        }
+    }
+
+    [Fact]
+    public void S3_RunBattery_RunsStagesInOrderWithConfigurationScriptProgressAndSubBatteryThenReturns()
+    {
+        var progress = TaskScene.StageInfo<ConfigurationStageInfo>(s => ((ProgressConfigurationOptions)s.BatteryStageConfiguration).CurProgressKey = "Progress");
+        var script = TaskScene.StageInfo<ScriptStageInfo>(s => s.Script = "global(\"Progress\", \"double\", 0);\nfunction Run() { }");
+        var increment = TaskScene.StageInfo<IncrementProgressStageInfo>(s => s.IncrementBy = 2);
+        var sub = TaskScene.StageInfo<SubBatteryStageInfo>(s => s.BatteryName = "Child");
+        var check = When("Done", "extern(\"Progress\", \"double\");\nfunction ShouldRun() { return Progress == 2; }");
+        var scene = new TaskScene(new BatteryInfo("Main", progress, script, increment, sub, check, Instructions("Last")),
+            new[] { new BatteryInfo("Child", Instructions("Child")), new BatteryInfo("Done", Instructions("Progress is two")) });
+
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Child\""));
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Progress is two\""));
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Last\""));
+        Click("continueButton");
+        Assert.True(scene.RunUntilFinished(5));
+        Assert.Equal(new[] { "Configuration Options", "Script", "Increment Progress", "Sub Battery", "Child", "Conditional Sub-Battery", "Progress is two", "Last" },
+            scene.Begun.Select(s => s.DisplayName));
+        Assert.True(Shows("SettingsInnerPanel/logInButton"));
+        Assert.Equal(1, SettingsMenu.BatteryNumber);
+    }
+
+    [Fact]
+    public void S4_TitleScreen_ListsTheVisibleBatteriesStartsThePickedOneAndOpensTheAdminWindows()
+    {
+        StartProgram(("Batteries/First.json", BatteryFile("First", Instructions("First stage"))),
+            ("Batteries/Second.json", BatteryFile("Second", Instructions("Second stage"))),
+            ("Batteries/Hidden.json", BatteryFile("Hidden", Instructions("Hidden stage"))),
+            ("System/Configuration.json", "{\"HiddenBatteries\": [\"Hidden\"]}"),
+            ("Users/admin.json", "{\"AdminAccess\": true}"));
+        Type("userNameField", "carol");
+        Click("logInButton");
+        Assert.True(Shows("[dropdown 0 of First | Second]"));
+        Assert.DoesNotContain("settingsButton", Screen);
+
+        Host.InputScript.Execute("choose", "batteryDropdown Second", Console.Out);
+        Click("startBatteryButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Second stage\""));
+        Click("continueButton");
+        Assert.True(Shows("TitleScreenUI/startBatteryButton"));
+
+        Click("quitButton");
+        Assert.True(Shows("modalDialog/Title \"Quit?\""));
+        Click("modalDialog/No");
+        Assert.DoesNotContain("modalDialog/Title", Screen);
+
+        StartProgram(("Batteries/First.json", BatteryFile("First", Instructions("First stage"))),
+            ("Batteries/Hidden.json", BatteryFile("Hidden", Instructions("Hidden stage"))),
+            ("System/Configuration.json", "{\"HiddenBatteries\": [\"Hidden\"]}"),
+            ("Users/admin.json", "{\"AdminAccess\": true}"));
+        Type("userNameField", "admin");
+        Click("logInButton");
+        Assert.True(Shows("[dropdown 0 of First | Hidden | <<New Battery>>]"));
+        Click("settingsButton");
+        Assert.True(Shows("SettingsInnerPanel/userNameField [input \"admin\"]"));
+    }
+
+    [Fact]
+    public void S9_Instructions_ContinueSkipAndAutomationAdvanceAndLockdownShowsTheEnd()
+    {
+        var skippable = Instructions("Skippable", s => { s.SkipCheckType.ShowSkipButton = true; s.SkipCheckType.SkipPressedKey = "Skipped"; });
+        var scene = new TaskScene(new BatteryInfo("Main", Instructions("First"), skippable, Instructions("Automatic")), null);
+        Assert.True(Shows("InstructionsPanelUI/titleText \"First\""));
+        Assert.DoesNotContain("skipTaskButton", Screen);
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/skipTaskButton [button]"));
+        BGC.Users.PlayerData.SetJsonValue("EnableAutomation", true);
+        Click("skipTaskButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Automatic\""));
+        Assert.True(scene.RunUntilFinished(2), "automation presses Continue after a second");
+
+        UnityEngine.Object.FindObjectOfType<MenuManager>().InitiateLockdown("Session Completed", true);
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        Assert.DoesNotContain("continueButton", Screen);   // quitting is offered only to parallel protocols
+    }
+
+    [Fact]
+    public void S10_Input_TypedValuesReachTheRuntimeContextAndTheBatteryLog()
+    {
+        var input = TaskScene.StageInfo<InputStageInfo>(s =>
+        {
+            s.HeaderText = "About you";
+            s.Elements.Add(new InputStageElement("Age", "Age", typeof(int)));
+        });
+        var scene = new TaskScene(new BatteryInfo("Main", input,
+            When("Adult", "extern(\"Age\", \"int\");\nfunction ShouldRun() { return Age > 30; }")),
+            new[] { new BatteryInfo("Adult", Instructions("Over thirty")) });
+        Assert.True(Shows("InputPanelUI/titleText \"About you\""));
+        Type("Horizontal2/Input", "34");
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Over thirty\""));
+        var entry = BatteryLog(scene).Single(e => e["Name"].AsString == "Input");
+        Assert.Equal("34", entry["Data"]["Input"]["Age"].AsString);
+    }
+
+    [Fact]
+    public void S11_Survey_TheResponseGoesToTheScriptOutputsAndTheBatteryLog()
+    {
+        var survey = TaskScene.StageInfo<SurveyStageInfo>(s => { s.HeaderText = "Your view"; s.QuestionText = "How hard?"; s.ResponseKey = "Difficulty"; });
+        var scene = new TaskScene(new BatteryInfo("Main", survey,
+            When("Hard", "extern(\"Difficulty\", \"int\");\nfunction ShouldRun() { return Difficulty >= 7; }")),
+            new[] { new BatteryInfo("Hard", Instructions("It was hard")) });
+        Assert.True(Shows("SurveyPanelUI/questionText \"How hard?\""));
+        Click("toggles8");
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"It was hard\""));
+        Assert.Equal(8, BatteryLog(scene).Single(e => e["Name"].AsString == "Survey")["Data"]["Response"].AsInteger);
+    }
+
+    [Fact]
+    public void S12_AudioCheck_RecordsAClipOfTheSetLengthAndPlaysItBack()
+    {
+        var scene = new TaskScene(new BatteryInfo("Main", TaskScene.StageInfo<TestAudioStageInfo>(s => s.RecordTime = 3)), null);
+        Assert.True(Shows("recordButton"));
+        Click("recordButton");
+        Assert.True(Shows("\"Recording\""));
+        Assert.True(Shows("\"Playback\"", 4));
+        Click("recordButton");
+        var source = UnityEngine.Object.FindObjectOfType<AudioSource>();
+        Assert.True(source.isPlaying);
+        Assert.Equal(3, source.clip.length, 2);
+        Click("continueButton");
+        Assert.True(scene.RunUntilFinished(3));
+    }
+
+    [Fact]
+    public void S19_BatteryScripts_KeepTheirVariablesAndALoopingConditionRerunsItsBattery()
+    {
+        var count = TaskScene.StageInfo<ScriptStageInfo>(s => s.Script = "global(\"Runs\", \"int\", 0);\nfunction Run() { Runs = Runs + 1; }");
+        var scene = new TaskScene(new BatteryInfo("Main",
+            When("Loop", "global(\"Runs\", \"int\", 0);\nfunction ShouldRun() { return Runs < 3; }", loop: true), Instructions("After the loop")),
+            new[] { new BatteryInfo("Loop", count) });
+        Assert.True(Shows("InstructionsPanelUI/titleText \"After the loop\""));
+        Assert.Equal(3, scene.Begun.Count(s => s.DisplayName == "Script"));
+    }
+}
