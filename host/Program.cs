@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using BGC.Parameters;
-using BGC.UI.Panels;
 using UnityEngine.SceneManagement;
 
 namespace Host

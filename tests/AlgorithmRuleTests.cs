@@ -226,4 +226,21 @@ public class AlgorithmRuleTests
         var cyclic = new CyclicEnumerator(((IEnumerable)new List<string> { "a", "b", "c" }).GetEnumerator());
         Assert.Equal("abcabca", string.Concat(Enumerable.Range(0, 7).Select(_ => cyclic.GetNext<string>())));
     }
+
+    [Fact]
+    public void ScriptedDifficultyTranslationRunsItsScriptAndRefusesAVariableOfAnotherType()
+    {
+        Algorithm.ValueSource.IDifficultyTranslation translation = new Algorithm.ValueSource.ScriptedDifficultyTranslation();
+        BGC.Parameters.PropertyGroupExtensions.InitializeProperties(translation);
+        ((BGC.Parameters.IBescriptedPropertyGroup)translation).Initialize(new BGC.Scripting.GlobalRuntimeContext());
+        translation.Initialize();
+        Assert.Equal(3.0, translation.GetValue(3));
+        Assert.Equal(10.0, translation.GetValue(12));
+
+        ((Algorithm.ValueSource.ScriptedDifficultyTranslation)translation).Script = "global(\"Level\", \"int\", 0);\nfunction Initialize() { }\nfunction GetValue(difficulty) { return Level + difficulty; }";
+        var rectifier = new BGC.Parameters.InputRectificationContainer();
+        rectifier.AddDependency(new BGC.Scripting.KeyInfo("Level", typeof(double)), "Earlier");
+        Assert.Throws<BGC.Parameters.Exceptions.KeyMismatchException>(() =>
+            ((BGC.Parameters.IBescriptedPropertyGroup)translation).UpdateStateVarRectifier(rectifier));
+    }
 }
