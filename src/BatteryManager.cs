@@ -695,7 +695,7 @@ public static class BatteryManager
     /// <summary>
     /// Aborts the battery, and returns to the main menu.
     /// </summary>
-    public static async void AbortBattery(bool isUserQuit)
+    public static async void AbortBattery(bool isUserQuit = true)
     {
         //Get ready to forget reference to old battery state
         var tempBatteryStageRunner = batteryStageRunner;

@@ -100,7 +100,7 @@ public class SurveyPanelUI : ModePanel
             {
                 case ModalDialog.Response.Yes:
                     {
-                        BatteryManager.AbortBattery(true);
+                        BatteryManager.AbortBattery();
                         break;
                     }
 
