@@ -33,7 +33,6 @@ public class NewMuriMultiTaskTests
     [Fact]
     public void T14_NewMuriMulti_RunsThePhasesOfTheFlagsAndLogsTheirTrialsAndSummaries()
     {
-        int logged = Debug.Logged.Count;
         // The trial file at the stage's download path, its first trial renumbered 101.
         var scene = new TaskScene(TaskScene.StageInfo<NewMuriMultiTaskStageInfo>(s =>
         {
@@ -58,7 +57,7 @@ public class NewMuriMultiTaskTests
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var pages = Debug.Logged.Skip(logged).Select(l => l.message).Where(m => m.StartsWith("[MuriTutorialTros] page: "));
+        var pages = Debug.Logged.Select(l => l.message).Where(m => m.StartsWith("[MuriTutorialTros] page: "));
         Assert.Equal(new[] { "multi-practice-initial", "multi-shape-practice", "practice", "remedial" },
             pages.Select(m => m.Substring(25).Trim()));
 
