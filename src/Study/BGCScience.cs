@@ -1,6 +1,8 @@
+using BGC.Study;
 using BGC.Users;
 using LightJson;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Study
 {
@@ -87,6 +89,14 @@ namespace Study
         }
 
         /// <summary>
+        /// The logged-in user's string under key; defaultValue when unset or no one is logged in.
+        /// </summary>
+        private static string GetString(string key, string defaultValue)
+        {
+            return PlayerData.GetJsonValue(key).AsString ?? defaultValue;
+        }
+
+        /// <summary>
         /// <para>
         /// [LEGACY - DO NOT TRY TO USE] - Use UserData Vault functions instead.
         /// </para>
@@ -95,10 +105,10 @@ namespace Study
         /// </summary>
         public static string StudyName
         {
-            // Every legacy accessor throws, so any access at run time fails with
-            // NotSupportedException.
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            // Every legacy accessor reads and writes the logged-in user's data under its name in
+            // Keys; with no one logged in it reads as unset.
+            get { return GetString(Keys.StudyName, null); }
+            set { PlayerData.SetJsonValue(Keys.StudyName, value); }
         }
 
         /// <summary>
@@ -109,8 +119,8 @@ namespace Study
         /// </summary>
         public static string ProtocolSet
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return GetString(Keys.ProtocolSet, null); }
+            set { PlayerData.SetJsonValue(Keys.ProtocolSet, value); }
         }
 
         /// <summary>
@@ -121,8 +131,8 @@ namespace Study
         /// </summary>
         public static string ProtocolKey
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return GetString(Keys.ProtocolKey, null); }
+            set { PlayerData.SetJsonValue(Keys.ProtocolKey, value); }
         }
 
         /// <summary>
@@ -135,8 +145,8 @@ namespace Study
         /// </summary>
         public static List<string> ProtocolKeys
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return ParseProtocolKeys(PlayerData.GetJsonValue(Keys.ProtocolKeys)); }
+            set { PlayerData.SetJsonValue(Keys.ProtocolKeys, SerializeProtocolKeys(value)); }
         }
 
         /// <summary>
@@ -146,7 +156,7 @@ namespace Study
         /// Parallel protocol subdivisions do not store sessions count at timeline,
         /// instead the timeline is continually expanded to contain new batteries.
         /// </summary>
-        public static bool IsParallelProtocol { get { throw new System.NotSupportedException(); } }
+        public static bool IsParallelProtocol { get { return ProtocolKeys?.Count > 1; } }
 
         /// <summary>
         /// <para>
@@ -156,8 +166,8 @@ namespace Study
         /// </summary>
         public static string StudyPassword
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return GetString(Keys.StudyPassword, null); }
+            set { PlayerData.SetJsonValue(Keys.StudyPassword, value); }
         }
 
         /// <summary>
@@ -167,7 +177,7 @@ namespace Study
         /// The current protocol name currently being used.
         /// Returns the current <see cref="ProtocolKey"/>.
         /// </summary>
-        public static string ProtocolName { get { throw new System.NotSupportedException(); } }
+        public static string ProtocolName { get { return ProtocolKey; } }
 
         /// <summary>
         /// <para>
@@ -177,8 +187,8 @@ namespace Study
         /// </summary>
         public static bool AllDownloaded
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return PlayerData.GetBool(Keys.AllDownloaded, false); }
+            set { PlayerData.SetJsonValue(Keys.AllDownloaded, value); }
         }
 
         /// <summary>
@@ -189,8 +199,8 @@ namespace Study
         /// </summary>
         public static System.DateTime LegacyLockoutRelease
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return PlayerData.GetJsonValue(Keys.LegacyLockoutRelease).AsDateTime ?? System.DateTime.MinValue; }
+            set { PlayerData.SetJsonValue(Keys.LegacyLockoutRelease, value); }
         }
 
         /// <summary>
@@ -201,8 +211,8 @@ namespace Study
         /// </summary>
         public static int SessionNumber
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return ProtocolManager.SessionNumber; }
+            set { ProtocolManager.SessionNumber = value; }
         }
 
         /// <summary>
@@ -213,8 +223,8 @@ namespace Study
         /// </summary>
         public static int SessionCount
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return PlayerData.GetInt(Keys.SessionCount, 0); }
+            set { PlayerData.SetJsonValue(Keys.SessionCount, value); }
         }
 
         /// <summary>
@@ -226,8 +236,8 @@ namespace Study
         /// </summary>
         public static int TotalSessionCount
         {
-            get { throw new System.NotSupportedException(); }
-            set { throw new System.NotSupportedException(); }
+            get { return PlayerData.GetInt(Keys.TotalSessionCount, 0); }
+            set { PlayerData.SetJsonValue(Keys.TotalSessionCount, value); }
         }
 
         /// <summary>
@@ -238,9 +248,9 @@ namespace Study
         /// </summary>
         public static bool PushLogs
         {
-            // This always reads as false and cannot be set.
-            get { return false; }
-            set { throw new System.NotSupportedException(); }
+            // Reads as false until set.
+            get { return PlayerData.GetBool(Keys.PushLogs, false); }
+            set { PlayerData.SetJsonValue(Keys.PushLogs, value); }
         }
 
         /// <summary>
@@ -249,7 +259,7 @@ namespace Study
         /// </para>
         /// Hard coded study identifier.
         /// </summary>
-        public static string Study { get { return "default"; } set { throw new System.NotSupportedException();  } }
+        public static string Study { get { return GetString(Keys.Study, "default"); } set { PlayerData.SetJsonValue(Keys.Study, value); } }
 
         /// <summary>
         /// <para>
@@ -259,9 +269,9 @@ namespace Study
         /// </summary>
         public static string Organization
         {
-            // This always reads as a fixed value and cannot be set.
-            get { return "calvetra"; }
-            set { throw new System.NotSupportedException();  }
+            // Reads as a fixed value until set.
+            get { return GetString(Keys.Organization, "calvetra"); }
+            set { PlayerData.SetJsonValue(Keys.Organization, value); }
         }
 
         /// <summary>
@@ -272,9 +282,9 @@ namespace Study
         /// </summary>
         public static string ServerCode
         {
-            // This always reads as empty and cannot be set.
-            get { return ""; }
-            set { throw new System.NotSupportedException();  }
+            // Reads as empty until set.
+            get { return GetString(Keys.ServerCode, ""); }
+            set { PlayerData.SetJsonValue(Keys.ServerCode, value); }
         }
 
         /// <summary>
@@ -286,10 +296,10 @@ namespace Study
         /// </summary>
         public static bool HasUserBatteries
         {
-            // This always reads as false, so code reading it behaves as if this app instance holds
-            // no user batteries.
-            get { return false; }
-            set { throw new System.NotSupportedException(); }
+            // Reads as false until set, so code reading it behaves as if this app instance holds no
+            // user batteries.
+            get { return PlayerData.GetBool(Keys.HasUserBatteries, false); }
+            set { PlayerData.SetJsonValue(Keys.HasUserBatteries, value); }
         }
 
         /// <summary>
@@ -300,9 +310,9 @@ namespace Study
         /// </summary>
         public static string ConditionFileName
         {
-            // This always reads as empty and cannot be set.
-            get { return string.Empty; }
-            set { throw new System.NotSupportedException();  }
+            // Reads as empty until set.
+            get { return GetString(Keys.ConditionFileName, string.Empty); }
+            set { PlayerData.SetJsonValue(Keys.ConditionFileName, value); }
         }
 
         /// <summary>
@@ -313,80 +323,82 @@ namespace Study
         /// </summary>
         public static string ProtocolFileName
         {
-            // This always reads as empty and cannot be set.
-            get { return string.Empty; }
-            set { throw new System.NotSupportedException();  }
+            // Reads as empty until set.
+            get { return GetString(Keys.ProtocolFileName, string.Empty); }
+            set { PlayerData.SetJsonValue(Keys.ProtocolFileName, value); }
         }
         #endregion
         #region Legacy Timeline Extensions
 
         /// <summary>
-        /// All of these extension methods throw NotSupportedException unconditionally; they remain
-        /// only so that existing calls still compile.
+        /// These read and write the given user's data under the same keys as the properties above;
+        /// the study's progress is read from what ProtocolManager keeps for each protocol track.
         /// </summary>
         public static string GetStudyName(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetString(Keys.StudyName, null);
         }
 
         public static void SetStudyName(this UserData userData, string studyName)
         {
-            throw new System.NotSupportedException();
+            userData.SetString(Keys.StudyName, studyName);
         }
 
         public static string GetProtocolSet(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetString(Keys.ProtocolSet, null);
         }
 
         public static void SetProtocolSet(this UserData userData, string protocolSet)
         {
-            throw new System.NotSupportedException();
+            userData.SetString(Keys.ProtocolSet, protocolSet);
         }
 
         public static string GetProtocolKey(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetString(Keys.ProtocolKey, null);
         }
 
         public static void SetProtocolKey(this UserData userData, string protocolKey)
         {
-            throw new System.NotSupportedException();
+            userData.SetString(Keys.ProtocolKey, protocolKey);
         }
 
         public static List<string> GetProtocolKeys(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return ParseProtocolKeys(userData.GetJsonValue(Keys.ProtocolKeys));
         }
 
         public static void SetProtocolKeys(this UserData userData, List<string> protocolKeys)
         {
-            throw new System.NotSupportedException();
+            userData.SetJsonValue(Keys.ProtocolKeys, SerializeProtocolKeys(protocolKeys));
         }
 
         public static bool GetIsParallelProtocol(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetProtocolKeys()?.Count > 1;
         }
 
         public static bool GetAllDownloaded(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetJsonValue(Keys.AllDownloaded).AsBoolean;
         }
 
         public static int GetSessionNumber(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return TrackProgress(userData).Select(t => t["SessionNumber"].AsInteger).FirstOrDefault();
         }
 
         public static void SetSessionNumber(this UserData userData, int sessionNumber)
         {
-            throw new System.NotSupportedException();
+            // The position a session number stands for depends on the protocol, which only
+            // ProtocolManager.SessionNumber reads.
+            throw new System.NotSupportedException("BGCScience.SetSessionNumber: set ProtocolManager.SessionNumber for the logged-in user.");
         }
 
         public static int GetSessionCount(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetJsonValue(Keys.SessionCount).AsInteger;
         }
 
         /// <summary>
@@ -396,7 +408,7 @@ namespace Study
         /// <param name="sessionCount">The session count to save.</param>
         public static void SetSessionCount(this UserData userData, int sessionCount)
         {
-            throw new System.NotSupportedException();
+            userData.SetInt(Keys.SessionCount, sessionCount);
         }
 
         /// <summary>
@@ -406,7 +418,7 @@ namespace Study
         /// <returns>The number of paid sessions in the user's timeline.</returns>
         public static int GetTotalSessionCount(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetJsonValue(Keys.TotalSessionCount).AsInteger;
         }
 
         /// <summary>
@@ -416,22 +428,22 @@ namespace Study
         /// <param name="totalSessionCount">The total session count to save.</param>
         public static void SetTotalSessionCount(this UserData userData, int totalSessionCount)
         {
-            throw new System.NotSupportedException();
+            userData.SetInt(Keys.TotalSessionCount, totalSessionCount);
         }
 
         public static int GetTotalSessions(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetIsParallelProtocol() ? userData.GetTotalSessionCount() : userData.GetSessionCount();
         }
 
         public static int GetSessionsCompleted(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return TrackProgress(userData).Sum(t => t["SessionNumber"].AsInteger);
         }
 
         public static System.DateTime GetLegacyLockoutRelease(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetJsonValue(Keys.LegacyLockoutRelease).AsDateTime ?? System.DateTime.MinValue;
         }
 
         /// <summary>
@@ -445,32 +457,46 @@ namespace Study
         /// </remarks>
         public static void SetLegacyLockoutRelease(this UserData userData, System.DateTime lockoutRelease)
         {
-            throw new System.NotSupportedException();
+            userData.SetJsonValue(Keys.LegacyLockoutRelease, lockoutRelease);
         }
 
         public static System.DateTime GetLockoutExpiration(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            // The soonest of the tracks' saved lockouts; DateTime.MinValue when any track is open.
+            return TrackProgress(userData).Select(t => t[ProtocolTrack.LockoutExpirationKey].AsDateTime ?? System.DateTime.MinValue)
+                .DefaultIfEmpty(System.DateTime.MinValue).Min();
         }
 
         public static bool GetLockoutHasBypassPassword(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            // Whether a lockout has a bypass password is only known with the protocol loaded.
+            throw new System.NotSupportedException("BGCScience.GetLockoutHasBypassPassword: read LockoutElement.GetBypassPassword of ProtocolManager.currentLockout.");
         }
 
         public static string GetStudyPassword(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetString(Keys.StudyPassword, null);
         }
 
         public static string GetServerCode(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            return userData.GetString(Keys.ServerCode, "");
         }
 
         public static bool GetStudyFinished(this UserData userData)
         {
-            throw new System.NotSupportedException();
+            // Finished once every track's progress is saved as finished.
+            List<JsonObject> tracks = TrackProgress(userData).ToList();
+            return tracks.Count > 0 && tracks.All(t => t[ProtocolTrack.FinishedKey].AsBoolean);
+        }
+
+        /// <summary>
+        /// The saved progress of each of the user's protocol tracks.
+        /// </summary>
+        private static IEnumerable<JsonObject> TrackProgress(UserData userData)
+        {
+            JsonObject tracks = userData.GetJsonValue(ProtocolManager.ProgressKey).AsJsonObject ?? new JsonObject();
+            return tracks.Select(t => t.Value.AsJsonObject).Where(t => t != null);
         }
 
         #endregion

@@ -7,7 +7,7 @@ using BGC.Study;
 using BGC.Users;
 using BGC.Utility;
 using LightJson;
-using Study.Serialization;
+using Serialization;
 using UnityEngine;
 
 namespace Study

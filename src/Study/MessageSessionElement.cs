@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BGC.Study;
 using BGC.UI.Panels;
 using LightJson;
-using Study.Serialization;
+using Serialization;
 using UnityEngine;
 
 namespace Study {

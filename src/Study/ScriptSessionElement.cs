@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BGC.Scripting;
 using BGC.Study;
 using LightJson;
-using Study.Serialization;
+using Serialization;
 
 namespace Study {
     public class ScriptSessionElement : SessionElement {

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BGC.IO;
 using LightJson;
 
@@ -41,11 +43,66 @@ public static class PlayerData
     }
 
     /// <summary>
+    /// Creates the user as <see cref="AddUser(string)"/> does, keeping the name their logs are
+    /// filed under as "LoggingName".
+    /// </summary>
+    public static bool AddUser(string userName, string loggingName)
+    {
+        if (!AddUser(userName))
+        {
+            return false;
+        }
+        UserData added = new UserData(userName);
+        added.SetString("LoggingName", loggingName);
+        added.Serialize();
+        return true;
+    }
+
+    /// <summary>
+    /// The names of all users, in name order.
+    /// </summary>
+    public static List<string> GetUserNames()
+    {
+        return Directory.GetFiles(DataManagement.PathForDataDirectory(UserData.UsersDirectory), "*.json").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.Ordinal).ToList();
+    }
+
+    /// <summary>
+    /// The saved data of all users whose file can be read.
+    /// </summary>
+    public static IEnumerable<UserData> GetAllUserData()
+    {
+        foreach (string userName in GetUserNames())
+        {
+            UserData userData = new UserData(userName);
+            if (userData.Deserialize())
+            {
+                yield return userData;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Deletes the user's file; logs them out first when they are logged in.
+    /// </summary>
+    public static void DeleteUserData(string userName)
+    {
+        if (!IsValidUserName(userName))
+        {
+            return;
+        }
+        if (userName == UserName)
+        {
+            LogOut();
+        }
+        File.Delete(UserData.PathForUser(userName));
+    }
+
+    /// <summary>
     /// Makes the user the logged-in one, with the data last saved for them; changes not saved for
     /// the user logged in before are dropped. False, with no change, when the user does not exist
-    /// or their file cannot be read.
+    /// or their file cannot be read. <paramref name="onLoggedIn"/> runs after a successful login.
     /// </summary>
-    public static bool LogIn(string userName)
+    public static bool LogIn(string userName, Action onLoggedIn = null)
     {
         if (!UserExists(userName))
         {
@@ -57,7 +114,16 @@ public static class PlayerData
             return false;
         }
         currentUser = loaded;
+        onLoggedIn?.Invoke();
         return true;
+    }
+
+    /// <summary>
+    /// No one is logged in afterwards; unsaved changes are dropped.
+    /// </summary>
+    public static void LogOut()
+    {
+        currentUser = null;
     }
 
     /// <summary>
@@ -85,12 +151,29 @@ public static class PlayerData
     }
 
     /// <summary>
+    /// The logged-in user's value under key; defaultValue when it is not set or no one is logged in.
+    /// </summary>
+    public static JsonValue GetJsonValue(string key, JsonValue defaultValue = default)
+    {
+        return currentUser?.GetJsonValue(key, defaultValue) ?? defaultValue;
+    }
+
+    /// <summary>
     /// Sets the logged-in user's value in memory; Save writes it. Throws InvalidOperationException
     /// when no one is logged in.
     /// </summary>
     public static void SetJsonValue(string key, JsonValue value)
     {
         RequireUser().SetJsonValue(key, value);
+    }
+
+    /// <summary>
+    /// Removes the logged-in user's value in memory; Save writes it. Throws
+    /// InvalidOperationException when no one is logged in.
+    /// </summary>
+    public static void RemoveKey(string key)
+    {
+        RequireUser().RemoveKey(key);
     }
 
     private static bool IsValidUserName(string userName)

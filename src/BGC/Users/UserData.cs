@@ -13,7 +13,7 @@ namespace BGC.Users;
 /// </summary>
 public class UserData
 {
-    private const string UsersDirectory = "Users";
+    internal const string UsersDirectory = "Users";
 
     private readonly string filePath;
     private JsonObject data = new JsonObject();
@@ -91,5 +91,33 @@ public class UserData
     public void SetJsonValue(string key, JsonValue value)
     {
         data[key] = value;
+    }
+
+    /// <summary>
+    /// The string under key, or defaultValue when there is none or it is not a string.
+    /// </summary>
+    public string GetString(string key, string defaultValue)
+    {
+        return GetJsonValue(key).AsString ?? defaultValue;
+    }
+
+    public void SetString(string key, string value)
+    {
+        data[key] = value;
+    }
+
+    public void SetBool(string key, bool value)
+    {
+        data[key] = value;
+    }
+
+    public void SetInt(string key, int value)
+    {
+        data[key] = value;
+    }
+
+    public void RemoveKey(string key)
+    {
+        data.Remove(key);
     }
 }
