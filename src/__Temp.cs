@@ -7,8 +7,6 @@ namespace BGC.Parameters { internal class __NsDummy5 {} }
 namespace BGC.Platforms { internal class __NsDummy6 {} }
 namespace BGC.Scripting { internal class __NsDummy7 {} }
 namespace BGC.Study { internal class __NsDummy8 {} }
-namespace BGC.Team { internal class __NsDummy9 {} }
-namespace BGC.Tools { internal class __NsDummy10 {} }
 namespace BGC.UI { internal class __NsDummy11 {} }
 namespace BGC.UI.Dialogs { internal class __NsDummy12 {} }
 namespace BGC.UI.Menus { internal class __NsDummy13 {} }
@@ -17,7 +15,6 @@ namespace BGC.Users { internal class __NsDummy15 {} }
 namespace BGC.Utility { internal class __NsDummy16 {} }
 namespace Core.DownloadManager { internal class __NsDummy17 {} }
 namespace Downloadable { internal class __NsDummy18 {} }
-namespace EyeTrackingCalibration { internal class __NsDummy19 {} }
 namespace PL { internal class __NsDummy20 {} }
 namespace Serialization { internal class __NsDummy21 {} }
 namespace Serialization.Migration { internal class __NsDummy22 {} }

@@ -71,6 +71,7 @@ namespace Serialization
                 JsonValue data = JsonValue.Parse(File.ReadAllText(path));
                 if (data.IsJsonObject && data.AsJsonObject.ContainsKey("Stages"))
                 {
+                    Migration.StageMigrationRunner.RunStageMigrations(data.AsJsonObject);
                     battery = new BatteryInfo();
                     battery.Deserialize(data.AsJsonObject);
                     if (string.IsNullOrWhiteSpace(battery.Name))

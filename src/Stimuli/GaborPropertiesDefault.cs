@@ -1,7 +1,6 @@
 #nullable enable
 using System;
 using BGC.Parameters;
-using XRPsysAcuity;
 
 namespace Stimuli
 {

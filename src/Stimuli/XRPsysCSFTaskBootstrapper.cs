@@ -2,11 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using BGC.Parameters;
-using BGC.Tools;
 using Stimuli;
-using EyeTrackingCalibration;
 using TaskPattern;
-using BGC.Team;
 using Serialization.Migration;
 
 namespace Stimuli

@@ -1,0 +1,10 @@
+namespace XRPsysCSF
+{
+    /// <summary>
+    /// A still patch tilted by TiltDegrees.
+    /// </summary>
+    public class StaticGaborModeBehavior : IGaborModeBehavior
+    {
+        public double TiltDegrees { get; set; }
+    }
+}
