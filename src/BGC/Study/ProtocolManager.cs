@@ -3,7 +3,7 @@ namespace BGC.Study;
 /// <summary>
 /// The study protocol the logged-in participant follows: its sessions, elements and tracks.
 /// </summary>
-public static class ProtocolManager
+public static partial class ProtocolManager
 {
     /// <summary>
     /// Whether the current protocol runs its sessions as parallel tracks from the track hub;

@@ -161,11 +161,19 @@ public class ModalDialog : MonoBehaviour
 
     /// <summary>
     /// Shows a message with a drop-down of the options, currentItemsIndex chosen, and "OK" and
-    /// "Cancel"; the callback gets the answer and the index chosen.
+    /// "Cancel"; callback, then asyncCallback, get the answer and the index chosen. Nothing is typed
+    /// in a drop-down, so contentType changes nothing.
     /// </summary>
-    public static void ShowDropdownModal(string title, string body, IEnumerable<string> options, Action<Response, int> callback, int currentItemsIndex = 0)
+    public static void ShowDropdownModal(string title, string body, IEnumerable<string> options, Action<Response, int> callback,
+        Func<Response, int, Task> asyncCallback = null, InputField.ContentType contentType = InputField.ContentType.Standard,
+        int currentItemsIndex = 0)
     {
-        if (!Show(title, body, ButtonsOf(Mode.OkCancel), response => callback?.Invoke(response, instance.dropdown.value)))
+        if (!Show(title, body, ButtonsOf(Mode.OkCancel), response =>
+        {
+            int index = instance.dropdown.value;
+            callback?.Invoke(response, index);
+            RunAsync(asyncCallback?.Invoke(response, index));
+        }))
         {
             return;
         }
