@@ -23,10 +23,5 @@ namespace SimpleJSON { internal class __NsDummy23 {} }
 namespace Stimuli { internal class __NsDummy24 {} }
 namespace TaskPattern { internal class __NsDummy27 {} }
 namespace TrackHub { internal class __NsDummy28 {} }
-namespace TrackHub { public partial interface ITrackEditDelegate { } }
-namespace TrackHub { public partial interface ITrackSelectedDelegate { } }
 public partial class OnlineUserButton { }
-public partial class TrackCardStatus { }
-public partial class TracksPresentation { }
-public partial interface ITrackHubView {} public partial interface ITrackHubController {}
 public abstract partial class SubFrame : UnityEngine.MonoBehaviour { public abstract void FocusAcquired(); public abstract void FocusLost(); }

@@ -20,7 +20,7 @@ namespace BGC.Study;
 /// Each protocol key is a track; a parallel protocol has several, chosen in the track hub. The
 /// progress of each track is kept in the user's data under <see cref="ProgressKey"/>, by key.
 /// </summary>
-public static class ProtocolManager
+public static partial class ProtocolManager
 {
     public const string ProgressKey = "ProtocolProgress";
     private const string LegacyLockoutKey = "LegacyLockout";
