@@ -23,7 +23,8 @@ namespace Host
         /// Scene name → root component type names, read from host/Scenes.txt, one line a scene:
         /// "Scene: Type [path=Type ...]". An entry "path=Type" gives the concrete type a scene file
         /// puts in a serialized field, by its path from the root component
-        /// (ControllerViewElements.TaskElements), where the field is declared with a base type; an entry
+        /// (ControllerViewElements.TaskElements), where the field is declared with a base type, or the
+        /// component a prefab held in a GameObject field carries; an entry
         /// "path=N" fills an array or list field of components with N new ones.
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
@@ -95,6 +96,11 @@ namespace Host
                     Type fieldType = context.FieldTypes.TryGetValue(fieldPath, out Type concrete) ? concrete : field.FieldType;
                     string name = field.Name.StartsWith("<") ? field.Name.Substring(1, field.Name.IndexOf('>') - 1) : field.Name;
                     object value = Create(fieldType, name, parent, context, fieldPath);
+                    if (value is Component made && field.FieldType == typeof(GameObject))
+                    {
+                        // A GameObject field given a component type (a prefab) holds that component's object.
+                        value = made.gameObject;
+                    }
                     if (value != null)
                     {
                         field.SetValue(target, value);
@@ -128,9 +134,10 @@ namespace Host
                 GameObject go = new GameObject(name);
                 go.transform.SetParent(parent, false);
                 Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-                if (component is UnityEngine.UI.Button)
+                if (component is UnityEngine.UI.Button button)
                 {
-                    // A scene's button carries its caption as a child text.
+                    // A scene's button carries its background image and its caption as a child text.
+                    button.targetGraphic = go.GetComponent<UnityEngine.UI.Image>() ?? go.AddComponent<UnityEngine.UI.Image>();
                     new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(go.transform, false);
                 }
                 Fill(component, go.transform, context, path);

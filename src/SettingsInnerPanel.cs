@@ -6,8 +6,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The settings window, the first one shown at start. Its user tab logs a user in, creating the
-/// user when the name is new, and moves on to the title screen.
+/// The settings window, the first one shown at start. Its user tab holds the study's participant
+/// list (BGCScienceUserIDMenu: create a participant from a study code, start their next session)
+/// and, for the operator and the Admin user the list hides, a name field that logs a user in,
+/// creating the user when the name is new, and moves on to the title screen.
 /// </summary>
 public class SettingsInnerPanel : ModePanel
 {
@@ -15,6 +17,8 @@ public class SettingsInnerPanel : ModePanel
     private InputField userNameField;
     [SerializeField]
     private Button logInButton;
+    [SerializeField]
+    private BGCScienceUserIDMenu userIDMenu;
 
     private MenuManager menuManager;
     private StatusPanel statusPanel;
@@ -28,15 +32,27 @@ public class SettingsInnerPanel : ModePanel
     {
         this.menuManager = menuManager;
         this.statusPanel = statusPanel;
+        userIDMenu.Initialize(menuManager, statusPanel);
     }
 
     public override void FocusAcquired()
     {
         userNameField.text = PlayerData.UserName ?? "";
+        NavigateToUserSelectTab();
     }
 
     public override void FocusLost()
     {
+        userIDMenu.FocusLost();
+    }
+
+    /// <summary>
+    /// Shows the user tab with its participant list rebuilt.
+    /// </summary>
+    public void NavigateToUserSelectTab()
+    {
+        userIDMenu.SetVisibility(true);
+        userIDMenu.FocusAcquired();
     }
 
     private void LogInPressed()

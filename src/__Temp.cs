@@ -29,7 +29,6 @@ namespace TaskPattern { internal class __NsDummy27 {} }
 namespace TrackHub { internal class __NsDummy28 {} }
 namespace TrackHub { public partial interface ITrackEditDelegate { } }
 namespace TrackHub { public partial interface ITrackSelectedDelegate { } }
-public partial class OnlineUserButton { }
 public partial class Protocol { }
 public partial class ProtocolTrack { }
 public partial class TrackCardStatus { }
@@ -39,4 +38,3 @@ public enum SessionElementType { Battery, Begin, End, MatML, Message, Script, Sc
 public enum WordOrderType { Custom, Random, RandomFull, RandomGroupOrder, RandomGroupOrderAndWithinGroups, RandomWithinGroups, Standard, Trial }
 public enum RecognitionWordOrderType { A }
 public abstract partial class SessionElement { protected SessionElement() {} protected SessionElement(LightJson.JsonObject o) {} public abstract string ElementType { get; } protected abstract void _PopulateJSONObject(LightJson.JsonObject o); public abstract System.Threading.Tasks.Task ExecuteElement(bool resuming); public virtual void CleanupElement() {} }
-public abstract partial class SubFrame : UnityEngine.MonoBehaviour { public abstract void FocusAcquired(); public abstract void FocusLost(); }

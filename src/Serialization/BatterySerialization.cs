@@ -13,15 +13,97 @@ namespace Serialization
 {
     /// <summary>
     /// The batteries kept as files, &lt;data&gt;/Batteries/&lt;name&gt;.json, each a JSON object holding
-    /// the battery's "Stages". A battery is read once and the same BatteryInfo is handed out until
-    /// its file changes, so sub-battery references to one battery meet the same object.
+    /// the battery's "Stages"; while a study user is set, that user's own batteries, downloaded from
+    /// the study server into &lt;data&gt;/Batteries/Users/&lt;user&gt;/, are used instead. A battery is read
+    /// once and the same BatteryInfo is handed out until its file changes, so sub-battery references
+    /// to one battery meet the same object.
     /// </summary>
     public static class BatterySerialization
     {
-        private const string BatteryDirectory = "Batteries";
+        private const string SharedDirectory = "Batteries";
+        private static string BatteryDirectory = SharedDirectory;
 
         private static readonly Dictionary<string, (DateTime written, BatteryInfo battery)> loaded =
             new Dictionary<string, (DateTime, BatteryInfo)>();
+
+        /// <summary>
+        /// Uses the batteries of the named user from now on, or the shared ones for null.
+        /// </summary>
+        public static void SetUser(string userName)
+        {
+            BatteryDirectory = string.IsNullOrEmpty(userName) ? SharedDirectory : UserDirectory(userName);
+        }
+
+        private static string UserDirectory(string userName) =>
+            Path.Combine(SharedDirectory, "Users", GetSanitizedBatteryFilename(userName));
+
+        /// <summary>
+        /// Deletes the batteries downloaded for the user.
+        /// </summary>
+        public static void DeleteUserBatteries(string userName)
+        {
+            string directory = Path.Combine(DataManagement.RootDirectory, UserDirectory(userName));
+            if (Directory.Exists(directory))
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+
+        /// <summary>
+        /// The battery's file name without ".json": the name with every character a file name
+        /// cannot hold replaced by '_'.
+        /// </summary>
+        public static string GetSanitizedBatteryFilename(string batteryName)
+        {
+            return string.Concat(batteryName.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+        }
+
+        public static bool HasBattery(string batteryName) => GetBattery(batteryName) != null;
+
+        /// <summary>
+        /// The names of the batteries the battery's stages run (not those they run in turn).
+        /// </summary>
+        public static IEnumerable<string> GetSubBatteries(string batteryName)
+        {
+            return (GetBattery(batteryName)?.Stages ?? Enumerable.Empty<BatteryStageInfo>()).Select(stage => stage switch
+            {
+                SubBatteryStageInfo sub => sub.BatteryName,
+                ConditionalSubBatteryStageInfo conditional => conditional.BatteryName,
+                HubBatteryStageInfo hub => hub.BatteryName,
+                ProgressionSubBatteryStageInfo progression => progression.BatteryName,
+                _ => null
+            }).Where(name => !string.IsNullOrWhiteSpace(name)).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The names of the shared assessments the battery's stages run.
+        /// </summary>
+        public static IEnumerable<string> GetSharedAssessments(string batteryName)
+        {
+            return (GetBattery(batteryName)?.Stages ?? Enumerable.Empty<BatteryStageInfo>()).OfType<SharedAssessmentStageInfo>()
+                .Select(stage => stage.AssessmentName).Where(name => !string.IsNullOrWhiteSpace(name)).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// Fetches the battery files (sanitized names) of the study with the server code from the
+        /// study server into the current battery folder; then onComplete, or onError with the HTTP
+        /// status (0 for no answer) and the reason.
+        /// </summary>
+        public static void DownloadBatteries(IEnumerable<string> batteryFilenames, string serverCode, Action onComplete,
+            Action<long, string> onError)
+        {
+            string directory = DataManagement.PathForDataDirectory(BatteryDirectory);
+            BGCServer.DownloadFiles(batteryFilenames.Select(file => (BGCServer.BatteryURL(serverCode, file), Path.Combine(directory, file + ".json"))),
+                onComplete, onError);
+        }
+
+        /// <summary>
+        /// Forgets the batteries read so far, so each is read again from its file.
+        /// </summary>
+        public static void DeserializeAll()
+        {
+            loaded.Clear();
+        }
 
         /// <summary>
         /// The names of every battery file, in name order; JSON files in the folder without
@@ -55,13 +137,13 @@ namespace Serialization
             {
                 return null;
             }
-            string path = DataManagement.PathForDataFile(BatteryDirectory, batteryName + ".json");
+            string path = DataManagement.PathForDataFile(BatteryDirectory, GetSanitizedBatteryFilename(batteryName) + ".json");
             if (!File.Exists(path))
             {
                 return null;
             }
             DateTime written = File.GetLastWriteTimeUtc(path);
-            if (loaded.TryGetValue(batteryName, out var cached) && cached.written == written)
+            if (loaded.TryGetValue(path, out var cached) && cached.written == written)
             {
                 return cached.battery;
             }
@@ -83,7 +165,7 @@ namespace Serialization
             {
                 Debug.LogError($"Battery file {path} cannot be read: {e.Message}");
             }
-            loaded[batteryName] = (written, battery);
+            loaded[path] = (written, battery);
             return battery;
         }
 
@@ -97,6 +179,21 @@ namespace Serialization
             readyToDownload = new List<IDownloadable>();
             dependentDownloads = new List<IDownloadable>();
             CollectDownloadables(battery, readyToDownload, new HashSet<BatteryInfo>());
+        }
+
+        /// <summary>
+        /// Every file the named batteries, and the batteries they run, name for download.
+        /// </summary>
+        public static void GetAllBatteryDownloadablesRecursive(IEnumerable<string> batteryNames,
+            out List<IDownloadable> readyToDownload, out List<IDownloadable> dependentDownloads)
+        {
+            readyToDownload = new List<IDownloadable>();
+            dependentDownloads = new List<IDownloadable>();
+            var visited = new HashSet<BatteryInfo>();
+            foreach (string batteryName in batteryNames)
+            {
+                CollectDownloadables(GetBattery(batteryName), readyToDownload, visited);
+            }
         }
 
         private static void CollectDownloadables(BatteryInfo battery, List<IDownloadable> downloads, HashSet<BatteryInfo> visited)

@@ -160,6 +160,16 @@ public class ModalDialog : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows a message with an empty text field and the mode's buttons; asyncCallback gets the
+    /// answer and the text typed.
+    /// </summary>
+    public static void ShowInputModal(Mode mode, string title, string body, Func<Response, string, Task> asyncCallback,
+        InputField.ContentType contentType = InputField.ContentType.Standard, bool autoPlayAudio = false)
+    {
+        ShowInputModal(mode, title, body, null, asyncCallback, contentType, autoPlayAudio);
+    }
+
+    /// <summary>
     /// Shows a message with a drop-down of the options, currentItemsIndex chosen, and "OK" and
     /// "Cancel"; the callback gets the answer and the index chosen.
     /// </summary>

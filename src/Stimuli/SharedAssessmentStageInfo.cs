@@ -1,6 +1,5 @@
-// Pending: temporary until the study issue brings in AssessmentSerialization (shared assessments by name); delete then.
-using System;
 using BGC.Parameters;
+using Serialization;
 
 namespace Stimuli
 {
@@ -18,9 +17,9 @@ namespace Stimuli
         [DisplayInputField("AssessmentName")]
         public string AssessmentName { get; set; }
 
-        public AssessmentInfo GetAssessment()
-        {
-            throw new NotSupportedException("SharedAssessmentStageInfo waits for its task's issue");
-        }
+        /// <summary>
+        /// The shared assessment of that name; null when there is none.
+        /// </summary>
+        public AssessmentInfo GetAssessment() => AssessmentSerialization.GetAssessment(AssessmentName);
     }
 }
