@@ -23,5 +23,4 @@ namespace SimpleJSON { internal class __NsDummy23 {} }
 namespace Stimuli { internal class __NsDummy24 {} }
 namespace TaskPattern { internal class __NsDummy27 {} }
 namespace TrackHub { internal class __NsDummy28 {} }
-public partial class OnlineUserButton { }
 public abstract partial class SubFrame : UnityEngine.MonoBehaviour { public abstract void FocusAcquired(); public abstract void FocusLost(); }
