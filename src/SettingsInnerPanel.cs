@@ -55,13 +55,6 @@ public class SettingsInnerPanel : ModePanel
         userIDMenu.FocusAcquired();
     }
 
-    /// <summary>
-    /// Shows the user tab: the window's only tab, so it is in view already.
-    /// </summary>
-    public void NavigateToUserSelectTab()
-    {
-    }
-
     private void LogInPressed()
     {
         string userName = userNameField.text.Trim();

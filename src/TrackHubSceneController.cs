@@ -6,12 +6,8 @@ using System.Threading.Tasks;
 using BGC.Utility;
 using BGC.Users;
 using BGC.UI.Dialogs;
-using BGC.UI.Menus;
-using BGC.Metrics;
-using BGC.Platforms;
 using BGC.UI.Panels;
 using BGC.Study;
-using SimpleJSON;
 using TrackHub;
 using UnityEngine.SceneManagement;
 
