@@ -1,29 +1,20 @@
-using UnityEngine;
-using UnityEngine.UI;
-using TMPro;
-
 /// <summary>
-/// One quiz question with its answer options, the correct answer, a picture number and a fact
-/// message.
+/// One quiz question of the QuizManager: the question, its four answers, the index of the right
+/// one, the fact shown after it, and its picture number (0 for none).
 /// </summary>
-[System.Serializable]
 public class QandA
 {
     public string Question;
     public string[] Answer;
     public int CorrectAnswer;
-    public int pictureNumber;
     public string factMessage;
+    public int pictureNumber;
 
-    /// <summary>
-    /// Arguments arrive in the order fact message then picture number, which differs from the field
-    /// order.
-    /// </summary>
-    public QandA(string Question, string[] Answer, int CorrectAnswer, string factMessage, int pictureNumber)
+    public QandA(string question, string[] answer, int correctAnswer, string factMessage, int pictureNumber)
     {
-        this.Question = Question;
-        this.Answer = Answer;
-        this.CorrectAnswer = CorrectAnswer;
+        Question = question;
+        Answer = answer;
+        CorrectAnswer = correctAnswer;
         this.factMessage = factMessage;
         this.pictureNumber = pictureNumber;
     }
