@@ -2,7 +2,6 @@ using Chegss;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
-using UnityEngine.UIElements;
 using NewMuri.Core;
 
 using Color = UnityEngine.Color;

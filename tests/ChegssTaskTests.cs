@@ -1,0 +1,71 @@
+using System.IO;
+using System.Linq;
+using Chegss;
+using LightJson;
+using Stimuli;
+using TaskPattern;
+using UnityEngine;
+using Xunit;
+
+public class ChegssTaskTests
+{
+    const string Options = "ChegssTaskModePanel/ControllerViewElements/TaskElements/ResponseViewElements/options";
+
+    static JsonObject LastLog(TaskScene scene, string prefix) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles(prefix).OrderBy(f => f).Last())).AsJsonObject;
+
+    static void WaitForWord(string word) =>
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"stim/label \"{word}\"") &&
+            Host.InputScript.Screen().Contains("options0/button [button]"), 20));
+
+    [Fact]
+    public void T23_Chegss_ScoresTheResponseStringsAndLogsTrialsAndSummary()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<ChegssTaskStageInfo>(s =>
+        {
+            s.EnablePractice = false;
+            s.ResponseTimeoutTime = 4;
+        }));
+        WaitForWord("ball");
+        TaskScene.Click(Options + "0/button");   // "ball", right
+        WaitForWord("cup");
+        TaskScene.Click(Options + "0/button");   // "dog", wrong
+        WaitForWord("dog");                       // no answer
+        WaitForWord("cat");
+        TaskScene.Click(Options + "2/button");   // "cat", right
+        Assert.True(scene.RunUntilFinished(20));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = LastLog(scene, "Chegss")["Events"].AsJsonArray.Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        Assert.Equal(new[] { "ball", "dog", "", "cat" }, trials.Select(t => t["Response"].AsString));
+        Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
+        var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single().AsJsonObject;
+        Assert.Equal("Chegss", summary["Name"].AsString);
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary["Data"][k].AsInteger));
+    }
+
+    class VolumeTask : ChegssTask
+    {
+        public VolumeTask(ChegssTaskConfig config) =>
+            typeof(GeneralTask).GetProperty(nameof(Config)).SetValue(this, config);
+
+        public float Volume => DifficultyVolumeHelper();
+    }
+
+    [Theory]
+    [InlineData(1, 0.2f)]
+    [InlineData(3, 0.6f)]
+    [InlineData(5, 1f)]
+    public void Chegss_DifficultyMapsLinearlyToTheNoiseVolume(int difficulty, float volume)
+    {
+        var algorithm = TaskScene.StageInfo<ChegssTaskStageInfo>().DifficultyAlgorithm as ChegssStandardAlgorithm;
+        algorithm.StartingDifficulty = difficulty;
+        algorithm.Initialize();
+        var config = new ChegssTaskConfig { useDifficultyAlgorithm = true, difficultyAlgorithm = algorithm, noiseVolume = 0.5f };
+
+        Assert.Equal(volume, new VolumeTask(config).Volume, 4);
+        config.useDifficultyAlgorithm = false;
+        Assert.Equal(0.5f, new VolumeTask(config).Volume);
+    }
+}
