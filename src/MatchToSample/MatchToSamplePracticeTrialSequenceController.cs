@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using CoreTP;
 using CoreSequence;
-using EFMat.CoreSequenceHelper;
 using SimpleStimulusResponse.PART;
 using Stimuli;
 using NewMuri;
 using NewMuri.Core;
 using UnityEngine;
-using Functional;
 
 namespace MatchToSample
 {

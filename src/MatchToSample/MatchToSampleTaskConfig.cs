@@ -1,6 +1,4 @@
 using CoreTP;
-using Functional;
-using LitJson;
 using NewMuri;
 using NewMuri.Core;
 using SimpleStimulusResponse.PART;
@@ -10,7 +8,6 @@ using Algorithm.AdaptiveDifficultyAlgorithm;
 using SimpleStimulusResponse.PART.StageInfoOptions.StimOptions;
 using Algorithm.ItemSelector;
 using SimpleStimulusResponse.PART.StageInfoOptions.ResponseOptions;
-using Extensions;
 
 namespace MatchToSample
 {

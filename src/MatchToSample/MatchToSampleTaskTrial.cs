@@ -1,9 +1,6 @@
 using TaskPattern;
 
 using UnityEngine;
-using EFMat.Timing;
-using MoreMountains.Feedbacks;
-using Functional;
 using CoreTP;
 using NewMuri;
 namespace MatchToSample

@@ -1,7 +1,5 @@
 using TaskPattern;
-using EFMat.GeneralTaskResponseHelper;
 using CoreTP;
-using Functional;
 using System;
 using UnityEngine;
 using NewMuri;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MoreMountains.Feedbacks;
 using TMPro;
 using UnityEngine.UI;
 using NewMuri.Core;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CoreTP;
 using CoreSequence;
-using EFMat.CoreSequenceHelper;
 using SimpleStimulusResponse.PART;
 using Stimuli;
 using NewMuri;

@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class MatchToSampleTaskTests
+{
+    const string Options = "MatchToSampleTaskModePanel/ControllerViewElements/TaskElements/ResponseViewElements/options";
+
+    static JsonObject LastLog(TaskScene scene, string prefix) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles(prefix).OrderBy(f => f).Last())).AsJsonObject;
+
+    static System.Collections.Generic.List<JsonObject> Trials(TaskScene scene) =>
+        LastLog(scene, "MatchToSample")["Events"].AsJsonArray.Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+
+    static void WaitForSample(string sample) =>
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"sampleLabel \"{sample}\""), 20));
+
+    [Fact]
+    public void T28_MatchToSample_DrawsTrialsAtTheAlgorithmsLevelAndLogsTheirResults()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<MatchToSampleTaskStageInfo>(s =>
+        {
+            s.EnablePractice = false;
+            s.ResponseTimeOutTime = 4;
+            s.UseDifficultyAlgorithm = true;
+        }));
+        WaitForSample("circle");
+        TaskScene.Click(Options + "0/button");   // right
+        WaitForSample("square");
+        TaskScene.Click(Options + "1/button");   // right: up to level 2
+        WaitForSample("triangle");
+        TaskScene.Click(Options + "0/button");   // "star", wrong; the next is left unanswered
+        Assert.True(scene.RunUntilFinished(20));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene);
+        Assert.Equal(new[] { 1, 1, 2, 2 }, trials.Select(t => t["Level"].AsInteger));
+        Assert.Equal(new[] { "circle", "square", "star", "" }, trials.Select(t => t["Response"].AsString));
+        Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single().AsJsonObject["Data"];
+        Assert.Equal(new[] { 4, 2, 1, 1, 2 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse", "MaxLevel" }.Select(k => summary[k].AsInteger));
+    }
+
+    [Fact]
+    public void MatchToSample_AnUnansweredTrialTimesOutAtTheEndOfItsResponseWindow()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<MatchToSampleTaskStageInfo>(s =>
+        {
+            s.EnablePractice = false;
+            s.ResponseTimeOutTime = 3;
+            s.TerminateAfterNTrials = 1;
+        }));
+        WaitForSample("circle");
+        float shown = Time.time;
+        Assert.True(scene.RunUntilFinished(10));
+        Assert.InRange(Time.time - shown, 2.9f, 3.5f);
+
+        var trial = Trials(scene).Single();
+        Assert.True(trial["TimedOut"].AsBoolean);
+        Assert.False(trial["IsCorrect"].AsBoolean);
+        Assert.Equal("", trial["Response"].AsString);
+        Assert.Equal(-1, trial["ReactionTime"].AsNumber);
+    }
+}
