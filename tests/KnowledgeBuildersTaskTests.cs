@@ -21,7 +21,7 @@ public class KnowledgeBuildersTaskTests
     public void T22_KnowledgeQuiz_MovesTheLevelOnEachRoundsScoreOverThreeRounds()
     {
         var scene = new TaskScene(TaskScene.StageInfo<KBStageInfo>(s =>
-            s.QuestionsJson.URL = Path.Combine(Host.Program.RepoRoot(), "src", "Assets", "KnowledgeBuilder", "questions.json")));
+            s.QuestionsJson.URL = Path.Combine(Host.Program.RepoRoot(), "src", "Assets", "CoreKnowledgeBuilderTaskScene", "questionsJson.json")));
         EngineLoop.RunFor(1);
         TaskScene.Click(Quiz + "InstructionsPanel/playButton");
         EngineLoop.RunFor(0.1f);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using KBGeneralTask;
 using KBGeneralTask.DataSource;
-using HttpRequestTask;
 using Stimuli.KnowledgeBuilder;
 
 namespace CoreKnowledgeBuilder {

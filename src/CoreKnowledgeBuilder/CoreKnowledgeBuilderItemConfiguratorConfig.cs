@@ -1,4 +1,3 @@
-using PrefabSelectors;
 
 namespace CoreKnowledgeBuilder {
     //call the Item Configurator tool which is in the TaskPattern Library

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BGC.Audio;
 using BGC.UI.Panels;
-using BGC.Log;
 using TaskPattern;
 
 namespace CoreKnowledgeBuilder {

@@ -42,11 +42,22 @@ namespace TaskPattern
         /// </summary>
         public ITaskTrialResult TrialResult { get; protected set; }
 
+        private int _trialIndex = -1;
+
+        /// <summary>
+        /// The index of the trial being prepared or run in this task: 0 for the first, -1 before it.
+        /// </summary>
+        protected int GetTrialIndex()
+        {
+            return _trialIndex;
+        }
+
         public virtual void Begin(Action<ITask> taskDone)
         {
             _taskDone = taskDone;
             _isRunning = true;
             _awaitingPretrial = false;
+            _trialIndex = -1;
             TrialOutput = null;
             TrialResult = null;
 
@@ -202,6 +213,7 @@ namespace TaskPattern
             }
 
             Trial = nextTrial;
+            _trialIndex++;
             _awaitingPretrial = true;
             DoPretrial(nextTrial);
         }

@@ -1,0 +1,9 @@
+using TaskPattern;
+
+namespace CoreKnowledgeBuilder
+{
+    public class CoreKnowledgeBuilderResponseViewConfig : ITaskViewConfig
+    {
+        public CoreKnowledgeBuilderItemConfig itemConfig;
+    }
+}

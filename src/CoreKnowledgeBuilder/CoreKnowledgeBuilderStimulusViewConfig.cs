@@ -1,0 +1,9 @@
+using TaskPattern;
+
+namespace CoreKnowledgeBuilder
+{
+    public class CoreKnowledgeBuilderStimulusViewConfig : ITaskViewConfig
+    {
+        public CoreKnowledgeBuilderItemConfig itemConfig;
+    }
+}
