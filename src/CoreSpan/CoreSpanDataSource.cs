@@ -1,12 +1,10 @@
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC.SequenceType;
 using System.Linq;
-using ExternalResources;
 using System;
 using TaskPattern;
 using System.Collections.Generic;
 using UnityEngine;
-using VisualCollection;
 using Stimuli;
 
 

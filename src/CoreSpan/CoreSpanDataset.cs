@@ -5,8 +5,6 @@ using BGC.SequenceType;
 using UnityEngine;
 using BGC.DataStructures.Generic;
 using Algorithm.AdaptiveDifficultyAlgorithm;
-using ExternalResources;
-using VisualCollection;
 using Random = UnityEngine.Random;
 
 

@@ -1,5 +1,3 @@
-using BGC.UI.Elements;
-using TextureSize = BGC.UI.Elements.TextureSize;
 using TaskPattern;
 using TMPro;
 using UnityEngine;

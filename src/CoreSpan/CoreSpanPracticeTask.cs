@@ -1,6 +1,5 @@
 using TaskPattern;
 using TMPro;
-using BGC.UI.Input;
 using UnityEngine;
 namespace CoreSpan {
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
-using BGC.UI.Input;
 using TaskPattern;
 using TMPro;
 using UnityEngine;
-using UnityEngine.InputSystem.UI;
 using VirtualKeyboard= Experiment.NavigationScreenInputField.InputVirtualKeyboard;
 using UnityEngine.UI;
 using BGC.UI;

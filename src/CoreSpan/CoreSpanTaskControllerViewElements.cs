@@ -1,7 +1,6 @@
 using TaskPattern;
 using System.Collections.Generic;
 using UnityEngine;
-using VisualCollection;
 
 namespace CoreSpan
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BGC.DataStructures.Generic;
-using BGC.Parsing;
 using BGC.Utility;
 using UnityEngine;
 

@@ -1,0 +1,8 @@
+using BGC.Parameters;
+
+namespace BGC.SequenceType;
+
+[PropertyChoiceTitle("Generated Sequences", "NoPredeterminedSequences")]
+public class NoPredeterminedSequences : NoPredeterminedSequenceType
+{
+}

@@ -1,0 +1,9 @@
+using TaskPattern;
+
+namespace CoreSpan
+{
+    public class CoreSpanStimulusViewConfig : ITaskViewConfig
+    {
+        public CoreSpanDatasetTrialItemsSetConfig items;
+    }
+}

@@ -1,0 +1,9 @@
+using TaskPattern;
+
+namespace CoreSpan
+{
+    public class CoreSpanTaskTrialConfig : ITaskTrialConfig
+    {
+        public CoreSpanTimingConfig timingConfig;
+    }
+}
