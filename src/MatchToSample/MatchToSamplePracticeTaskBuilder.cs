@@ -1,5 +1,4 @@
 using CoreSequence;
-
 using TaskPattern;
 
 namespace MatchToSample
