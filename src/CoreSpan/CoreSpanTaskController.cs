@@ -1,5 +1,6 @@
 using TaskPattern;
 using EFMat;
+using EyeTrackingEnabler.Data;
 
 namespace CoreSpan
 {
