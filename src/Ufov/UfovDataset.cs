@@ -1,4 +1,3 @@
-using Algorithm.Interfaces;
 using LightJson;
 using System;
 using System.Collections.Generic;
