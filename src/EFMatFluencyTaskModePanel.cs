@@ -1,13 +1,10 @@
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
 using EFMat;
 using EFMatFluency;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using GraphicRaycaster = UnityEngine.UI.GraphicRaycaster;

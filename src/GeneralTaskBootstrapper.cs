@@ -26,6 +26,12 @@ public abstract class GeneralTaskBootstrapper
     protected GlobalRuntimeContext scriptContext;
     protected GeneralBatteryStageInfo dci;
 
+    /// <summary>The controller view elements (dch), under the name some bootstrappers use.</summary>
+    protected GeneralTaskControllerViewElements _viewElements { get => dch; set => dch = value; }
+
+    /// <summary>The battery stage info (dci), under the name some bootstrappers use.</summary>
+    protected GeneralBatteryStageInfo _taskStageInfo => dci;
+
     protected TaskModePanel modePanel;
 
     public virtual void BeginTask(AssessmentInfo assessmentInfo, GlobalRuntimeContext scriptContext, TaskModePanel modePanel, GeneralTaskControllerViewElements controllerViewElements)

@@ -23,7 +23,7 @@ namespace EFMat
         protected ITaskViewElements _viewElements => ViewElements;
         protected ITaskDataSource _dataSource => DataSource;
 
-        public GeneralTask BuildTask()
+        public virtual GeneralTask BuildTask()
         {
             return BaseBuilder().Build(BuilderConfig);
         }

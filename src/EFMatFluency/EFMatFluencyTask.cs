@@ -2,7 +2,6 @@ using TaskPattern;
 using CoreSequence;
 using EFMat;
 using EFMatCongruency;
-using Muri;
 using UnityEngine;
 
 namespace EFMatFluency

@@ -5,7 +5,6 @@ using EFMat;
 using EFMatCongruency;
 using NewMuri;
 using UnityEngine;
-using EFMatListTask;
 
 
 namespace EFMatFluency

@@ -1,6 +1,5 @@
 using TaskPattern;
 using CoreSequence;
-using Muri;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -1,4 +1,3 @@
-using LeanGUIShapes;
 using EFMat;
 using EFMatCancellation;
 using TaskPattern;

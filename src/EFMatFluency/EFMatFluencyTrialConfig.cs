@@ -1,7 +1,6 @@
 using TaskPattern;
 using CoreSequence;
 using UnityEngine;
-using Muri;
 using UnityEngine.Serialization;
 
 

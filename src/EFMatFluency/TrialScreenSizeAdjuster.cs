@@ -1,10 +1,6 @@
 using UnityEngine;
-using BGC.System.Utility;
-using BGC.Input;
 using BGC.Audio;
 using BGC.IO;
-using BGC.Localization;
-using BGC.Formatting;
 using TaskPattern;
 using BGC.Utility;
 

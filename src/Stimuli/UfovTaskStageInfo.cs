@@ -4,7 +4,6 @@ using System.Linq;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using Algorithm.ValueSource;
 using BGC.Parameters;
-using Skin;
 using TaskCore;
 using Ufov;
 

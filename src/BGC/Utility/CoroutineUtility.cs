@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using TaskPattern;
 using UnityEngine;
 
@@ -13,5 +15,20 @@ namespace BGC.Utility
         /// DontDestroyOnLoad object, created on first use.
         /// </summary>
         public static MonoBehaviour Mono => TaskPatternCoroutineHost.Instance;
+
+        /// <summary>
+        /// Calls <paramref name="function"/> after <paramref name="seconds"/> of game time, on the
+        /// next frame when it is 0.
+        /// </summary>
+        public static Coroutine RunFunctionAfterTime(float seconds, Action function)
+        {
+            return Mono.StartCoroutine(WaitThenRun(seconds, function));
+        }
+
+        private static IEnumerator WaitThenRun(float seconds, Action function)
+        {
+            yield return seconds > 0 ? new WaitForSeconds(seconds) : null;
+            function?.Invoke();
+        }
     }
 }

@@ -1,0 +1,61 @@
+using BGC.Utility;
+using EFMat;
+using LightJson;
+using TaskPattern;
+
+namespace EFMatFluency
+{
+    /// <summary>
+    /// Writes the fluency trials to their general log: a Start row, one row per trial (the
+    /// equation, the right and the given answer, the keypad's digits, correctness and times) and an
+    /// End row. The task hands over the item configurator before each trial's row.
+    /// </summary>
+    public class EFMatFluencyTrialLogger : EFMatTrialLogger
+    {
+        private GeneralPartLog _log;
+        private EFMatFluencyItemConfigurator _itemConfigurator;
+
+        public void SetItemConfig(EFMatFluencyItemConfigurator itemConfigurator)
+        {
+            _itemConfigurator = itemConfigurator;
+        }
+
+        public override void BeginTrialLogger()
+        {
+            _log = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            _log.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
+        }
+
+        public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
+        {
+            if (_log == null)
+            {
+                BeginTrialLogger();
+            }
+
+            var result = (EFMatFluencyTaskTrialResult)taskTrialResult;
+            _log.LogJsonObject(new JsonObject
+            {
+                { "Event", "Trial" },
+                { "TrialNumber", _itemConfigurator?.trialIndex ?? -1 },
+                { "Num1", result.num1 },
+                { "Operation", result.operationSymbol },
+                { "Num2", result.num2 },
+                { "CorrectAnswer", result.correctAnswer },
+                { "SelectedAnswer", result.selectedAnswer },
+                { "AnswerOptions", result.setOfAnswerOptions },
+                { "IsCorrect", result.isCorrect },
+                { "TrialStartTime", result.trialStartTime },
+                { "PresentationTime", result.presentationTime },
+                { "ResponseTime", includeFeedbackTimeInReactionTime && !result.timedOut ? Epoch.Time : result.responseTime },
+                { "ReactionTime", result.reactionTime },
+                { "IsNoResponse", result.timedOut }
+            });
+        }
+
+        public override void EndTrialLogger()
+        {
+            _log?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System.IO;
+using System.Linq;
+using EFMatFluency;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class EFMatFluencyTaskTests
+{
+    const string Keypad = "controllerViewElements/taskViewElements/responseViewElements/";
+
+    static TaskScene Start(System.Action<EFMatFluencyTaskStageInfo> set) =>
+        new TaskScene(TaskScene.StageInfo<EFMatFluencyTaskStageInfo>(s =>
+        {
+            s.EnablePractice = s.EnableTutorial = false;
+            s.RandomFixedDataset = false;
+            set(s);
+        }));
+
+    static void Type(params string[] keys)
+    {
+        foreach (string key in keys)
+        {
+            TaskScene.Click(Keypad + key + "/button");
+        }
+    }
+
+    static System.Collections.Generic.List<JsonObject> Trials(TaskScene scene) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles("MathFluency_Trial").Single()))["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+
+    [Fact]
+    public void T24_EFMatFluency_HandPickerThenKeypadAnswersAreScoredAndLogged()
+    {
+        var scene = Start(s =>
+        {
+            s.PresentKeypadTypePicker = true;
+            s.KeypadType = EFMatFluencyTaskConfig.KeypadType.Right;
+            s.NumAssessmentTrials = 2;
+        });
+        EngineLoop.RunFor(1);
+        var picker = Object.FindObjectOfType<EFMatFluencyHandPicker>();
+        Assert.True(picker.gameObject.activeSelf);
+        picker.TappedLeft();
+        Assert.Equal(EFMatFluencyTaskConfig.KeypadType.Left, Object.FindObjectOfType<TrialNumberPadSizeAdjuster>().keypadType);
+
+        EngineLoop.RunFor(1.5f);
+        Type("numberButtons7", "goButton");                                  // 4 + 3: right
+        EngineLoop.RunFor(2);
+        Type("goButton", "numberButtons1", "deleteButton");  // Go on nothing does nothing; 1 is deleted
+        Type("numberButtons9", "goButton");                                  // 2 + 6: wrong
+        Assert.True(scene.RunUntilFinished(10));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene);
+        Assert.Equal(new[] { "4+3", "2+6" }, trials.Select(t => $"{t["Num1"]}{t["Operation"].AsString}{t["Num2"]}"));
+        Assert.Equal(new[] { 7, 9 }, trials.Select(t => t["SelectedAnswer"].AsInteger));
+        Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        Assert.Equal("MathFluency", summary["Name"].AsString);
+        Assert.Equal(1, summary["Data"]["Correct"].AsInteger);
+    }
+
+    [Fact]
+    public void EFMatFluency_TheTimerRunningOutMidTrialEndsTheRunAfterThatTrial()
+    {
+        var scene = Start(s =>
+        {
+            s.AssessmentTimer = 4;
+            s.ResponseTime = 10;
+        });
+        EngineLoop.RunFor(6);   // the timer runs out while the first equation waits for its answer
+        Type("numberButtons7", "goButton");
+        Assert.True(scene.RunUntilFinished(5));
+
+        var trial = Trials(scene).Single();
+        Assert.True(trial["IsCorrect"].AsBoolean);
+    }
+
+    [Fact]
+    public void EFMatFluency_NumberPadSizeAdjusterPutsTheKeypadOnTheChosenSide()
+    {
+        var camera = new GameObject("Camera").AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 0, -10);
+        var adjuster = new GameObject("Adjuster").AddComponent<TrialNumberPadSizeAdjuster>();
+        Transform Make(string name, Vector3 position, Transform parent = null)
+        {
+            var t = new GameObject(name).transform;
+            t.SetParent(parent, false);
+            t.position = position;
+            typeof(TrialNumberPadSizeAdjuster).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(adjuster, t);
+            return t;
+        }
+        Make("_stimulusContainer", Vector3.zero);
+        Transform response = Make("_responseContainer", Vector3.zero);
+        Make("_sTL", new Vector3(-1, 1, 0)); Make("_sBR", new Vector3(1, -1, 0));
+        Make("_rTL", new Vector3(-1, 1, 0)); Make("_rBR", new Vector3(1, -1, 0));
+        Make("child", Vector3.zero, Make("_sBox", Vector3.zero));
+        Make("child", Vector3.zero, Make("_rBox", Vector3.zero));
+        typeof(TrialNumberPadSizeAdjuster).GetField("percentWidthForResponse", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(adjuster, 0.4f);
+
+        adjuster.keypadType = EFMatFluencyTaskConfig.KeypadType.Right;
+        adjuster.AdjustForScreenSize(Screen.width, Screen.height, camera);
+        Assert.True(response.position.x > 0);
+        adjuster.keypadType = EFMatFluencyTaskConfig.KeypadType.Left;
+        adjuster.AdjustForScreenSize(Screen.width, Screen.height, camera);
+        Assert.True(response.position.x < 0);
+    }
+}
