@@ -1,14 +1,11 @@
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
 using EFMat;
 using EFMatCorsi;
 using TaskPattern;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 
 /// <summary>
 /// Mode panel for the spatial memory (Corsi) exercise. It picks a simple or complex controller

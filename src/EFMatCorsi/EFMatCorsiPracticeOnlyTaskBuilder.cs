@@ -1,4 +1,3 @@
-using BGC.Unity;
 using EFMat;
 using TaskPattern;
 using UnityEngine;

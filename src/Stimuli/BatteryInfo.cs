@@ -29,7 +29,7 @@ namespace Stimuli
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo),
             typeof(UfovTaskStageInfo), typeof(EFMatFluencyTaskStageInfo),
-            typeof(EFMatCancellationTaskStageInfo))]
+            typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

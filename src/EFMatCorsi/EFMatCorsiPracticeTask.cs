@@ -1,0 +1,40 @@
+using EFMat;
+using TaskPattern;
+
+namespace EFMatCorsi
+{
+    /// <summary>
+    /// The Corsi practice: its fixed lengths with feedback; with remedial in use, reaching
+    /// practiceErrorsForRemedial wrong trials fails it, so the remedial round runs.
+    /// </summary>
+    public class EFMatCorsiPracticeTask : EFMatCorsiTask, IPracticeTask
+    {
+        protected int practiceErrors;
+
+        public override void Begin(System.Action<ITask> taskDone)
+        {
+            practiceErrors = 0;
+            base.Begin(taskDone);
+        }
+
+        protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
+        {
+            ITaskTrialResult result = base.EvaluateTrial(trial, trialOutput);
+            if (!((GeneralTaskTrialResult)result).isCorrect)
+            {
+                practiceErrors++;
+            }
+            return result;
+        }
+
+        protected virtual bool FailedPractice()
+        {
+            return _taskConfig.usingRemedial && practiceErrors >= _taskConfig.practiceErrorsForRemedial;
+        }
+
+        public override ITaskOutput TaskOutput()
+        {
+            return new EFMatTaskOutput { failedPractice = FailedPractice() };
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EFMatCorsi;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class EFMatCorsiTaskTests
+{
+    static List<int> Shown(int skip) => Debug.Logged.Where(l => l.message.StartsWith("[EFMatCorsiStimulusView] block"))
+        .Skip(skip).Select(l => int.Parse(l.message.Split(' ').Last())).ToList();
+
+    static void TapWhenAsked(int shown, System.Func<IEnumerable<int>> blocks)
+    {
+        Assert.True(EngineLoop.RunUntil(() => Shown(0).Count >= shown && Host.InputScript.Screen().Contains("blocks0 [button]"), 20));
+        foreach (int block in blocks().ToList())
+        {
+            TaskScene.Click("blocks" + block);
+        }
+    }
+
+    [Fact]
+    public void T26_EFMatCorsi_TheLivesAlgorithmMovesTheLengthUntilTheLifeIsLost()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<EFMatCorsiTaskStageInfo>(s =>
+        {
+            s.TaskOnlyType = EFMatCorsiTaskConfig.TaskOnlyType.Assessment;
+            s.Algorithm = new CorsiLivesAlgorithm { NumLives = 1, MinimumDifficulty = 2, MaximumDifficulty = 4, MinimumCorrectToAdvance = 1, NumConsecutiveIncorrectToLoseLife = 1, MinCorrectAtMaxDifficultyToStop = 1 };
+        }));
+
+        TapWhenAsked(2, () => Shown(0));                          // right: the next sequence is one longer
+        TapWhenAsked(5, () => Enumerable.Reverse(Shown(2)));      // out of order: the only life is lost
+        Assert.True(scene.RunUntilFinished(20));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("EFMatCorsi_Trial").Single()))["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        Assert.Equal(new[] { 2, 3 }, trials.Select(t => t["Length"].AsInteger));
+        Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        Assert.Equal(2, summary["Span"].AsInteger);
+    }
+
+    [Fact]
+    public void EFMatCorsi_ASequenceTappedOutOfOrderIsWrongAndCountsOnlyTheTapsInPlace()
+    {
+        var sequence = new List<int> { 4, 0, 7, 2 };
+        var inOrder = EFMatCorsiTrialEvaluator.Evaluate(sequence, new List<int> { 4, 0, 7, 2 }, false);
+        var swapped = EFMatCorsiTrialEvaluator.Evaluate(sequence, new List<int> { 4, 7, 0, 2 }, false);
+        var none = EFMatCorsiTrialEvaluator.Evaluate(sequence, null, true);
+
+        Assert.True(inOrder.isCorrect);
+        Assert.Equal(4, inOrder.numCorrectPositions);
+        Assert.False(swapped.isCorrect);
+        Assert.Equal(2, swapped.numCorrectPositions);
+        Assert.False(none.isCorrect);
+        Assert.Empty(none.taps);
+    }
+}
