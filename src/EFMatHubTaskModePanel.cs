@@ -1,16 +1,12 @@
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
 using BGC.UI.Panels;
-using BGC.User;
 using BGC.Users;
 using EFMat;
 using TaskPattern;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 
 /// <summary>
 /// Hub screen panel. It runs the hub controller and then advances the battery, or aborts it if the

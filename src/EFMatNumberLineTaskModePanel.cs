@@ -1,13 +1,10 @@
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
 using EFMat;
 using EFMatNumberLine;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 
 /// <summary>
 /// Mode panel for the number-line exercise.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using BGC.UI.Panels;
-using MoreMountains.Feedbacks;
 using TMPro;
-using Battery;
 using Stimuli;
 using BGC.Audio;
 using EFMat;

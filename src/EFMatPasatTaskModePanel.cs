@@ -2,7 +2,6 @@ using BGC.Scripting;
 using BGC.UI.Panels;
 using EFMat;
 using EFMatPasat;
-using MoreMountains.Feedbacks;
 using Skin;
 using Stimuli;
 using TaskPattern;

@@ -1,16 +1,12 @@
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
 using BGC.UI.Panels;
-using BGC.User;
 using BGC.Users;
 using EFMat;
 using EFMatNumberLine;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 
 /// <summary>
 /// Number-line panel that drives NumberLineController directly. The controller is told whether

@@ -29,7 +29,8 @@ namespace Stimuli
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo),
             typeof(UfovTaskStageInfo), typeof(EFMatFluencyTaskStageInfo),
-            typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo))]
+            typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo),
+            typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo), typeof(MotTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -1,0 +1,14 @@
+using Algorithm.AdaptiveDifficultyAlgorithm;
+using BGC.Parameters;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// The MOT stage's fixed algorithm: the listed difficulty levels, one a trial.
+    /// </summary>
+    [PropertyChoiceTitle("Fixed Trials", "MotFixedAlgorithm")]
+    [StringFieldDisplay("Trials", "Trials", "2, 3, 4, 5, 6, 7, 8, 9, 10")]
+    public class MotFixedAlgorithm : FixedTrialsDifficultyAlgorithm
+    {
+    }
+}
