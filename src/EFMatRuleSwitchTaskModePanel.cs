@@ -1,17 +1,12 @@
 using System.IO;
 using BGC;
-using BGC.DataManagement;
 using BGC.Scripting;
-using BGC.TaskPattern;
-using BGC.User;
 using EFMat;
 using EFMatCongruency;
 using EFMatRuleSwitch;
-using Scripting;
 using UnityEngine;
 using Skin;
 using Stimuli;
-using UI.Panels;
 
 /// <summary>
 /// Mode panel for the rule-switch exercise. It reuses the congruency panel base and swaps in a

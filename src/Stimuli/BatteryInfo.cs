@@ -30,7 +30,8 @@ namespace Stimuli
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo),
             typeof(UfovTaskStageInfo), typeof(EFMatFluencyTaskStageInfo),
             typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo),
-            typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo), typeof(MotTaskStageInfo))]
+            typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo), typeof(MotTaskStageInfo),
+            typeof(EFMatRuleSwitchTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -74,15 +74,15 @@ namespace Stimuli
         [DisplayInputField("EnabledButtonOpacity")] public double EnabledButtonOpacity { get; set; }
         [DisplayInputField("DisabledButtonOpacity")] public double DisabledButtonOpacity { get; set; }
 
-        [PropertyGroupTitle("Fixation Duration (ms)")]
+        [PropertyGroupTitle("Fixation Duration (ms)", "FixationDuration")]
         [ValueSourceSelection(500)]
         public IValueSource FixationDuration { get; set; }
 
-        [PropertyGroupTitle("Mask Duration (ms)")]
+        [PropertyGroupTitle("Mask Duration (ms)", "MaskDuration")]
         [ValueSourceSelection(320)]
         public IValueSource MaskDuration { get; set; }
 
-        [PropertyGroupTitle("Presentation Duration (ms)")]
+        [PropertyGroupTitle("Presentation Duration (ms)", "PresentationDuration")]
         [ValueSourceSelection(100)]
         public IValueSource PresentationDuration { get; set; }
 

@@ -1,0 +1,81 @@
+using System.IO;
+using System.Linq;
+using Downloadable;
+using EFMatCongruency;
+using EFMatRuleSwitch;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class EFMatRuleSwitchTaskTests
+{
+    static int Shown() => Debug.Logged.Count(l => l.message.StartsWith("[EFMatRuleSwitchStimulusView]"));
+
+    static void AnswerRight(int shown)
+    {
+        Assert.True(EngineLoop.RunUntil(() => Shown() >= shown, 20));
+        string[] stim = Debug.Logged.Last(l => l.message.StartsWith("[EFMatRuleSwitchStimulusView]")).message.Split(' ');
+        bool a = stim[1] == "Letter" ? "AEIOU".Contains(stim[2][0]) : (stim[2][1] - '0') % 2 == 0;
+        EngineLoop.RunFor(0.2f);
+        TaskScene.Click(a ? "responseA/button" : "responseB/button");
+    }
+
+    [Fact]
+    public void T25_EFMatRuleSwitch_FailedPracticeRunsTheRemedialAfterReadyAndLogsIt()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<EFMatRuleSwitchTaskStageInfo>(s =>
+        {
+            s.TaskOnlyType = EFMatRuleSwitchTaskConfig.TaskOnlyType.PracticeAndRemedial;
+            s.ResponseTime = s.StimDisplayTime = 2;
+            s.TaskDataArchive = new DownloadableArchive { URL = Path.Combine(Host.Program.RepoRoot(), "src", "Assets", "EFMatRuleSwitchTaskScene", "TaskData") };
+        }));
+
+        Assert.True(EngineLoop.RunUntil(() => Shown() >= 4, 30));     // the practice, unanswered, fails
+        EngineLoop.RunFor(4);
+        TaskScene.Click("readyButton");
+        for (int i = 5; i <= 8; i++)
+        {
+            AnswerRight(i);
+        }
+        Assert.True(scene.RunUntilFinished(10));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var logs = scene.LogFiles("EFMatRuleSwitch").OrderBy(f => f).Select(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList()).ToList();
+        Assert.All(logs[0], t => Assert.True(t["IsNoResponse"].AsBoolean));
+        Assert.All(logs[1], t => Assert.True(t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, true, false, true }, logs[1].Select(t => t["IsSwitchTrial"].AsBoolean));
+        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray;
+        Assert.Equal(new[] { 0, 4 }, summaries.Select(e => e["Data"]["TotalHits"].AsInteger));
+    }
+
+    [Fact]
+    public void EFMatRuleSwitch_AccumulatorCountsSwitchAndNonSwitchTrialsApart()
+    {
+        var accumulator = new EFMatRuleSwitchLetterNumberAccumulator();
+        void Add(bool isSwitch, bool correct, bool timedOut = false) => accumulator.AddResults(new EFMatRuleSwitchTaskTrialResult
+        {
+            trialType = isSwitch ? EFMatCongruencyDatasetItem.LetterNumTrialType.Number : EFMatCongruencyDatasetItem.LetterNumTrialType.Letter,
+            isSwitchTrial = isSwitch,
+            isCorrect = correct,
+            timedOut = timedOut,
+            presentationTime = 1000,
+            responseTime = isSwitch ? 1800 : 1400
+        }, null);
+
+        Add(false, true);
+        Add(true, true);
+        Add(true, false);
+        Add(false, false, true);
+        Add(true, true);
+
+        var output = (EFMatRuleSwitchLetterNumberAccumulatorOutput)accumulator.Output();
+        Assert.Equal((2, 1, 0), (output.totalSwitchHits, output.totalSwitchMisses, output.totalSwitchNoResponses));
+        Assert.Equal((1, 0, 1), (output.totalNonSwitchHits, output.totalNonSwitchMisses, output.totalNonSwitchNoResponses));
+        Assert.Equal(2.0 / 3, output.totalSwitchHitAccuracy, 6);
+        Assert.Equal(800, output.totalSwitchHitAverageReactionTime);
+        Assert.Equal(400, output.totalNonSwitchHitAverageReactionTime);
+        Assert.Equal(5, output.totalTrials);
+    }
+}
