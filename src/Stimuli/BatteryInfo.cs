@@ -29,7 +29,10 @@ namespace Stimuli
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(XRPsysCSFTaskStageInfo),
             typeof(SharedAssessmentStageInfo), typeof(KBStageInfo), typeof(ChegssTaskStageInfo),
-            typeof(MatchToSampleTaskStageInfo), typeof(CoreKnowledgeBuilderTaskStageInfo))]
+            typeof(MatchToSampleTaskStageInfo), typeof(CoreKnowledgeBuilderTaskStageInfo), typeof(UfovTaskStageInfo),
+            typeof(EFMatFluencyTaskStageInfo), typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo),
+            typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo),
+            typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
