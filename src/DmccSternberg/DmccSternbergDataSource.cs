@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using TaskPattern;
-using MURI;
+using NewMuri;
 
 namespace DmccSternberg
 {

@@ -1,6 +1,7 @@
-using MURI;
+using NewMuri;
 using TaskPattern;
 using UnityEngine;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

@@ -1,5 +1,5 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
 using UnityEngine;
 using LightJson;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
-using BGC.Debug;
 using TaskPattern;
 using UnityEngine;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

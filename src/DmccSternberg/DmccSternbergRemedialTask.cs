@@ -1,3 +1,4 @@
+using NewDmccSternberg;
 namespace DmccSternberg {
 	using UnityEngine;
 	using EFMat;

@@ -2,7 +2,7 @@ using EFMat;
 using TaskPattern;
 using UnityEngine;
 using BGC.Utility;
-using EFMat.Touch;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

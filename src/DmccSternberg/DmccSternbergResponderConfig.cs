@@ -1,6 +1,7 @@
 using BGC.MonoUtility;
 using TaskPattern;
 using UnityEngine;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using BGC.MonoUtility;
 using BGC.Utility;
-using EFMat.Touch;
-using MURI;
+using NewMuri;
 using TaskPattern;
 using DG.Tweening;
-using MoreMountains.Feedbacks;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
-using UnityEngine.Playables;
 using UnityEngine.Serialization;
+using NewMuri.Core;
+using NewDmccSternberg;
 using JALVOTIA.Core;
 
 namespace DmccSternberg

@@ -1,4 +1,6 @@
 using TaskPattern;
+using NewMuri.Core;
+using NewDmccSternberg;
 using JALVOTIA.Core;
 
 namespace DmccSternberg

@@ -1,7 +1,7 @@
 using BGC.MonoUtility;
 using UnityEngine;
-using JALVOTIA.Core;
-using MURI;
+using NewMuri.Core;
+using NewMuri;
 using UnityEngine.UI;
 using UnityEngine.Serialization;
 

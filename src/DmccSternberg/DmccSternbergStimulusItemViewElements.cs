@@ -1,8 +1,8 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
 using TMPro;
 using UnityEngine;
-using JALVOTIA.Core;
+using NewMuri.Core;
 
 namespace DmccSternberg
 {

@@ -1,6 +1,6 @@
 using BGC.Utility;
 using LightJson;
-using MURI;
+using NewMuri;
 using EFMat;
 using TaskPattern;
 using UnityEngine;

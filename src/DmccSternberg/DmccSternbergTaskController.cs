@@ -1,8 +1,7 @@
-using MuriHub;
+using NewMuriHub;
 using DmccSternberg;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
-using MoreMountains.Feedbacks;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,6 +9,7 @@ using BGC.Audio;
 using BGC.MonoUtility;
 using TMPro;
 using System.Runtime.CompilerServices;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

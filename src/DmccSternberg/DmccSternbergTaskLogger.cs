@@ -1,7 +1,7 @@
 using UnityEngine;
 using TaskPattern;
-using JALVOTIA.Core;
-using MURI;
+using NewMuri.Core;
+using NewMuri;
 using LightJson;
 
 namespace DmccSternberg

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using BGC.Format;
 using BGC.Utility;
-using MURI;
+using NewMuri;
 using EFMat;
 using TaskPattern;
 using UnityEngine;
 using LightJson;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

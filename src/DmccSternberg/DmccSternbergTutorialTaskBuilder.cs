@@ -1,7 +1,8 @@
 using DmccSternberg;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
+using NewDmccSternberg;
 
 namespace DmccSternberg
 {

@@ -27,7 +27,7 @@ namespace Stimuli
             typeof(TestAudioStageInfo), typeof(NewMuriHubTaskStageInfo), typeof(NewDmccAxCptTaskStageInfo),
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
-            typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo))]
+            typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
