@@ -2,6 +2,7 @@ namespace MuriHub
 {
     using System.Collections.Generic;
     using TaskPattern;
+    using NewMuri;
 
     /*
         - Source for MuriHubDataset instance management.

@@ -1,6 +1,6 @@
 namespace MuriHub
 {
-    using MURI;
+    using NewMuri;
     using TaskPattern;
 
     /// <summary>

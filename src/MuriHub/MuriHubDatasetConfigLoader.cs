@@ -2,7 +2,7 @@ namespace MuriHub
 {
     using System.Collections.Generic;
     using LightJson;
-    using MURI;
+    using NewMuri;
 
     /*
         - First iteration of a Loader, which wraps the JSON data structure.

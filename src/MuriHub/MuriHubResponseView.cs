@@ -3,6 +3,7 @@ namespace MuriHub
     using System;
     using Cysharp.Threading.Tasks;
     using TaskPattern;
+    using NewMuriHub;
 
     /// <summary>
     /// <c>MuriHubResponseView</c> subclasses <c>GeneralTaskResponseView</c> to provide

@@ -1,7 +1,7 @@
 namespace MuriHub
 {
     using UnityEngine;
-    using JALVOTIA.Core;
+    using NewMuri.Core;
     using TaskPattern;
 
     /// <summary>

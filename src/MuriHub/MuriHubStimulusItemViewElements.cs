@@ -2,7 +2,7 @@ namespace MuriHub
 {
     using UnityEngine;
     using UnityEngine.UI;
-    using JALVOTIA.Core;
+    using NewMuri.Core;
 
     /// <summary>
     /// <c>MuriHubStimulusItemViewElements</c> subclasses <c>CoreStimulusViewElements</c>

@@ -1,7 +1,7 @@
 namespace MuriHub
 {
     using UnityEngine;
-    using JALVOTIA.Core;
+    using NewMuri.Core;
 
     /// <summary>
     /// <c>MuriHubStimulusViewElements</c> contains view-specific elements developed to support the stimulus behavior

@@ -1,7 +1,7 @@
 namespace MuriHub
 {
     using Cysharp.Threading.Tasks;
-    using JALVOTIA.Core;
+    using NewMuri.Core;
     using TaskPattern;
     using UnityEngine;
 

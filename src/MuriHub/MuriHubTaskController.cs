@@ -1,6 +1,7 @@
 namespace MuriHub
 {
-    using JALVOTIA.Core;
+    using NewMuri.Core;
+    using NewMuriHub;
 
     /// <summary>
     /// <c>MuriHubTaskController</c> implements the <c>CoreTaskController</c> abstract class for the

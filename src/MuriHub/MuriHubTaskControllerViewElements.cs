@@ -2,8 +2,8 @@ namespace MuriHub
 {
     using System.Collections.Generic;
     using UnityEngine;
-    using MURI;
-    using JALVOTIA.Core;
+    using NewMuri;
+    using NewMuri.Core;
 
     /// <summary>
     /// <c>MuriHubTaskControllerViewElements</c> is a subclass of <c>CoreTaskControllerViewElements</c>

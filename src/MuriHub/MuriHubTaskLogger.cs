@@ -1,6 +1,6 @@
 namespace MuriHub
 {
-    using JALVOTIA.Core;
+    using NewMuri.Core;
     using TaskPattern;
 
     /// <summary>

@@ -1,7 +1,7 @@
 namespace MuriHub
 {
     using UnityEngine;
-    using JALVOTIA.Core;
+    using NewMuri.Core;
 
     /// <summary>
     /// <c>MuriHubTaskViewElements</c> contains view-specific elements developed to support the task behavior

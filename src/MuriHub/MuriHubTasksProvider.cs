@@ -1,6 +1,6 @@
 namespace MuriHub
 {
-    using JALVOTIA.Core;
+    using NewMuri.Core;
 
     /// <summary>
     /// <c>MuriHubTasksProvider</c> is a subclass of <c>CoreTasksProvider</c> responsible for

@@ -27,7 +27,8 @@ namespace Stimuli
             typeof(TestAudioStageInfo), typeof(NewMuriHubTaskStageInfo), typeof(NewDmccAxCptTaskStageInfo),
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
-            typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo))]
+            typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
+            typeof(MuriHubTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
