@@ -4,14 +4,14 @@ namespace DmccCuedTaskSwitching
     /// Logging facade. The only work it does is forward trial output to the accumulator when one is
     /// set.
     /// </summary>
-    public class DmccCuedTaskSwitchingTaskLogger : JALVOTIA.Core.ICoreTaskLogger
+    public class DmccCuedTaskSwitchingTaskLogger : NewMuri.Core.ICoreTaskLogger
     {
         public TaskPattern.ITaskTrialLogger TrialLogger { get; set; }
         public TaskPattern.ITaskSummaryLogger TaskSummaryLogger { get; set; }
         public TaskPattern.ITaskAccumulator TaskAccumulator { get; set; }
-        public JALVOTIA.Core.ICoreTaskLoggingMeta LoggingMeta { get; set; }
+        public NewMuri.Core.ICoreTaskLoggingMeta LoggingMeta { get; set; }
 
-        public JALVOTIA.Core.ICoreTaskLogger SetLoggingMeta(JALVOTIA.Core.ICoreTaskLoggingMeta loggingMeta)
+        public NewMuri.Core.ICoreTaskLogger SetLoggingMeta(NewMuri.Core.ICoreTaskLoggingMeta loggingMeta)
         {
             LoggingMeta = loggingMeta;
             return this;

@@ -1,6 +1,7 @@
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccStroop;
 
 
 namespace DmccStroop {
@@ -34,11 +35,11 @@ namespace DmccStroop {
 		}
 
 		protected override ICoreTaskTros UseCoreTaskTros() {
-			return new MURI.MuriTutorialTros();
+			return new NewMuri.MuriTutorialTros();
 		}
 
 		protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() {
-			return new MURI.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"task"}};
+			return new NewMuri.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"task"}};
 		}
 	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccStroop;
 
 namespace DmccStroop {
 	/// <summary>

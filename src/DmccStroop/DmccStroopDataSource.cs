@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Algorithm.ItemSelector;
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewDmccStroop;
 
 
 namespace DmccStroop {

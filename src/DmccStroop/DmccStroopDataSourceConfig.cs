@@ -2,7 +2,8 @@ using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 using TaskPattern;
 
-using MURI;
+using NewMuri;
+using NewDmccStroop;
 
 namespace DmccStroop {
 	/// <summary>

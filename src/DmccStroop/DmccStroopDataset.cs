@@ -4,7 +4,8 @@ using UnityEngine;
 using Newtonsoft.Json;
 using TaskPattern;
 
-using MURI;
+using NewMuri;
+using NewDmccStroop;
 
 namespace DmccStroop {
 	/// <summary>
@@ -30,7 +31,7 @@ namespace DmccStroop {
 		/// <summary>
 		/// Out-of-range indexes give null, not an exception.
 		/// </summary>
-		protected override MURI.IMuriDatasetItem NextTrialWithIndex(int index) {
+		protected override NewMuri.IMuriDatasetItem NextTrialWithIndex(int index) {
 			if(index < 0 || index >= Trials.Count) {
 				return null;
 			}

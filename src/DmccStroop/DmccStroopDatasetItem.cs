@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using TaskPattern;
+using NewDmccStroop;
 
 namespace DmccStroop {
-	public class DmccStroopDatasetItem : MURI.IMuriDatasetItem {
+	public class DmccStroopDatasetItem : NewMuri.IMuriDatasetItem {
 		public string condition;
 		public string trialType;
 		public int trialN;

@@ -1,7 +1,7 @@
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
-using BraviRa.Data;
+using NewMuri.Core;
+using NewDmccStroop;
 
 
 namespace DmccStroop {
@@ -29,11 +29,11 @@ namespace DmccStroop {
 			return dataSource.DatasetWithKey("practice");
 		}
 		protected override ICoreTaskTros UseCoreTaskTros() {
-			return new MURI.MuriTutorialTros();
+			return new NewMuri.MuriTutorialTros();
 		}
 
 		protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() {
-			return new MURI.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"practice"}};
+			return new NewMuri.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"practice"}};
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
-using BraviRa.Data;
+using NewMuri.Core;
+using NewDmccStroop;
 
 
 namespace DmccStroop {
@@ -18,11 +18,11 @@ namespace DmccStroop {
 		}
 
 		protected override ICoreTaskTros UseCoreTaskTros() {
-			return new MURI.MuriTutorialTros();
+			return new NewMuri.MuriTutorialTros();
 		}
 
 		protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() {
-			return new MURI.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"remedial"}};
+			return new NewMuri.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"remedial"}};
 		}
 	}
 }

@@ -1,12 +1,11 @@
-using MuriHub;
+using NewMuriHub;
 
-using JALVOTIA.Core;
-using BraviRa.Data;
+using NewMuri.Core;
 
 using CoreTP;
-using CoreTP.Unity;
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewDmccStroop;
 
 namespace DmccStroop {
 	/// <summary>

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MURI;
+using NewMuri;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccStroop;
 
 namespace DmccStroop {
 	/// <summary>

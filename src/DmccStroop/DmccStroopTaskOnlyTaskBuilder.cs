@@ -1,7 +1,7 @@
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
-using BraviRa.Data;
+using NewMuri.Core;
+using NewDmccStroop;
 
 
 namespace DmccStroop {

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 
 using TaskPattern;
 using CoreTP;
+using NewDmccStroop;
 
 
 namespace DmccStroop {

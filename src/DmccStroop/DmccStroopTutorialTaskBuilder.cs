@@ -1,7 +1,7 @@
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
-using BraviRa.Data;
+using NewMuri.Core;
+using NewDmccStroop;
 
 
 namespace DmccStroop {
@@ -17,21 +17,21 @@ namespace DmccStroop {
 
 
 		protected override GeneralTask UseTask() {
-			return new MURI.MuriTutorialTask();
+			return new NewMuri.MuriTutorialTask();
 		}
 		protected override GeneralTaskView UseStimulusView() {
-			return new MURI.MuriTutorialStimulusView();
+			return new NewMuri.MuriTutorialStimulusView();
 		}
 		protected override GeneralTaskResponseView UseResponseView() {
-			return new MURI.MuriTutorialResponseView();
+			return new NewMuri.MuriTutorialResponseView();
 		}
 		protected override ICoreTaskTros UseCoreTaskTros() {
-			return new MURI.MuriTutorialTros();
+			return new NewMuri.MuriTutorialTros();
 		}
 
 		protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig() {
 			// These keys are shown in order.
-			return new MURI.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"stroop-01", "stroop-02", "stroop-03", "stroop-04"}};
+			return new NewMuri.MuriTutorialsTrosConfig(){tutorialKeys = new string[]{"stroop-01", "stroop-02", "stroop-03", "stroop-04"}};
 		}
 		protected override DmccStroopDataset UseDataset(DmccStroopDataSource dataSource) {
 			return dataSource.DatasetWithKey("tutorial");

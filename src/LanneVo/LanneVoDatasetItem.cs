@@ -6,7 +6,7 @@ namespace LanneVo
     /// One JSON trial row. correct is the answer index that the evaluator compares with the
     /// selection.
     /// </summary>
-    public class LanneVoDatasetItem : MURI.IMuriDatasetItem
+    public class LanneVoDatasetItem : NewMuri.IMuriDatasetItem
     {
         public int trialN;
         public string stimLeft;

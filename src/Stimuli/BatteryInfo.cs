@@ -28,7 +28,7 @@ namespace Stimuli
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
-            typeof(MuriHubTaskStageInfo))]
+            typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -1,0 +1,50 @@
+using Downloadable;
+using NewDmccStroop;
+using NewMuri.Core;
+using Stimuli;
+using TaskPattern;
+
+namespace DMCC.Task
+{
+    /// <summary>
+    /// Entry point of DmccStroopTaskScene: runs the old Stroop controller with the phases, trial file,
+    /// timing and keyboard settings of its DmccStroopTaskStageInfo. The old controller builds on
+    /// NewDmccStroop's provider (README), so the config is NewDmccStroop's; the trial file path
+    /// becomes its DownloadableJsonFile.
+    /// </summary>
+    public class DmccStroopTaskModePanel : MenuTaskModePanel<DmccStroopTaskStageInfo>
+    {
+        protected override ICoreTaskController CreateController()
+        {
+            return new DmccStroop.DmccStroopTaskController();
+        }
+
+        protected override ITaskConfig CreateTaskConfig(DmccStroopTaskStageInfo stageInfo)
+        {
+            return new DmccStroopTaskConfig()
+            {
+                taskOnly = stageInfo.TaskOnly,
+                enableTutorial = stageInfo.EnableTutorial,
+                enablePractice = stageInfo.EnablePractice,
+                datasetId = stageInfo.DatasetId,
+                trialJsonFile = new DownloadableJsonFile() { URL = stageInfo.TrialJsonFile },
+                fixedTrials = stageInfo.Trials,
+                fixedPracticeTrials = stageInfo.PracticeTrials,
+                LoggingMeta = _loggingMeta,
+                TimingConfig = new DmccStroopTimingConfig()
+                {
+                    stimulusDuration = (float)stageInfo.StimulusDuration,
+                    blankDuration = (float)stageInfo.BlankDuration,
+                    iti = (float)stageInfo.ITIDuration,
+                    trialTimeoutTime = (float)stageInfo.ResponseTimeoutTime
+                },
+                KeyboardConfig = new GeneralTaskResponseKeyboardInputConfig()
+                {
+                    keyboardInputsEnabled = stageInfo.UsingKeyboardInputs,
+                    keyListString = stageInfo.KeyboardInputs,
+                    keyLabelsEnabled = stageInfo.UsingKeyboardTextLabels
+                }
+            };
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.IO;
+using System.Linq;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class DmccStroopTaskTests
+{
+    const string Panel = "DmccStroopTaskModePanel/ControllerViewElements/";
+
+    static void WaitForWord(string word) =>
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{word}\""), 20));
+
+    [Fact]
+    public void T5_DmccStroop_OldStageRunsFromTheBatteryAndLogsTheAnswers()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<DmccStroopTaskStageInfo>(s => s.EnableTutorial = s.EnablePractice = false));
+        EngineLoop.RunFor(1);
+        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");                 // "task" page
+        WaitForWord("RED");
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");  // red: right
+        WaitForWord("BLUE");
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonC/button");  // the word: wrong
+        WaitForWord("YELLOW");                                                        // no answer
+        WaitForWord("RED");
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonC/button");  // blue ink: right
+        Assert.True(scene.RunUntilFinished(30));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("NewDmccStroop").Single()))["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        Assert.Equal(new[] { 0, 2, -1, 2 }, trials.Select(t => t["Response"].AsInteger));
+        Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
+    }
+}
