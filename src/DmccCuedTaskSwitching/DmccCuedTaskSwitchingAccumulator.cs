@@ -1,6 +1,7 @@
 using EFMat;
 using TaskPattern;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

@@ -1,5 +1,6 @@
 using EFMat;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

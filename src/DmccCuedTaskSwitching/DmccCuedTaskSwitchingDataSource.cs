@@ -1,7 +1,8 @@
-using MURI;
+using NewMuri;
 using System.Collections.Generic;
 using TaskPattern;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

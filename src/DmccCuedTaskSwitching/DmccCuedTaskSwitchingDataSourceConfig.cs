@@ -1,5 +1,6 @@
-using MURI;
+using NewMuri;
 using TaskPattern;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

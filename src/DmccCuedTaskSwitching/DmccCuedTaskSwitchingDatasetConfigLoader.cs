@@ -1,8 +1,9 @@
-using MURI;
+using NewMuri;
 using System.Collections.Generic;
 using TaskPattern;
 using LightJson;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
  {

@@ -1,3 +1,4 @@
+using NewDmccCuedTaskSwitching;
 namespace DmccCuedTaskSwitching
 {
     public class DmccCuedTaskSwitchingDatasetItem

@@ -1,6 +1,7 @@
 using System;
 using TaskPattern;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

@@ -1,8 +1,9 @@
 using UnityEngine;
 using TaskPattern;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using CoreTP;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

@@ -1,12 +1,12 @@
 using EFMat;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using LightJson;
 using UnityEngine;
 using BGC.Utility;
 using LightJson.Serialization;
-using MURI;
-using BGC.Statistics;
+using NewMuri;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

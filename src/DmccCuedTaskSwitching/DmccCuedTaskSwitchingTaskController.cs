@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.Events;
-using JALVOTIA.Core;
-using MuriHub;
+using NewMuri.Core;
+using NewMuriHub;
 using CoreTP;
-using MURI;
+using NewMuri;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

@@ -1,8 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using CoreTP;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

@@ -5,8 +5,9 @@ using LightJson;
 using LightJson.Serialization;
 using TaskPattern;
 using UnityEngine;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

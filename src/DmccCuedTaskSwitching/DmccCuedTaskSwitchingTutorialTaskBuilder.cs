@@ -1,8 +1,9 @@
 using UnityEngine;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using CoreTP;
-using MURI;
+using NewMuri;
+using NewDmccCuedTaskSwitching;
 
 namespace DmccCuedTaskSwitching
 {

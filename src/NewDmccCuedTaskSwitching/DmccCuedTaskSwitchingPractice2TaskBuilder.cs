@@ -1,3 +1,4 @@
+using DmccCuedTaskSwitching;
 namespace NewDmccCuedTaskSwitching
 {
   /// <summary>

@@ -1,6 +1,7 @@
 using CoreTP;
 using NewMuri;
 using NewMuri.Core;
+using DmccCuedTaskSwitching;
 
 namespace NewDmccCuedTaskSwitching
 {

@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using NewMuri;
 using NewMuri.Core;
 using NewMuriHub;
+using DmccCuedTaskSwitching;
  
 namespace NewDmccCuedTaskSwitching
 {

@@ -1,11 +1,13 @@
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
-namespace NewDmccCuedTaskSwitching
+namespace DmccCuedTaskSwitching
 {
     /// <summary>
-    /// Practice variant 3. It reports failedPractice in its task output.
+    /// Practice variant 2. It reports failedPractice in its output so the runner can decide whether
+    /// a remedial run follows.
     /// </summary>
-    public class DmccCuedTaskSwitchingPractice3Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
+    public class DmccCuedTaskSwitchingPractice2Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
     {
         protected int practiceErrors;
 

@@ -1,12 +1,12 @@
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
-namespace NewDmccCuedTaskSwitching
+namespace DmccCuedTaskSwitching
 {
     /// <summary>
-    /// Practice variant 2. It reports failedPractice in its output so the runner can decide whether
-    /// a remedial run follows.
+    /// First practice variant. It reports failedPractice in its task output.
     /// </summary>
-    public class DmccCuedTaskSwitchingPractice2Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
+    public class DmccCuedTaskSwitchingPracticeTask : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
     {
         protected int practiceErrors;
 

@@ -1,11 +1,12 @@
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
-namespace NewDmccCuedTaskSwitching
+namespace DmccCuedTaskSwitching
 {
     /// <summary>
-    /// First practice variant. It reports failedPractice in its task output.
+    /// Practice variant 3. It reports failedPractice in its task output.
     /// </summary>
-    public class DmccCuedTaskSwitchingPracticeTask : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
+    public class DmccCuedTaskSwitchingPractice3Task : DmccCuedTaskSwitchingTask, TaskPattern.IPracticeTask, TaskPattern.IAbortablePracticeTask
     {
         protected int practiceErrors;
 

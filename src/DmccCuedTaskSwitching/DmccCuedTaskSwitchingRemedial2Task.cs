@@ -1,7 +1,8 @@
 using TaskPattern;
 using UnityEngine;
+using NewDmccCuedTaskSwitching;
 
-namespace NewDmccCuedTaskSwitching
+namespace DmccCuedTaskSwitching
 {
     /// <summary>
     /// Remedial run. It scores trials exactly like the base task.
