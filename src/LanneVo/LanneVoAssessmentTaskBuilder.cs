@@ -1,9 +1,10 @@
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 using CoreTP;
-using MURI;
+using NewMuri;
+using NewLanneVo;
 
 namespace LanneVo
 {

@@ -1,9 +1,11 @@
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 using CoreTP;
-using MURI;
+using NewMuri;
+using NewLanneVo;
+using JALVOTIA.Core;
 
 namespace LanneVo
 {

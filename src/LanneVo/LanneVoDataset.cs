@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using TaskPattern;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
-using MURI;
+using NewMuri;
+using NewLanneVo;
 
 namespace LanneVo
 {

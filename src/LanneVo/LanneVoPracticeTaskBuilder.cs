@@ -1,7 +1,8 @@
 using TaskPattern;
 using CoreTP;
-using JALVOTIA.Core;
-using MURI;
+using NewMuri.Core;
+using NewMuri;
+using NewLanneVo;
 
 namespace LanneVo
 {

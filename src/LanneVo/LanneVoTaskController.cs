@@ -1,7 +1,8 @@
 using UnityEngine;
-using MURI;
-using JALVOTIA.Core;
-using MuriHub;
+using NewMuri;
+using NewMuri.Core;
+using NewMuriHub;
+using NewLanneVo;
 
 namespace LanneVo
 {

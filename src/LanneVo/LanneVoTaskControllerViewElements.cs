@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using JALVOTIA.Core;
-using MURI;
+using NewMuri.Core;
+using NewMuri;
+using NewLanneVo;
 
 namespace LanneVo
 {

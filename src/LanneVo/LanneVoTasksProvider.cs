@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using CoreTP;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewLanneVo;
 
 namespace LanneVo
 {

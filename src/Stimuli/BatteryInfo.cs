@@ -29,7 +29,7 @@ namespace Stimuli
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo),
-            typeof(DmccCuedTaskSwitchingTaskStageInfo))]
+            typeof(DmccCuedTaskSwitchingTaskStageInfo), typeof(LanneVoTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -130,6 +130,16 @@ namespace NewMuri.Core
             return null;
         }
 
+        /// <summary>
+        /// The keyboard input config of the response view, made from the scene's keyboard input
+        /// (old builders wrap a NewGeneralTaskResponseKeyboardInput in its config). The built parts
+        /// read their keyboard config from the task config, so the base passes it through unused.
+        /// </summary>
+        protected virtual ITaskResponseViewKeyboardInputConfig UseResponseViewKeyboardInputConfig(ITaskResponseViewKeyboardInputConfig keyboardConfig = null)
+        {
+            return keyboardConfig;
+        }
+
         protected virtual ICoreTaskLoggingMeta UseLoggingMeta()
         {
             return (TaskConfig as ICoreTaskLoggingMetaSource)?.LoggingMeta;
