@@ -1,5 +1,6 @@
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewVelveTor;
 
 namespace VelveTor
 {

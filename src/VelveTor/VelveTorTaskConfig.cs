@@ -1,8 +1,10 @@
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 using TaskPattern;
+using NewVelveTor;
+using JALVOTIA.Core;
 
 namespace VelveTor
 {

@@ -1,5 +1,7 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewMuri.Core;
+using NewVelveTor;
 using JALVOTIA.Core;
 
 namespace VelveTor

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TaskPattern;
+using NewVelveTor;
 
 namespace VelveTor
 {

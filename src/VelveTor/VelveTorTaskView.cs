@@ -1,6 +1,7 @@
 using UnityEngine;
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewVelveTor;
 
 namespace VelveTor
 {

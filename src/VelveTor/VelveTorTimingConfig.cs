@@ -1,5 +1,6 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewVelveTor;
 
 namespace VelveTor
 {
