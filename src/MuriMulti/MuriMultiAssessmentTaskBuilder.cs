@@ -1,10 +1,11 @@
 using Cysharp.Threading.Tasks;
-using MuriHub;
-using MURI;
-using JALVOTIA.Core;
+using NewMuriHub;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
 using CoreTP;
+using NewMuriMulti;
 
 namespace MuriMulti
 {

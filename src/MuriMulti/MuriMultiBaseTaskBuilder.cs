@@ -1,7 +1,9 @@
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
+using NewMuriMulti;
+using JALVOTIA.Core;
 
 namespace MuriMulti
 {

@@ -1,6 +1,7 @@
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
+using NewMuriMulti;
 
 namespace MuriMulti
 {

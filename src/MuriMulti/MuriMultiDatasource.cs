@@ -1,8 +1,9 @@
 using System.Collections.Generic;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
+using NewMuriMulti;
 
 namespace MuriMulti
 {

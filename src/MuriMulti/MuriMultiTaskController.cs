@@ -1,8 +1,9 @@
-using JALVOTIA.Core;
-using MuriHub;
+using NewMuri.Core;
+using NewMuriHub;
 using TaskPattern;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using NewMuriMulti;
 
 namespace MuriMulti
 {

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using UnityEngine;
+using NewMuriMulti;
 
 namespace MuriMulti {
     /// <summary>

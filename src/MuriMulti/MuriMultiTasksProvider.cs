@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using Cysharp.Threading.Tasks;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
 using CoreTP;
+using NewMuriMulti;
 
 namespace MuriMulti {
     /// <summary>

@@ -1,4 +1,5 @@
 using TaskPattern;
+using NewMuriMulti;
 
 namespace MuriMulti{
     public class MuriMultiTrialEvaluator : ITrialEvaluator

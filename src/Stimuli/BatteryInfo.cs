@@ -29,7 +29,8 @@ namespace Stimuli
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo),
-            typeof(DmccCuedTaskSwitchingTaskStageInfo), typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo))]
+            typeof(DmccCuedTaskSwitchingTaskStageInfo), typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo),
+            typeof(MuriMultiTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
