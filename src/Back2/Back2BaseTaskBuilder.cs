@@ -1,11 +1,11 @@
 using DG.Tweening;
 using UnityEngine;
-using BRARIZO_ControllerPattern;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using JalvotiaHub;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
+using NewBack2;
+using Back2TaskView = NewMuriHub.MuriHubTaskView;
+using Back2TaskViewConfig = NewMuriHub.MuriHubTaskViewConfig;
+using Back2TaskTrial = NewMuriHub.MuriHubTaskTrial;
 
 namespace Back2 {
     /// <summary>

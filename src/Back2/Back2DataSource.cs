@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using BRARIZO_AssetManaging;
-using JALVOTIA;
 using TaskPattern;
+using NewBack2;
 namespace Back2
 {
     /// <summary>

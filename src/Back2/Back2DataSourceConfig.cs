@@ -1,7 +1,7 @@
 using UnityEngine;
-using BRARIZO_AssetManaging;
-using JALVOTIA;
 using TaskPattern;
+using NewBack2;
+using NewMuri;
 namespace Back2
 {
     /// <summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
-using BRARIZO_ControllerPattern;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using JalvotiaHub;
+using JalvotiaTutorialTros = NewMuri.MuriTutorialTros;
+using JalvotiaTutorialsTrosConfig = NewMuri.MuriTutorialsTrosConfig;
 using TaskPattern;
-using JALVOTIA;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewBack2;
 
 namespace Back2
 {

@@ -1,9 +1,8 @@
 using UnityEngine;
-using BRARIZO_ControllerPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
-using BRARIZO_GeneralTaskPattern;
-using JalvotiaHub;
+using JalvotiaRoutedController = NewMuriHub.MuriRoutedController;
+using NewBack2;
 
 namespace Back2
 {

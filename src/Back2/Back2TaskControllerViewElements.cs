@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using BRARIZO_AssetManaging;
 using TaskPattern;
 
-using JALVOTIA;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewBack2;
+using NewMuri;
 
 namespace Back2
 {

@@ -1,11 +1,7 @@
 using UnityEngine;
-
-using BRARIZO_ControllerPattern;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using JalvotiaHub;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewBack2;
 namespace Back2
 {
     /// <summary>

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using JALVOTIA.Core;
-using JalvotiaHub;
+using NewMuri.Core;
 using TaskPattern;
+using NewBack2;
 
 namespace Back2
 {
