@@ -1,5 +1,6 @@
 using EFMat;
 using TaskPattern;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

@@ -1,5 +1,6 @@
 using EFMat;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
-using MURI;
+using NewMuri;
 using TaskPattern;
 using UnityEngine;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt {
     /// <summary>

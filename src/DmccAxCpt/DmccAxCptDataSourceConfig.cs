@@ -1,5 +1,6 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt {
     /// <summary>

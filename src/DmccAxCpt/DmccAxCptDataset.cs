@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TaskPattern;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

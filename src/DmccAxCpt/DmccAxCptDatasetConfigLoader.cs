@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using LightJson;
-using MURI;
+using NewMuri;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LightJson;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt

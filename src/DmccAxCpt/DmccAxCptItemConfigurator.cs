@@ -1,5 +1,6 @@
 using TaskPattern;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 

@@ -1,5 +1,6 @@
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

@@ -3,6 +3,7 @@ using EFMat;
 using LightJson;
 using TaskPattern;
 using UnityEngine;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt {
     public class DmccAxCptSummaryLogger : EFMatSummaryLogger

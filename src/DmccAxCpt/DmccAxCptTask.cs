@@ -1,11 +1,10 @@
 using UnityEngine;
 using TaskPattern;
 using System;
-using BRARIZO_CognitionToolkit;
-using BRARIZO_LogTools;
-using BRARIZO_CoreBattery;
 using EFMat;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccAxCpt;
+using CoreTP;
 namespace DmccAxCpt
 {
     /// <summary>

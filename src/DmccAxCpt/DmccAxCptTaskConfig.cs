@@ -1,19 +1,9 @@
 using TMPro;
-using BGC.Rendering;
-using BGC.Tools;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using JalvotiaHub;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
-using UnityEngine.Profiling;
 using TaskPattern;
-using BRARIZO_RoutedScripting;
-using BRARIZO_TouchJoy;
-using static BRARIZO_GeneralTaskPattern.TaskFontStyles;
-using static BRARIZO_GeneralTaskPattern.TaskFontStyles.FontStyles;
-using static BRARIZO_GeneralTaskPattern.TaskTimingConfig;
+using NewMuri.Core;
+using NewDmccAxCpt;
 using JALVOTIA.Core;
 
 namespace DmccAxCpt

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
-using JALVOTIA.Core;
-using MuriHub;
+using NewMuri.Core;
+using NewMuriHub;
 using TaskPattern;
 using UnityEngine;
-using MURI;
+using NewMuri;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt
 {

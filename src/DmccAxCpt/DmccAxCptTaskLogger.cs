@@ -1,7 +1,7 @@
-using JALVOTIA.Core;
+using NewMuri.Core;
 using TaskPattern;
-using TaskPattern.Logging;
 using UnityEngine;
+using NewDmccAxCpt;
 
 
 namespace DmccAxCpt {

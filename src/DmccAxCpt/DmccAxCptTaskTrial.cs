@@ -2,6 +2,8 @@ using UnityEngine;
 
 using TaskPattern;
 using JALVOTIA;
+using NewMuri.Core;
+using NewDmccAxCpt;
 using JALVOTIA.Core;
 
 namespace DmccAxCpt

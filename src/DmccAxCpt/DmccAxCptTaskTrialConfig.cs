@@ -1,7 +1,8 @@
 using DG.Tweening;
 using UnityEngine;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccAxCpt;
 namespace DmccAxCpt
 {
     /// <summary>

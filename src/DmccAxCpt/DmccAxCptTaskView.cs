@@ -1,14 +1,10 @@
 using System;
 using UnityEngine;
-using LeTai.Asset.TranslucentImage;
 using DG.Tweening;
 
-using BRARIZO_ControllerPattern;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using BRARIZO_RoutedScripting;
 using TaskPattern;
 using EFMat;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
-using LeTai.Asset.TranslucentImage;
-using BRARIZO_AssetManaging;
-using BRARIZO_GeneralTaskPattern;
-using BRARIZO_RoutedScripting;
 using TaskPattern;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt
 {

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
+using NewDmccAxCpt;
 namespace DmccAxCpt
 {
     /// <summary>

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using CoreTP;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt{
     /// <summary>

@@ -1,4 +1,5 @@
 using TaskPattern;
+using NewDmccAxCpt;
 
 namespace DmccAxCpt
 {

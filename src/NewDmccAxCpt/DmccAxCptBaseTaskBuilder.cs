@@ -3,6 +3,7 @@ using CoreTP;
 using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
+using DmccAxCpt;
 
 
 namespace NewDmccAxCpt { 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NewMuri;
 using TaskPattern;
 using UnityEngine;
+using DmccAxCpt;
 
 
 namespace NewDmccAxCpt { 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NewMuri;
+using DmccAxCpt;
 
 namespace NewDmccAxCpt { 
     /// <summary>

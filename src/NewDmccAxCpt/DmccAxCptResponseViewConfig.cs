@@ -1,4 +1,5 @@
 using TaskPattern;
+using DmccAxCpt;
 
 namespace NewDmccAxCpt
 {

@@ -3,6 +3,7 @@ using CoreTP;
 using EFMat;
 using NewMuri.Core;
 using TaskPattern;
+using DmccAxCpt;
 
 namespace NewDmccAxCpt
 {
