@@ -1,5 +1,6 @@
 using UnityEngine;
 using TaskPattern;
+using EFMat;
 
 namespace DalbeVia
 {

@@ -1,14 +1,18 @@
-using Algorithm.AlgorithmGroup;
 using TaskPattern;
 using UnityEngine;
-using DataActivity;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
-using JALVOTIA;
-using JALVOTIA.Core;
-using Algorithm.BlockRandomizedDistributionSimple;
+using JalvotiaTutorialTros = NewMuri.MuriTutorialTros;
+
+using JalvotiaTutorialsTrosConfig = NewMuri.MuriTutorialsTrosConfig;
+
+using JalvotiaTutorialTask = NewMuri.MuriTutorialTask;
+
+using JalvotiaTutorialStimulusView = NewMuri.MuriTutorialStimulusView;
+
+using JalvotiaTutorialResponseView = NewMuri.MuriTutorialResponseView;
+using NewMuri.Core;
 using CoreTP;
+using NewMuri;
 
 namespace DalbeVia
 {

@@ -1,13 +1,9 @@
-using Algorithm.AlgorithmGroup;
 using TaskPattern;
 using UnityEngine;
-using DataActivity;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
-using JALVOTIA.Core;
-using Algorithm.BlockRandomizedDistributionSimple;
+using NewMuri.Core;
 using CoreTP;
+using JALVOTIA.Core;
 
 namespace DalbeVia
 {

@@ -1,13 +1,10 @@
-using JalvotiaHub;
-using JALVOTIA;
 using System.Collections.Generic;
 using UnityEngine;
 using TaskPattern;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
+using NewMuri;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
 
 namespace DalbeVia
 {

@@ -1,12 +1,9 @@
-using JalvotiaHub;
 using UnityEngine;
 using Algorithm.ItemSelector;
 using Algorithm.AlgorithmTimeConstraints;
 using TaskPattern;
-using JALVOTIA;
+using NewMuri;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
 
 namespace DalbeVia
 {

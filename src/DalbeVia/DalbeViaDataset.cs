@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CoreTP;
-using JALVOTIA;
+using JalvotiaDataset = NewMuri.MuriDataset;
+using IJalvotiaDatasetItem = NewMuri.IMuriDatasetItem;
 using TaskPattern;
 using UnityEngine;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
 
 namespace DalbeVia
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using LightJson;
-using JALVOTIA;
+using NewMuri;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
 
 namespace DalbeVia
 {

@@ -1,7 +1,6 @@
-using JalvotiaHub;
+using IJalvotiaDatasetItem = NewMuri.IMuriDatasetItem;
 using TaskPattern;
 using UnityEngine;
-using JALVOTIA;
 
 namespace DalbeVia
 {

@@ -1,9 +1,5 @@
-using BDFL.AWindEffects;
-using BDFL.EffectKit;
 using UnityEngine;
 using UnityEngine.UI;
-using JALVOTIA;
-using JalvotiaHub;
 using TaskPattern;
 
 namespace DalbeVia

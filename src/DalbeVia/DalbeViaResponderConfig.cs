@@ -1,6 +1,6 @@
 using UnityEngine;
 using TaskPattern;
-using MURI;
+using NewMuri;
 
 namespace DalbeVia
 {

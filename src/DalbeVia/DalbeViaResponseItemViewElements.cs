@@ -2,8 +2,7 @@ using TaskPattern;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using MURI;
-using LeanGUIShapes;
+using NewMuri;
 
 namespace DalbeVia
 {

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using TaskPattern;
 using System;
 using UnityEngine;
-using UnityEngine.U2D;
 using UnityEngine.UI;
 using System.Linq;
-using MURI;
+using NewMuri;
 using BGC.Utility;
+using NewMuri.Core;
 using JALVOTIA.Core;
 
 namespace DalbeVia

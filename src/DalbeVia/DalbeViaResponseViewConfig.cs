@@ -1,6 +1,7 @@
 using UnityEngine;
 using TaskPattern;
-using MURI;
+using NewMuri;
+using NewMuri.Core;
 using JALVOTIA.Core;
 
 namespace DalbeVia

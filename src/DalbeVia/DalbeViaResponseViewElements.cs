@@ -1,5 +1,5 @@
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
 
 namespace DalbeVia
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TaskPattern;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using UnityEngine.UI;
 
 namespace DalbeVia

@@ -1,16 +1,17 @@
 using Algorithm.ItemSelector;
-using JALVOTIA.Core;
-using MURI;
+using NewMuri.Core;
+using NewMuri;
 using TaskPattern;
 using UnityEngine;
 using Algorithm.AlgorithmTimeConstraints;
+using JALVOTIA.Core;
 
 namespace DalbeVia
 {
 	/// <summary>
 	/// Task settings from setup; dataset and stimulusSet feed the item configurator.
 	/// </summary>
-	public class DalbeViaTaskConfig : CoreTaskConfig, ISquaredTaskConfig
+	public class DalbeViaTaskConfig : CoreTaskConfig, ISquaredTaskConfig, ITaskTimingConfigSource, ICoreTaskLoggingMetaSource
 	{
 		public DalbeViaDataSource dataSource;
 

@@ -1,14 +1,10 @@
 using Algorithm.ItemSelector;
 using TaskPattern;
 using UnityEngine;
-using JalvotiaHub;
-using JALVOTIA.Core;
+using JalvotiaRoutedController = NewMuriHub.MuriRoutedController;
+using NewMuri.Core;
 using CoreTP;
-using JALVOTIA;
 
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
-using DataActivity;
 
 namespace DalbeVia
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
-using JALVOTIA;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using System.Collections.Generic;
+using NewMuri;
 
 namespace DalbeVia
 {

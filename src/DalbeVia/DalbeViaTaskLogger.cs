@@ -1,6 +1,6 @@
 using BGC.Utility;
 using LightJson;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using UnityEngine;
 using TaskPattern;
 

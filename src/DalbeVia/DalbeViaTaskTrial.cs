@@ -1,8 +1,9 @@
 using TaskPattern;
-using MURI;
-using JALVOTIA.Core;
+using NewMuri;
+using NewMuri.Core;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using JALVOTIA.Core;
 
 namespace DalbeVia {
     /// <summary>

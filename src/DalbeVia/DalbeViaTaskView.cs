@@ -1,7 +1,7 @@
 using TaskPattern;
 using TMPro;
 using UnityEngine;
-using MURI;
+using NewMuri;
 
 namespace DalbeVia
 {

@@ -1,5 +1,5 @@
 using TaskPattern;
-using MURI;
+using NewMuri;
 using UnityEngine;
 
 namespace DalbeVia {

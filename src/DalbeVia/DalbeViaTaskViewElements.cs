@@ -1,4 +1,4 @@
-using MURI;
+using NewMuri;
 using UnityEngine;
 
 namespace DalbeVia {

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using TaskPattern;
 using UnityEngine;
-using DataActivity;
-
-using MillisecondStreams = Opihummer.Core.Support.EfMilliseconds;
-using DistributionStreams = JALVOTIA.Core.ExperimentIO;
-using Algorithm.BlockRandomizedDistributionSimple;
-using JALVOTIA;
 using CoreTP;
-using JALVOTIA.Core;
+using NewMuri.Core;
 
 namespace DalbeVia
 {

@@ -1,8 +1,6 @@
-using BGC.Euclidean;
-using BGC.MathHelp;
 using BGC.Utility;
 using LightJson;
-using JALVOTIA.Core;
+using NewMuri.Core;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

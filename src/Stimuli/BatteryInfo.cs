@@ -30,7 +30,7 @@ namespace Stimuli
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo),
             typeof(DmccCuedTaskSwitchingTaskStageInfo), typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo),
-            typeof(MuriMultiTaskStageInfo), typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo))]
+            typeof(MuriMultiTaskStageInfo), typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -1,0 +1,71 @@
+using System.IO;
+using System.Linq;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class DalbeViaTaskTests
+{
+    const string Panel = "DalbeViaTaskModePanel/ControllerViewElements/";
+
+    static TaskScene Start(string trialFile = null) => new TaskScene(TaskScene.StageInfo<DalbeViaTaskStageInfo>(s =>
+    {
+        s.EnableTutorial = s.EnablePractice = false;
+        s.ResponseTimeoutTime = 2;
+        s.TrialJsonFile = trialFile;
+    }), trialFile == null ? null : folder => File.WriteAllText(trialFile, """
+        [ { "TrialN": 1, "stim": "<<<<<", "r1": "<", "r2": ">", "ans": 0, "type": "nogo", "TrialSwitch": "none" },
+          { "TrialN": 2, "stim": "<<<<<", "r1": "<", "r2": ">", "ans": 0, "type": "nogo", "TrialSwitch": "stay" } ]
+        """));
+
+    static JsonObject[] Trials(TaskScene scene) => JsonValue.Parse(File.ReadAllText(scene.LogFiles("DalbeViaTrial").Single()))["Events"].AsJsonArray
+        .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+
+    static JsonValue Summary(TaskScene scene) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+
+    static void Tap(string item, float after)
+    {
+        EngineLoop.RunFor(after);
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/" + item + "/button");
+    }
+
+    [Fact]
+    public void T19_DalbeVia_RunsFromTheBatteryAndLogsTheArrowAnswers()
+    {
+        var scene = Start();
+        EngineLoop.RunFor(1);
+        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");   // "task" page
+        Tap("itemA", 0.5f);                                              // <<<<<: left, right
+        Tap("itemB", 0.5f);                                              // >><>>: right, wrong
+        Tap("itemB", 2.5f);                                              // <<><<: times out; >>>>>: right
+        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene);
+        Assert.Equal(new[] { "<<<<<", ">><>>", "<<><<", ">>>>>" }, trials.Select(t => t["Stim"].AsString));
+        Assert.Equal(new[] { 1, 2, 0, 2 }, trials.Select(t => t["Response"].AsInteger));
+        Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
+    }
+
+    /// <summary>A trial is right when the chosen row is its "ans"; a timeout counts as choosing 0,
+    /// so on a trial whose answer is 0 holding back is logged right and any tap wrong. The summary
+    /// counts a timed-out trial only as no response, never as correct.</summary>
+    [Fact]
+    public void DalbeVia_ScoresATimeoutAsAnswerZero()
+    {
+        var scene = Start(Path.Combine(Path.GetTempPath(), "dalbevia-" + System.Guid.NewGuid().ToString("N") + ".json"));
+        EngineLoop.RunFor(1);
+        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
+        EngineLoop.RunFor(2.5f);                                         // trial 1: no tap
+        Tap("itemA", 0.5f);                                              // trial 2: a tap
+        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene);
+        Assert.Equal(new[] { true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { 2, 0, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
+    }
+}
