@@ -32,7 +32,10 @@ namespace Stimuli
             typeof(MatchToSampleTaskStageInfo), typeof(CoreKnowledgeBuilderTaskStageInfo), typeof(UfovTaskStageInfo),
             typeof(EFMatFluencyTaskStageInfo), typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo),
             typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo),
-            typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo))]
+            typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
+            typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo), typeof(DmccCuedTaskSwitchingTaskStageInfo),
+            typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
+            typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
