@@ -1,6 +1,5 @@
 using TaskPattern;
 using EFMat;
-using EyeTrackingEnabler.Data;
 
 namespace CoreSpan
 {

@@ -32,7 +32,7 @@ namespace Stimuli
             typeof(MatchToSampleTaskStageInfo), typeof(CoreKnowledgeBuilderTaskStageInfo), typeof(UfovTaskStageInfo),
             typeof(EFMatFluencyTaskStageInfo), typeof(EFMatCancellationTaskStageInfo), typeof(EFMatCorsiTaskStageInfo),
             typeof(EFMatNumberLineTaskStageInfo), typeof(EFMatPasatTaskStageInfo), typeof(EFMatHubTaskStageInfo),
-            typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo))]
+            typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo), typeof(CoreSpanTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

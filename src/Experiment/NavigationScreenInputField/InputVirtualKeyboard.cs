@@ -87,7 +87,7 @@ namespace Experiment.NavigationScreenInputField
             var key = new GameObject("key" + label, typeof(Button));
             key.transform.SetParent(keyContainer, false);
             new GameObject("Text", typeof(Text)).transform.SetParent(key.transform, false);
-            key.GetComponentInChildren<Text>().text = label;
+            key.GetComponentInChildren<Text>(true).text = label;
             key.GetComponent<Button>().onClick.AddListener(press);
         }
     }
