@@ -14,7 +14,8 @@ namespace Host
     /// <summary>
     /// Scripted user input: one command a line, "&lt;seconds&gt; &lt;command&gt; [argument]", at a
     /// simulated time from the start. Commands: key, keydown, keyup (a KeyCode name); click, toggle
-    /// (an object path); type (an object path, then the text); screen; quit. '#' starts a comment.
+    /// (an object path); type (an object path, then the text); choose; wait (a text the screen shows);
+    /// screen; quit. '#' starts a comment.
     /// </summary>
     public class InputScript
     {
@@ -41,18 +42,37 @@ namespace Host
             return script;
         }
 
-        /// <summary>Runs the player loop, carrying out each step at its time. Stops when the app quits.</summary>
+        /// <summary>The longest a wait step waits, in simulated seconds.</summary>
+        public const float WaitLimit = 3600;
+
+        /// <summary>
+        /// Runs the player loop, carrying out each step at its time. A wait step runs the loop until
+        /// the screen shows its text (work that takes real time, like downloads, ends after an
+        /// unknown span of simulated time); the steps after it are put off by the time it waited.
+        /// Stops when the app quits.
+        /// </summary>
         public void Run(TextWriter output, float tailSeconds = 1f)
         {
+            float delay = 0;
             foreach (var step in Steps)
             {
-                while (Time.unscaledTime < step.time && !EngineLoop.QuitRequested)
+                while (Time.unscaledTime < step.time + delay && !EngineLoop.QuitRequested)
                 {
                     EngineLoop.Step();
                 }
                 if (EngineLoop.QuitRequested)
                 {
                     return;
+                }
+                if (step.command == "wait")
+                {
+                    float start = Time.unscaledTime;
+                    if (!EngineLoop.RunUntil(() => EngineLoop.QuitRequested || Screen().Contains(step.argument), WaitLimit))
+                    {
+                        output.WriteLine($"--- waited {WaitLimit}s in vain for: {step.argument} ---");
+                    }
+                    delay += Time.unscaledTime - start;
+                    continue;
                 }
                 Execute(step.command, step.argument, output);
             }

@@ -8,17 +8,27 @@ namespace Downloadable
 {
     /// <summary>
     /// A JSON file a stage names by URL. A local path (absolute, relative to the data folder, or a
-    /// file:// URL) is read where it is; fetching web URLs belongs to the download manager, so they
-    /// have no download path here.
+    /// file:// URL) is read where it is; a web URL is fetched by the download manager before the
+    /// battery runs, into the download cache of the battery's local id, and read from there.
     /// </summary>
     [StringFieldDisplay("URL", "URL")]
-    public class DownloadableJsonFile : CommonPropertyGroup
+    public class DownloadableJsonFile : CommonPropertyGroup, IDownloadable
     {
         [DisplayInputField("URL")]
         public string URL { get; set; }
 
         /// <summary>
-        /// The local file the JSON is read from: "" when no URL is set, null for a web URL.
+        /// Progress messages show the URL's file name.
+        /// </summary>
+        public string DisplayName => "";
+
+        /// <summary>
+        /// The web URL to fetch; "" for a local file, which needs no download.
+        /// </summary>
+        public string DownloadURL => URL != null && URL.Contains("://") && !URL.Trim().StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? URL.Trim() : "";
+
+        /// <summary>
+        /// The local file the JSON is read from: "" when no URL is set, the cached copy for a web URL.
         /// </summary>
         public string DownloadPath
         {
@@ -35,7 +45,7 @@ namespace Downloadable
                 }
                 if (url.Contains("://"))
                 {
-                    return null;
+                    return Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, url);
                 }
                 return Path.IsPathRooted(url) ? url : Path.Combine(DataManagement.RootDirectory, url);
             }
