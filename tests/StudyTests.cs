@@ -35,6 +35,9 @@ public sealed class StudyTests : IDisposable
 
     public void Dispose() => server.Dispose();
 
+    /// <summary>The simulated seconds a wait for downloads may take: the user menu waits for them in steps of real time.</summary>
+    const float Downloads = 3600;
+
     static string Screen => Host.InputScript.Screen();
 
     static bool Shows(string text, float seconds = 5) => EngineLoop.RunUntil(() => Screen.Contains(text), seconds);
@@ -78,19 +81,74 @@ public sealed class StudyTests : IDisposable
     public void S5_ParticipantLogin_CreatesTheUserDownloadsTheStudyAsksThePasswordAndRunsTheSession()
     {
         StartProgram();
+        EnterCode("NOSUCH");
+        Assert.True(Shows("modalDialog/Body \"NOSUCH: no study has this code.\"", Downloads));
+        Assert.False(File.Exists(Path.Combine(data, "Users", "NOSUCH.json")));
+        Click("modalDialog/OK");
+
         EnterCode("DEMO1");
-        Assert.True(Shows("modalDialog/Title \"Download Required\"", 120));
+        Assert.True(Shows("modalDialog/Title \"Download Required\"", Downloads));
         Click("modalDialog/Yes");
-        Assert.True(Shows("modalDialog/Title \"Begin Session?\"", 120));
+        Assert.True(Shows("modalDialog/Title \"Begin Session?\"", Downloads));
         Assert.True(File.Exists(Path.Combine(data, "Protocols", "DEMO1.json")));
-        Assert.True(File.Exists(Path.Combine(data, "Batteries", "Users", "DEMO1", "DemoSession1.json")));
-        Assert.True(File.Exists(Path.Combine(data, "Batteries", "Users", "DEMO1", "DemoQuestion.json")));
+        Assert.Equal(new[] { "DemoQuestion.json", "DemoSession1.json", "DemoSession2.json" },
+            Directory.GetFiles(Path.Combine(data, "Batteries", "Users", "DEMO1")).Select(Path.GetFileName).OrderBy(f => f));
         Assert.True(File.Exists(Path.Combine(data, "Assessments", "Standard", "DemoTone.json")));
-        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")),
-            File.ReadAllText(Directory.GetFiles(Path.Combine(data, "Cache", "DEMO"), "shapes-trials_*.json").Single(f => !f.EndsWith(".meta.json"))));
+        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
         Click("modalDialog/OK");
         Assert.True(Shows("modalDialog/Title \"Start Session\""));
+        Password("wrong");
+        Assert.True(Shows("modalDialog/Title \"Wrong Password\""));
+        Assert.Contains("modalDialog/Body \"Please enter the password to begin the session.\"", Screen);
+        EngineLoop.RunFor(1);
+        Assert.False(BatteryManager.IsRunningBattery);
+
         Password("demo");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Welcome\""));
+        Click("continueButton");
+        Assert.True(Shows("SurveyPanelUI/questionText \"How rested do you feel?\""));
+        Click("toggles7");
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        JsonObject progress = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "DEMO1.json")))["ProtocolProgress"]["Main"].AsJsonObject;
+        Assert.Equal(2, progress["SequenceIndex"].AsInteger);   // past session 1, at the day's lockout
+        Assert.NotNull(progress["LockoutExpiration"].AsDateTime);
+    }
+
+    /// <summary>The protocol's media as the download cache holds it.</summary>
+    string CachedMedia() => File.ReadAllText(Directory.GetFiles(Path.Combine(data, "Cache", "DEMO"), "shapes-trials_*.json").Single(f => !f.EndsWith(".meta.json")));
+
+    [Fact]
+    public void S17_ResumableDownload_TheProtocolsMediaBrokenOffHalfWayIsResumedWithProgressReported()
+    {
+        StartProgram();
+        EnterCode("DEMO1");
+        Assert.True(Shows("modalDialog/Title \"Download Required\"", Downloads));
+        Assert.Contains("download 2.62 KB of data", Screen);
+        server.CutNextGetAfter = 1000;
+        Click("modalDialog/Yes");
+        bool progress = false;
+        Assert.True(EngineLoop.RunUntil(() => (progress |= Screen.Contains("Downloading: shapes-trials.json")) && Screen.Contains("Begin Session?"), Downloads));
+        Assert.Contains("GET /stimuli/shapes-trials.json bytes=1000-", server.Requests);
+        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
+        Assert.True(progress);
+    }
+
+    [Fact]
+    public void Rule_ADownloadThatFailsEveryRoundIsOfferedAgainThenReportedAndNothingRuns()
+    {
+        string battery = Path.Combine(serverFolder, "batteries", "DEMO", "DemoSession2.json");
+        File.WriteAllText(battery, File.ReadAllText(battery).Replace(server.Url, "http://127.0.0.1:1"));
+        StartProgram();
+        EnterCode("DEMO1");
+        Assert.True(Shows("modalDialog/Body \"The download was interrupted. Would you like to retry?\"", Downloads));
+        Click("modalDialog/Yes");
+        EngineLoop.RunFor(1);
+        Assert.True(Shows("modalDialog/Body \"The download was interrupted. Would you like to retry?\"", Downloads));
+        Click("modalDialog/No");
+        Assert.True(Shows("modalDialog/Body \"Downloading \"shapes-trials.json\" failed. Check the connection and try again.\"", Downloads));
+        Assert.Equal(8, Debug.Logged.Count(l => l.message.StartsWith("Failed to retrieve remote headers for http://127.0.0.1:1/stimuli/shapes-trials.json. Retrying")));
+        Assert.Equal(2, Debug.Logged.Count(l => l.message.Contains("after 4 consecutive no-progress attempts")));
+        Assert.False(BatteryManager.IsRunningBattery);
     }
 }

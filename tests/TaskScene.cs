@@ -54,7 +54,8 @@ public class TaskScene
 
     /// <summary>
     /// Sets up the program on a data folder as the host does, and forgets what an earlier test left
-    /// in the app's statics: a battery still running, system settings read from another folder.
+    /// in the app's statics: a battery still running, system settings read from another folder, a
+    /// participant's battery folder, downloads and protocol.
     /// </summary>
     public static void FreshProgram(string dataFolder)
     {
@@ -63,6 +64,9 @@ public class TaskScene
         typeof(BatteryManager).GetField("batteryStageRunner", statics).SetValue(null, null);
         typeof(SystemSettings).GetField("initialized", statics).SetValue(null, false);
         SystemSettings.HiddenBatteries.Clear();
+        Serialization.BatterySerialization.SetUser(null);
+        Core.DownloadManager.DownloadManager.Instance.CancelDownloads();
+        BGC.Study.ProtocolManager.HardClearAll();
     }
 
     /// <summary>The battery as its file holds it.</summary>

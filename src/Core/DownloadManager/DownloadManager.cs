@@ -70,7 +70,8 @@ namespace Core.DownloadManager
 
         public static string GetStandardErrorMessage(DownloadError downloadError, IDownloadable downloadable)
         {
-            string name = downloadable == null ? "a required file" : $"\"{downloadable.DisplayName ?? downloadable.DownloadURL}\"";
+            string name = downloadable == null ? "a required file"
+                : $"\"{(string.IsNullOrEmpty(downloadable.DisplayName) ? Path.GetFileName(downloadable.DownloadURL) : downloadable.DisplayName)}\"";
             return downloadError == DownloadError.Cancelled
                 ? "The download was cancelled."
                 : $"Downloading {name} failed. Check the connection and try again.";
