@@ -151,4 +151,162 @@ public sealed class StudyTests : IDisposable
         Assert.Equal(2, Debug.Logged.Count(l => l.message.Contains("after 4 consecutive no-progress attempts")));
         Assert.False(BatteryManager.IsRunningBattery);
     }
+
+    /// <summary>A parallel study for code PAR1: tracks Reading (a password first) and Listening, one session each.</summary>
+    void ParallelStudy()
+    {
+        var protocol = new JsonObject
+        {
+            ["Version"] = 3,
+            ["Protocols"] = new JsonObject
+            {
+                ["Reading"] = new JsonObject { ["Sequence"] = new JsonArray { Entry("Lockout", 1), Entry("Session", 1) } },
+                ["Listening"] = new JsonObject { ["Sequence"] = new JsonArray { Entry("Session", 2) } },
+            },
+            ["Sessions"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Elements"] = new JsonArray { 1, 3 } }, new JsonObject { ["Id"] = 2, ["Elements"] = new JsonArray { 2, 3 } } },
+            ["SessionElements"] = new JsonArray
+            {
+                new JsonObject { ["Id"] = 1, ["Type"] = "Battery", ["Battery"] = "Read" },
+                new JsonObject { ["Id"] = 2, ["Type"] = "Battery", ["Battery"] = "Listen" },
+                new JsonObject { ["Id"] = 3, ["Type"] = "End", ["Instructions"] = "Track done.", ["Lockout"] = 0, ["ShowQuitButton"] = true, ["Password"] = "" },
+            },
+            ["LockoutElements"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Type"] = "Password", ["Password"] = "read" } },
+            ["Lockouts"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Elements"] = new JsonArray { 1 } } },
+        };
+        var study = new JsonObject
+        {
+            ["bucket"] = "lab", ["uploadDirectory"] = "Tracks", ["loggingName"] = "par-1", ["serverCode"] = "PAR",
+            ["condition"] = new JsonObject { ["ProtocolKeys"] = new JsonArray { "Reading", "Listening" }, ["PushLogs"] = false },
+            ["protocol"] = protocol,
+        };
+        File.WriteAllText(Path.Combine(serverFolder, "users", "PAR1.json"), study.ToString());
+        Directory.CreateDirectory(Path.Combine(serverFolder, "batteries", "PAR"));
+        foreach (string name in new[] { "Read", "Listen" })
+        {
+            File.WriteAllText(Path.Combine(serverFolder, "batteries", "PAR", name + ".json"),
+                $"{{\"Name\": \"{name}\", \"Stages\": [{{\"Type\": \"Instructions\", \"HeaderText\": \"{name}\", \"InstructionsText\": \"{name} now.\"}}]}}");
+        }
+    }
+
+    static JsonObject Entry(string type, int id) => new JsonObject { ["Type"] = type, ["Id"] = id };
+
+    [Fact]
+    public void S6_TrackHub_ShowsTheTracksRunsThePickedOneAfterItsPasswordAndEndsWhenAllAreCompleted()
+    {
+        ParallelStudy();
+        StartProgram();
+        EnterCode("PAR1");
+        Assert.True(Shows("modalDialog/Title \"Begin Session?\"", Downloads));
+        Click("modalDialog/OK");
+        Assert.True(Shows("tracksPresentation/Listening/Status \"Available\""));
+        Assert.Contains("tracksPresentation/Reading/Sessions \"0/1\"", Screen);
+        Assert.Contains("TrackHubSceneController/headerText \"Select a Track — PAR1\"", Screen);
+
+        Click("tracksPresentation/Reading");
+        Assert.True(Shows("modalDialog/Title \"Start Session\""));
+        Password("read");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Read\""));
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        Click("continueButton");
+        Assert.True(Shows("tracksPresentation/Reading/Status \"Completed\""));
+        Assert.Contains("tracksPresentation/Reading/Sessions \"1/1\"", Screen);
+        Assert.DoesNotContain("Reading/Edit", Screen);
+
+        Click("tracksPresentation/Listening/Edit");
+        Click("editPanel/editSessionButton");
+        Type("modalDialog/Input", "5");
+        Click("modalDialog/OK");
+        Assert.True(Shows("modalDialog/Body \"Please enter a number between 0 and 0.\""));
+        Click("modalDialog/Cancel");
+        Click("tracksPresentation/Listening/Edit");
+        Click("editPanel/editElementButton");
+        Assert.True(Shows("modalDialog/Title \"Edit Session Element\""));
+        Assert.Contains("[dropdown 0 of Listen | End]", Screen);
+        Click("modalDialog/Cancel");
+        Click("tracksPresentation/Listening/Edit");
+        Click("editPanel/dryRunButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Dry Run\""));
+        Assert.Contains("\"Session 1 is skipped.\"", Screen);
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        Click("continueButton");
+        Assert.True(Shows("modalDialog/Body \"You have completed all tracks in this study.\""));
+        Assert.Contains("tracksPresentation/Listening/Status \"Completed\"", Screen);
+    }
+
+    /// <summary>An old-shape protocol file (no version, sessions listed per protocol, the first session's
+    /// password in its Env) of every session element kind, for user OLD1 with the batteries at hand.</summary>
+    static readonly (string, string)[] OldStudy =
+    {
+        ("Users/OLD1.json", "{\"ProtocolSet\": \"OLD1\", \"ProtocolKey\": \"Main\", \"AllDownloaded\": true, \"HasUserBatteries\": false, \"SessionCount\": 3}"),
+        ("Batteries/OldTask.json", "{\"Name\": \"OldTask\", \"Stages\": [{\"Type\": \"Instructions\", \"HeaderText\": \"Old task\", \"InstructionsText\": \"The task.\"}]}"),
+        ("Protocols/OLD1.json", @"{
+            ""Protocols"": { ""Main"": { ""Sessions"": [1, 2, 3] } },
+            ""Sessions"": [
+                { ""Id"": 1, ""Elements"": [1, 2, 3, 4], ""Env"": { ""Password"": ""old"" } },
+                { ""Id"": 2, ""Elements"": [5, 3, 6] },
+                { ""Id"": 3, ""Elements"": [7] } ],
+            ""SessionElements"": [
+                { ""Id"": 1, ""Type"": ""Begin"", ""Instructions"": ""Welcome to the old study."", ""Password"": """" },
+                { ""Id"": 2, ""Type"": ""Script"", ""Script"": ""function Run() { }"" },
+                { ""Id"": 3, ""Type"": ""Battery"", ""Battery"": ""OldTask"" },
+                { ""Id"": 4, ""Type"": ""End"", ""Instructions"": ""See you tomorrow."", ""Lockout"": 0, ""Password"": """" },
+                { ""Id"": 5, ""Type"": ""ScriptedBegin"", ""Instructions"": ""The second session."", ""BeginScript"": ""function Run() { return 0; }"" },
+                { ""Id"": 6, ""Type"": ""ScriptedEnd"", ""Instructions"": ""Scripted end."", ""EndScript"": ""function Run() { return 0; }"", ""FallbackLockout"": 30 },
+                { ""Id"": 7, ""Type"": ""Message"", ""Message"": ""A message."", ""ButtonText"": ""OK"", ""EnforceTimer"": false, ""TimeLimit"": 5 } ]
+        }"),
+    };
+
+    /// <summary>Starts the program again on the same data folder and starts the participant's next session.</summary>
+    void StartParticipant(string user)
+    {
+        TaskScene.FreshProgram(data);
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+        EngineLoop.RunFor(0.5f);
+        Click($"userButtonPanel/{user}/selectButton");
+        Click("startButton");
+    }
+
+    [Fact]
+    public void S7_SessionElements_AnOldProtocolIsMigratedAndEveryKindOfElementRunsInItsSession()
+    {
+        StartProgram(OldStudy);
+        Click("userButtonPanel/OLD1/selectButton");
+        Click("startButton");
+        Assert.True(Shows("modalDialog/Title \"Start Session\""));
+        JsonObject migrated = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Protocols", "lastconverted.json"))).AsJsonObject;
+        Assert.Equal(3, migrated["Version"].AsInteger);
+        Assert.Equal("Lockout 1, Session 1, Session 2, Session 3",
+            string.Join(", ", migrated["Protocols"]["Main"]["Sequence"].AsJsonArray.Select(e => $"{e["Type"].AsString} {e["Id"].AsInteger}")));
+        Assert.Equal("old", migrated["LockoutElements"][0]["Password"].AsString);
+        Password("old");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Beginning\""));
+        Assert.Contains("\"Welcome to the old study.\"", Screen);
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Old task\""));
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        Assert.Contains("\"See you tomorrow.\"", Screen);
+
+        StartParticipant("OLD1");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Beginning\""));
+        Assert.Contains("\"The second session.\"", Screen);
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Old task\""));
+        Click("continueButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
+        Assert.Contains("\"Scripted end.\"", Screen);
+
+        var begun = new System.Collections.Generic.List<Stimuli.BatteryStageInfo>();
+        BaseBatteryStageRunner.BatteryStageBegun += begun.Add;
+        StartParticipant("OLD1");
+        Assert.True(EngineLoop.RunUntil(() => begun.Count > 0, 5));
+        BaseBatteryStageRunner.BatteryStageBegun -= begun.Add;
+        var message = Assert.IsType<Stimuli.BreakStageInfo>(begun.Single());
+        Assert.Equal("A message.", message.BreakText);
+        Assert.Equal(5, message.BreakDuration);
+        // The message's break screen is not in this fragment (README); the third session is under way.
+        Assert.Equal(2, JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "OLD1.json")))["ProtocolProgress"]["Main"]["SessionNumber"].AsInteger);
+    }
 }
