@@ -309,4 +309,102 @@ public sealed class StudyTests : IDisposable
         // The message's break screen is not in this fragment (README); the third session is under way.
         Assert.Equal(2, JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "OLD1.json")))["ProtocolProgress"]["Main"]["SessionNumber"].AsInteger);
     }
+
+    /// <summary>A CSF stage as version 1 saved it: no StageVersion, the Gabor mode an enum string beside
+    /// the orientation (a fraction of 180 degrees) and the temporal frequency.</summary>
+    const string CsfVersion1 = "{\"Type\": \"XRPsysCSF\", \"StageLabel\": \"Old CSF\", \"Gabor Properties\": " +
+        "{\"Type\": \"Default\", \"GaborMode\": \"Flickering\", \"StimOrientation\": 0.5, \"TemporalFrequency\": 8}}";
+
+    /// <summary>A CSF stage saved at the current version 2.</summary>
+    const string CsfVersion2 = "{\"Type\": \"XRPsysCSF\", \"StageLabel\": \"New CSF\", \"StageVersion\": 2, \"Gabor Properties\": " +
+        "{\"Type\": \"Default\", \"Gabor Mode\": {\"Type\": \"Drifting\", \"OrientationDegrees\": 45, \"TemporalFrequency\": 3}}}";
+
+    [Fact]
+    public void S8_StageMigration_AnOldCsfStageLoadsAtTheCurrentVersionAndTheEnumsReadAndWrite()
+    {
+        var begun = new System.Collections.Generic.List<Stimuli.BatteryStageInfo>();
+        StartProgram(("Batteries/CSF.json", $"{{\"Name\": \"CSF\", \"Stages\": [{CsfVersion1}]}}"));
+        Type("userNameField", "operator");
+        Click("logInButton");
+        Assert.True(Shows("TitleScreenUI/batteryDropdown [dropdown 0 of CSF"));
+        BaseBatteryStageRunner.BatteryStageBegun += begun.Add;
+        Click("startBatteryButton");
+        EngineLoop.RunUntil(() => begun.Count > 0, 5);
+        BaseBatteryStageRunner.BatteryStageBegun -= begun.Add;
+        var mode = Assert.IsType<Stimuli.FlickeringGaborModeOption>(((Stimuli.GaborPropertiesDefault)Assert.IsType<Stimuli.XRPsysCSFTaskStageInfo>(begun.First()).GaborProperties).GaborMode);
+        Assert.Equal(90, mode.TiltDegrees);
+        Assert.Equal(8, mode.TemporalFrequency);
+
+        foreach (Study.SessionElementType type in Enum.GetValues<Study.SessionElementType>())
+        {
+            Assert.Equal(type, Serialization.SerializationManager.ParseSessionElementType(Serialization.SerializationManager.ToSerializationString(type)));
+        }
+        foreach (ACT.WordList.WordOrderType type in Enum.GetValues<ACT.WordList.WordOrderType>())
+        {
+            Assert.Equal(type, Serialization.SerializationManager.ParseWordOrderType(Serialization.SerializationManager.ToSerializationString(type)));
+        }
+        foreach (ACT.WordList.RecognitionWordOrderType type in Enum.GetValues<ACT.WordList.RecognitionWordOrderType>())
+        {
+            Assert.Equal(type, Serialization.SerializationManager.ParseRecognitionWordOrderType(Serialization.SerializationManager.ToSerializationString(type)));
+        }
+        Assert.Equal("Trial 1", Serialization.SerializationManager.ToSerializationString(ACT.WordList.WordOrderType.Trial1));
+        var error = Assert.Throws<Serialization.ParsingException>(() => Serialization.SerializationManager.ParseWordOrderType("Trial1"));
+        Assert.Equal("Failed to parse WordOrderType string: \"Trial1\"\nValid Values: \n\tTrial 1\n\tTrial 2\n\tTrial 3\n\tRandom\n\tCustom", error.Message);
+    }
+
+    [Fact]
+    public void Rule_AStageWithoutAVersionIsVersionOneAndOneAlreadyCurrentIsLeftAsItIs()
+    {
+        var battery = JsonValue.Parse($"{{\"Name\": \"CSF\", \"Stages\": [{CsfVersion1}, {CsfVersion2}]}}").AsJsonObject;
+        Assert.True(Serialization.Migration.StageMigrationRunner.RunStageMigrations(battery));
+        JsonObject migrated = battery["Stages"][0].AsJsonObject, current = battery["Stages"][1].AsJsonObject;
+        Assert.Equal(2, migrated["StageVersion"].AsInteger);
+        Assert.Equal("{\"Type\":\"Flickering\",\"TiltDegrees\":90,\"TemporalFrequency\":8}", migrated["Gabor Properties"]["Gabor Mode"].ToString());
+        Assert.False(migrated["Gabor Properties"].AsJsonObject.ContainsKey("StimOrientation"));
+        Assert.Equal(JsonValue.Parse(CsfVersion2).ToString(), current.ToString());
+
+        Assert.False(Serialization.Migration.StageMigrationRunner.RunStageMigrations(battery));
+    }
+
+    [Fact]
+    public void Rule_ALockoutThatHasNotExpiredShowsItsMessageAndRunsNothing()
+    {
+        DateTime ended = DateTime.Now.AddHours(-1), opens = ended.AddMinutes(1440);
+        var progress = new JsonObject
+        {
+            ["SequenceIndex"] = 2, ["SessionNumber"] = 1, ["LockoutExpiration"] = opens,
+            ["SequenceTimes"] = new JsonArray { new JsonObject { ["Type"] = "Session", ["Id"] = 1, ["Start"] = ended.AddMinutes(-10), ["End"] = ended } },
+        };
+        var user = new JsonObject
+        {
+            ["ProtocolSet"] = "LOCK1", ["ProtocolKey"] = "Main", ["AllDownloaded"] = true, ["HasUserBatteries"] = false, ["SessionCount"] = 2,
+            ["ProtocolProgress"] = new JsonObject { ["Main"] = progress },
+        };
+        StartProgram(("Users/LOCK1.json", user.ToString()),
+            ("Protocols/LOCK1.json", JsonValue.Parse(File.ReadAllText(Path.Combine(serverFolder, "users", "DEMO1.json")))["protocol"].ToString()));
+        Assert.Contains($"userButtonPanel/LOCK1/statusText \"Locked until {opens:g}\"", Screen);
+        Assert.Contains("userButtonPanel/LOCK1/sessionText \"Session 2 of 2\"", Screen);
+        Assert.Contains("userButtonPanel/LOCK1/skipLockoutButton [button]", Screen);
+        Assert.DoesNotContain("LOCK1/bypassLockoutButton", Screen);   // the lockout has no bypass password
+        Click("userButtonPanel/LOCK1/selectButton");
+        Click("startButton");
+        Assert.True(Shows("modalDialog/Title \"Session Locked\""));
+        Assert.Contains($"modalDialog/Body \"The next session opens at {opens:g}.\"", Screen);
+        Click("modalDialog/OK");
+        EngineLoop.RunFor(1);
+        Assert.False(BatteryManager.IsRunningBattery);
+        Assert.Equal(2, JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "LOCK1.json")))["ProtocolProgress"]["Main"]["SequenceIndex"].AsInteger);
+    }
+
+    [Fact]
+    public void Rule_AnElementIndexPastTheEndOfItsSessionMovesOnToTheNextSession()
+    {
+        StartProgram(OldStudy.Select(f => f.Item1 != "Users/OLD1.json" ? f : (f.Item1, f.Item2.TrimEnd('}') +
+            ", \"ProtocolProgress\": {\"Main\": {\"SequenceIndex\": 1, \"ElementNumber\": 9}}}")).ToArray());
+        Click("userButtonPanel/OLD1/selectButton");
+        Click("startButton");
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Beginning\""));
+        Assert.Contains("\"The second session.\"", Screen);
+        Assert.Contains(Debug.Logged, l => l.message == "Session Element Limit Exceeded");
+    }
 }

@@ -469,8 +469,8 @@ namespace Study
 
         public static bool GetLockoutHasBypassPassword(this UserData userData)
         {
-            // Whether a lockout has a bypass password is only known with the protocol loaded.
-            throw new System.NotSupportedException("BGCScience.GetLockoutHasBypassPassword: read LockoutElement.GetBypassPassword of ProtocolManager.currentLockout.");
+            // Saved with the lockout when the protocol was last checked: whether a track's lockout has one.
+            return TrackProgress(userData).Any(t => t[ProtocolTrack.LockoutBypassKey].AsBoolean);
         }
 
         public static string GetStudyPassword(this UserData userData)

@@ -277,7 +277,7 @@ public static partial class ProtocolManager
     /// <summary>
     /// Where the active track stands; it moves past lockouts that no longer hold. Sets
     /// <see cref="currentSession"/> and <see cref="currentLockout"/>, and saves whether the track
-    /// is finished or locked (and until when) for the user lists.
+    /// is finished or locked (until when, and whether a bypass password opens it) for the user lists.
     /// </summary>
     public static ProtocolStatus CheckSequenceStatus()
     {
@@ -300,6 +300,7 @@ public static partial class ProtocolManager
             currentSession = protocol.sequences.Skip(index).FirstOrDefault(s => s.type == SequenceType.Session)?.Session;
             progress[ProtocolTrack.FinishedKey] = index >= protocol.sequences.Count;
             progress.Remove(ProtocolTrack.LockoutExpirationKey);
+            progress.Remove(ProtocolTrack.LockoutBypassKey);
             if (index >= protocol.sequences.Count)
             {
                 currentLockout = null;
@@ -318,6 +319,7 @@ public static partial class ProtocolManager
             if (currentLockout.CheckStatus() == ProtocolStatus.Locked)
             {
                 progress[ProtocolTrack.LockoutExpirationKey] = currentLockout.Max(e => e.Element?.GetLockoutExpiration());
+                progress[ProtocolTrack.LockoutBypassKey] = currentLockout.Any(e => !string.IsNullOrEmpty(e.Element?.GetBypassPassword()));
                 return ProtocolStatus.Locked;
             }
             Step();

@@ -12,6 +12,7 @@ public class ProtocolTrack
 {
     public const string FinishedKey = "Finished";
     public const string LockoutExpirationKey = "LockoutExpiration";
+    public const string LockoutBypassKey = "LockoutHasBypassPassword";
 
     public readonly string key;
 
