@@ -152,50 +152,12 @@ public sealed class StudyTests : IDisposable
         Assert.False(BatteryManager.IsRunningBattery);
     }
 
-    /// <summary>A parallel study for code PAR1: tracks Reading (a password first) and Listening, one session each.</summary>
-    void ParallelStudy()
-    {
-        var protocol = new JsonObject
-        {
-            ["Version"] = 3,
-            ["Protocols"] = new JsonObject
-            {
-                ["Reading"] = new JsonObject { ["Sequence"] = new JsonArray { Entry("Lockout", 1), Entry("Session", 1) } },
-                ["Listening"] = new JsonObject { ["Sequence"] = new JsonArray { Entry("Session", 2) } },
-            },
-            ["Sessions"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Elements"] = new JsonArray { 1, 3 } }, new JsonObject { ["Id"] = 2, ["Elements"] = new JsonArray { 2, 3 } } },
-            ["SessionElements"] = new JsonArray
-            {
-                new JsonObject { ["Id"] = 1, ["Type"] = "Battery", ["Battery"] = "Read" },
-                new JsonObject { ["Id"] = 2, ["Type"] = "Battery", ["Battery"] = "Listen" },
-                new JsonObject { ["Id"] = 3, ["Type"] = "End", ["Instructions"] = "Track done.", ["Lockout"] = 0, ["ShowQuitButton"] = true, ["Password"] = "" },
-            },
-            ["LockoutElements"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Type"] = "Password", ["Password"] = "read" } },
-            ["Lockouts"] = new JsonArray { new JsonObject { ["Id"] = 1, ["Elements"] = new JsonArray { 1 } } },
-        };
-        var study = new JsonObject
-        {
-            ["bucket"] = "lab", ["uploadDirectory"] = "Tracks", ["loggingName"] = "par-1", ["serverCode"] = "PAR",
-            ["condition"] = new JsonObject { ["ProtocolKeys"] = new JsonArray { "Reading", "Listening" }, ["PushLogs"] = false },
-            ["protocol"] = protocol,
-        };
-        File.WriteAllText(Path.Combine(serverFolder, "users", "PAR1.json"), study.ToString());
-        Directory.CreateDirectory(Path.Combine(serverFolder, "batteries", "PAR"));
-        foreach (string name in new[] { "Read", "Listen" })
-        {
-            File.WriteAllText(Path.Combine(serverFolder, "batteries", "PAR", name + ".json"),
-                $"{{\"Name\": \"{name}\", \"Stages\": [{{\"Type\": \"Instructions\", \"HeaderText\": \"{name}\", \"InstructionsText\": \"{name} now.\"}}]}}");
-        }
-    }
-
-    static JsonObject Entry(string type, int id) => new JsonObject { ["Type"] = type, ["Id"] = id };
-
     [Fact]
     public void S6_TrackHub_ShowsTheTracksRunsThePickedOneAfterItsPasswordAndEndsWhenAllAreCompleted()
     {
-        ParallelStudy();
         StartProgram();
-        EnterCode("PAR1");
+        EnterCode("PAR1");   // tracks Reading (a password first) and Listening, a session each
+
         Assert.True(Shows("modalDialog/Title \"Begin Session?\"", Downloads));
         Click("modalDialog/OK");
         Assert.True(Shows("tracksPresentation/Listening/Status \"Available\""));
@@ -235,28 +197,10 @@ public sealed class StudyTests : IDisposable
         Assert.Contains("tracksPresentation/Listening/Status \"Completed\"", Screen);
     }
 
-    /// <summary>An old-shape protocol file (no version, sessions listed per protocol, the first session's
-    /// password in its Env) of every session element kind, for user OLD1 with the batteries at hand.</summary>
-    static readonly (string, string)[] OldStudy =
-    {
-        ("Users/OLD1.json", "{\"ProtocolSet\": \"OLD1\", \"ProtocolKey\": \"Main\", \"AllDownloaded\": true, \"HasUserBatteries\": false, \"SessionCount\": 3}"),
-        ("Batteries/OldTask.json", "{\"Name\": \"OldTask\", \"Stages\": [{\"Type\": \"Instructions\", \"HeaderText\": \"Old task\", \"InstructionsText\": \"The task.\"}]}"),
-        ("Protocols/OLD1.json", @"{
-            ""Protocols"": { ""Main"": { ""Sessions"": [1, 2, 3] } },
-            ""Sessions"": [
-                { ""Id"": 1, ""Elements"": [1, 2, 3, 4], ""Env"": { ""Password"": ""old"" } },
-                { ""Id"": 2, ""Elements"": [5, 3, 6] },
-                { ""Id"": 3, ""Elements"": [7] } ],
-            ""SessionElements"": [
-                { ""Id"": 1, ""Type"": ""Begin"", ""Instructions"": ""Welcome to the old study."", ""Password"": """" },
-                { ""Id"": 2, ""Type"": ""Script"", ""Script"": ""function Run() { }"" },
-                { ""Id"": 3, ""Type"": ""Battery"", ""Battery"": ""OldTask"" },
-                { ""Id"": 4, ""Type"": ""End"", ""Instructions"": ""See you tomorrow."", ""Lockout"": 0, ""Password"": """" },
-                { ""Id"": 5, ""Type"": ""ScriptedBegin"", ""Instructions"": ""The second session."", ""BeginScript"": ""function Run() { return 0; }"" },
-                { ""Id"": 6, ""Type"": ""ScriptedEnd"", ""Instructions"": ""Scripted end."", ""EndScript"": ""function Run() { return 0; }"", ""FallbackLockout"": 30 },
-                { ""Id"": 7, ""Type"": ""Message"", ""Message"": ""A message."", ""ButtonText"": ""OK"", ""EnforceTimer"": false, ""TimeLimit"": 5 } ]
-        }"),
-    };
+    /// <summary>The StudyOld example's data files: participant OLD1 with a protocol file in an old shape (no
+    /// version, sessions listed per protocol, the first session's password in its Env) of every element kind.</summary>
+    static readonly (string, string)[] OldStudy = Directory.GetFiles(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "StudyOld"), "*.json", SearchOption.AllDirectories)
+        .Select(f => (Path.GetRelativePath(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "StudyOld"), f), File.ReadAllText(f))).ToArray();
 
     /// <summary>Starts the program again on the same data folder and starts the participant's next session.</summary>
     void StartParticipant(string user)
@@ -399,7 +343,7 @@ public sealed class StudyTests : IDisposable
     [Fact]
     public void Rule_AnElementIndexPastTheEndOfItsSessionMovesOnToTheNextSession()
     {
-        StartProgram(OldStudy.Select(f => f.Item1 != "Users/OLD1.json" ? f : (f.Item1, f.Item2.TrimEnd('}') +
+        StartProgram(OldStudy.Select(f => f.Item1 != Path.Combine("Users", "OLD1.json") ? f : (f.Item1, f.Item2.Trim().TrimEnd('}') +
             ", \"ProtocolProgress\": {\"Main\": {\"SequenceIndex\": 1, \"ElementNumber\": 9}}}")).ToArray());
         Click("userButtonPanel/OLD1/selectButton");
         Click("startButton");
