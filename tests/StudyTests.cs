@@ -77,44 +77,6 @@ public sealed class StudyTests : IDisposable
         Click("modalDialog/OK");
     }
 
-    [Fact]
-    public void S5_ParticipantLogin_CreatesTheUserDownloadsTheStudyAsksThePasswordAndRunsTheSession()
-    {
-        StartProgram();
-        EnterCode("NOSUCH");
-        Assert.True(Shows("modalDialog/Body \"NOSUCH: no study has this code.\"", Downloads));
-        Assert.False(File.Exists(Path.Combine(data, "Users", "NOSUCH.json")));
-        Click("modalDialog/OK");
-
-        EnterCode("DEMO1");
-        Assert.True(Shows("modalDialog/Title \"Download Required\"", Downloads));
-        Click("modalDialog/Yes");
-        Assert.True(Shows("modalDialog/Title \"Begin Session?\"", Downloads));
-        Assert.True(File.Exists(Path.Combine(data, "Protocols", "DEMO1.json")));
-        Assert.Equal(new[] { "DemoQuestion.json", "DemoSession1.json", "DemoSession2.json" },
-            Directory.GetFiles(Path.Combine(data, "Batteries", "Users", "DEMO1")).Select(Path.GetFileName).OrderBy(f => f));
-        Assert.True(File.Exists(Path.Combine(data, "Assessments", "Standard", "DemoTone.json")));
-        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
-        Click("modalDialog/OK");
-        Assert.True(Shows("modalDialog/Title \"Start Session\""));
-        Password("wrong");
-        Assert.True(Shows("modalDialog/Title \"Wrong Password\""));
-        Assert.Contains("modalDialog/Body \"Please enter the password to begin the session.\"", Screen);
-        EngineLoop.RunFor(1);
-        Assert.False(BatteryManager.IsRunningBattery);
-
-        Password("demo");
-        Assert.True(Shows("InstructionsPanelUI/titleText \"Welcome\""));
-        Click("continueButton");
-        Assert.True(Shows("SurveyPanelUI/questionText \"How rested do you feel?\""));
-        Click("toggles7");
-        Click("continueButton");
-        Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
-        JsonObject progress = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "DEMO1.json")))["ProtocolProgress"]["Main"].AsJsonObject;
-        Assert.Equal(2, progress["SequenceIndex"].AsInteger);   // past session 1, at the day's lockout
-        Assert.NotNull(progress["LockoutExpiration"].AsDateTime);
-    }
-
     /// <summary>The protocol's media as the download cache holds it.</summary>
     string CachedMedia() => File.ReadAllText(Directory.GetFiles(Path.Combine(data, "Cache", "DEMO"), "shapes-trials_*.json").Single(f => !f.EndsWith(".meta.json")));
 
@@ -350,5 +312,45 @@ public sealed class StudyTests : IDisposable
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Beginning\""));
         Assert.Contains("\"The second session.\"", Screen);
         Assert.Contains(Debug.Logged, l => l.message == "Session Element Limit Exceeded");
+    }
+
+    [Fact]
+    public void S5_ParticipantLogin_TheStudyExampleRefusesAnUnknownCodeThenCreatesDownloadsAndRunsTheSessionAfterThePassword()
+    {
+        data = Path.Combine(Path.GetTempPath(), "study-example-" + Guid.NewGuid().ToString("N"));
+        string example = Path.Combine(Host.Program.RepoRoot(), "host", "examples", "Study");
+        Host.Program.CopyExample(example, data);
+        TaskScene.FreshProgram(data);
+        Environment.SetEnvironmentVariable(BGC.IO.BGCServer.UrlVariable, server.Url);   // in place of the example's port 5180
+        var output = new StringWriter();
+        try
+        {
+            SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+            Host.InputScript.Parse(File.ReadAllLines(Path.Combine(example, Host.Program.ExampleInputFile))).Run(output);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable(BGC.IO.BGCServer.UrlVariable, null);
+        }
+        Assert.DoesNotContain("in vain", output.ToString());
+        string[] screens = output.ToString().Split("--- screen at").Skip(1).ToArray();
+        Assert.Contains("modalDialog/Body \"NOSUCH: no study has this code.\"", screens[1]);
+        Assert.Contains("modalDialog/Title \"Download Required\"", screens[2]);
+        Assert.Contains("modalDialog/Title \"Begin Session?\"", screens[3]);
+        Assert.Contains("modalDialog/Title \"Wrong Password\"", screens[4]);
+        Assert.DoesNotContain("InstructionsPanelUI", screens[4]);
+        Assert.Contains("InstructionsPanelUI/titleText \"Welcome\"", screens[5]);
+        Assert.Contains("SurveyPanelUI/questionText \"How rested do you feel?\"", screens[6]);
+        Assert.Contains("InstructionsPanelUI/titleText \"Session Completed\"", screens[7]);
+
+        Assert.False(File.Exists(Path.Combine(data, "Users", "NOSUCH.json")));
+        Assert.True(File.Exists(Path.Combine(data, "Protocols", "DEMO1.json")));
+        Assert.Equal(new[] { "DemoQuestion.json", "DemoSession1.json", "DemoSession2.json" },
+            Directory.GetFiles(Path.Combine(data, "Batteries", "Users", "DEMO1")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.True(File.Exists(Path.Combine(data, "Assessments", "Standard", "DemoTone.json")));
+        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
+        JsonObject progress = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "DEMO1.json")))["ProtocolProgress"]["Main"].AsJsonObject;
+        Assert.Equal(2, progress["SequenceIndex"].AsInteger);   // past session 1, at the day's lockout
+        Assert.NotNull(progress["LockoutExpiration"].AsDateTime);
     }
 }
