@@ -28,6 +28,13 @@ public abstract class GeneralTaskBootstrapper
 
     protected TaskModePanel modePanel;
 
+    /// <summary>
+    /// The stage being run (dci) and the scene's controller view elements (dch), by the names some
+    /// bootstrappers use.
+    /// </summary>
+    protected GeneralBatteryStageInfo batteryStageInfo => dci;
+    protected GeneralTaskControllerViewElements viewElements => dch;
+
     public virtual void BeginTask(AssessmentInfo assessmentInfo, GlobalRuntimeContext scriptContext, TaskModePanel modePanel, GeneralTaskControllerViewElements controllerViewElements)
     {
         // Works on a clone so the parameter and script setup does not change the caller's

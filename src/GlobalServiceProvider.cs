@@ -135,15 +135,12 @@ public static class GlobalServiceProvider
 
     /// <summary>
     /// The resource of <paramref name="key"/> in the context or its nearest parent that has one;
-    /// throws KeyNotFoundException when none of type <typeparamref name="T"/> is found.
+    /// default (null) when none of type <typeparamref name="T"/> is found, as its callers expect.
     /// </summary>
     public static T GetResourceFromContext<T>(Guid contextId, string key)
     {
-        if (TryGetResourceFromContext(contextId, key, out T resource))
-        {
-            return resource;
-        }
-        throw new KeyNotFoundException($"GlobalServiceProvider: no {typeof(T).Name} \"{key}\" in context {contextId}.");
+        TryGetResourceFromContext(contextId, key, out T resource);
+        return resource;
     }
 
     public static bool TryGetResourceFromContext<T>(Guid contextId, string key, out T resource)

@@ -1,10 +1,14 @@
 using BGC.Parameters;
+using Downloadable;
+using LightJson;
 using Serialization;
 
 namespace Stimuli
 {
     /// <summary>
     /// Runs another battery, found by name, whose stages a progression controller picks from saved progress.
+    /// The controller's properties choose the controller (SOM or ADHD); the scheme file, when set,
+    /// replaces the controller's default scheme.
     /// </summary>
     [PropertyChoiceTitle("Progression Sub Battery", "ProgressionSubBattery")]
     [StringFieldDisplay("StageLabel", "Stage Label", "Progression Sub Battery")]
@@ -22,5 +26,20 @@ namespace Stimuli
         /// The battery named by BatteryName; null when there is none.
         /// </summary>
         public BatteryInfo GetBattery() => BatterySerialization.GetBattery(BatteryName);
+
+        [PropertyGroupTitle("Progression Controller", "ProgressionController")]
+        [AppendSelection(typeof(SOM.Progression.PART.SOMProgressionControllerProperties), typeof(ADHD.Progression.PART.AdhdProgressionControllerProperties))]
+        public IProgressionControllerProperties ProgressionControllerProperties { get; set; }
+
+        [DisplayPropertyGroupInline("ProgressionScheme", "Progression Scheme")]
+        public DownloadableJsonFile ProgressionScheme { get; set; }
+
+        /// <summary>
+        /// The scheme file's JSON, or null when no file is set (the controller then loads its default).
+        /// </summary>
+        public JsonValue GetProgressionSchemeJson()
+        {
+            return string.IsNullOrWhiteSpace(ProgressionScheme?.URL) ? JsonValue.Null : ProgressionScheme.ProcessedData;
+        }
     }
 }

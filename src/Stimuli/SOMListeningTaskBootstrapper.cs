@@ -1,9 +1,7 @@
-using Assessment;
 using BGC.Scripting;
 using NewMuri.Core;
 using SOM.Core;
 using SOM.Listening;
-using SOM.Tutorial;
 using TaskPattern;
 
 namespace Stimuli

@@ -1,10 +1,11 @@
 // Stand-in for UnityEngine.Audio.AudioMixer (Unity engine): exposed parameter values kept in a dictionary; nothing is mixed.
+// A mixer is an asset, so here it is a data object a scene's field is filled with.
 using System.Collections.Generic;
 
 namespace UnityEngine.Audio
 {
     /// <summary>A mixer asset; exposed parameters are known once set.</summary>
-    public class AudioMixer : Object
+    public class AudioMixer : ScriptableObject
     {
         private readonly Dictionary<string, float> _params = new Dictionary<string, float>();
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AsyncOperation and UnityEngine.ResourceRequest (Unity engine): an operation finished
-// by the player loop (scene load/unload, resource load); coroutines can yield it.
+// by the player loop (scene load/unload, resource load); coroutines can yield it, async code can await it.
 using System;
 
 namespace UnityEngine
@@ -48,5 +48,16 @@ namespace UnityEngine
     {
         internal Object m_Asset;
         public Object asset => m_Asset;
+    }
+
+    /// <summary>Awaiting an AsyncOperation (Unity 2023's awaitable extension): resumes once it is done.</summary>
+    public static class AsyncOperationAwaitableExtensions
+    {
+        public static System.Runtime.CompilerServices.TaskAwaiter GetAwaiter(this AsyncOperation operation)
+        {
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            operation.completed += _ => done.TrySetResult(true);
+            return ((System.Threading.Tasks.Task)done.Task).GetAwaiter();
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CoreSequence;
-using NewMuri.Unity;
 using SOM.Core;
 using UnityEngine;
 

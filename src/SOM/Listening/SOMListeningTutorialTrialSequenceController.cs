@@ -1,5 +1,4 @@
 using CoreSequence;
-using NewMuri.Unity;
 using SOM.Core;
 using System.Collections.Generic;
 using UnityEngine;

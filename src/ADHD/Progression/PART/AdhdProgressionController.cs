@@ -7,7 +7,7 @@ using ADHD.GoNoGo;
 using ADHD.PolyRules;
 using ADHD.Progression.UI;
 using ADHD.RecollectSpan;
-using ADHD.Stimuli;
+using Stimuli;
 using BGC.Scripting;
 using LightJson;
 using Localization;

@@ -1,0 +1,12 @@
+using BGC.Parameters;
+
+namespace ADHD.Progression.PART
+{
+    /// <summary>
+    /// No screen after a stage.
+    /// </summary>
+    [PropertyChoiceTitle("None", "AdhdProgressionNoEndLevelScreen")]
+    public class AdhdProgressionNoEndLevelScreen : CommonPropertyGroup, IAdhdProgressionEndLevelScreenProperties
+    {
+    }
+}

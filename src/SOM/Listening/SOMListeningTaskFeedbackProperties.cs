@@ -1,0 +1,9 @@
+namespace SOM.Listening
+{
+    /// <summary>
+    /// The feedback after a Listening trial.
+    /// </summary>
+    public class SOMListeningTaskFeedbackProperties : SOM.Core.SomTaskFeedbackProperties
+    {
+    }
+}
