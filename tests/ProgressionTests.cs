@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using ADHD.CoreNBack;
+using LightJson;
+using SOM.Core;
+using Stimuli;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The SOM and ADHD progression sub-batteries, run from their example folders, and the rules of
+/// their progress.
+/// </summary>
+public class ProgressionTests
+{
+    static JsonObject Saved(string data, string key) =>
+        JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", TaskScene.User + ".json"))).AsJsonObject[key].AsJsonObject;
+
+    static bool Shows(string text, float seconds = 10) => EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains(text), seconds);
+
+    [Fact]
+    public void T35_SomProgression_RunsTwoPickedTasksAndResumesFromItsSavedProgress()
+    {
+        string data = SomTaskTests.RunExample("SOMProgression");
+        Assert.Equal(new[] { "0.0.0", "0.0.1" }, Saved(data, "SOMProgress")["tasks"].AsJsonArray.Select(x => x.AsString));
+        Assert.True(SomTaskTests.Events(data, "SOMListeningTrial").Single(e => e["Event"].AsString == "Trial")["IsCorrect"].AsBoolean);
+        Assert.True(SomTaskTests.Events(data, "SMETTrial").Single(e => e["Event"].AsString == "Trial")["IsCorrect"].AsBoolean);
+
+        SomTaskTests.RunExample("SOMProgression", "resume.txt", data);
+        Assert.Equal(new[] { "0.0.0", "0.0.1", "0.1.0" }, Saved(data, "SOMProgress")["tasks"].AsJsonArray.Select(x => x.AsString));
+        Assert.Equal("mart1", SomTaskTests.Events(data, "MARTTrial").Single(e => e["Event"].AsString == "Trial")["Trial"]["id"].AsString);
+    }
+
+    [Fact]
+    public void T36_AdhdProgression_RunsThePickedStepsWithTheirFeedbackAndTheSessionScreen()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "adhd-" + Guid.NewGuid().ToString("N"));
+        Host.Program.CopyExample(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "AdhdProgression"), data);
+        TaskScene.FreshProgram(data);
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+
+        Assert.True(Shows("stepButtonContainer/step1 [button]"));
+        TaskScene.Click("step1");
+        Assert.True(Shows("\"Get ready.\""));
+        // A game stage of the step hands its output to the progression for the end-level screen.
+        NotificationCenter center = ProgressionNotificationCenter();
+        bool feedbackDone = false;
+        center.AddOneTimeListener("feedbackDone", _ => feedbackDone = true);
+        center.PostNotification("stageDoneShowFeedback", new CoreNBackTaskOutput { CorrectAndClickedCount = 5, HighestDifficulty = 3 });
+        Assert.Contains("NBack: Items Collected: 5, Attention Score: 3 (run 1 of 1)", Host.InputScript.Screen());
+        TaskScene.Click("ProgressionUIManager/continueButton");
+        Assert.True(feedbackDone);
+        TaskScene.Click("InstructionsPanelUI/continueButton");
+
+        Assert.True(Shows("\"Warm-up (done)\""));
+        TaskScene.Click("step2");
+        Assert.True(Shows("\"Practise once.\""));
+        TaskScene.Click("InstructionsPanelUI/continueButton");
+        Assert.True(Shows("\"Practice (done)\""));
+        TaskScene.Click("exitButton");
+        Assert.True(Shows("Session complete\nNBack: Items Collected: 5, Attention Score: 3.0"));
+        TaskScene.Click("ProgressionUIManager/continueButton");
+        Assert.True(EngineLoop.RunUntil(() => !BatteryManager.IsRunningBattery, 5));
+
+        Assert.Equal(new[] { 0, 1 }, Saved(data, "AdhdProgress")["sessions"]["session1"].AsJsonArray.Select(x => x.AsInteger));
+        Assert.Equal(new[] { "SessionStarting", "StartStep", "Feedback", "StartStep", "SessionFeedback", "End" },
+            SomTaskTests.Events(data, "AdhdProgression").Select(e => e["Event"].AsString));
+    }
+
+    /// <summary>
+    /// The notification center the running progression put in its context.
+    /// </summary>
+    static NotificationCenter ProgressionNotificationCenter()
+    {
+        var contexts = (System.Collections.IDictionary)typeof(GlobalServiceProvider)
+            .GetField("contexts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        foreach (Guid id in contexts.Keys)
+        {
+            if (GlobalServiceProvider.TryGetResourceFromContext(id, "notificationCenter", out NotificationCenter center))
+            {
+                return center;
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void SomNextTaskFollowsTheFinishedOneUntilTheDayIsDone()
+    {
+        var scheme = new ProgressionScheme(JsonValue.Parse(File.ReadAllText(Path.Combine(Host.Program.RepoRoot(), "src", "Resources", "SOM", "Progression", "defaultProgression.json"))));
+        var state = new ProgressionSavedState(scheme);
+        state.SetProgressToStartOfDay("day1");
+        Assert.Equal((0, 0, 0), state.NextTask);
+        state.SetTaskCompleted(0, 0, 0);
+        Assert.Equal((0, 0, 1), state.NextTask);
+        state.SetTaskCompleted(0, 0, 1);
+        state.SetTaskCompleted(0, 1, 0);
+        // The end of day 1: the next task is day 2's, which today's screen does not open.
+        Assert.Equal((0, 2, 0), state.NextTask);
+        Assert.False(state.IsTaskInCurrentDay(0, 2));
+
+        var fresh = new ProgressionSavedState(scheme);
+        fresh.SetProgressToStartOfDay("day2");
+        Assert.Equal((0, 2, 0), fresh.NextTask);
+        Assert.True(fresh.IsTaskCompleted(0, 1, 0));
+    }
+
+    [Fact]
+    public void ASchemeThatDoesNotReadEndsTheProgressionWithoutAStage()
+    {
+        Assert.Throws<FormatException>(() => new ProgressionScheme(JsonValue.Parse("{\"genres\": [{\"lessons\": [{\"tasks\": [{\"name\": \"x\"}]}]}]}")));
+
+        var progression = TaskScene.StageInfo<ProgressionSubBatteryStageInfo>(s =>
+        {
+            s.BatteryName = "Activities";
+            s.ProgressionScheme.URL = "scheme.json";
+        });
+        var after = TaskScene.StageInfo<InstructionsStageInfo>(s => s.HeaderText = "After the progression");
+        new TaskScene(new BatteryInfo("Test", progression, after),
+            new[] { new BatteryInfo("Activities", TaskScene.StageInfo<InstructionsStageInfo>()) },
+            prepare: data => File.WriteAllText(Path.Combine(data, "scheme.json"), "{\"genres\": 3}"));
+        Assert.True(Shows("\"After the progression\"", 5));
+        Assert.Contains(Debug.Logged, l => l.type == LogType.Error && l.message.Contains("cannot start: The progression scheme does not read"));
+    }
+}
