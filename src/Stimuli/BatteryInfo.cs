@@ -36,7 +36,8 @@ namespace Stimuli
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo), typeof(DmccCuedTaskSwitchingTaskStageInfo),
             typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
             typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
-            typeof(CoreSpanTaskStageInfo))]
+            typeof(CoreSpanTaskStageInfo), typeof(MARTTaskStageInfo), typeof(SMETTaskStageInfo),
+            typeof(SOMListeningTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
