@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LightJson;
@@ -9,17 +10,35 @@ public class DmccAxCptTaskTests
 {
     const string Panel = "DmccAxCptTaskModePanel/ControllerViewElements/";
 
+    static bool Shows(string letter) => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{letter}\"");
+
     static void Answer(string letter, string button)
     {
-        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{letter}\""), 20));
+        Assert.True(EngineLoop.RunUntil(() => Shows(letter), 20));
         if (button != null)
         {
             TaskScene.Click(Panel + "TaskElements/ResponseViewElements/" + button + "/button");
         }
     }
 
-    [Fact]
-    public void T1_DmccAxCpt_OldStageRunsItsOwnBuildersFromTheBatteryAndLogsTheAnswers()
+    /// <summary>
+    /// The probe answer is taken once the probe is down; a trial whose file entry names the "mw"
+    /// element then asks the question, and the next trial waits for its reply.
+    /// </summary>
+    static void Reply(int choice)
+    {
+        Assert.True(EngineLoop.RunUntil(() => !Shows("X"), 5));
+        EngineLoop.RunFor(3);
+        Assert.DoesNotContain("StimulusViewElements/label \"", Host.InputScript.Screen());
+        TaskScene.Click(Panel + "viewElementsProvider/mw/choices" + choice);
+    }
+
+    /// <summary>
+    /// The old assessment's five trials (trials 3 and 5 ask the mind-wandering question), answered
+    /// AX right/right, AY wrong/wrong, BX right/right then reply 3, BY wrong/right, AX none/right
+    /// then reply 1; returns the trial events of the "DmccAxCpt" log.
+    /// </summary>
+    static List<JsonObject> RunAssessment()
     {
         var scene = new TaskScene(TaskScene.StageInfo<DmccAxCptTaskStageInfo>(s =>
         {
@@ -30,18 +49,37 @@ public class DmccAxCptTaskTests
         }));
         EngineLoop.RunFor(0.5f);
         TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");   // the old assessment's "task" page
-        Answer("A", "buttonA"); Answer("X", "buttonB");   // AX: right/right
-        Answer("A", "buttonB"); Answer("Y", "buttonB");   // AY: wrong/wrong
-        Answer("B", "buttonA"); Answer("X", null);        // BX: right/none
+        Answer("A", "buttonA"); Answer("X", "buttonB");
+        Answer("A", "buttonB"); Answer("Y", "buttonB");
+        Answer("B", "buttonA"); Answer("X", "buttonA"); Reply(2);
+        Answer("B", "buttonB"); Answer("Y", "buttonA");
+        Answer("A", null); Answer("X", "buttonB"); Reply(0);
         Assert.True(scene.RunUntilFinished(30) && !scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("NewDmccAxCpt").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").Take(3).ToList();
-        Assert.Equal(new[] { 1, 2, 1 }, trials.Select(t => t["CueResponse"].AsInteger));
-        Assert.Equal(new[] { 2, 2, 0 }, trials.Select(t => t["Response"].AsInteger));
-        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
-        Assert.Equal(5, summary["TotalTrials"].AsInteger);
+        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        Assert.Equal("DmccAxCpt", summary["Name"].AsString);
+        Assert.Equal(5, summary["Data"]["TotalTrials"].AsInteger);
+        return JsonValue.Parse(File.ReadAllText(scene.LogFiles("DmccAxCpt").Single()))["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+    }
+
+    [Fact]
+    public void T1_DmccAxCpt_OldStageRunsItsOwnBuildersFromTheBatteryAndLogsTheAnswers()
+    {
+        var trials = RunAssessment();
+        Assert.Equal(new[] { 1, 2, 1, 2, 0 }, trials.Select(t => t["FirstResponse"].AsInteger));
+        Assert.Equal(new[] { 2, 2, 1, 1, 2 }, trials.Select(t => t["Response"].AsInteger));
+        Assert.Equal(new[] { true, false, true, true, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.All(trials, t => Assert.False(t["TimedOut"].AsBoolean));
+    }
+
+    [Fact]
+    public void DmccAxCpt_MindWanderingReplyIsAskedAndLogged()
+    {
+        var trials = RunAssessment();
+        Assert.Equal(new[] { false, false, true, false, true }, trials.Select(t => t["PresentedMindWandering"].AsBoolean));
+        Assert.Equal(new[] { -1, -1, 3, -1, 1 }, trials.Select(t => t["MindWanderingResponse"].AsInteger));
+        Assert.InRange(trials[2]["MindWanderingResponseTime"].AsNumber, 3000, 3500);
+        Assert.Equal(0, trials[0]["MindWanderingResponseTime"].AsNumber);
     }
 }

@@ -1,19 +1,23 @@
-using Downloadable;
+using JALVOTIA.Core;
 using NewDmccAxCpt;
 using NewMuri.Core;
 using Stimuli;
 using TaskPattern;
+using UnityEngine;
 
 namespace DMCC.Task
 {
     /// <summary>
-    /// Entry point of DmccAxCptTaskScene: runs the old AX-CPT controller, provider and phase builders
-    /// on the phases, dataset, trial file, timing and keyboard settings of its DmccAxCptTaskStageInfo.
-    /// The builders build on NewDmccAxCpt's base builder, so the task config they read is
-    /// NewDmccAxCpt's (README); the trial file path becomes its DownloadableJsonFile.
+    /// Entry point of DmccAxCptTaskScene: runs the old AX-CPT controller, provider, phase builders
+    /// and task (two answers a trial, then the mind-wandering question on trials whose trial file
+    /// entry names an element) on the phases, dataset, trial file, timing and keyboard settings of
+    /// its DmccAxCptTaskStageInfo. The timing config is the one both states share (README); the
+    /// keys answer through the scene's keyboard input.
     /// </summary>
     public class DmccAxCptTaskModePanel : MenuTaskModePanel<DmccAxCptTaskStageInfo>
     {
+        [SerializeField] private NewGeneralTaskResponseKeyboardInput keyboardInput;
+
         protected override ICoreTaskController CreateController()
         {
             return new DmccAxCpt.DmccAxCptTaskController();
@@ -21,10 +25,12 @@ namespace DMCC.Task
 
         protected override ITaskConfig CreateTaskConfig(DmccAxCptTaskStageInfo stageInfo)
         {
-            return new DmccAxCptTaskConfig()
+            keyboardInput.keysEnabled = stageInfo.UsingKeyboardInputs;
+            keyboardInput.keyString = stageInfo.KeyboardInputs;
+            return new DmccAxCpt.DmccAxCptTaskConfig()
             {
                 datasetId = stageInfo.DatasetId,
-                trialJsonFile = new DownloadableJsonFile() { URL = stageInfo.TrialJsonFile },
+                trialJsonFile = stageInfo.TrialJsonFile,
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
                 enablePractice = stageInfo.EnablePractice,
@@ -33,8 +39,8 @@ namespace DMCC.Task
                 fixedTrials = stageInfo.Trials,
                 fixedPracticeTrials = stageInfo.PracticeTrials,
                 fixedPracticeTrials2 = stageInfo.PracticeTrials2,
-                enabledResponseButtonOpacity = (float)stageInfo.EnabledResponseButtonOpacity,
-                disabledResponseButtonOpacity = (float)stageInfo.DisabledResponseButtonOpacity,
+                enabledResponseButtonOpacity = stageInfo.EnabledResponseButtonOpacity,
+                disabledResponseButtonOpacity = stageInfo.DisabledResponseButtonOpacity,
                 LoggingMeta = _loggingMeta,
                 TimingConfig = new DmccAxCptTimingConfig()
                 {
@@ -46,10 +52,9 @@ namespace DMCC.Task
                     response1Timeout = (float)stageInfo.Response1Timeout,
                     response2Timeout = (float)stageInfo.Response2Timeout
                 },
-                KeyboardConfig = new GeneralTaskResponseKeyboardInputConfig()
+                KeyboardConfig = new NewGeneralTaskResponseKeyboardInputConfig()
                 {
-                    keyboardInputsEnabled = stageInfo.UsingKeyboardInputs,
-                    keyListString = stageInfo.KeyboardInputs,
+                    keyboardInputObject = keyboardInput,
                     keyLabelsEnabled = stageInfo.UsingKeyboardTextLabels
                 }
             };

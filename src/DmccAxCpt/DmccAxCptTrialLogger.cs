@@ -1,0 +1,85 @@
+using BGC.Utility;
+using EFMat;
+using LightJson;
+using TaskPattern;
+using NewDmccAxCpt;
+
+namespace DmccAxCpt
+{
+    /// <summary>
+    /// Writes one JSON event per trial, framed by Start and End events, to the general log named by
+    /// logName: the trial's letters, border and type, both answers, the probe answer's score, onsets
+    /// and reaction times (milliseconds, -1 without an answer), and the mind-wandering reply (-1 when
+    /// it was not asked).
+    /// </summary>
+    public class DmccAxCptTrialLogger : EFMatTrialLogger
+    {
+        private GeneralPartLog TrialLog;
+        private DmccAxCptItemConfigurator itemConfigurator;
+        private DmccAxCptTaskConfig taskConfigurator;
+
+        public override void BeginTrialLogger()
+        {
+            TrialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            TrialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
+        }
+
+        /// <summary>
+        /// Reads the trial from the item configurator, so SetItemAndTaskConfigurator must be called
+        /// first.
+        /// </summary>
+        public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
+        {
+            if (TrialLog == null)
+            {
+                BeginTrialLogger();
+            }
+
+            var result = taskTrialResult as DmccAxCptTaskTrialResult;
+            DmccAxCptDatasetItem trial = itemConfigurator.Trial;
+            TrialLog.LogJsonObject(new JsonObject
+            {
+                { "Event", "Trial" },
+                { "Condition", trial.condition },
+                { "TrialType", trial.trialType },
+                { "Cue", trial.cue },
+                { "Probe", trial.probe },
+                { "BorderColor", trial.borderColorString },
+                { "BcPosition", trial.bcPosition },
+                { "CueCorrectResponse", trial.cueCorrectResponse },
+                { "FirstResponse", result.firstResponse },
+                { "FirstResponseTime", result.firstResponseTime },
+                { "CorrectResponse", trial.correct },
+                { "SecondResponse", result.secondResponse },
+                { "Response", result.response },
+                { "IsCorrect", result.isCorrect },
+                { "TimedOut", result.timedOut },
+                { "PresentationTime", result.presentationTime },
+                { "PresentCueTime", result.presentCueTime },
+                { "PresentBorderTime", result.presentBorderTime },
+                { "PresentProbeTime", result.presentProbeTime },
+                { "ResponseStartTime", result.responseStartTime },
+                { "ProbeResponseStartTime", result.probeResponseStartTime },
+                { "ResponseTime", result.responseTime },
+                { "ReactionTime", GeneralTaskTrialLogger.CalculateReactionTime(result.probeResponseStartTime, result.responseTime, result.timedOut) },
+                { "PresentedMindWandering", result.presentedMindWandering },
+                { "MindWanderingResponse", result.mindWanderingResponse },
+                { "MindWanderingResponseTime", result.mindWanderingResponseTime }
+            });
+        }
+
+        public override void EndTrialLogger()
+        {
+            TrialLog?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
+        }
+
+        /// <summary>
+        /// Must be called before each AddResults, which reads the item configurator's trial.
+        /// </summary>
+        public void SetItemAndTaskConfigurator(DmccAxCptItemConfigurator itemConfig, DmccAxCptTaskConfig taskConfig)
+        {
+            taskConfigurator = taskConfig;
+            itemConfigurator = itemConfig;
+        }
+    }
+}
