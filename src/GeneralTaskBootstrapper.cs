@@ -28,6 +28,16 @@ public abstract class GeneralTaskBootstrapper
 
     protected TaskModePanel modePanel;
 
+    /// <summary>
+    /// The stage being run (null on the assessment path).
+    /// </summary>
+    protected GeneralBatteryStageInfo stageInfo => dci;
+
+    /// <summary>
+    /// The task's view elements, as task builders take them.
+    /// </summary>
+    protected TaskPattern.ITaskViewElements viewsConfig => dch;
+
     public virtual void BeginTask(AssessmentInfo assessmentInfo, GlobalRuntimeContext scriptContext, TaskModePanel modePanel, GeneralTaskControllerViewElements controllerViewElements)
     {
         // Works on a clone so the parameter and script setup does not change the caller's

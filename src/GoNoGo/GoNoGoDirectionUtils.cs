@@ -1,4 +1,3 @@
-using NewJalvotia.Exp;
 using UnityEngine;
 
 namespace GoNoGo
@@ -19,7 +18,7 @@ namespace GoNoGo
         }
 
         
-        public static GoNoGoDirection GetOpposite(GoNoGoDirection direction)
+        public static GoNoGoDirection GetOpposite(this GoNoGoDirection direction)
         {
             return direction switch
             {

@@ -1,9 +1,5 @@
 using BGC.Scripting;
-using Enums.FinishingNow;
-using Light.DDD.Cards;
 using LightJson;
-using MoreMountains.Tools;
-using JalvotiaNew.RawCsv;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using BGC.Audio.LearningTask;
 using BGC.Scripting;
 using BGC.Utility;
 using LightJson;

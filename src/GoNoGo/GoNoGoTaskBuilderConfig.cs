@@ -1,13 +1,7 @@
-using BGC.Core;
-using BGC.DataService;
-using BGC.Tools.Services;
-using BGC.UI.Views;
 using BGC.UI;
 using BGC.Scripting;
 
 using System.Threading.Tasks;
-using NewJalvotia.Colours;
-using BGC.MUIR;
 
 namespace GoNoGo
 {

@@ -1,34 +1,17 @@
-using BGC.Core;
 
-using BGC.MUIR;
-using BGC.Tools;
-using BGC.Tools.Services;
-using BGC.UI.Views;
 using BGC.Utility;
 using CoreSequence;
 using TaskPattern;
 
 using System;
-using BGC.DataService;
-using BGC.MUIR.DataCollectors;
-using UnityEngine.Video;
-using Unity.VisualScripting;
-using BGC.MUIR.DataCollectors.Models;
 
-using NewJalvotia.ViewController.UserManager;
 using Stimuli;
 
 
 using LightJson;
-using BGC.Core.ESch;
-using OptimizedExperiment.DataContract;
 
-using BGC.MUIR.SceneFlow;
-using JalvotiaTask;
 
 using UnityEngine.SceneManagement;
-using BGC.Datasets;
-using BGC.MUIR.Datasets.V2;
 
 
 namespace GoNoGo

@@ -6,9 +6,7 @@ using Newtonsoft.Json;
 
 using System.Security.Cryptography;
 
-using NewJalvotia.Constants;
 using BGC.Scripting;
-using BGC.MUIR.DataCollectors;
 
 
 namespace GoNoGo

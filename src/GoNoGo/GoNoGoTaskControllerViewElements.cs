@@ -1,13 +1,8 @@
-using BGC.UI.Views;
 using UnityEngine;
 
-using NewJalvotia.Games.CPA;
-
-using BGC.MUIR.Datasets.V2;
 
 
-using NewJalvotia.Colours;
-using NewJalvotia.Colours.ColourExpStroop;
+
 
 using SOM.Core;
 
@@ -23,7 +18,7 @@ namespace GoNoGo
         public GoNoGoTaskViewElements TaskViewElements { get; private set; }
         public Transform container;
 
-        public NewJalvotia.DatasetSourceAssetSet dataSourceAsset;
+        public NewMuri.DatasetSourceAssetSet dataSourceAsset;
 		public GoNoGoTaskFeedbackViewElements practiceFeedbackElements;
 		#endregion
 

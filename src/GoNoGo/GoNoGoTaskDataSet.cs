@@ -5,9 +5,8 @@ using LightJson.Serialization;
 using NewMuri;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using GoNoGo.Algorithm.AdaptiveDifficultyAlgorithm;
-using GoNoGo.Algorithm.ItemSelector;
-using GoNoGo.Stimuli;
+using Algorithm.AdaptiveDifficultyAlgorithm;
+using Algorithm.ItemSelector;
 using PolyRules;
 using TaskPattern;
 

@@ -1,4 +1,3 @@
-using _Tasks._EFMat.Shared.ScriptableObjects;
 using TaskPattern;
 
 namespace GoNoGo {

@@ -4,25 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Light.DDD;
 using BGC.Scripting;
 using Cysharp.Threading.Tasks;
-using Tobii.Research;
-using Unity.VisualScripting;
-using BGC.Tools;
 
-using MoreMountains.Tools;
-using BGC.DataService.Dataset;
-using BGC.DataService;
-using NewJalvotia.Studies.Mirtle;
-using BGC.Core.ESch;
-using Tobii.Research.Addons;
 
-using BGC.Core;
 using BGC.Utility;
 
-using Light.DDD.Cards;
-using BGC.MUIR.SceneFlow;
 
 
 namespace GoNoGo

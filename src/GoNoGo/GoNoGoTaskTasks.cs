@@ -1,11 +1,6 @@
 using TaskPattern;
-using JalvotiaTask;
 
-using Unity.Collections;
-using MoreMountains.Tools;
-using Unity.VisualScripting;
 using System.Drawing.Printing;
-using JalvotiaNew.Constants;
 
 
 namespace GoNoGo

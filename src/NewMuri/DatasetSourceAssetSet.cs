@@ -37,7 +37,7 @@ namespace NewMuri
         /// given and exists (for example a downloaded file), else the text asset of
         /// <paramref name="datasetId"/>; null if neither exists.
         /// </summary>
-        public string GetJsonText(string datasetId, string jsonFilePath)
+        public string GetJsonText(string datasetId, string jsonFilePath = null)
         {
             if (!string.IsNullOrEmpty(jsonFilePath))
             {

@@ -1,14 +1,10 @@
 using System;
 using CoreSequence;
-using MoreMountains.Feedbacks;
 using TaskPattern;
-using NewJalvotia;
+using NewMuri;
 using Stimuli;
 using UnityEngine;
-using UnityEngine.Android;
 using UnityEngine.Serialization;
-using static UnityEngine.Rendering.DebugUI;
-using Button = BGC.MonoBehaviourHelpers.Button;
 
 namespace PolyRules
 {

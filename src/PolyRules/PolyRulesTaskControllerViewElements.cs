@@ -15,7 +15,7 @@ namespace PolyRules
 
         public Transform container;
 
-        public NewJalvotia.DatasetSourceAssetSet dataSourceAsset;
+        public NewMuri.DatasetSourceAssetSet dataSourceAsset;
         
         void Awake()
         {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using LightJson;
 using LightJson.Serialization;
-using NewJalvotia;
+using NewMuri;
 using TaskPattern;
 using UnityEngine.Serialization;
 

@@ -1,4 +1,4 @@
-using NewJalvotia;
+using NewMuri;
 using TaskPattern;
 using LightJson;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BGC.Parameters.Algorithms;
-using NewJalvotia;
+using NewMuri;
 using TaskPattern;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using BGC.Extensions;
-using BGC.Tools;
 using LightJson;
 using UnityEngine;
 

@@ -28,7 +28,8 @@ namespace Stimuli
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(XRPsysCSFTaskStageInfo),
-            typeof(SharedAssessmentStageInfo))]
+            typeof(SharedAssessmentStageInfo), typeof(GoNoGoTaskStageInfo), typeof(GoNoGoGamifiedTaskStageInfo),
+            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -4,7 +4,6 @@ using TaskPattern;
 using Stimuli;
 
 using UnityEngine;
-using Assets.Scripts.Main.Task.BatteryScenes;
 
 #nullable enable
 

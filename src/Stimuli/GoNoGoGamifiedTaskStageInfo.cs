@@ -1,8 +1,6 @@
 using System;
 using BGC.Audio;
-using BGC.Core;
 using BGC.Parameters;
-using BGC.UI.Templates;
 using BGC.Utility;
 using GoNoGoGamified;
 using TaskCore;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BGC.Parameters;
-using BGC.Scripting.Jint;
-using BGC.Study.Scripting;
 using GoNoGo;
 using LightJson;
 using Skin;

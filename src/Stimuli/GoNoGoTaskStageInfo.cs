@@ -7,13 +7,10 @@ using Downloadable;
 
 using Algorithm;
 using Algorithm.ItemSelector;
-using BGC.Logging.JSON;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using CoreSessionTimer;
 using NewMuri;
 using GoNoGo;
-using Assets.Scripts.Main.Task.BatteryScenes.LevelLogic;
-using ParentDashboardScene.Main;
 
 #nullable enable
 

@@ -1,8 +1,6 @@
-using BGC.MonoBGCore;
 using BGC.Parameters;
 using BGC.UI.Panels;
 using BGC.Scripting;
-using BGC.MonoBGTasks;
 using Downloadable;
 
 namespace Stimuli {

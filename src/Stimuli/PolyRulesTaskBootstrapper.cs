@@ -1,16 +1,8 @@
 using System;
 using LightJson;
-using EyeTracking;
-using Task;
-using BGC.Analytics;
-using BGC.Analytics.IO;
 using BGC.IO;
-using BGC.Localization;
 using BGC.Parameters;
-using BGC.Core;
-using BGC.MonoBehaviours;
 using BGC.Audio;
-using ConfigDynamic;
 using PolyRules;
 using UnityEngine;
 

@@ -6,7 +6,6 @@ using Downloadable;
 using PolyRules;
 using PolyRulesGoNoGo.Shared;
 using BGC.Scripting;
-using BGC.MonoBehaviours;
 namespace Stimuli
 {
     // Stage settings for the rule-switching task. The input method choices are filled from the

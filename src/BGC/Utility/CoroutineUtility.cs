@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using TaskPattern;
 using UnityEngine;
 
@@ -13,5 +15,22 @@ namespace BGC.Utility
         /// DontDestroyOnLoad object, created on first use.
         /// </summary>
         public static MonoBehaviour Mono => TaskPatternCoroutineHost.Instance;
+
+        /// <summary>
+        /// Calls <paramref name="onTick"/> every frame with the game time elapsed, for
+        /// <paramref name="duration"/> seconds (at least one frame, the last tick at most the
+        /// duration), then <paramref name="onDone"/>.
+        /// </summary>
+        public static IEnumerator TimedCoroutineForwardTime(float duration, Action<float> onTick, Action onDone)
+        {
+            float elapsed = 0f;
+            do
+            {
+                yield return null;
+                elapsed = Mathf.Min(elapsed + Time.deltaTime, duration);
+                onTick?.Invoke(elapsed);
+            } while (elapsed < duration);
+            onDone?.Invoke();
+        }
     }
 }
