@@ -26,6 +26,11 @@ namespace UnityEngine
     {
         private readonly List<Keyframe> _keys = new List<Keyframe>();
 
+        /// <summary>An empty curve, as a serialized curve field starts.</summary>
+        public AnimationCurve() : this(null)
+        {
+        }
+
         public AnimationCurve(params Keyframe[] keys)
         {
             if (keys != null) _keys.AddRange(keys);
