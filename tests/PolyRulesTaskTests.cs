@@ -43,5 +43,25 @@ public class PolyRulesTaskTests
             summary["TotalIncorrect"].AsInteger, summary["TotalTimeouts"].AsInteger));
     }
 
+    [Fact]
+    public void T31_PolyRulesGamified_RunsTheTaskScreenInItsGameScene()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<PolyRulesGamifiedTaskStageInfo>(s =>
+        {
+            ((FixedTrialGenerationProperties)s.TrialGeneration).TrialDataSelector = Selector(3);
+            s.TerminationRules = new CustomTerminationRules { UseTrialCount = true, MaxTrialCount = 1 };
+        }));
+
+        WaitFor("startButton");
+        Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("PolyRulesGamifiedGameScene").isLoaded);
+        TaskScene.Click(Elements + "introViewElements/container/startButton");
+        WaitFor("ruleText \"Same shape\"");
+        TaskScene.Click(Elements + "answer2/button");          // wrong
+        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
+        Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("PolyRulesGamifiedGameScene").isLoaded);
+        var trial = JsonValue.Parse(File.ReadAllText(scene.LogFiles("PolyRulesTrial").Single()))["Events"][1];
+        Assert.Equal((1, false), (trial["Response"].AsInteger, trial["IsCorrect"].AsBoolean));
+    }
+
     static Algorithm.ItemSelector.InOrderItemSelector Selector(int count) => new Algorithm.ItemSelector.InOrderItemSelector { UniqueItemsCount = count };
 }

@@ -166,7 +166,7 @@ namespace GoNoGo
             {
                 collectibleShown = true;
                 collectibleAppearEpoch = Epoch.Time;
-                _elements.collectibleText.text = Describe(collectible.ShapeBuildInstructions);
+                _elements.collectibleText.text = collectible.ShapeBuildInstructions.ToString();
                 _elements.collectibleText.gameObject.SetActive(true);
                 _elements.goButton.gameObject.SetActive(true);
             }
@@ -256,15 +256,6 @@ namespace GoNoGo
         private IEnumerable<GoNoGoTaskResponseViewButton> Buttons()
         {
             return new[] { _elements.goButton, _elements.upButton, _elements.downButton, _elements.leftButton, _elements.rightButton };
-        }
-
-        /// <summary>
-        /// "Large Red Circle with Stripes"; the texture only when there is one.
-        /// </summary>
-        private static string Describe(PolyRules.ShapeBuildInstructions shape)
-        {
-            string texture = shape.Texture == PolyRules.PolyRulesTexture.None ? "" : $" with {shape.Texture}";
-            return $"{shape.SizeMultiplier} {shape.InnerColor} {shape.Shape}{texture}";
         }
     }
 }

@@ -30,13 +30,13 @@ namespace PolyRules
             _elements.container.gameObject.SetActive(true);
             _elements.ruleText.text = item.RuleSet.DisplayText;
             Build(_elements.stimulus, item.Stimulus);
-            _elements.stimulusText.text = Describe(item.Stimulus);
+            _elements.stimulusText.text = item.Stimulus.ToString();
             _elements.stimulus.gameObject.SetActive(true);
             _elements.stimulusText.gameObject.SetActive(true);
             Build(_elements.answer1.shape, item.Answer1);
             Build(_elements.answer2.shape, item.Answer2);
-            _elements.answer1.button.GetComponentInChildren<Text>().text = Describe(item.Answer1);
-            _elements.answer2.button.GetComponentInChildren<Text>().text = Describe(item.Answer2);
+            _elements.answer1.button.GetComponentInChildren<Text>().text = item.Answer1.ToString();
+            _elements.answer2.button.GetComponentInChildren<Text>().text = item.Answer2.ToString();
             presentationTime = Epoch.Time;
             responseTime = 0;
 
@@ -161,16 +161,6 @@ namespace PolyRules
         {
             shape.DestroyChildren();
             shape.BuildShape(instructions);
-        }
-
-        /// <summary>
-        /// "Large Red Circle with Stripes, 2 inside"; the texture and children only when there are.
-        /// </summary>
-        private static string Describe(ShapeBuildInstructions shape)
-        {
-            string texture = shape.Texture == PolyRulesTexture.None ? "" : $" with {shape.Texture}";
-            string children = shape.Children.Length == 0 ? "" : $", {shape.Children.Length} inside";
-            return $"{shape.SizeMultiplier} {shape.InnerColor} {shape.Shape}{texture}{children}";
         }
     }
 }

@@ -46,6 +46,17 @@ namespace PolyRules
         }
 
         /// <summary>
+        /// How the shape reads: "Large Red Circle with Stripes, 2 inside"; the texture and the
+        /// children only when there are.
+        /// </summary>
+        public override string ToString()
+        {
+            string texture = Texture == PolyRulesTexture.None ? "" : $" with {Texture}";
+            string children = Children == null || Children.Length == 0 ? "" : $", {Children.Length} inside";
+            return $"{SizeMultiplier} {InnerColor} {Shape}{texture}{children}";
+        }
+
+        /// <summary>
         /// Every property under its own name; the hex code only when one is set.
         /// </summary>
         public JsonValue ToJson()

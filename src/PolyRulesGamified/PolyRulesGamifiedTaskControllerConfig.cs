@@ -1,0 +1,11 @@
+using PolyRules;
+
+namespace PolyRulesGamified
+{
+    /// <summary>
+    /// The view elements and task settings of the gamified PolyRules controller.
+    /// </summary>
+    public class PolyRulesGamifiedTaskControllerConfig : PolyRulesTaskControllerConfig
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using BGC.Parameters;
+using GoNoGo;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using Xunit;
+
+public class GoNoGoGamifiedTaskTests
+{
+    const string Collectible = "GoNoGoGameManager/collectibleManager/container/prefab(Clone)/";
+
+    static void WaitFor(string text) => Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains(text), 10));
+
+    [Fact]
+    public void T30_GoNoGoGamified_RunsTheTaskInTheGameSceneWithItsSoundFlags()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<GoNoGoGamifiedTaskStageInfo>(s =>
+        {
+            s.NumLanesDifficulties = "3";
+            s.MinNavResponseDuration = 2;
+            var staircase = new GoNoGoSimpleStaircaseDifficultyAlgorithm();
+            staircase.InitializeProperties();
+            staircase.NumHitsToProgress = 1;
+            s.NumDirsAlgorithm = staircase;
+            s.SaveAlgorithmState = true;
+            s.NumDirsAlgorithmStateKey = "GoNoGoGamifiedNumDirs";
+            s.TerminationRulesGeneral.MaxTrialCount = 3;
+            s.FeedbackDuration = 0.5;
+            s.PlayCollectibleAppearSound = true;
+            s.PlayClickSound = false;
+        }));
+
+        WaitFor(Collectible + "label \"Medium Red Circle\"");
+        Input.TapKey(KeyCode.LeftArrow);                       // the first wave's move
+        TaskScene.Click(Collectible + "button");               // go: hit
+        WaitFor(Collectible + "label \"Medium Blue Square\"");
+        TaskScene.Click(Collectible + "button");               // no-go: false alarm
+        WaitFor(Collectible + "label \"Medium Red Triangle\""); // go: let it pass
+        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
+
+        var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("GoNoGoTrial").Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+        Assert.Equal(new[] { true, false, false }, events.Where(e => e.ContainsKey("CollectibleResponse")).Select(e => e["CollectibleResponse"]["IsCorrect"].AsBoolean));
+        Assert.True(events.Single(e => e.ContainsKey("NavResponse"))["NavResponse"]["IsCorrect"].AsBoolean);
+        string[] sounds = Debug.Logged.Select(l => l.message).Where(m => m.StartsWith("GoNoGo sound: ")).ToArray();
+        Assert.Equal(3, sounds.Count(m => m.Contains("collectibleAppear")));
+        Assert.DoesNotContain(sounds, m => m.Contains("click"));
+        Assert.Contains(sounds, m => m.Contains("collectedCorrectly"));
+        Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("GoNoGoGamifiedGameScene").isLoaded);
+        JsonValue user = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")));
+        Assert.Equal(2, user["GoNoGoGamifiedNumDirs"]["Difficulty"].AsInteger);
+    }
+}
