@@ -50,6 +50,7 @@ namespace GoNoGo
         /// </summary>
         protected override bool DoPresent()
         {
+            _elements.gameObject.SetActive(true);
             _elements.container.gameObject.SetActive(true);
             _elements.ruleText.text = "Collect: " + _config.ItemConfig.GetRuleText();
             ShowNavButtons(!_config.TaskConfig.HideNavButtons && !IsSimpleRT);
@@ -77,6 +78,7 @@ namespace GoNoGo
             loop = null;
             collectibleTrialsHandled = 0;
             _elements.container.gameObject.SetActive(false);
+            _elements.gameObject.SetActive(false);
             return false;
         }
 
@@ -107,7 +109,13 @@ namespace GoNoGo
             {
                 _elements.feedbackText.text = feedback.CollectibleCorrect ? "Correct" : "Incorrect";
                 _elements.feedbackText.gameObject.SetActive(true);
-                RunAfterDelay((float)_config.TaskConfig.FeedbackDuration, () => _elements.feedbackText.gameObject.SetActive(false));
+                RunAfterDelay((float)_config.TaskConfig.FeedbackDuration, () =>
+                {
+                    if (_elements != null)
+                    {
+                        _elements.feedbackText.gameObject.SetActive(false);
+                    }
+                });
             }
             done?.Invoke(this);
         }
@@ -129,7 +137,8 @@ namespace GoNoGo
 
         private IEnumerator Loop()
         {
-            while (true)
+            // The loop ends with the screen: once a quit has unloaded the scene, the round stops.
+            while (_elements != null)
             {
                 ReadKeys();
                 UpdateCollectible();

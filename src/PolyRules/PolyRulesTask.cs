@@ -17,6 +17,12 @@ namespace PolyRules
 
         public ITaskActivity Intro { get; set; }
 
+        /// <summary>
+        /// A quit unloaded the task screen; a trial that times out after it is neither logged nor
+        /// counted, and the run stops at its feedback.
+        /// </summary>
+        private bool ScreenGone => (Trial?.ResponseView() as PolyRulesTaskResponseView)?.IsGone == true;
+
         protected TerminationRulesInfo info;
         private bool trialLogged;
 
@@ -94,6 +100,10 @@ namespace PolyRules
         /// </summary>
         protected override void LogTrialOutput(ITaskTrialOutput trialOutput)
         {
+            if (ScreenGone)
+            {
+                return;
+            }
             if (TrialLogger is PolyRulesTaskTrialLogger logger)
             {
                 logger.ItemConfigurator = _itemConfigurator;
@@ -107,6 +117,10 @@ namespace PolyRules
         /// </summary>
         protected override void AddResultsToAccumulator(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
+            if (ScreenGone)
+            {
+                return;
+            }
             (TaskAccumulator as PolyRulesTaskAccumulator)?.SetTimedOutReactionTime(_taskConfig.TimingConfig.trialTimeoutTime * 1000.0);
             base.AddResultsToAccumulator(taskTrialResult, trialOutput);
         }

@@ -42,7 +42,7 @@ namespace PolyRules
 
             RunAfterDelay(_config.TaskConfig.TimingConfig.stimDisplayTime, () =>
             {
-                if (current == presentation)
+                if (current == presentation && !IsGone)
                 {
                     _elements.stimulus.gameObject.SetActive(false);
                     _elements.stimulusText.gameObject.SetActive(false);
@@ -54,7 +54,7 @@ namespace PolyRules
                 SetAccepting(false);
                 RunAfterDelay((float)_config.TaskConfig.SwapDuration, () =>
                 {
-                    if (current == presentation)
+                    if (current == presentation && !IsGone)
                     {
                         SwapAnswers();
                         SetAccepting(true);
@@ -105,10 +105,19 @@ namespace PolyRules
         }
 
         /// <summary>
+        /// True once the screen is gone (a quit unloaded the scene): the run stops there.
+        /// </summary>
+        public bool IsGone => _elements == null;
+
+        /// <summary>
         /// Shows the result on the feedback overlay and goes on once its time is over.
         /// </summary>
         public void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
+            if (IsGone)
+            {
+                return;
+            }
             var feedback = (PolyRulesTaskFeedbackProperties)properties;
             SetAccepting(false);
             _elements.feedbackAnimator.ShowFeedback(feedback.IsCorrect, feedback.TimedOut, feedback.TimingConfig.feedbackTime);
