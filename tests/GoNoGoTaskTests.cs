@@ -71,4 +71,37 @@ public class GoNoGoTaskTests
         Assert.Equal(2, Host.InputScript.Find(Response + "navCueText").GetComponent<TMPro.TMP_Text>().text.Split(' ').Length);
         Assert.True(again.RunUntilFinished(20));
     }
+
+    [Fact]
+    public void T29_GoNoGoSimpleRT_PracticeMedianReactionTimeGoesToTheScript()
+    {
+        var task = TaskScene.StageInfo<GoNoGoTaskStageInfo>(s =>
+        {
+            s.DatasetId = "simplert";
+            s.TaskParameters = new SimpleRTTaskParameters();
+            s.TaskParameters.InitializeProperties();
+            ((Algorithm.ItemSelector.InOrderItemSelector)s.ItemSelector).UniqueItemsCount = 1;
+            s.TerminationRulesGeneral.MaxTrialCount = 2;
+            s.EnablePractice = true;
+            s.PracticeMedianResponseTimeOutputKey = "MedianRT";
+        });
+        var report = TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s =>
+        {
+            s.BatteryName = "Fast";
+            s.Script = "extern(\"MedianRT\", \"double\");\nfunction ShouldRun() { return MedianRT > 200 && MedianRT < 400; }";
+        });
+        var fast = new BatteryInfo("Fast", TaskScene.StageInfo<ConfigurationStageInfo>(s => s.StageLabel = "Fast"));
+        var scene = new TaskScene(new BatteryInfo("Test", task, report, TaskScene.EndStage()), new[] { fast });
+
+        WaitFor("goButton");
+        EngineLoop.RunFor(0.2f);
+        Input.TapKey(KeyCode.Space);                           // about 200 ms
+        EngineLoop.RunFor(0.5f);
+        WaitFor("goButton");
+        EngineLoop.RunFor(0.4f);
+        TaskScene.Click(Response + "goButton/button");         // about 400 ms: median about 300
+        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
+        Assert.Contains(scene.Begun, stage => stage.DisplayName == "Fast");
+        Assert.Equal("BasicRT", JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"][0]["Name"].AsString);
+    }
 }
