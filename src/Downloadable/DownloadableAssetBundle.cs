@@ -51,9 +51,9 @@ namespace Downloadable
         /// <summary>
         /// The named asset of the loaded bundle; null when the bundle is not loaded or lacks it.
         /// </summary>
-        public T LoadAsset<T>(string name) where T : Object
+        public T LoadAsset<T>(string assetName) where T : Object
         {
-            return bundle != null ? bundle.LoadAsset<T>(name) : null;
+            return bundle != null ? bundle.LoadAsset<T>(assetName) : null;
         }
 
         public void ReleaseBundle(bool unloadAllLoadedObjects = true)

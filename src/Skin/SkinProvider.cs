@@ -36,9 +36,19 @@ namespace Skin
             }
         }
 
+        /// <summary>
+        /// The ADHD skin settings a task applies with its skin.
+        /// </summary>
+        public SkinADHDConfig SkinConfig { get; private set; }
+
+        public void SetSkinConfig(SkinADHDConfig config)
+        {
+            SkinConfig = config;
+        }
+
         public MonoBehaviour GetControllerViewElements()
         {
-            return _applied?.controllerViewElements;
+            return _applied?.controllerViewElements ?? FindObjectOfType<GeneralTaskControllerViewElements>();
         }
     }
 }

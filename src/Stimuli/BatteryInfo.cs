@@ -37,7 +37,8 @@ namespace Stimuli
             typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
             typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
             typeof(CoreSpanTaskStageInfo), typeof(MARTTaskStageInfo), typeof(SMETTaskStageInfo),
-            typeof(SOMListeningTaskStageInfo))]
+            typeof(SOMListeningTaskStageInfo), typeof(GoNoGoTaskStageInfo), typeof(GoNoGoGamifiedTaskStageInfo),
+            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
