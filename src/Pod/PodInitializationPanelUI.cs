@@ -1,7 +1,6 @@
 using BGC.Audio.Audiometry;
 using BGC.Parameters;
 using BGC.Scripting;
-using BGC.Tools;
 using BGC.UI.Dialogs;
 using BGC.UI.Panels;
 using BGC.Users;
