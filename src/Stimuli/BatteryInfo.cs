@@ -35,7 +35,7 @@ namespace Stimuli
             typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo), typeof(DmccCuedTaskSwitchingTaskStageInfo),
             typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
-            typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo), typeof(Stimuli.Pod.PodInitializationStageInfo))]
+            typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo), typeof(Stimuli.Pod.PodInitializationStageInfo), typeof(MatrixReasoningStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
