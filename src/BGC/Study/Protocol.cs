@@ -26,4 +26,9 @@ public class Protocol
     public IEnumerable<Session> Sessions => sequences.Where(s => s.type == SequenceType.Session).Select(s => s.Session);
 
     public int SessionCount => sequences.Count(s => s.type == SequenceType.Session);
+
+    /// <summary>
+    /// The number of sessions, as the session end screen counts them.
+    /// </summary>
+    public int Count => SessionCount;
 }

@@ -159,6 +159,16 @@ public static class PlayerData
     }
 
     /// <summary>
+    /// The logged-in user's list under key; null when it is not a list, not set, or no one is
+    /// logged in.
+    /// </summary>
+    public static JsonArray GetJsonArray(string key)
+    {
+        JsonValue value = GetJsonValue(key);
+        return value.IsJsonArray ? value.AsJsonArray : null;
+    }
+
+    /// <summary>
     /// Sets the logged-in user's value in memory; Save writes it. Throws InvalidOperationException
     /// when no one is logged in.
     /// </summary>

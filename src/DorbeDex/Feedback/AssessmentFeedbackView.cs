@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ActivityUx;
 using JetBrains.Annotations;
-using MoreMountains.Tools;
 
 namespace DorbeDex.Feedback
 {

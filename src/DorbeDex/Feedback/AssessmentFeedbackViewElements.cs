@@ -1,5 +1,4 @@
 using ActivityUx;
-using MoreMountains.Tools;
 using UnityEngine;
 
 namespace DorbeDex.Feedback

@@ -1,0 +1,11 @@
+namespace DorbeDex.Popz
+{
+    /// <summary>
+    /// The Popz training games.
+    /// </summary>
+    public enum GameMode
+    {
+        NBack,
+        Span
+    }
+}
