@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LeanTween = LeanTween;
 using DG.Tweening;
 using TMPro;
 
