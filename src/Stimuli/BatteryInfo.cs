@@ -38,7 +38,7 @@ namespace Stimuli
             typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
             typeof(CoreSpanTaskStageInfo), typeof(MARTTaskStageInfo), typeof(SMETTaskStageInfo),
             typeof(SOMListeningTaskStageInfo), typeof(GoNoGoTaskStageInfo), typeof(GoNoGoGamifiedTaskStageInfo),
-            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo))]
+            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo), typeof(MatrixReasoningStageInfo), typeof(Stimuli.Pod.PodInitializationStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
