@@ -1,8 +1,6 @@
-using BGC.Tasks;
 using UnityEngine;
 using BGC.Scripting;
 using BGC.Users;
-using UnityEngine.UIElements;
 using CoreVideo;
 using BGC.UI.Panels;
 

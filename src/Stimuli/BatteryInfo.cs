@@ -35,7 +35,8 @@ namespace Stimuli
             typeof(MotTaskStageInfo), typeof(EFMatRuleSwitchTaskStageInfo), typeof(DmccSternbergTaskStageInfo),
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo), typeof(DmccCuedTaskSwitchingTaskStageInfo),
             typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
-            typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo))]
+            typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
+            typeof(VideoTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;
