@@ -36,7 +36,7 @@ namespace Stimuli
             typeof(MuriHubTaskStageInfo), typeof(DmccStroopTaskStageInfo), typeof(DmccCuedTaskSwitchingTaskStageInfo),
             typeof(LanneVoTaskStageInfo), typeof(VelveTorTaskStageInfo), typeof(MuriMultiTaskStageInfo),
             typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
-            typeof(VideoTaskStageInfo), typeof(RdkTesterStageInfo))]
+            typeof(VideoTaskStageInfo), typeof(RdkTesterStageInfo), typeof(GaborContourTutorialStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -1,0 +1,10 @@
+namespace Vision
+{
+    /// <summary>
+    /// The shapes a contour can take.
+    /// </summary>
+    public enum ContourClass
+    {
+        Circle
+    }
+}

@@ -1,0 +1,11 @@
+namespace Vision
+{
+    /// <summary>
+    /// The feedback a contour trial earns.
+    /// </summary>
+    public enum Medal
+    {
+        Gold,
+        Miss
+    }
+}
