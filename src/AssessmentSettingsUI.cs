@@ -310,7 +310,7 @@ public class AssessmentSettingsUI : ModePanel
         // Colours are applied even in the default case, using whatever Tabs returns for the
         // unexpected state.
         button.GetComponent<Image>().color = Tabs.GetButtonColor(buttonState);
-        button.GetComponentInChildren<Text>().color = Tabs.GetButtonTextColor(buttonState);
+        button.GetComponentInChildren<Text>(true).color = Tabs.GetButtonTextColor(buttonState);
     }
     Tabs.TabButtonState GetButtonState(AssessmentSettingsFrame button)
     {

@@ -93,10 +93,14 @@ namespace Serialization
         /// <summary>
         /// Saves the assessment under its name. Replacing one of that name needs overwriteReadOnly:
         /// without it the answer is OverwriteLocked for a standard assessment, OverwriteQuery for a
-        /// saved one, and nothing is written.
+        /// saved one, and nothing is written. A blank name has no file: None, and nothing is written.
         /// </summary>
         public static SaveDataResult AddSharedAssessment(AssessmentInfo assessment, bool overwriteReadOnly = false)
         {
+            if (string.IsNullOrWhiteSpace(assessment.Name))
+            {
+                return SaveDataResult.None;
+            }
             bool saved = File.Exists(PathFor(AssessmentDirectory, assessment.Name));
             bool standard = File.Exists(PathFor(StandardDirectory, assessment.Name));
             if (!overwriteReadOnly && (saved || standard))

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BGC.Parameters;
 using BGC.Scripting;
+using LightJson;
 
 namespace Stimuli
 {
@@ -63,6 +64,14 @@ namespace Stimuli
             throw new NotSupportedException("AssessmentInfo.GetHasRequiredModules");
         }
 
+        /// <summary>
+        /// Replaces the settings with those of the JSON.
+        /// </summary>
+        public void Deserialize(JsonObject data)
+        {
+            PropertyGroupExtensions.Deserialize(this, data);
+        }
+
         public AssessmentInfo Clone()
         {
             AssessmentInfo clone = new AssessmentInfo();
@@ -85,6 +94,23 @@ namespace Stimuli
         /// so there is nothing to ready.
         /// </summary>
         public void InitializeAssessment()
+        {
+        }
+
+        /// <summary>
+        /// The assessment's controlled parameters and their current values, one line each. The
+        /// controlled parameters of the assessment system are not in this fragment.
+        /// </summary>
+        public string[] GetControlledParameterLines()
+        {
+            throw new NotSupportedException("AssessmentInfo.GetControlledParameterLines");
+        }
+
+        /// <summary>
+        /// Releases what a run readied (its scripts); as no group carries scripts yet, there is
+        /// nothing to release.
+        /// </summary>
+        public void Cleanup()
         {
         }
 

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace BGC.UI.Panels;
 
 /// <summary>
@@ -20,4 +22,9 @@ public interface ISubFrame
     /// Shows or hides the frame.
     /// </summary>
     void SetVisibility(bool visible);
+
+    /// <summary>
+    /// The GameObject the frame is on.
+    /// </summary>
+    GameObject gameObject { get; }
 }

@@ -1,6 +1,5 @@
+using BGC.UI.Panels;
 using UnityEngine;
-
-namespace BGC.UI.Panels;
 
 /// <summary>
 /// A frame inside a screen (a tab of a window), a behaviour on its own GameObject: its screen
