@@ -38,7 +38,9 @@ namespace Stimuli
             typeof(Back2TaskStageInfo), typeof(DmccAxCptTaskStageInfo), typeof(DalbeViaTaskStageInfo),
             typeof(CoreSpanTaskStageInfo), typeof(MARTTaskStageInfo), typeof(SMETTaskStageInfo),
             typeof(SOMListeningTaskStageInfo), typeof(GoNoGoTaskStageInfo), typeof(GoNoGoGamifiedTaskStageInfo),
-            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo), typeof(MatrixReasoningStageInfo), typeof(Stimuli.Pod.PodInitializationStageInfo))]
+            typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo), typeof(MatrixReasoningStageInfo),
+            typeof(Stimuli.Pod.PodInitializationStageInfo), typeof(VideoTaskStageInfo), typeof(RdkTesterStageInfo),
+            typeof(GaborContourTutorialStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

@@ -1,7 +1,8 @@
 namespace BGC.Audio
 {
     /// <summary>
-    /// A stream of audio samples, interleaved by channel.
+    /// A sound to play: a stream of audio samples, interleaved by channel, with a length, read from
+    /// its start after Reset.
     /// </summary>
     public interface IBGCStream
     {
@@ -16,5 +17,15 @@ namespace BGC.Audio
         /// Copies up to count samples into data from offset; returns how many were read.
         /// </summary>
         int Read(float[] data, int offset, int count);
+
+        /// <summary>
+        /// Length in seconds.
+        /// </summary>
+        double Duration();
+
+        /// <summary>
+        /// Goes back to the start.
+        /// </summary>
+        void Reset();
     }
 }
