@@ -28,6 +28,15 @@ public abstract class GeneralTaskBootstrapper
 
     protected TaskModePanel modePanel;
 
+    /// <summary>
+    /// The stage path's stage info (dci) and the scene's view elements (dch), by the names some
+    /// bootstrappers use for them.
+    /// </summary>
+    protected GeneralBatteryStageInfo stageInfo => dci;
+    protected GeneralBatteryStageInfo batteryStageInfo => dci;
+    protected GeneralTaskControllerViewElements viewElementsParent => dch;
+    protected GeneralTaskControllerViewElements viewElements => dch;
+
     public virtual void BeginTask(AssessmentInfo assessmentInfo, GlobalRuntimeContext scriptContext, TaskModePanel modePanel, GeneralTaskControllerViewElements controllerViewElements)
     {
         // Works on a clone so the parameter and script setup does not change the caller's

@@ -28,6 +28,9 @@ namespace Stimuli
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
             typeof(NewBack2TaskStageInfo), typeof(NewMuriMultiTaskStageInfo), typeof(XRPsysCSFTaskStageInfo),
+            typeof(XRPsysBaseStageInfo), typeof(XRPsysAcuityTaskStageInfo), typeof(XRPsysGlobalMotionTaskStageInfo),
+            typeof(XRPsysPerimetryTaskStageInfo), typeof(XRPsysFixationStabilityTaskStageInfo),
+            typeof(XRPsysTrailMakingTaskStageInfo),
             typeof(SharedAssessmentStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 

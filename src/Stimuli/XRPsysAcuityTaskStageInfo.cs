@@ -4,7 +4,6 @@ using Algorithm;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using Algorithm.ValueSource;
 using BGC.Parameters;
-using BGC.Tools;
 using UnityEngine;
 using XRPsysAcuity;
 using XRPsysCSF;

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System;
 using BGC.Parameters;
-using EyeTrackingCalibration;
 using Stimuli;
 using TaskPattern;
 using XRPsysFixationStability;
 using Algorithm;
-using BGC.Experiments;
 using Algorithm.ValueSource;
 
 namespace Stimuli

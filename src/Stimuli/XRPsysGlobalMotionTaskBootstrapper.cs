@@ -1,5 +1,4 @@
 using TaskPattern;
-using BGC.Logging;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using RDK;
 

@@ -1,0 +1,9 @@
+namespace XRPsys
+{
+    /// <summary>
+    /// The XRPsys base scene's view.
+    /// </summary>
+    public class XRPsysBaseTaskControllerViewElements : GeneralTaskControllerViewElements
+    {
+    }
+}
