@@ -4,8 +4,6 @@ using Stimuli;
 using MNRead;
 using NewMuri.Core;
 using BGC.Parameters;
-using BGC.Analytics;
-using BGC.Data;
 using System;
 using UnityEngine;
 

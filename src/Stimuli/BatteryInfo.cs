@@ -31,6 +31,8 @@ namespace Stimuli
             typeof(XRPsysBaseStageInfo), typeof(XRPsysAcuityTaskStageInfo), typeof(XRPsysGlobalMotionTaskStageInfo),
             typeof(XRPsysPerimetryTaskStageInfo), typeof(XRPsysFixationStabilityTaskStageInfo),
             typeof(XRPsysTrailMakingTaskStageInfo),
+            typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
+            typeof(SkinningTaskStageInfo),
             typeof(SharedAssessmentStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 

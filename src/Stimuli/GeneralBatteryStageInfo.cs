@@ -1,5 +1,6 @@
 using System;
 using BGC.Parameters;
+using BGC.Scripting;
 
 namespace Stimuli
 {
@@ -17,5 +18,13 @@ namespace Stimuli
         /// none.
         /// </summary>
         public virtual Guid TaskId => Guid.Empty;
+
+        /// <summary>
+        /// Writes the stage's output fields into the script context.
+        /// </summary>
+        public void PopulateScriptContextOutputs(GlobalRuntimeContext scriptContext)
+        {
+            PropertyGroupExtensions.PopulateScriptContextOutputs(this, scriptContext);
+        }
     }
 }

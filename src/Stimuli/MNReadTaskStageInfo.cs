@@ -6,7 +6,6 @@ using BGC.Scripting;
 using Downloadable;
 using GoNoGo;
 using MNRead;
-using TaskCore;
 using UnityEngine;
 
 namespace Stimuli
@@ -20,7 +19,7 @@ namespace Stimuli
     [StringFieldDisplay(nameof(StageLabel), "Stage Label", "MNRead Task")]
     [BoolDisplay(nameof(EnableTutorial), "Enable Tutorial", false)]
     [BoolDisplay(nameof(EnableAssessment), "Enable Assessment", false)]
-    [StringFieldDisplay(nameof(TaskURL), "Task Data URL", "")]
+    [StringFieldDisplay("TaskURL", "Task Data URL", "")]
     [DoubleFieldDisplay("FeedbackTime", "Feedback Time", defaultValue: 2f, max: double.MaxValue, min: double.MinValue, units: "s")]
     [DoubleFieldDisplay("ResponseTimeoutTime", "Time to Respond", defaultValue: 600f, max: double.MaxValue, min: double.MinValue, units: "s")]
     public class MNReadTaskStageInfo : GeneralBatteryStageInfo

@@ -1,5 +1,3 @@
-using TaskCore;
-using BGC.Core;
 using BGC.Scripting;
 using NewMNRead;
 using NewMuri.Core;

@@ -1,16 +1,13 @@
 using BGC.Scripting;
 using Algorithm.ValueSource;
 using BGC.Audio;
-using BGC.Core;
 using BGC.IO;
 using BGC.Parameters;
 using BGC.UI.Panels;
 using BGC.Utility;
-using GlobalServices;
 using MNRead;
 using NewMNRead;
 using NewMuri.Core;
-using TaskCore;
 using TaskPattern;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using UnityEngine;

@@ -10,7 +10,6 @@ using Downloadable;
 using GoNoGo;
 using MNRead;
 using NewMNRead;
-using TaskCore;
 using UnityEngine;
 
 namespace Stimuli
@@ -23,7 +22,7 @@ namespace Stimuli
     [PropertyChoiceInfo("NewMNRead Task")]
     [StringFieldDisplay(nameof(StageLabel), "Stage Label", "NewMNRead Task")]
     [BoolDisplay(nameof(UseTutorial), "Use Tutorial", false)]
-    [StringFieldDisplay(nameof(TaskURL), "Task Data URL", "")]
+    [StringFieldDisplay("TaskURL", "Task Data URL", "")]
     [DoubleFieldDisplay("ResponseTimeoutTime", "Time to Respond", defaultValue: 600f, max: double.MaxValue, min: double.MinValue, units: "s")]
     [DoubleFieldDisplay("DeviceHeight", "Device Height", 5.6338028169, max: double.MaxValue, min: double.MinValue, units: "in")]
     [DoubleFieldDisplay("DeviceWidth", "Device Width", 9.3896713615, max: double.MaxValue, min: double.MinValue, units: "in")]

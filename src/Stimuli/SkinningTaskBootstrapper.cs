@@ -1,5 +1,4 @@
 using BGC.Scripting;
-using Assessment;
 using NewMuri.Core;
 using SkinningTask;
 using TaskPattern;

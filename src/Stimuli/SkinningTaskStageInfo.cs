@@ -1,4 +1,3 @@
-using Assessment;
 using BGC.Parameters;
 using NewMuri;
 using SkinningTask;

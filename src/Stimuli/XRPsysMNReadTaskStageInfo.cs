@@ -6,7 +6,6 @@ using BGC.Scripting;
 using GoNoGo;
 using MNRead;
 using NewMNRead;
-using TaskCore;
 using UnityEngine;
 
 namespace Stimuli

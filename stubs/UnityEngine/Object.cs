@@ -122,6 +122,7 @@ namespace UnityEngine
         public static T FindAnyObjectByType<T>(FindObjectsInactive inactive) where T : Object => FindAll<T>(inactive == FindObjectsInactive.Include).FirstOrDefault();
         public static T FindFirstObjectByType<T>() where T : Object => FindAll<T>(false).FirstOrDefault();
         public static T FindFirstObjectByType<T>(FindObjectsInactive inactive) where T : Object => FindAll<T>(inactive == FindObjectsInactive.Include).FirstOrDefault();
+        public static Object FindFirstObjectByType(Type type) => FindAll(type, false).FirstOrDefault();
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object => FindAll<T>(false).ToArray();
         public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sortMode) where T : Object => FindAll<T>(inactive == FindObjectsInactive.Include).ToArray();
 

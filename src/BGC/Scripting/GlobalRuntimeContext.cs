@@ -12,7 +12,7 @@ namespace BGC.Scripting;
 /// and write the variables they name through a ScriptRuntimeContext. It keeps its values for the
 /// whole battery run.
 /// </summary>
-public class GlobalRuntimeContext
+public class GlobalRuntimeContext : RuntimeContext
 {
     private readonly Dictionary<string, Variable> variables = new Dictionary<string, Variable>();
 
@@ -58,7 +58,7 @@ public class GlobalRuntimeContext
     /// The variables as a JSON object of name to value: booleans, numbers and strings as they are,
     /// lists as arrays, anything else as its text.
     /// </summary>
-    public JsonObject Serialize()
+    public override JsonObject Serialize()
     {
         JsonObject data = new JsonObject();
         foreach (KeyValuePair<string, Variable> entry in variables)

@@ -1,0 +1,9 @@
+namespace NewMNRead
+{
+    /// <summary>
+    /// The MNRead scene's view.
+    /// </summary>
+    public class NewMNReadTaskControllerViewElements : GeneralTaskControllerViewElements
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using TaskPattern;
+
+namespace SkinningTask
+{
+    /// <summary>
+    /// Skinning task controller config.
+    /// </summary>
+    public class SkinningTaskControllerConfig : ITaskControllerConfig
+    {
+        public SkinningTaskControllerViewElements viewElements;
+        public SkinningTaskConfig taskConfig;
+    }
+}
