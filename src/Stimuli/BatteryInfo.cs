@@ -33,6 +33,7 @@ namespace Stimuli
             typeof(XRPsysTrailMakingTaskStageInfo),
             typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
             typeof(SkinningTaskStageInfo),
+            typeof(RecollectSpanGamifiedTaskStageInfo), typeof(RecollectNBackGamifiedTaskStageInfo), typeof(CoreNBackTaskStageInfo),
             typeof(SharedAssessmentStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 

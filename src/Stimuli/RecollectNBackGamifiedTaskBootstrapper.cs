@@ -1,27 +1,16 @@
 using System;
 using System.Linq;
-using BGC.MonoBGCore;
-using BGC.MonoBGTasks;
-using BGC.Study;
-using BGC.UI.Panels;
 using BGC.Audio;
-using BGC.Attributes;
 using BGC.IO;
 using BGC.Parameters;
-using Valve.VR;
 using BGC.Utility;
 using LightJson;
 using UnityEngine;
-using BGC.Input;
 using TaskPattern;
 using System.Collections.Generic;
 using RecollectGamifiedTask;
-using UnityEngine.Playables;
-using Abacus;
 using CoreNBack;
 using Algorithm.AdaptiveDifficultyAlgorithm;
-using OnlineWeightedAlgorithm;
-using RecencyWeightedAlgorithm;
 using EFMat;
 
 namespace Stimuli {

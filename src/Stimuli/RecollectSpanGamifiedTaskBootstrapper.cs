@@ -1,21 +1,12 @@
 using System;
-using BGC.MonoBGCore;
-using BGC.MonoBGTasks;
-using BGC.Study;
-using BGC.UI.Panels;
 using BGC.Audio;
-using BGC.Attributes;
 using BGC.IO;
 using BGC.Parameters;
-using Valve.VR;
 using BGC.Utility;
 using LightJson;
 using UnityEngine;
-using BGC.Input;
 using TaskPattern;
 using RecollectGamifiedTask;
-using UnityEngine.Playables;
-using Abacus;
 using RecollectSpan;
 using EFMat;
 

@@ -1,22 +1,11 @@
 using System;
-using BGC.MonoBGCore;
-using BGC.MonoBGTasks;
-using BGC.WebLib;
 using UnityEngine;
 using BGC.Scripting;
-using BGC.UI.Panels;
-using BGC.Study;
-using UnityLib;
 using BGC.Parameters;
 using BGC.IO;
-using BGC.Localization;
-using BGC.Attributes;
 using BGC.Utility;
 using BGC.UI;
 using RecollectGamifiedTask;
-using Valve.VR;
-using BGC.UI.Environment;
-using TaskCore;
 using Downloadable;
 using RecollectSpan;
 

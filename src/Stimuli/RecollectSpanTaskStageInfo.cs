@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 using RecollectSpan;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using CoreSessionTimer;
-using Assessment;
 using UnityEngine;
 
 namespace Stimuli

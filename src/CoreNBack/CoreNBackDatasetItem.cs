@@ -1,0 +1,15 @@
+namespace CoreNBack
+{
+    /// <summary>
+    /// One n-back stimulus; the kinds of pictures a stimulus set holds.
+    /// </summary>
+    public class CoreNBackDatasetItem
+    {
+        public enum StimType
+        {
+            Veggies,
+            Animals,
+            Vehicles
+        }
+    }
+}

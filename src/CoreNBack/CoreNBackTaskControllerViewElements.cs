@@ -1,0 +1,9 @@
+namespace CoreNBack
+{
+    /// <summary>
+    /// The n-back scene's view.
+    /// </summary>
+    public class CoreNBackTaskControllerViewElements : GeneralTaskControllerViewElements
+    {
+    }
+}
