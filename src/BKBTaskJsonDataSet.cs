@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BGC;
-using BGC.Main;
-using BGC.Main.Context;
-using BGC.Media;
 using BGC.UI.Dialogs;
 using LightJson;
 using UnityEngine;

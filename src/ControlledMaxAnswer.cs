@@ -1,8 +1,6 @@
 using System.Reflection.Emit;
 using BGC;
 using BGC.Parameters;
-using BGC.Parameters.Control;
-using BGC.Reflection;
 using UnityEngine;
 
 /// <summary>

@@ -2,26 +2,13 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC.Parameters;
-using BGC.Parameters.Stimulus;
-using BGC.Scripting.Modding;
-using BGC.Scripting.Task;
 using DirectionTask;
 using DirectionTask.Input;
-using JetBrains.Annotations;
 using LightJson;
-using MainScripts;
-using MainScripts.Pattern.Task;
 using TaskPattern.Algorithm.AdaptiveScan;
 using TaskPattern;
 using UnityEngine;
-using StimulusRendering;
-using MainScripts.Utils;
-using Properties._Foraging.Scripts.StimulusRendering.AngularArc;
-using Properties._Foraging.Scripts.StimulusRendering.Blob;
-using Properties._Foraging.Scripts.StimulusRendering.Line;
 using BGC.Parameters.Algorithms;
-using Video;
-using TaskScripts.VoiceTask.Scripts;
 using _Tasks._EFMat.Shared.GTP;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using BGC.Audio;
 using BGC.Parameters;
-using BGC.Audio.Transforms;
 
 using Stimuli;
 using Stimuli.Transforms;

@@ -1,4 +1,3 @@
-using ExperimentDesign;
 using System.Collections.Generic;
 using BGC.Parameters;
 

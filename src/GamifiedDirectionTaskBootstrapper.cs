@@ -1,9 +1,6 @@
 using System;
-using BGC.Scripting.Task;
 using DirectionTask;
 using DirectionTask.Input;
-using MainScripts.Pattern.Task;
-using StimulusRendering;
 using TaskPattern;
 using UnityEngine;
 

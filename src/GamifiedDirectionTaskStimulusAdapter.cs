@@ -1,24 +1,8 @@
-using Algorithm.AdaptiveDifficultyAlgorithm.DifficultyProvider;
-using BGC.IO.Testing;
-using BGC.Scripting.Task;
-using BGC.UI.HUDChannel;
 using DirectionTask;
-using LTSF2.UI;
-using MainScripts.UI;
-using MainScripts.Utils;
-using StimulusRendering;
 using TaskPattern;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using StimulusRendering.FluidArrow;
-using StimulusRendering.ShapeArrow;
-using MainScripts.Pattern.Trial;
 using TaskPattern.Algorithm.AdaptiveScan;
-using Object = BGC.UI.Objects.Object;
-using Properties._Foraging.Scripts.StimulusRendering.Blob;
-using Properties._Foraging.Scripts.StimulusRendering.Line;
-using Properties._Foraging.Scripts.StimulusRendering.AngularArc;
-using MainScripts.Pattern.Stimulus;
 using System;
 using System.Threading.Tasks;
 
@@ -26,7 +10,6 @@ using System.Threading.Tasks;
 using System.Collections.Concurrent;
 
 
-using TaskScripts.VoiceTask.Scripts;
 using Stimuli;
 using Task = System.Threading.Tasks.Task;
 

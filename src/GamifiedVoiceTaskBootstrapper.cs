@@ -1,13 +1,5 @@
 using System.Resources;
-using _Tasks._EFMat.Shared.GTP.Runner;
-using _Tasks._EFMat.Shared.GTP.Runner.View.ResponseOptions;
-using Stimuli.AudioClassification;
-using Stimuli.WordRepetition;
 using TaskPattern;
-using TaskPattern.Algorithm;
-using TaskPattern.GUI;
-using TaskPattern.Stimuli.Presenter;
-using Typing_Hero;
 using static VoiceTask;
 
 /// <summary>

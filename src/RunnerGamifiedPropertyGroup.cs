@@ -1,9 +1,5 @@
 using BGC.Parameters;
 using UnityEngine;
-using ExperimentDesign;
-using ExperimentDesign.Analytics.Codes;
-using BGC.Mode;
-using ExperimentDesign.Analytics.Encoders;
 
 
 

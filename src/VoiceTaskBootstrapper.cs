@@ -1,34 +1,17 @@
 using System;
 using System.Collections.Generic;
-using _Tasks._EFMat.Shared.GTP.Runner;
-using _Tasks._EFMat.Shared.GTP.Runner.View.ResponseOptions;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC;
-using BGC.Core.Localization;
-using BGC.Core.TrialsAndResponses;
 using BGC.Parameters;
-using BGC.Skills.Config;
 using BGC.UI.Dialogs;
 using LightJson;
 using Stimuli;
-using Stimuli.AudioClassification;
 using Stimuli.BKBSentences;
-using Stimuli.WordRepetition;
-using Stimuli.WordRepetition.Attempts;
-using Stimuli.WordRepetition.Trials;
 using TaskPattern;
 using TaskPattern.Algorithm.AdaptiveScan;
-using TaskPattern.Algorithm.Tags;
-using TaskPattern.GUI;
-using TaskPattern.Response;
-using TaskPattern.Stimuli;
-using TaskPattern.Stimuli.Presenter;
-using TaskPattern.Tweening;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using static VoiceTask;
 
 /// <summary>

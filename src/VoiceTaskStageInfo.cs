@@ -4,7 +4,6 @@ using System.Linq;
 using BGC.Parameters;
 using BGC.Parameters.Algorithms;
 using DirectionTask;
-using Properties._Foraging.Scripts.Data;
 using Stimuli;
 using Stimuli.BKBSentences;
 using TaskPattern.Algorithm.AdaptiveScan;

@@ -41,10 +41,11 @@ namespace Stimuli
         public StimulusCollection StimulusCollection { get; } = new StimulusCollection();
 
         /// <summary>
-        /// The assessment's testing options. The assessment engines that read them are not in this
-        /// fragment.
+        /// The assessment's testing options.
         /// </summary>
-        public ITestingFeatures TestingFeatures => throw new NotSupportedException("AssessmentInfo.TestingFeatures");
+        [PropertyGroupTitle("Testing Features", "TestingFeatures")]
+        [AppendSelection(typeof(Stimuli.TestingFeatures))]
+        public ITestingFeatures TestingFeatures { get; set; }
 
         /// <summary>
         /// Whether a transform regulates the stimulus level.
@@ -55,12 +56,23 @@ namespace Stimuli
         }
 
         /// <summary>
-        /// Whether the modules the assessment's engine needs are present. The assessment engines and
-        /// their modules are not in this fragment.
+        /// Whether the modules the assessment's task needs are present. No task configuration in
+        /// the build needs a module, so every assessment has what it needs.
         /// </summary>
         public bool GetHasRequiredModules()
         {
-            throw new NotSupportedException("AssessmentInfo.GetHasRequiredModules");
+            return true;
+        }
+
+        /// <summary>
+        /// The parameters the task configuration's algorithm controls, one name a line, for the
+        /// testing display; empty when it controls none.
+        /// </summary>
+        public string GetControlledParameterDisplay()
+        {
+            return TaskConfiguration?.GetAlgorithm() is IControlSource source
+                ? string.Join("\n", source.ControlledParameters.Select(x => x.Name))
+                : "";
         }
 
         public AssessmentInfo Clone()

@@ -5,6 +5,22 @@ namespace Stimuli
     /// </summary>
     public interface ITestingFeatures
     {
+        /// <summary>
+        /// The icons a trial's feedback shows.
+        /// </summary>
+        enum FeedbackTypeEnum
+        {
+            Checkmark,
+            Thumb
+        }
+
         bool GetHideIncomingTransition();
+
+        /// <summary>
+        /// Whether the task shows its controlled parameters' values.
+        /// </summary>
+        bool GetDisplayParameters();
+
+        FeedbackTypeEnum GetFeedbackType();
     }
 }

@@ -1,0 +1,13 @@
+using TaskPattern;
+
+namespace DirectionTask
+{
+    /// <summary>
+    /// Direction task controller config.
+    /// </summary>
+    public class DirectionTaskControllerConfig : ITaskControllerConfig
+    {
+        public DirectionTaskControllerViewElements viewElements;
+        public DirectionTaskConfig taskConfig;
+    }
+}

@@ -1,0 +1,13 @@
+using TaskPattern;
+
+namespace ForagingTask
+{
+    /// <summary>
+    /// Foraging task controller config.
+    /// </summary>
+    public class ForagingTaskControllerConfig : ITaskControllerConfig
+    {
+        public ForagingTaskControllerViewElements viewElements;
+        public ForagingTaskConfig taskConfig;
+    }
+}

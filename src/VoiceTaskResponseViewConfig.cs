@@ -1,0 +1,9 @@
+using TaskPattern;
+
+/// <summary>
+/// The answers a voice trial offers, in order.
+/// </summary>
+public class VoiceTaskResponseViewConfig : ITaskViewConfig
+{
+    public string[] responses;
+}
