@@ -34,6 +34,7 @@ namespace Stimuli
             typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
             typeof(SkinningTaskStageInfo),
             typeof(RecollectSpanGamifiedTaskStageInfo), typeof(RecollectNBackGamifiedTaskStageInfo), typeof(CoreNBackTaskStageInfo),
+            typeof(SimpleStimulusResponse.PART.SimpleStimulusResponseTaskStageInfo),
             typeof(SharedAssessmentStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 

@@ -1,8 +1,6 @@
 using BGC.Scripting;
 using BGC.Users;
-using CorsiBlockTapping;
 using EFMat;
-using PeripheralSystems;
 using SimpleStimulusResponse.PART.StageInfoOptions.TaskTimeConstraintOptions;
 using SimpleStimulusResponse.Task.DataSource.DataAccessor;
 using SimpleStimulusResponse.Task.DataSource.DataLoading;

@@ -1,7 +1,6 @@
 using SimpleStimulusResponse.Task.DataSource.DataLoading;
 using BGC.Users;
 using UnityEngine;
-using SimpleStimulusResponse.Task.UI;
 
 namespace SimpleStimulusResponse.PART
 {

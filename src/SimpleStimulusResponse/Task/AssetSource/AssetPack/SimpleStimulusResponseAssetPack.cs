@@ -5,7 +5,6 @@ using LightJson;
 using SimpleStimulusResponse.Task.AssetSource.Resources;
 using Tasks.Shared.TextureLoader;
 using UnityEngine;
-using URawToolkit.Audio;
 
 namespace SimpleStimulusResponse.Task.AssetSource.AssetPack
 {
