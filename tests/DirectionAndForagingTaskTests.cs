@@ -54,4 +54,18 @@ public class DirectionAndForagingTaskTests
         Assert.NotNull(ForagingTaskBootstrapper.VoiceTaskJsonDataSet);
         Assert.Equal(2, VoiceTaskJsonDataSet.GetTrialSet("bkb1").Length);
     }
+
+    [Fact]
+    public void ForagingVolumeFilterRegulatesEachSegmentToItsShareOfThePeak()
+    {
+        var filter = new ForagingFilterVolume();
+        BGC.Parameters.PropertyGroupExtensions.InitializeProperties(filter);
+        ((BGC.Parameters.SimpleDoubleListSteps)filter.ValueList).Values = "1, 2";
+        var stream = new BGC.Audio.SampleStream(new[] { 0.1f, -0.1f, 0.1f, -0.1f }, 1, 4);   // -20 dB
+        var second = (Stimuli.Transforms.LevelRegulatorTransform)filter.GetFilter(1, stream);
+        Assert.Equal(-40, second.StimulusLevel.GetLevel(), 3);                                   // 2 x the peak
+        var regulated = second.ApplyTransform(stream);
+        Assert.Equal(-40, System.Linq.Enumerable.Single(BGC.Audio.BGCStreamExtensions.GetVolume(regulated)), 3);
+        Assert.Equal(-20, ((Stimuli.Transforms.LevelRegulatorTransform)filter.GetFilter(5, stream)).StimulusLevel.GetLevel() / 2, 3);
+    }
 }

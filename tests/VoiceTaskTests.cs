@@ -73,6 +73,19 @@ public class VoiceTaskTests
     }
 
     [Fact]
+    public void GamifiedVoiceBuildsTheRunnerTasksAndAsksForTheGameScene()
+    {
+        Debug.Logged.Clear();
+        var scene = RunAssessment(TaskScene.StageInfo<BKBTaskGamifiedStageInfo>(s => s.TrialBlockDataJson.URL = s.TrialDatasetJson.URL = ""));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("continueButton");
+        EngineLoop.RunFor(1);
+        // The runner game scene (VoiceRunnerGameManager's) is not in this fragment.
+        Assert.Contains(Debug.Logged, l => l.type == LogType.Error && l.message == "Failed to load scene GamifiedRunnerTaskSceneVoice");
+        Assert.Empty(scene.Finished);
+    }
+
+    [Fact]
     public void AMissingTrialSetIsLoggedShownAndQuitsTheTask()
     {
         var scene = RunAssessment(BKB(true), null, "{\"trialSets\": [\"nope\", \"bkb2\"]}");
