@@ -395,7 +395,7 @@ namespace Stimuli
         }
         // Runs when loading stages saved at version 1, rewriting motion-algorithm fields into
         // fixed value sources in the raw JSON.
-        [Serialization.Migration.StageMigration(version: 2)]
+        [Serialization.Migration.StageMigration(2)]
         private static void MigrateV1ToV2_MotionAlgorithmValueSources(JsonObject stage)
         {
             RdkMotionAlgorithmMigrations.WrapMotionAlgorithmFieldsAsFixedValueSources(stage);

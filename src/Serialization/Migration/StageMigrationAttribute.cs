@@ -24,11 +24,11 @@ public sealed class StageMigrationAttribute : Attribute {
 	/// Version 1 needs no migration, so the lowest usable target is 2. A migration tagged 3 runs on
 	/// stages persisted at version 2.
 	/// </summary>
-	public StageMigrationAttribute(int version) {
-		if(version < 2) {
-			throw new ArgumentOutOfRangeException(nameof(version), "Stage migrations target version 2 or higher (version 1 is the implicit baseline).");
+	public StageMigrationAttribute(int toVersion) {
+		if(toVersion < 2) {
+			throw new ArgumentOutOfRangeException(nameof(toVersion), "Stage migrations target version 2 or higher (version 1 is the implicit baseline).");
 		}
-		ToVersion = version;
+		ToVersion = toVersion;
 	}
 }
 }
