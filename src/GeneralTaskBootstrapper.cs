@@ -50,6 +50,7 @@ public abstract class GeneralTaskBootstrapper
     /// The task's view elements, as task builders take them.
     /// </summary>
     protected TaskPattern.ITaskViewElements viewsConfig => dch;
+    protected GeneralTaskControllerViewElements viewElementsParent => dch;
 
     public virtual void BeginTask(AssessmentInfo assessmentInfo, GlobalRuntimeContext scriptContext, TaskModePanel modePanel, GeneralTaskControllerViewElements controllerViewElements)
     {

@@ -40,7 +40,13 @@ namespace Stimuli
             typeof(SOMListeningTaskStageInfo), typeof(GoNoGoTaskStageInfo), typeof(GoNoGoGamifiedTaskStageInfo),
             typeof(PolyRulesTaskStageInfo), typeof(PolyRulesGamifiedTaskStageInfo), typeof(MatrixReasoningStageInfo),
             typeof(Stimuli.Pod.PodInitializationStageInfo), typeof(VideoTaskStageInfo), typeof(RdkTesterStageInfo),
-            typeof(GaborContourTutorialStageInfo))]
+            typeof(GaborContourTutorialStageInfo), typeof(XRPsysBaseStageInfo), typeof(XRPsysAcuityTaskStageInfo),
+            typeof(XRPsysGlobalMotionTaskStageInfo), typeof(XRPsysPerimetryTaskStageInfo),
+            typeof(XRPsysFixationStabilityTaskStageInfo), typeof(XRPsysTrailMakingTaskStageInfo),
+            typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
+            typeof(SkinningTaskStageInfo), typeof(RecollectSpanGamifiedTaskStageInfo),
+            typeof(RecollectNBackGamifiedTaskStageInfo), typeof(CoreNBackTaskStageInfo),
+            typeof(SimpleStimulusResponse.PART.SimpleStimulusResponseTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
         public int StageCount => Stages.Count;

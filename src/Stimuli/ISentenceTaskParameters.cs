@@ -12,5 +12,7 @@ namespace Stimuli
         double FeedbackDuration { get; }
 
         bool MaskSentences { get; }
+
+        double InterTrialInterval { get; }
     }
 }

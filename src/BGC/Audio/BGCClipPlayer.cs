@@ -1,61 +1,75 @@
+using System;
 using UnityEngine;
 
-namespace BGC.Audio;
-
-/// <summary>
-/// Plays one stream at a time through the audio output: playing a stream stops the one before,
-/// and the stream stops by itself when its length has passed on the game clock. The output is
-/// the audio device's, which keeps state only here.
-/// </summary>
-public class BGCClipPlayer : MonoBehaviour
+namespace BGC.Audio
 {
-    private IBGCStream stream;
-    private float endTime;
-    private bool deactivateOnStop;
-
-    public bool IsPlaying => stream != null && Time.time < endTime;
-
     /// <summary>
-    /// Starts the stream from where it is; with deactivateOnStop the player's GameObject is
-    /// deactivated when it stops.
+    /// Plays one stream at a time. Nothing is heard here: a stream plays for its duration in game
+    /// time (or until stopped, when looping), and the callback runs when it ends. With
+    /// deactivateOnStop the player's object is deactivated when the stream stops.
     /// </summary>
-    public void PlayStream(IBGCStream stream, bool deactivateOnStop = false)
+    public class BGCClipPlayer : MonoBehaviour
     {
-        this.stream = stream;
-        this.deactivateOnStop = deactivateOnStop;
-        endTime = Time.time + (float)stream.Duration();
-    }
+        private double endTime;
+        private bool looping;
+        private bool deactivateOnStop;
+        private Action callback;
 
-    /// <summary>
-    /// Stops the stream; stopNextCallback is the callback of a queued stream, of which there is
-    /// none here.
-    /// </summary>
-    public void Stop(bool stopNextCallback = true)
-    {
-        if (stream == null)
+        public IBGCStream CurrentStream { get; private set; }
+
+        public bool IsPlaying { get; private set; }
+
+        /// <summary>
+        /// How many streams were started.
+        /// </summary>
+        public int PlayCount { get; private set; }
+
+        public void PlayStream(IBGCStream stream, bool isLooping = false, bool fade = false, Action callback = null, bool deactivateOnStop = false)
         {
-            return;
+            CurrentStream = stream;
+            looping = isLooping;
+            this.callback = callback;
+            this.deactivateOnStop = deactivateOnStop;
+            endTime = Time.timeAsDouble + stream.Duration();
+            IsPlaying = true;
+            PlayCount++;
         }
-        stream = null;
-        if (deactivateOnStop)
+
+        /// <summary>
+        /// Stops the stream; its callback runs unless stopNextCallback.
+        /// </summary>
+        public void Stop(bool fade = false, bool stopNextCallback = true)
         {
-            gameObject.SetActive(false);
+            if (!IsPlaying)
+            {
+                return;
+            }
+            IsPlaying = false;
+            Action done = stopNextCallback ? null : callback;
+            callback = null;
+            if (deactivateOnStop)
+            {
+                gameObject.SetActive(false);
+            }
+            done?.Invoke();
         }
-    }
 
-    /// <summary>
-    /// Stops and forgets the stream.
-    /// </summary>
-    public void Clear()
-    {
-        stream = null;
-    }
-
-    private void Update()
-    {
-        if (stream != null && Time.time >= endTime)
+        /// <summary>
+        /// Forgets the stream without running its callback.
+        /// </summary>
+        public void Clear()
         {
-            Stop();
+            IsPlaying = false;
+            CurrentStream = null;
+            callback = null;
+        }
+
+        private void Update()
+        {
+            if (IsPlaying && !looping && Time.timeAsDouble >= endTime)
+            {
+                Stop(stopNextCallback: false);
+            }
         }
     }
 }

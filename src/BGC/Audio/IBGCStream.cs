@@ -8,6 +8,8 @@ namespace BGC.Audio
     {
         int Channels { get; }
 
+        float SamplingRate { get; }
+
         /// <summary>
         /// All samples of all channels.
         /// </summary>

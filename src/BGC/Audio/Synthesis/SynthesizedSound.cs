@@ -8,7 +8,7 @@ namespace BGC.Audio.Synthesis;
 /// </summary>
 public class SynthesizedSound : IBGCStream
 {
-    private const int SamplingRate = 44100;
+    private const int SamplingRateHz = 44100;
 
     private readonly double duration;
     private int position;
@@ -20,7 +20,9 @@ public class SynthesizedSound : IBGCStream
 
     public int Channels => 1;
 
-    public int TotalSamples => (int)(duration * SamplingRate);
+    public float SamplingRate => SamplingRateHz;
+
+    public int TotalSamples => (int)(duration * SamplingRateHz);
 
     public int Read(float[] data, int offset, int count)
     {

@@ -1,8 +1,0 @@
-using BGC.Parameters;
-
-namespace BGC.SequenceType;
-
-[PropertyChoiceTitle("Generated Sequences", "NoPredeterminedSequences")]
-public class NoPredeterminedSequences : NoPredeterminedSequenceType
-{
-}
