@@ -13,15 +13,14 @@ namespace Chegss
     /// </summary>
     public class ChegssTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog TrialLog;
         private ChegssItemConfigurator itemConfigurator;
         private ChegssTaskConfig taskConfig;
         private int trialNumber;
 
         public override void BeginTrialLogger()
         {
-            TrialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
@@ -33,7 +32,7 @@ namespace Chegss
         /// </summary>
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (TrialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
@@ -44,7 +43,7 @@ namespace Chegss
             {
                 options.Add(option);
             }
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", ++trialNumber },
@@ -62,15 +61,6 @@ namespace Chegss
                 { "ResponseStartTimeHW", result.responseStartTimeHW },
                 { "ResponseTimeHW", result.responseTimeHW },
                 { "ReactionTimeHW", GeneralTaskTrialLogger.CalculateReactionTime(result.responseStartTimeHW, result.responseTimeHW, result.timedOut, 1000.0) }
-            });
-        }
-
-        public override void EndTrialLogger()
-        {
-            TrialLog?.LogJsonObject(new JsonObject
-            {
-                { "Event", "End" },
-                { "Time", Epoch.Time }
             });
         }
 

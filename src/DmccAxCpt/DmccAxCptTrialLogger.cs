@@ -14,14 +14,13 @@ namespace DmccAxCpt
     /// </summary>
     public class DmccAxCptTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog TrialLog;
         private DmccAxCptItemConfigurator itemConfigurator;
         private DmccAxCptTaskConfig taskConfigurator;
 
         public override void BeginTrialLogger()
         {
-            TrialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            TrialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
         }
 
         /// <summary>
@@ -30,14 +29,14 @@ namespace DmccAxCpt
         /// </summary>
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (TrialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = taskTrialResult as DmccAxCptTaskTrialResult;
             DmccAxCptDatasetItem trial = itemConfigurator.Trial;
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "Condition", trial.condition },
@@ -66,11 +65,6 @@ namespace DmccAxCpt
                 { "MindWanderingResponse", result.mindWanderingResponse },
                 { "MindWanderingResponseTime", result.mindWanderingResponseTime }
             });
-        }
-
-        public override void EndTrialLogger()
-        {
-            TrialLog?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using BGC.Utility;
 using LightJson;
 using TaskPattern;
 
@@ -6,9 +7,9 @@ namespace EFMat
     /// <summary>
     /// Base of the trial loggers that write a task's trials to a general log. The task sets the log
     /// name, its start time (Epoch milliseconds) and the serialized stage info and script context
-    /// before the first trial (in SetupLoggers). Subclasses open their log in BeginTrialLogger,
-    /// write each trial in AddResults and close the run in EndTrialLogger, which the task calls once
-    /// when it ends.
+    /// before the first trial (in SetupLoggers). BeginTrialLogger opens the general log with a Start
+    /// row, subclasses write each trial in AddResults (opening the log first if it is not open), and
+    /// EndTrialLogger, which the task calls once when it ends, writes an End row.
     /// </summary>
     public class EFMatTrialLogger : GeneralTaskTrialLogger
     {
@@ -23,12 +24,17 @@ namespace EFMat
         /// </summary>
         public bool includeFeedbackTimeInReactionTime;
 
+        protected GeneralPartLog trialLog;
+
         public virtual void BeginTrialLogger()
         {
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
         }
 
         public virtual void EndTrialLogger()
         {
+            trialLog?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
     }
 }

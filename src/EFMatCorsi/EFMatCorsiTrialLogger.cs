@@ -11,7 +11,6 @@ namespace EFMatCorsi
     /// </summary>
     public class EFMatCorsiTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog _log;
         private EFMatCorsiItemConfigurator _itemConfigurator;
 
         public void SetItemConfigurator(EFMatCorsiItemConfigurator itemConfigurator)
@@ -19,21 +18,15 @@ namespace EFMatCorsi
             _itemConfigurator = itemConfigurator;
         }
 
-        public override void BeginTrialLogger()
-        {
-            _log = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            _log.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
-        }
-
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (_log == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = (EFMatCorsiTaskTrialResult)taskTrialResult;
-            _log.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", _itemConfigurator?.TrialIndex ?? -1 },
@@ -48,11 +41,6 @@ namespace EFMatCorsi
                 { "ReactionTime", result.reactionTime },
                 { "IsNoResponse", result.timedOut }
             });
-        }
-
-        public override void EndTrialLogger()
-        {
-            _log?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
     }
 }

@@ -12,7 +12,6 @@ namespace EFMatFluency
     /// </summary>
     public class EFMatFluencyTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog _log;
         private EFMatFluencyItemConfigurator _itemConfigurator;
 
         public void SetItemConfig(EFMatFluencyItemConfigurator itemConfigurator)
@@ -20,21 +19,15 @@ namespace EFMatFluency
             _itemConfigurator = itemConfigurator;
         }
 
-        public override void BeginTrialLogger()
-        {
-            _log = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            _log.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
-        }
-
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (_log == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = (EFMatFluencyTaskTrialResult)taskTrialResult;
-            _log.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", _itemConfigurator?.trialIndex ?? -1 },
@@ -51,11 +44,6 @@ namespace EFMatFluency
                 { "ReactionTime", result.reactionTime },
                 { "IsNoResponse", result.timedOut }
             });
-        }
-
-        public override void EndTrialLogger()
-        {
-            _log?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
     }
 }

@@ -13,14 +13,13 @@ namespace MatchToSample
     /// </summary>
     public class MatchToSampleTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog TrialLog;
         private MatchToSampleItemConfigurator itemConfigurator;
         private int trialNumber;
 
         public override void BeginTrialLogger()
         {
-            TrialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
@@ -29,13 +28,13 @@ namespace MatchToSample
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (TrialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
             var result = (MatchToSampleTaskTrialResult)taskTrialResult;
             MatchToSampleDatasetItem item = itemConfigurator.Trial;
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", ++trialNumber },
@@ -52,15 +51,6 @@ namespace MatchToSample
                 { "ResponseStartTimeHW", result.responseStartTimeHW },
                 { "ResponseTimeHW", result.responseTimeHW },
                 { "ReactionTimeHW", GeneralTaskTrialLogger.CalculateReactionTime(result.responseStartTimeHW, result.responseTimeHW, result.timedOut, 1000.0) }
-            });
-        }
-
-        public override void EndTrialLogger()
-        {
-            TrialLog?.LogJsonObject(new JsonObject
-            {
-                { "Event", "End" },
-                { "Time", Epoch.Time }
             });
         }
 

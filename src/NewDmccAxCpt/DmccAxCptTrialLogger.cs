@@ -12,14 +12,13 @@ namespace NewDmccAxCpt
     /// </summary>
     public class DmccAxCptTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog TrialLog;
         private DmccAxCptItemConfigurator itemConfigurator;
         private DmccAxCptTaskConfig taskConfigurator;
 
         public override void BeginTrialLogger()
         {
-            TrialLog = LogManager.CreateGeneralLog("NewDmccAxCpt", serializedStageInfo, serializedScriptContext);
-            TrialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
+            trialLog = LogManager.CreateGeneralLog("NewDmccAxCpt", serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
         }
 
         /// <summary>
@@ -28,14 +27,14 @@ namespace NewDmccAxCpt
         /// </summary>
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (TrialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = taskTrialResult as DmccAxCptTaskTrialResult;
             DmccAxCptDatasetItem trial = itemConfigurator.Trial;
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "Condition", trial.condition },
@@ -63,11 +62,6 @@ namespace NewDmccAxCpt
                 { "ResponseTime", result.responseTime },
                 { "ReactionTime", GeneralTaskTrialLogger.CalculateReactionTime(result.responseStartTime, result.responseTime, result.timedOut) }
             });
-        }
-
-        public override void EndTrialLogger()
-        {
-            TrialLog?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
 
         /// <summary>

@@ -14,14 +14,13 @@ namespace NewVelveTor
     /// </summary>
     public class VelveTorTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog TrialLog;
         private VelveTorItemConfigurator itemConfigurator;
         private VelveTorTaskConfig taskConfig;
 
         public override void BeginTrialLogger()
         {
-            TrialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
@@ -33,14 +32,14 @@ namespace NewVelveTor
         /// </summary>
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (TrialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = (VelveTorTaskTrialResult)taskTrialResult;
             VelveTorDatasetItem item = itemConfigurator.TrialConfig;
-            TrialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialN", item.trialN },
@@ -62,18 +61,6 @@ namespace NewVelveTor
                 { "ResponseStartTimeHW", result.responseStartTimeHW },
                 { "ResponseTimeHW", result.responseTimeHW },
                 { "ReactionTimeHW", GeneralTaskTrialLogger.CalculateReactionTime(result.responseStartTimeHW, result.responseTimeHW, result.timedOut, 1000.0) }
-            });
-        }
-
-        /// <summary>
-        /// Writes the End event; a task that logged no trial has no log to end.
-        /// </summary>
-        public override void EndTrialLogger()
-        {
-            TrialLog?.LogJsonObject(new JsonObject
-            {
-                { "Event", "End" },
-                { "Time", Epoch.Time }
             });
         }
 

@@ -11,7 +11,6 @@ namespace Ufov
     /// </summary>
     public class UfovTrialLogger : EFMatTrialLogger
     {
-        private GeneralPartLog _log;
         private UfovItemConfigurator _itemConfigurator;
 
         public void SetItemConfigurator(UfovItemConfigurator itemConfigurator)
@@ -19,21 +18,15 @@ namespace Ufov
             _itemConfigurator = itemConfigurator;
         }
 
-        public override void BeginTrialLogger()
-        {
-            _log = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            _log.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
-        }
-
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (_log == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = (UfovTaskTrialResult)taskTrialResult;
-            _log.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", _itemConfigurator?.TrialIndex ?? -1 },
@@ -53,11 +46,6 @@ namespace Ufov
                 { "ReactionTime", result.reactionTime },
                 { "IsNoResponse", result.timedOut }
             });
-        }
-
-        public override void EndTrialLogger()
-        {
-            _log?.LogJsonObject(new JsonObject { { "Event", "End" }, { "Time", Epoch.Time } });
         }
     }
 }
