@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BGC.Parameters;
 using BGC.Scripting;
 using LightJson;
@@ -77,6 +78,13 @@ namespace Stimuli
         public virtual bool IsVSyncRequired()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Adds the optional modules the stage needs to run; most stages need none.
+        /// </summary>
+        public virtual void PopulateModuleTypes(ICollection<ModuleType> moduleTypes)
+        {
         }
 
         /// <summary>

@@ -1,12 +1,9 @@
 using BGC.Audio;
 using BGC.Parameters;
 using BGC.Scripting;
-using BGC.Timing;
 using NewMuri;
-using Task;
 using UnityEngine;
 using UnityEngine.UI;
-using BGC.MonoBehaviours;
 
 namespace Stimuli
 {

@@ -1,4 +1,3 @@
-using BGC.EditorUtility;
 using BGC.Parameters;
 using BGC.Study;
 
