@@ -10,12 +10,9 @@ using Stimuli;
 /// </summary>
 public class ParallelBatteryStageRunner : StandardBatteryStageRunner
 {
-	private readonly IParallelBlockPropertyGroup blockProperties;
-
 	public ParallelBatteryStageRunner(IEnumerable<BatteryStageInfo> stages, GlobalRuntimeContext scriptContext, Guid serviceProviderContextId, MenuManager menuManager, IParallelBlockPropertyGroup blockProperties)
 		: base(stages, scriptContext, serviceProviderContextId, menuManager)
 	{
-		this.blockProperties = blockProperties;
 		menuManager.LoadStatesInParallel = true;
 	}
 

@@ -65,15 +65,22 @@ namespace Serialization
         /// </summary>
         public static IEnumerable<string> GetSubBatteries(string batteryName)
         {
-            return (GetBattery(batteryName)?.Stages ?? Enumerable.Empty<BatteryStageInfo>()).Select(stage => stage switch
-            {
-                SubBatteryStageInfo sub => sub.BatteryName,
-                ConditionalSubBatteryStageInfo conditional => conditional.BatteryName,
-                HubBatteryStageInfo hub => hub.BatteryName,
-                ProgressionSubBatteryStageInfo progression => progression.BatteryName,
-                _ => null
-            }).Where(name => !string.IsNullOrWhiteSpace(name)).Distinct().ToList();
+            return (GetBattery(batteryName)?.Stages ?? Enumerable.Empty<BatteryStageInfo>()).Select(SubBatteryName)
+                .Where(name => !string.IsNullOrWhiteSpace(name)).Distinct().ToList();
         }
+
+        /// <summary>
+        /// The name of the battery a sub-battery, conditional, hub or progression stage runs; null
+        /// for any other stage.
+        /// </summary>
+        private static string SubBatteryName(BatteryStageInfo stage) => stage switch
+        {
+            SubBatteryStageInfo sub => sub.BatteryName,
+            ConditionalSubBatteryStageInfo conditional => conditional.BatteryName,
+            HubBatteryStageInfo hub => hub.BatteryName,
+            ProgressionSubBatteryStageInfo progression => progression.BatteryName,
+            _ => null
+        };
 
         /// <summary>
         /// The names of the shared assessments the battery's stages run.
@@ -206,13 +213,7 @@ namespace Serialization
             foreach (BatteryStageInfo stage in battery.Stages)
             {
                 downloads.AddRange(stage.GetAll<IDownloadable>().Where(d => !string.IsNullOrWhiteSpace(d.DownloadURL)));
-                switch (stage)
-                {
-                    case SubBatteryStageInfo sub: CollectDownloadables(sub.GetBattery(), downloads, visited); break;
-                    case ConditionalSubBatteryStageInfo conditional: CollectDownloadables(conditional.GetBattery(), downloads, visited); break;
-                    case HubBatteryStageInfo hub: CollectDownloadables(hub.GetBattery(), downloads, visited); break;
-                    case ProgressionSubBatteryStageInfo progression: CollectDownloadables(progression.GetBattery(), downloads, visited); break;
-                }
+                CollectDownloadables(GetBattery(SubBatteryName(stage)), downloads, visited);
             }
         }
     }
