@@ -58,14 +58,13 @@ namespace BGC.IO
         /// </summary>
         public static async Task<(long status, JsonObject data, string error)> RequestUserCreationAsync(string code, string gameName)
         {
-            if (BaseURL == null)
+            string baseUrl = BaseURL;
+            if (baseUrl == null)
             {
                 return (0, null, $"No study server is set ({UrlVariable} or {UrlSetting} in System/Configuration.json).");
             }
-            using UnityWebRequest request = UnityWebRequest.Get($"{BaseURL}/users/{Uri.EscapeDataString(code)}?game={Uri.EscapeDataString(gameName)}");
-            var done = new TaskCompletionSource<bool>();
-            request.SendWebRequest().completed += _ => done.TrySetResult(true);
-            await done.Task;
+            using UnityWebRequest request = UnityWebRequest.Get($"{baseUrl}/users/{Uri.EscapeDataString(code)}?game={Uri.EscapeDataString(gameName)}");
+            await request.SendWebRequest().AsTask();
             if (request.result != UnityWebRequest.Result.Success)
             {
                 return (request.responseCode, null, request.error);

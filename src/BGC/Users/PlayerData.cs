@@ -34,12 +34,7 @@ public static class PlayerData
     /// </summary>
     public static bool AddUser(string userName)
     {
-        if (!IsValidUserName(userName) || UserExists(userName))
-        {
-            return false;
-        }
-        new UserData(userName).Serialize();
-        return true;
+        return CreateUser(userName, null);
     }
 
     /// <summary>
@@ -48,12 +43,21 @@ public static class PlayerData
     /// </summary>
     public static bool AddUser(string userName, string loggingName)
     {
-        if (!AddUser(userName))
+        return CreateUser(userName, added => added.SetString("LoggingName", loggingName));
+    }
+
+    /// <summary>
+    /// Writes the new user's file once, with what fill sets; false when the user exists or the name
+    /// cannot be a file name.
+    /// </summary>
+    private static bool CreateUser(string userName, Action<UserData> fill)
+    {
+        if (!IsValidUserName(userName) || UserExists(userName))
         {
             return false;
         }
         UserData added = new UserData(userName);
-        added.SetString("LoggingName", loggingName);
+        fill?.Invoke(added);
         added.Serialize();
         return true;
     }

@@ -45,26 +45,7 @@ public class UserData
     /// </summary>
     public bool Deserialize()
     {
-        if (!File.Exists(filePath))
-        {
-            return false;
-        }
-        try
-        {
-            JsonValue read = JsonValue.Parse(File.ReadAllText(filePath));
-            if (!read.IsJsonObject)
-            {
-                Debug.LogError($"{filePath} holds no JSON object.");
-                return false;
-            }
-            data = read.AsJsonObject;
-            return true;
-        }
-        catch (Exception e) when (e is IOException || e is JsonParseException || e is UnauthorizedAccessException)
-        {
-            Debug.LogError($"Could not read {filePath}: {e.Message}");
-            return false;
-        }
+        return FileReader.ReadJsonFile(filePath, read => data = read);
     }
 
     /// <summary>
