@@ -73,11 +73,6 @@ namespace DmccAxCpt
             return _viewElements.TaskElements.ResponseViewElements;
         }
 
-        protected override ICoreTaskLoggingMeta UseLoggingMeta()
-        {
-            return _taskConfig.LoggingMeta;
-        }
-
         protected override ICoreTaskLogger UseTaskLogger()
         {
             return new DmccAxCptTaskLogger();

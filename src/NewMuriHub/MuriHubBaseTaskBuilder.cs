@@ -81,11 +81,6 @@ namespace NewMuriHub
             return _viewElements.TaskElements.ResponseViewElements;
         }
 
-        protected override ICoreTaskLoggingMeta UseLoggingMeta()
-        {
-            return _taskConfig.LoggingMeta;
-        }
-
         protected override ICoreTaskLogger UseTaskLogger()
         {
             return new MuriHubTaskLogger();

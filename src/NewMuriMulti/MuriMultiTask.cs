@@ -92,19 +92,8 @@ namespace NewMuriMulti
         /// </summary>
         protected override void SetupLoggers()
         {
-            var trialLogger = (MuriMultiTrialLogger)TrialLogger;
-            var summaryLogger = (MuriMultiSummaryLogger)TaskSummaryLogger;
-            trialLogger.startTime = summaryLogger.startTime = OldEFMatPresentationTime;
-            trialLogger.logName = summaryLogger.logName = LogName;
-            trialLogger.phase = summaryLogger.phase = Phase;
-
-            if (_taskConfig?.LoggingMeta is PartLoggingMeta partLoggingMeta)
-            {
-                trialLogger.serializedStageInfo = partLoggingMeta.serializedBatteryStageInfo;
-                trialLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
-                trialLogger.includeFeedbackTimeInReactionTime = partLoggingMeta.includeFeedbackTimeInReactionTime;
-                summaryLogger.serializedScriptContext = partLoggingMeta.serializedScriptingContext;
-            }
+            SetupEFMatLoggers(LogName, LogName, _taskConfig?.LoggingMeta);
+            ((MuriMultiTrialLogger)TrialLogger).phase = ((MuriMultiSummaryLogger)TaskSummaryLogger).phase = Phase;
         }
 
         /// <summary>

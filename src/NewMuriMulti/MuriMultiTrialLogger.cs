@@ -15,7 +15,6 @@ namespace NewMuriMulti
     {
         public string phase;
 
-        private GeneralPartLog _trialLog;
         private MuriMultiDatasetItem _trial;
 
         /// <summary>
@@ -28,8 +27,8 @@ namespace NewMuriMulti
 
         public override void BeginTrialLogger()
         {
-            _trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            _trialLog.LogJsonObject(new JsonObject
+            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Start" },
                 { "Phase", phase },
@@ -39,13 +38,13 @@ namespace NewMuriMulti
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (_trialLog == null)
+            if (trialLog == null)
             {
                 BeginTrialLogger();
             }
 
             var result = taskTrialResult as MuriMultiTaskTrialResult;
-            _trialLog.LogJsonObject(new JsonObject
+            trialLog.LogJsonObject(new JsonObject
             {
                 { "Event", "Trial" },
                 { "Phase", phase },
@@ -65,13 +64,5 @@ namespace NewMuriMulti
             });
         }
 
-        public override void EndTrialLogger()
-        {
-            _trialLog?.LogJsonObject(new JsonObject
-            {
-                { "Event", "End" },
-                { "Time", Epoch.Time }
-            });
-        }
     }
 }
