@@ -3,32 +3,19 @@ using UnityEngine;
 namespace GoNoGoGamified
 {
     /// <summary>
-    /// The arrows over the lane the player should end in; their opacity pulses between minAlpha
-    /// and maxAlpha once a second, and stops while paused.
+    /// The arrows over the lane the player should end in, with the opacity range they pulse in and
+    /// whether they are paused; nothing is drawn here.
     /// </summary>
     public class LaneArrows : MonoBehaviour
     {
         public float minAlpha;
         public float maxAlpha = 1f;
 
-        public float Alpha { get; private set; }
-
-        private bool paused;
-        private float time;
+        public bool Paused { get; private set; }
 
         public void Pause(bool b)
         {
-            paused = b;
-        }
-
-        private void Update()
-        {
-            if (paused)
-            {
-                return;
-            }
-            time += Time.deltaTime;
-            Alpha = Mathf.Lerp(minAlpha, maxAlpha, Mathf.PingPong(time, 1f));
+            Paused = b;
         }
     }
 }

@@ -1,3 +1,4 @@
+using BGC.Utility;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,13 +97,7 @@ public static partial class VoiceTask
                 PretrialDone(trial);
                 return;
             }
-            TaskPatternCoroutineHost.Run(WaitThenRun(trial));
-        }
-
-        private IEnumerator WaitThenRun(ITaskTrial trial)
-        {
-            yield return new WaitForSeconds(VoiceConfig.TimingConfig.InterTrialSeconds);
-            PretrialDone(trial);
+            CoroutineUtility.RunFunctionAfterTime(VoiceConfig.TimingConfig.InterTrialSeconds, () => PretrialDone(trial));
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

@@ -9,14 +9,6 @@ namespace BGC.Audio
     public static class BGCStreamExtensions
     {
         /// <summary>
-        /// The length in seconds.
-        /// </summary>
-        public static double Duration(this IBGCStream stream)
-        {
-            return stream.SamplingRate > 0 ? stream.TotalSamples / (double)stream.SamplingRate : 0;
-        }
-
-        /// <summary>
         /// Each channel's RMS level in dB (full scale 0 dB); a silent channel gives -100. The stream
         /// is read from its start and reset after.
         /// </summary>
