@@ -17,14 +17,13 @@ namespace Chegss
         private ChegssTaskConfig taskConfig;
         private int trialNumber;
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject
+            return new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
-            });
+            };
         }
 
         /// <summary>

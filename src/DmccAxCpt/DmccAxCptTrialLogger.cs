@@ -17,10 +17,9 @@ namespace DmccAxCpt
         private DmccAxCptItemConfigurator itemConfigurator;
         private DmccAxCptTaskConfig taskConfigurator;
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
+            return new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } };
         }
 
         /// <summary>

@@ -29,7 +29,15 @@ namespace EFMat
         public virtual void BeginTrialLogger()
         {
             trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", startTime } });
+            trialLog.LogJsonObject(StartRow());
+        }
+
+        /// <summary>
+        /// The log's first row: the Start event and its time.
+        /// </summary>
+        protected virtual JsonObject StartRow()
+        {
+            return new JsonObject { { "Event", "Start" }, { "Time", startTime } };
         }
 
         public virtual void EndTrialLogger()

@@ -16,14 +16,13 @@ namespace MatchToSample
         private MatchToSampleItemConfigurator itemConfigurator;
         private int trialNumber;
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject
+            return new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
-            });
+            };
         }
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)

@@ -25,15 +25,14 @@ namespace NewMuriMulti
             _trial = trial;
         }
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject
+            return new JsonObject
             {
                 { "Event", "Start" },
                 { "Phase", phase },
                 { "Time", Epoch.Time }
-            });
+            };
         }
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)

@@ -17,14 +17,13 @@ namespace NewVelveTor
         private VelveTorItemConfigurator itemConfigurator;
         private VelveTorTaskConfig taskConfig;
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog(logName, serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject
+            return new JsonObject
             {
                 { "Event", "Start" },
                 { "Time", Epoch.Time }
-            });
+            };
         }
 
         /// <summary>
