@@ -21,8 +21,7 @@ namespace Serialization
         private const string AssessmentDirectory = "Assessments";
         private static readonly string StandardDirectory = Path.Combine(AssessmentDirectory, "Standard");
 
-        private static readonly Dictionary<string, (DateTime written, AssessmentInfo assessment)> loaded =
-            new Dictionary<string, (DateTime, AssessmentInfo)>();
+        private static readonly CachedFileReader<AssessmentInfo> loaded = new CachedFileReader<AssessmentInfo>("Assessment");
 
         /// <summary>
         /// The assessment's file name without ".json": the name with every character a file name
@@ -54,31 +53,16 @@ namespace Serialization
             {
                 return null;
             }
-            DateTime written = File.GetLastWriteTimeUtc(path);
-            if (loaded.TryGetValue(path, out var cached) && cached.written == written)
+            return loaded.Read(path, data =>
             {
-                return cached.assessment;
-            }
-            AssessmentInfo assessment = null;
-            try
-            {
-                JsonValue data = JsonValue.Parse(File.ReadAllText(path));
-                if (data.IsJsonObject)
+                AssessmentInfo assessment = new AssessmentInfo();
+                assessment.Deserialize(data);
+                if (string.IsNullOrWhiteSpace(assessment.Name))
                 {
-                    assessment = new AssessmentInfo();
-                    assessment.Deserialize(data.AsJsonObject);
-                    if (string.IsNullOrWhiteSpace(assessment.Name))
-                    {
-                        assessment.Name = assessmentName;
-                    }
+                    assessment.Name = assessmentName;
                 }
-            }
-            catch (Exception e) when (e is FormatException || e is LightJson.Serialization.JsonParseException || e is IOException)
-            {
-                Debug.LogError($"Assessment file {path} cannot be read: {e.Message}");
-            }
-            loaded[path] = (written, assessment);
-            return assessment;
+                return assessment;
+            });
         }
 
         /// <summary>

@@ -23,8 +23,7 @@ namespace Serialization
         private const string SharedDirectory = "Batteries";
         private static string BatteryDirectory = SharedDirectory;
 
-        private static readonly Dictionary<string, (DateTime written, BatteryInfo battery)> loaded =
-            new Dictionary<string, (DateTime, BatteryInfo)>();
+        private static readonly CachedFileReader<BatteryInfo> loaded = new CachedFileReader<BatteryInfo>("Battery");
 
         /// <summary>
         /// Uses the batteries of the named user from now on, or the shared ones for null.
@@ -149,32 +148,21 @@ namespace Serialization
             {
                 return null;
             }
-            DateTime written = File.GetLastWriteTimeUtc(path);
-            if (loaded.TryGetValue(path, out var cached) && cached.written == written)
+            return loaded.Read(path, data =>
             {
-                return cached.battery;
-            }
-            BatteryInfo battery = null;
-            try
-            {
-                JsonValue data = JsonValue.Parse(File.ReadAllText(path));
-                if (data.IsJsonObject && data.AsJsonObject.ContainsKey("Stages"))
+                if (!data.ContainsKey("Stages"))
                 {
-                    Migration.StageMigrationRunner.RunStageMigrations(data.AsJsonObject);
-                    battery = new BatteryInfo();
-                    battery.Deserialize(data.AsJsonObject);
-                    if (string.IsNullOrWhiteSpace(battery.Name))
-                    {
-                        battery.Name = batteryName;
-                    }
+                    return null;
                 }
-            }
-            catch (Exception e) when (e is FormatException || e is LightJson.Serialization.JsonParseException || e is IOException)
-            {
-                Debug.LogError($"Battery file {path} cannot be read: {e.Message}");
-            }
-            loaded[path] = (written, battery);
-            return battery;
+                Migration.StageMigrationRunner.RunStageMigrations(data);
+                BatteryInfo battery = new BatteryInfo();
+                battery.Deserialize(data);
+                if (string.IsNullOrWhiteSpace(battery.Name))
+                {
+                    battery.Name = batteryName;
+                }
+                return battery;
+            });
         }
 
         /// <summary>
