@@ -31,5 +31,13 @@ namespace Core.DownloadManager
                 ContentLength = headers?.ContentLength ?? 0
             };
         }
+
+        /// <summary>
+        /// The headers the metadata was saved from, to compare with the remote file's.
+        /// </summary>
+        public HttpHeaderUtility.HeaderData ToHeaders()
+        {
+            return new HttpHeaderUtility.HeaderData { LastModified = LastModified, ETag = ETag, ContentLength = ContentLength };
+        }
     }
 }

@@ -86,6 +86,14 @@ namespace Core.DownloadManager
         }
 
         /// <summary>
+        /// The metadata file kept beside a cached file.
+        /// </summary>
+        public static string GetCacheMetadataPath(string localId, string url)
+        {
+            return GetCacheFilePath(localId, url) + MetadataSuffix;
+        }
+
+        /// <summary>
         /// Stores the bytes downloaded from url in the cache of localId, replacing an earlier copy,
         /// and writes the headers beside them as a CacheMetadata JSON file. The bytes are written
         /// to a temporary file first, so a failed write never leaves a truncated cached file.

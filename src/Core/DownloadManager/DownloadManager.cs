@@ -146,14 +146,13 @@ namespace Core.DownloadManager
             {
                 return true;
             }
-            string metadataPath = cached + ".meta.json";
+            string metadataPath = CacheUtility.GetCacheMetadataPath(localId, url);
             if (remote == null || !File.Exists(metadataPath))
             {
                 return false;
             }
             CacheMetadata saved = JsonUtility.FromJson<CacheMetadata>(File.ReadAllText(metadataPath));
-            var savedHeaders = new HttpHeaderUtility.HeaderData { LastModified = saved.LastModified, ETag = saved.ETag, ContentLength = saved.ContentLength };
-            return HttpHeaderUtility.IsRemoteFileChanged(savedHeaders, remote) == HttpHeaderUtility.RemoteFileStatus.Unchanged;
+            return HttpHeaderUtility.IsRemoteFileChanged(saved.ToHeaders(), remote) == HttpHeaderUtility.RemoteFileStatus.Unchanged;
         }
 
         private void End(IDownloadManagerConfig config, DownloadError error, IDownloadable download)
