@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using BGC.IO;
 using BGC.Parameters;
 
 namespace Downloadable
@@ -19,25 +16,6 @@ namespace Downloadable
         /// <summary>
         /// The local folder of the archive's files: "" when no URL is set, null for a web URL.
         /// </summary>
-        public string FolderPath
-        {
-            get
-            {
-                if (string.IsNullOrWhiteSpace(URL))
-                {
-                    return "";
-                }
-                string url = URL.Trim();
-                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
-                {
-                    return new Uri(url).LocalPath;
-                }
-                if (url.Contains("://"))
-                {
-                    return null;
-                }
-                return Path.IsPathRooted(url) ? url : Path.Combine(DataManagement.RootDirectory, url);
-            }
-        }
+        public string FolderPath => DownloadableJsonFile.LocalPath(URL);
     }
 }

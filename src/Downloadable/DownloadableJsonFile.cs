@@ -30,25 +30,29 @@ namespace Downloadable
         /// <summary>
         /// The local file the JSON is read from: "" when no URL is set, the cached copy for a web URL.
         /// </summary>
-        public string DownloadPath
+        public string DownloadPath =>
+            LocalPath(URL) ?? Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, URL.Trim());
+
+        /// <summary>
+        /// Where a stage's URL is on this machine: "" when it is blank, the file of a file:// URL, a
+        /// rooted path as it is, another path under the data folder; null for a web URL.
+        /// </summary>
+        public static string LocalPath(string url)
         {
-            get
+            if (string.IsNullOrWhiteSpace(url))
             {
-                if (string.IsNullOrWhiteSpace(URL))
-                {
-                    return "";
-                }
-                string url = URL.Trim();
-                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
-                {
-                    return new Uri(url).LocalPath;
-                }
-                if (url.Contains("://"))
-                {
-                    return Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, url);
-                }
-                return Path.IsPathRooted(url) ? url : Path.Combine(DataManagement.RootDirectory, url);
+                return "";
             }
+            url = url.Trim();
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            {
+                return new Uri(url).LocalPath;
+            }
+            if (url.Contains("://"))
+            {
+                return null;
+            }
+            return Path.IsPathRooted(url) ? url : Path.Combine(DataManagement.RootDirectory, url);
         }
 
         /// <summary>
