@@ -66,6 +66,17 @@ namespace Serialization
         }
 
         /// <summary>
+        /// The file names (without ".json") of the shared assessments, standard and saved, each
+        /// once, in name order.
+        /// </summary>
+        public static IEnumerable<string> GetAssessmentNames()
+        {
+            return new[] { StandardDirectory, AssessmentDirectory }
+                .SelectMany(directory => Directory.GetFiles(DataManagement.PathForDataDirectory(directory), "*.json"))
+                .Select(Path.GetFileNameWithoutExtension).Distinct().OrderBy(name => name, StringComparer.Ordinal).ToList();
+        }
+
+        /// <summary>
         /// Whether the assessment differs from the saved one of its name (or none is saved).
         /// </summary>
         public static bool HasUnsavedChanges(AssessmentInfo assessment)

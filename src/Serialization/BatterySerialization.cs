@@ -166,6 +166,23 @@ namespace Serialization
         }
 
         /// <summary>
+        /// Writes the battery to &lt;name&gt;.json in the current battery folder and returns true; a
+        /// blank name has no file: false, and nothing is written.
+        /// </summary>
+        public static bool SaveBattery(BatteryInfo battery)
+        {
+            if (string.IsNullOrWhiteSpace(battery.Name))
+            {
+                return false;
+            }
+            JsonObject data = battery.Internal_GetSerializedData();
+            data.Remove(PropertyGroupExtensions.TypeKey);
+            File.WriteAllText(DataManagement.PathForDataFile(BatteryDirectory, GetSanitizedBatteryFilename(battery.Name) + ".json"),
+                data.ToString(pretty: true));
+            return true;
+        }
+
+        /// <summary>
         /// Every file the battery's stages, and those of the batteries they run, name for
         /// download. All of them can be fetched at once, so none is dependent on another.
         /// </summary>

@@ -80,6 +80,32 @@ public static class PropertyGroupExtensions
     }
 
     /// <summary>
+    /// The group's fields in property order: each property bound to a field display, with that
+    /// display.
+    /// </summary>
+    public static IEnumerable<(PropertyInfo property, FieldDisplayAttribute display)> GetFields(this IPropertyGroup group)
+    {
+        Dictionary<string, FieldDisplayAttribute> displays = GetFieldDisplays(group.GetType());
+        foreach (PropertyInfo property in GetProperties(group.GetType()))
+        {
+            string key = property.GetCustomAttribute<DisplayInputFieldAttribute>(true)?.fieldName;
+            if (key != null && displays.TryGetValue(key, out FieldDisplayAttribute display))
+            {
+                yield return (property, display);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Sets a field to a value made fit for it as a default is (a text "12" for a number).
+    /// Throws InvalidCastException when it cannot.
+    /// </summary>
+    public static void SetField(this IPropertyGroup group, PropertyInfo property, object value)
+    {
+        property.SetValue(group, ConvertValue(value, property, property.Name));
+    }
+
+    /// <summary>
     /// Builds the default group for a nested-group property (its first choice, or its own type
     /// when shown inline), stores it in the property and returns it. The result is null when that
     /// type cannot be built (an interface or abstract class).

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,8 +8,9 @@ namespace BGC.Parameters.View;
 
 /// <summary>
 /// Builds the widgets of the parameter screens under a parent: layout containers, labels, toggles
-/// and text fields. A container is named by its kind and its place among the parent's children
-/// ("Vertical0", "Horizontal2"); the widgets in it are named "Label", "Toggle" and "Input".
+/// and text fields, and the rows that edit a property group's fields. A container is named by its
+/// kind and its place among the parent's children ("Vertical0", "Horizontal2"); the widgets in it
+/// are named "Label", "Toggle", "Input" and "Dropdown".
 /// </summary>
 public class WidgetFactory : MonoBehaviour
 {
@@ -122,6 +124,54 @@ public class WidgetFactory : MonoBehaviour
             field.onEndEdit.AddListener(text => onEndEdit(text));
         }
         return widget;
+    }
+
+    /// <summary>
+    /// Adds a row for each of the group's fields, named by its key: a label with its display
+    /// title, then a toggle for a bool, a dropdown of the names for an enum, else a text field.
+    /// Each change is written into the group, then onChanged runs; a text the field cannot take
+    /// is dropped and the field shows its value again.
+    /// </summary>
+    public void CreatePropertyWidgets(IPropertyGroup group, GameObject parent, Action onChanged = null)
+    {
+        foreach (var (property, display) in group.GetFields())
+        {
+            GameObject row = GetContainerWidget(ContainerConfig.HorizontalLayoutGroup | RectSize.Expand, ListLayoutGroupChildAlignment.Middle, parent);
+            row.name = display.fieldName;
+            CreateLabelWidget(row, display.displayTitle + ":", TextAnchor.MiddleRight);
+            Type type = property.PropertyType;
+            object value = property.GetValue(group);
+            if (type == typeof(bool))
+            {
+                CreateToggleWidget(row, (bool)value, isOn => { group.SetField(property, isOn); onChanged?.Invoke(); });
+            }
+            else if (type.IsEnum)
+            {
+                Dropdown dropdown = AddWidget("Dropdown", row).AddComponent<Dropdown>();
+                Array values = Enum.GetValues(type);
+                dropdown.AddOptions(Enum.GetNames(type).ToList());
+                dropdown.SetValueWithoutNotify(Array.IndexOf(values, value));
+                dropdown.onValueChanged.AddListener(index => { group.SetField(property, values.GetValue(index)); onChanged?.Invoke(); });
+            }
+            else
+            {
+                InputField field = null;
+                field = CreateInputFieldWidget(row, value, text =>
+                {
+                    try
+                    {
+                        group.SetField(property, text);
+                        onChanged?.Invoke();
+                    }
+                    catch (InvalidCastException)
+                    {
+                        field.SetTextWithoutNotify(Convert.ToString(property.GetValue(group), CultureInfo.InvariantCulture));
+                    }
+                }, type == typeof(int) ? InputField.ContentType.IntegerNumber
+                    : type == typeof(double) || type == typeof(float) ? InputField.ContentType.DecimalNumber
+                    : InputField.ContentType.Standard).GetComponent<InputField>();
+            }
+        }
     }
 
     private static GameObject AddWidget(string widgetName, GameObject parent)
