@@ -8,8 +8,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The assessment editor and the stimulus preview, opened from a started program as the manage
-/// screen (not in this fragment) would open them.
+/// The assessment editor and the stimulus preview, opened from a started program's Manage window.
 /// </summary>
 public class AssessmentEditorTests
 {
@@ -18,14 +17,16 @@ public class AssessmentEditorTests
     static bool Shows(string text, float seconds = 5) => EngineLoop.RunUntil(() => Screen.Contains(text), seconds);
 
     /// <summary>
-    /// Starts the program on a data folder holding the standard assessment DemoTone and logs the
-    /// operator in.
+    /// Starts the program on a data folder holding the standard assessment DemoTone, logs the
+    /// operator (an admin) in and opens Manage.
     /// </summary>
-    static (string data, MenuManager menu) StartProgram()
+    static string StartProgram()
     {
         string data = Path.Combine(Path.GetTempPath(), "editor-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(data, "Assessments/Standard"));
         File.WriteAllText(Path.Combine(data, "Assessments/Standard/DemoTone.json"), "{\"Name\": \"DemoTone\"}");
+        Directory.CreateDirectory(Path.Combine(data, "Users"));
+        File.WriteAllText(Path.Combine(data, "Users/operator.json"), "{\"AdminAccess\": true}");
         TaskScene.FreshProgram(data);
         AssessmentSerialization.DeserializeAll();
         SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
@@ -33,15 +34,17 @@ public class AssessmentEditorTests
         UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find("userNameField"), "operator");
         TaskScene.Click("logInButton");
         Assert.True(Shows("TitleScreenUI"));
-        return (data, UnityEngine.Object.FindObjectOfType<MenuManager>());
+        TaskScene.Click("manageButton");
+        Assert.True(Shows("ManagePanelUI/assessmentDropdown [dropdown 0 of DemoTone]"));
+        return data;
     }
 
     [Fact]
     public void S14_AssessmentEditor_SavesTheCloneWithTheOverwritePromptsAndLeaves()
     {
-        var (data, menu) = StartProgram();
-        menu.PushSharedAssessmentToEditor(AssessmentSerialization.GetAssessment("DemoTone"));
-        Assert.True(Shows("AssessmentSettingsUI/saveButton"));
+        string data = StartProgram();
+        TaskScene.Click("editButton");
+        Assert.True(Shows("generalSettingsPanel/widgetArea/Name/Input [input \"DemoTone\"]"));
 
         // The standard assessment is locked: saving asks first.
         TaskScene.Click("AssessmentSettingsUI/saveButton");
@@ -58,16 +61,18 @@ public class AssessmentEditorTests
 
         // Nothing unsaved: Done leaves the editor.
         TaskScene.Click("AssessmentSettingsUI/cancelButton");
-        Assert.True(EngineLoop.RunUntil(() => !Screen.Contains("AssessmentSettingsUI"), 3));
+        Assert.True(Shows("ManagePanelUI/editButton"));
+        Assert.DoesNotContain("AssessmentSettingsUI", Screen);
     }
 
     [Fact]
     public void AnAssessmentWithoutANameIsNotSaved()
     {
-        var (data, menu) = StartProgram();
-        menu.PushSharedAssessmentToEditor(new AssessmentInfo());
+        string data = StartProgram();
+        TaskScene.Click("editButton");
         Assert.True(Shows("AssessmentSettingsUI/saveButton"));
 
+        UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find("widgetArea/Name/Input"), "");
         TaskScene.Click("AssessmentSettingsUI/saveButton");
         EngineLoop.RunFor(0.5f);
         Assert.Contains(Debug.Logged, l => l.message.Contains("Unexpected SaveDataResult: None"));
@@ -75,13 +80,10 @@ public class AssessmentEditorTests
     }
 
     [Fact]
-    public void S13_StimulusPreview_FromTheEditorShowsTheAssessmentAndCloseReturns()
+    public void S13_StimulusPreview_FromManageShowsTheAssessmentAndCloseReturns()
     {
-        var (_, menu) = StartProgram();
-        menu.PushSharedAssessmentToEditor(AssessmentSerialization.GetAssessment("DemoTone"));
-        Assert.True(Shows("AssessmentSettingsUI/visualizeButton"));
-
-        TaskScene.Click("AssessmentSettingsUI/visualizeButton");
+        StartProgram();
+        TaskScene.Click("ManagePanelUI/visualizeButton");
         // The test battery first warns that the assessment had no level regulation.
         Assert.True(Shows("\"Level Regulation Warning\""));
         TaskScene.Click("InstructionsPanelUI/continueButton");
@@ -89,7 +91,7 @@ public class AssessmentEditorTests
         // The stimulus synthesis is not in this fragment, nor any task configuration: the preview
         // stops after its title, and Close still ends the test battery.
         TaskScene.Click("VisualizationPanelUI/closeButton");
-        Assert.True(Shows("AssessmentSettingsUI/saveButton"));
+        Assert.True(Shows("ManagePanelUI/visualizeButton"));
         Assert.DoesNotContain("VisualizationPanelUI", Screen);
     }
 }

@@ -130,13 +130,46 @@ public class ShellTests
         Click("modalDialog/No");
         Assert.DoesNotContain("modalDialog/Title", Screen);
 
-        StartProgram(("Batteries/First.json", BatteryFile("First", Instructions("First stage"))),
+        string data = StartProgram(("Batteries/First.json", BatteryFile("First", Instructions("First stage"))),
             ("Batteries/Hidden.json", BatteryFile("Hidden", Instructions("Hidden stage"))),
             ("System/Configuration.json", "{\"HiddenBatteries\": [\"Hidden\"]}"),
-            ("Users/admin.json", "{\"AdminAccess\": true}"));
+            ("Users/admin.json", "{\"AdminAccess\": true, \"TotalAccess\": true}"));
         Type("userNameField", "admin");
         Click("logInButton");
         Assert.True(Shows("[dropdown 0 of First | Hidden | <<New Battery>>]"));
+
+        // Modify on <<New Battery>>: two stages added, a field set, one removed, the other
+        // test-run; a blank name saves nothing, a named battery is saved and runs from the title.
+        Host.InputScript.Execute("choose", "batteryDropdown <<New Battery>>", Console.Out);
+        Click("modifyBatteryButton");
+        Assert.True(Shows("BatteryCustomizationUI/addStageButton"));
+        foreach (string type in new[] { "Instructions", "Break" })
+        {
+            Host.InputScript.Execute("choose", "stageTypeDropdown " + type, Console.Out);
+            Click("addStageButton");
+        }
+        Assert.True(Shows("[dropdown 1 of 1. Instructions: Instructions | 2. Break: Break]"));
+        Type("stageArea/BreakDuration/Input", "1");
+        UnityEngine.EventSystems.UiInput.Choose(Host.InputScript.Find("stageDropdown"), 0);
+        Click("removeStageButton");
+        Assert.True(Shows("stageArea/BreakDuration/Input [input \"1\"]"));
+        Click("testStageButton");
+        Assert.True(Shows("BreakPanelUI/continueButton [button]", 2));
+        Click("BreakPanelUI/continueButton");
+        Assert.True(Shows("BatteryCustomizationUI/saveButton"));
+        Click("BatteryCustomizationUI/saveButton");
+        Type("batteryArea/Name/Input", "Made");
+        Click("BatteryCustomizationUI/saveButton");
+        Assert.True(Shows("modalDialog/Title \"Battery Saved\""));
+        Assert.Equal(new[] { "First.json", "Hidden.json", "Made.json" }, Directory.GetFiles(Path.Combine(data, "Batteries")).Select(Path.GetFileName).Order());
+        Click("modalDialog/OK");
+        Click("BatteryCustomizationUI/backButton");
+        Assert.True(Shows("[dropdown 0 of First | Hidden | Made | <<New Battery>>]"));
+        Host.InputScript.Execute("choose", "batteryDropdown Made", Console.Out);
+        Click("startBatteryButton");
+        Assert.True(Shows("BreakPanelUI/continueButton [button]", 3));
+        Click("BreakPanelUI/continueButton");
+        Assert.True(Shows("TitleScreenUI/settingsButton"));
         Click("settingsButton");
         Assert.True(Shows("SettingsInnerPanel/userNameField [input \"admin\"]"));
     }
@@ -158,6 +191,26 @@ public class ShellTests
         UnityEngine.Object.FindObjectOfType<MenuManager>().InitiateLockdown("Session Completed", true);
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
         Assert.DoesNotContain("continueButton", Screen);   // quitting is offered only to parallel protocols
+    }
+
+    [Fact]
+    public void S9_Break_EndsByItselfByContinueOrBySkipAndAnErrorBreakLetsTheBatteryGoOn()
+    {
+        BreakStageInfo Break(int seconds, bool auto, bool skip) => TaskScene.StageInfo<BreakStageInfo>(s =>
+            { s.BreakText = seconds + " s"; s.BreakDuration = seconds; s.AutomaticallyEndBreak = auto; s.AllowSkipBreak = skip; });
+        var scene = new TaskScene(new BatteryInfo("Main", Break(2, true, false), Break(3, false, false), Break(60, true, true),
+            TaskScene.StageInfo<SubBatteryStageInfo>(s => s.BatteryName = "Nowhere"), TaskScene.EndStage()), null);
+        Assert.True(Shows("BreakPanelUI/timerText \"0:02\""));
+        Assert.True(Shows("BreakPanelUI/breakText \"3 s\"", 3));
+        Assert.DoesNotContain("BreakPanelUI/continueButton", Screen);
+        Assert.True(Shows("BreakPanelUI/continueButton [button]", 4));
+        Click("BreakPanelUI/continueButton");
+        Assert.True(Shows("BreakPanelUI/breakText \"60 s\""));
+        Click("BreakPanelUI/skipButton");
+        Assert.True(Shows("BreakPanelUI/breakText \"Missing SubBattery: Sub Battery: Nowhere\""));
+        Click("BreakPanelUI/skipButton");
+        Assert.True(scene.RunUntilFinished(2));
+        Assert.False(scene.Finished.Single().IsAborting);
     }
 
     [Fact]

@@ -212,7 +212,8 @@ public sealed class StudyTests : IDisposable
         var message = Assert.IsType<Stimuli.BreakStageInfo>(begun.Single());
         Assert.Equal("A message.", message.BreakText);
         Assert.Equal(5, message.BreakDuration);
-        // The message's break screen is not in this fragment (README); the third session is under way.
+        // The message shows on the break screen; the third session is under way.
+        Assert.True(Shows("BreakPanelUI/breakText \"A message.\""));
         Assert.Equal(2, JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "OLD1.json")))["ProtocolProgress"]["Main"]["SessionNumber"].AsInteger);
     }
 
