@@ -150,9 +150,11 @@ public class ShellTests
         }
         Assert.True(Shows("[dropdown 1 of 1. Instructions: Instructions | 2. Break: Break]"));
         Type("stageArea/BreakDuration/Input", "1");
+        Type("stageArea/BreakDuration/Input", "");   // no number: dropped
+        Assert.Contains("stageArea/BreakDuration/Input [input \"1\"]", Screen);
         UnityEngine.EventSystems.UiInput.Choose(Host.InputScript.Find("stageDropdown"), 0);
         Click("removeStageButton");
-        Assert.True(Shows("stageArea/BreakDuration/Input [input \"1\"]"));
+        Assert.True(Shows("[dropdown 0 of 1. Break: Break]"));
         Click("testStageButton");
         Assert.True(Shows("BreakPanelUI/continueButton [button]", 2));
         Click("BreakPanelUI/continueButton");
