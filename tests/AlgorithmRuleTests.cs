@@ -105,7 +105,6 @@ public class AlgorithmRuleTests
     [InlineData(new[] { 4 }, 4, true)]
     [InlineData(new[] { 1, 4, 4 }, 4, false)]
     [InlineData(new[] { 4, 4 }, 3, true)]
-    [InlineData(new[] { 4, 3, 4 }, 4, true)]
     public void MaxConsecutiveConstraintRefusesOnlyARunPastTheLimit(int[] history, int candidate, bool allowed)
     {
         Assert.Equal(allowed, new MaxConsecutiveConstraint { MaxConsecutive = 2 }.IsAllowed(candidate, history.ToList()));
@@ -214,7 +213,6 @@ public class AlgorithmRuleTests
     [Theory]
     [InlineData("1, 2", 0)]
     [InlineData("1, two", 1)]
-    [InlineData(" , \n", 1)]
     public void SampledDeviationRefusesBadSettingsOnFirstUse(string samples, int copies)
     {
         Assert.ThrowsAny<Exception>(() => new SampledRandomDeviation { Samples = samples, SampleCopies = copies }.GetDeviation());

@@ -52,12 +52,13 @@ public class Back2TaskTests
             s.Trials = "2";
             s.ResponseTimeoutTime = 3;
         }));
-        for (int page = 0; page < 10; page++)
+        for (int page = 0; page < 9; page++)
         {
             ContinuePage();
         }
+        EngineLoop.RunFor(0.5f);
+        Assert.Contains(Panel + "TrosViewElements/DefaultTapElement", Host.InputScript.Screen());   // the "task" page
+        ContinuePage();
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
-        var pages = Debug.Logged.Select(l => l.message).Where(m => m.StartsWith("[MuriTutorialTros] page: ")).Select(m => m.Split(": ")[1].Trim());
-        Assert.Equal(Enumerable.Range(1, 9).Select(i => $"back2-0{i}").Append("task"), pages);
     }
 }

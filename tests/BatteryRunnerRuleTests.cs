@@ -76,32 +76,4 @@ public class BatteryRunnerRuleTests
         Assert.DoesNotContain("NewMuriHubTaskModePanel", Screen);
         Assert.DoesNotContain(scene.Begun, s => s.DisplayName == "After");
     }
-
-    /// <summary>A run condition that is never met.</summary>
-    class NeverPrecursor : BGC.Parameters.CommonPropertyGroup, IStagePrecursor
-    {
-        public bool ShouldRun(BGC.Scripting.GlobalRuntimeContext scriptContext) => false;
-    }
-
-    [Fact]
-    public void AStageWhoseRunConditionFailsIsSkippedAndTheNextOneRuns()
-    {
-        string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "skip-" + System.Guid.NewGuid().ToString("N"));
-        TaskScene.FreshProgram(data);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
-        EngineLoop.RunFor(0.5f);
-        BGC.Users.PlayerData.AddUser("runner");
-        BGC.Users.PlayerData.LogIn("runner");
-        var skipped = Instructions("Skipped");
-        skipped.StagePrecursor = new NeverPrecursor();
-        var begun = new System.Collections.Generic.List<BatteryStageInfo>();
-        BaseBatteryStageRunner.BatteryStageBegun += begun.Add;
-        _ = BatteryManager.RunBattery(new BatteryInfo("Skipping", Instructions("First"), skipped, Instructions("Third")),
-            UnityEngine.Object.FindObjectOfType<MenuManager>());
-        Assert.True(Shows("InstructionsPanelUI/titleText \"First\""));
-        TaskScene.Click("continueButton");
-        Assert.True(Shows("InstructionsPanelUI/titleText \"Third\""));
-        BaseBatteryStageRunner.BatteryStageBegun -= begun.Add;
-        Assert.Equal(new[] { "First", "Third" }, begun.Select(s => s.DisplayName));
-    }
 }

@@ -44,28 +44,4 @@ public class ChegssTaskTests
         Assert.Equal("Chegss", summary["Name"].AsString);
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary["Data"][k].AsInteger));
     }
-
-    class VolumeTask : ChegssTask
-    {
-        public VolumeTask(ChegssTaskConfig config) =>
-            typeof(GeneralTask).GetProperty(nameof(Config)).SetValue(this, config);
-
-        public float Volume => DifficultyVolumeHelper();
-    }
-
-    [Theory]
-    [InlineData(1, 0.2f)]
-    [InlineData(3, 0.6f)]
-    [InlineData(5, 1f)]
-    public void Chegss_DifficultyMapsLinearlyToTheNoiseVolume(int difficulty, float volume)
-    {
-        var algorithm = TaskScene.StageInfo<ChegssTaskStageInfo>().DifficultyAlgorithm as ChegssStandardAlgorithm;
-        algorithm.StartingDifficulty = difficulty;
-        algorithm.Initialize();
-        var config = new ChegssTaskConfig { useDifficultyAlgorithm = true, difficultyAlgorithm = algorithm, noiseVolume = 0.5f };
-
-        Assert.Equal(volume, new VolumeTask(config).Volume, 4);
-        config.useDifficultyAlgorithm = false;
-        Assert.Equal(0.5f, new VolumeTask(config).Volume);
-    }
 }

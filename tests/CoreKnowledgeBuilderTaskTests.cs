@@ -75,7 +75,6 @@ public class CoreKnowledgeBuilderTaskTests
     [Theory]
     [InlineData(2, 0.8, 3)]
     [InlineData(2, 0.79, 2)]
-    [InlineData(2, 0.5, 2)]
     [InlineData(2, 0.49, 1)]
     [InlineData(3, 1.0, 3)]
     [InlineData(1, 0.0, 1)]

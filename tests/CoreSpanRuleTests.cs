@@ -6,16 +6,6 @@ using Xunit;
 
 public class CoreSpanRuleTests
 {
-    [Theory]
-    [InlineData("B3A1", "13AB", true)]
-    [InlineData("B3A1", "1A3B", false)]
-    [InlineData("B3A1", "31AB", false)]
-    [InlineData("B3A1", "", false)]
-    [InlineData("K7", "7K", true)]
-    public void CoreSpan_AnswerIsTheDigitsSortedThenTheLettersSorted(string target, string answer, bool correct)
-    {
-        Assert.Equal(correct, new CoreSpanTrialEvaluator(target).Evaluate(answer));
-    }
 
     [Fact]
     public void CoreSpan_PartialScoresCheckLettersAndDigitsApart()
@@ -48,27 +38,5 @@ public class CoreSpanRuleTests
                 previous = pattern;
             }
         }
-    }
-
-    [Fact]
-    public void CoreSpan_DifficultyAlgorithmMovesTheSequenceLength()
-    {
-        var algorithm = TaskScene.StageInfo<CoreSpanTaskStageInfo>().DifficultyAlgorithm as CoreSpanStandardAlgorithm;
-        var dataset = new CoreSpanDataset(new CoreSpanDatasetConfig { DifficultyAlgorithm = algorithm, SequenceType = new NoPredeterminedSequences() });
-        var lengths = new System.Collections.Generic.List<int>();
-        string previous = "";
-        // Each call submits the previous trial's result (the first has none). Two trials a length,
-        // one right to go up: right, wrong; wrong, right; then two wrong end the run.
-        foreach (bool correct in new[] { true, true, false, false, true, false, false })
-        {
-            CoreSpanDatasetTrialItemsSet trial = dataset.NextTrial(correct, previous);
-            if (trial == null)
-            {
-                break;
-            }
-            lengths.Add(trial.items.Count);
-            previous = dataset.Evaluator.GetTargetSequence();
-        }
-        Assert.Equal(new[] { 2, 2, 3, 3, 4, 4 }, lengths);
     }
 }

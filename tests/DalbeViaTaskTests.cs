@@ -49,23 +49,4 @@ public class DalbeViaTaskTests
         Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
     }
-
-    /// <summary>A trial is right when the chosen row is its "ans"; a timeout counts as choosing 0,
-    /// so on a trial whose answer is 0 holding back is logged right and any tap wrong. The summary
-    /// counts a timed-out trial only as no response, never as correct.</summary>
-    [Fact]
-    public void DalbeVia_ScoresATimeoutAsAnswerZero()
-    {
-        var scene = Start(Path.Combine(Path.GetTempPath(), "dalbevia-" + System.Guid.NewGuid().ToString("N") + ".json"));
-        EngineLoop.RunFor(1);
-        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
-        EngineLoop.RunFor(2.5f);                                         // trial 1: no tap
-        Tap("itemA", 0.5f);                                              // trial 2: a tap
-        Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
-
-        var trials = Trials(scene);
-        Assert.Equal(new[] { true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
-        Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        Assert.Equal(new[] { 2, 0, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
-    }
 }

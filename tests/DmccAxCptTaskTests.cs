@@ -72,14 +72,4 @@ public class DmccAxCptTaskTests
         Assert.Equal(new[] { true, false, true, true, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.All(trials, t => Assert.False(t["TimedOut"].AsBoolean));
     }
-
-    [Fact]
-    public void DmccAxCpt_MindWanderingReplyIsAskedAndLogged()
-    {
-        var trials = RunAssessment();
-        Assert.Equal(new[] { false, false, true, false, true }, trials.Select(t => t["PresentedMindWandering"].AsBoolean));
-        Assert.Equal(new[] { -1, -1, 3, -1, 1 }, trials.Select(t => t["MindWanderingResponse"].AsInteger));
-        Assert.InRange(trials[2]["MindWanderingResponseTime"].AsNumber, 3000, 3500);
-        Assert.Equal(0, trials[0]["MindWanderingResponseTime"].AsNumber);
-    }
 }

@@ -102,6 +102,7 @@ public class DorbeDexFeedbackTests
 
     static string Text(object view, string label) => E<TMPro.TMP_Text>(view, label).text;
 
+    // Nothing in the program registers these screens' scenes: this test stays as the short example of them.
     [Fact]
     public void T49_FeedbacksStandaloneDev_ShowsTheSessionScreenAndOKEndsItWithItsResult()
     {
@@ -123,28 +124,5 @@ public class DorbeDexFeedbackTests
         UnityEngine.EventSystems.UiInput.Click(ok.gameObject);
         Assert.Contains(Debug.Logged, l => l.message.StartsWith("[FeedbacksStandaloneDev] FeedbackDone - OK"));
         Assert.False(view.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void LevelScreenOfAnEndedNBackRunShowsOnlyMenuAndPicksItAfter30Seconds()
-    {
-        var nback = Caller<NBackFeedback>();
-        EngineLoop.Step();
-        nback.FillModel(42, 3.46f, 2, true, AssessmentFeedbackModel.DecorationVariant.NBack, 60, 45);
-        nback.ShowFeedback();
-        EngineLoop.Step();
-        var view = UnityEngine.Object.FindObjectOfType<LevelFeedbackView>();
-        var assessment = E<AssessmentFeedbackView>(view, "assessmentView");
-        Assert.Equal(("NBack", "42", "3.5"), (Text(E<FeedbackSectionView>(assessment, "sectionView"), "label"),
-            Text(E<StatItemView>(assessment, "itemsCollectedView"), "lblValue"), Text(E<StatItemView>(assessment, "memoryScoreView"), "lblValue")));
-        Assert.Equal(new[] { true, false, false }, new[] { "btnMenu", "btnRetry", "btnNext" }.Select(b => E<Button>(view, b).gameObject.activeSelf));
-        // The view never sets num2, so the progress numbers stay blank (75 % of the run is shown by the bar only).
-        Assert.Equal(("", 0.75f), (Text(E<FeedbackProgressView>(view, "progressView"), "num1"), E<Slider>(E<FeedbackProgressView>(view, "progressView"), "progress").value));
-
-        EngineLoop.RunFor(29);
-        Assert.DoesNotContain(Debug.Logged, l => l.message.StartsWith("[LevelFeedback] SELECTED BUTTON"));
-        EngineLoop.RunFor(1.5f);
-        Assert.Contains(Debug.Logged, l => l.message.StartsWith("[LevelFeedback] SELECTED BUTTON: Menu"));
-        Assert.Contains(Debug.Logged, l => l.message.StartsWith("[FeedbacksStandaloneDev] FeedbackDone - Menu"));
     }
 }

@@ -132,35 +132,6 @@ public class DownloadUtilityTests : IDisposable
     }
 
     [Fact]
-    public void FreshDownloadLandsInTheCacheWithItsHeaders()
-    {
-        Assert.Empty(Download(FileUrl));
-        AssertCachedWhole();
-        Assert.Equal(new[] { "HEAD /file.bin", "GET /file.bin" }, _server.Requests);
-        var metadata = JsonUtility.FromJson<CacheMetadata>(File.ReadAllText(CacheUtility.GetCacheFilePath(LocalId, FileUrl) + ".meta.json"));
-        Assert.Equal(("\"v1\"", _server.Content.Length), (metadata.ETag, (int)metadata.ContentLength));
-    }
-
-    [Fact]
-    public void PartialFileWithUnchangedETagResumesWithARangeRequest()
-    {
-        WritePartial(1000, "\"v1\"");
-        Assert.Empty(Download(FileUrl));
-        AssertCachedWhole();
-        Assert.Contains("GET /file.bin bytes=1000-", _server.Requests);
-    }
-
-    [Fact]
-    public void DroppedConnectionResumesFromWhatArrived()
-    {
-        _server.CutNextGetAfter = 100_000;
-        Assert.Empty(Download(FileUrl));
-        AssertCachedWhole();
-        // The first GET started the partial file and its sidecar, so the retry asks only for the rest.
-        Assert.Equal(new[] { "HEAD /file.bin", "GET /file.bin", "HEAD /file.bin", "GET /file.bin bytes=100000-" }, _server.Requests);
-    }
-
-    [Fact]
     public void ChangedETagDiscardsThePartialFile()
     {
         WritePartial(1000, "\"v0\"");

@@ -9,8 +9,25 @@ using Xunit;
 
 public class EFMatCorsiTaskTests
 {
-    static List<int> Shown(int skip) => Debug.Logged.Where(l => l.message.StartsWith("[EFMatCorsiStimulusView] block"))
-        .Skip(skip).Select(l => int.Parse(l.message.Split(' ').Last())).ToList();
+    static readonly List<int> lit = new List<int>();
+    static bool[] wasLit = new bool[9];
+
+    /// <summary>Notes each block the screen lights alone (a cue), in order.</summary>
+    static void Watch()
+    {
+        var view = Object.FindObjectOfType<EFMatCorsiTaskViewElements>();
+        for (int i = 0; view != null && i < view.lights.Count; i++)
+        {
+            bool on = view.lights[i].activeSelf && view.lights.Count(l => l.activeSelf) == 1;
+            if (on && !wasLit[i])
+            {
+                lit.Add(i);
+            }
+            wasLit[i] = on;
+        }
+    }
+
+    static List<int> Shown(int skip) => lit.Skip(skip).ToList();
 
     static void TapWhenAsked(int shown, System.Func<IEnumerable<int>> blocks)
     {
@@ -29,10 +46,13 @@ public class EFMatCorsiTaskTests
             s.TaskOnlyType = EFMatCorsiTaskConfig.TaskOnlyType.Assessment;
             s.Algorithm = new CorsiLivesAlgorithm { NumLives = 1, MinimumDifficulty = 2, MaximumDifficulty = 4, MinimumCorrectToAdvance = 1, NumConsecutiveIncorrectToLoseLife = 1, MinCorrectAtMaxDifficultyToStop = 1 };
         }));
+        lit.Clear();
+        EngineLoop.OnUpdate += Watch;
 
         TapWhenAsked(2, () => Shown(0));                          // right: the next sequence is one longer
         TapWhenAsked(5, () => Enumerable.Reverse(Shown(2)));      // out of order: the only life is lost
         Assert.True(scene.RunUntilFinished(20));
+        EngineLoop.OnUpdate -= Watch;
         Assert.False(scene.Finished[0].IsAborting);
 
         var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("EFMatCorsi_Trial").Single()))["Events"].AsJsonArray

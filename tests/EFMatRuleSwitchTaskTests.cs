@@ -10,13 +10,30 @@ using Xunit;
 
 public class EFMatRuleSwitchTaskTests
 {
-    static int Shown() => Debug.Logged.Count(l => l.message.StartsWith("[EFMatRuleSwitchStimulusView]"));
+    static int shown;
+    static string card = "";
 
-    static void AnswerRight(int shown)
+    static string Label(string path) => Object.FindObjectOfType<EFMatRuleSwitchStimulusViewElements>() is { } view
+        ? (path == "cue" ? view.cueLabel : view.stimViewElements.label).text : "";
+
+    /// <summary>Counts the cards the screen shows: the card's label goes from blank to a letter and number.</summary>
+    static void Watch()
     {
-        Assert.True(EngineLoop.RunUntil(() => Shown() >= shown, 20));
-        string[] stim = Debug.Logged.Last(l => l.message.StartsWith("[EFMatRuleSwitchStimulusView]")).message.Split(' ');
-        bool a = stim[1] == "Letter" ? "AEIOU".Contains(stim[2][0]) : (stim[2][1] - '0') % 2 == 0;
+        string text = Label("card");
+        if (text != "" && card == "")
+        {
+            shown++;
+        }
+        card = text;
+    }
+
+    static int Shown() => shown;
+
+    static void AnswerRight(int count)
+    {
+        Assert.True(EngineLoop.RunUntil(() => Shown() >= count, 20));
+        string stim = Label("card");
+        bool a = Label("cue") == "Letter" ? "AEIOU".Contains(stim[0]) : (stim[1] - '0') % 2 == 0;
         EngineLoop.RunFor(0.2f);
         TaskScene.Click(a ? "responseA/button" : "responseB/button");
     }
@@ -30,6 +47,8 @@ public class EFMatRuleSwitchTaskTests
             s.ResponseTime = s.StimDisplayTime = 2;
             s.TaskDataArchive = new DownloadableArchive { URL = Path.Combine(Host.Program.RepoRoot(), "src", "Assets", "EFMatRuleSwitchTaskScene", "TaskData") };
         }));
+        shown = 0;
+        EngineLoop.OnUpdate += Watch;
 
         Assert.True(EngineLoop.RunUntil(() => Shown() >= 4, 30));     // the practice, unanswered, fails
         EngineLoop.RunFor(4);
@@ -39,6 +58,7 @@ public class EFMatRuleSwitchTaskTests
             AnswerRight(i);
         }
         Assert.True(scene.RunUntilFinished(10));
+        EngineLoop.OnUpdate -= Watch;
         Assert.False(scene.Finished[0].IsAborting);
 
         var logs = scene.LogFiles("EFMatRuleSwitch").OrderBy(f => f).Select(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray

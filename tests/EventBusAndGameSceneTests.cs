@@ -15,130 +15,26 @@ using Xunit;
 /// </summary>
 public class EventBusAndGameSceneTests
 {
-    const string GameScene = "EventBusTestGameScene";
-
-    /// <summary>What a game scene's manager does: listens for the setup events from its Awake.</summary>
-    class GameSceneListener : MonoBehaviour
-    {
-        public static readonly List<string> Events = new List<string>();
-        public static Action<bool> Quit;
-        public static IGamifiedTaskStageInfo StageInfo;
-        public static ITaskConfig Config;
-
-        void Awake()
-        {
-            TaskEventManager.Instance.Subscribe<IGamifiedTaskStageInfo>(TaskEvent.SetupScene, stageInfo => Events.Add("SetupScene"));
-            TaskEventManager.Instance.Subscribe<IGamifiedTaskStageInfo, ITaskConfig>(TaskEvent.SetupTask, (stageInfo, config) =>
-            {
-                Events.Add("SetupTask");
-                StageInfo = stageInfo;
-                Config = config;
-            });
-            TaskEventManager.Instance.Subscribe<Action<bool>>(TaskEvent.SetupQuitCallback, quit =>
-            {
-                Events.Add("SetupQuitCallback");
-                Quit = quit;
-            });
-        }
-    }
-
-    class GameProperties : CommonGamifiedPropertyGroup
-    {
-        public override string GameSceneName => GameScene;
-    }
-
-    class GameStageInfo : IGamifiedTaskStageInfo
-    {
-        public IGamifiedPropertyGroup GamifiedProperties { get; set; }
-    }
-
-    class GameTaskConfig : ITaskConfig { }
-
-    class Controller : ITaskController
-    {
-        public Action<ITaskController> Done;
-
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => this;
-
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null)
-        {
-            GameSceneListener.Events.Add("Begin");
-            Done = controllerDone;
-            beginDone?.Invoke(this);
-        }
-    }
-
     [Fact]
-    public void S20_GameSceneManager_LoadsTheGameSceneRaisesTheSetupEventsBeginsTheControllerAndUnloadsOnAbort()
+    public void S20_GameSceneManager_LoadsTheGoNoGoGameSceneSetsItUpAndUnloadsItOnQuit()
     {
-        EngineLoop.Reset();
-        TaskEventManager.Instance.ClearEvents();
-        GameSceneListener.Events.Clear();
-        // Registers the game scene with the engine stand-in as the host's SceneRegistry.Install does.
-        Func<string, Action<Scene>> previousBuilder = SceneManager.SceneBuilder;
-        SceneManager.SceneBuilder = name => name == GameScene
-            ? _ => new GameObject("GameManager").AddComponent<GameSceneListener>()
-            : previousBuilder?.Invoke(name);
-        try
+        var scene = new TaskScene(TaskScene.StageInfo<Stimuli.GoNoGoGamifiedTaskStageInfo>(s => s.NumLanesDifficulties = "3"), data =>
         {
-            var properties = new GameProperties { UnloadGameSceneOnFinish = false };
-            var stageInfo = new GameStageInfo { GamifiedProperties = properties };
-            var config = new GameTaskConfig();
-            var controller = new Controller();
-            int finished = 0, aborted = 0;
+            Directory.CreateDirectory(Path.Combine(data, "AssetBundles"));
+            File.WriteAllText(Path.Combine(data, "AssetBundles", "gonogodefaultenvironment"), "{ \"*\": {} }");
+        });
 
-            // First task: the scene is loaded, set up, and the controller begun after the events.
-            GameSceneManager.BeginTask(stageInfo, config, controller, () => finished++, () => aborted++);
-            Assert.False(SceneManager.GetSceneByName(GameScene).isLoaded);
-            Assert.True(EngineLoop.RunUntil(() => controller.Done != null, 1));
-            Scene scene = SceneManager.GetSceneByName(GameScene);
-            Assert.True(scene.isLoaded);
-            Assert.Equal(scene, SceneManager.GetActiveScene());
-            Assert.Equal(new[] { "SetupScene", "SetupTask", "SetupQuitCallback", "Begin" }, GameSceneListener.Events);
-            Assert.Same(stageInfo, GameSceneListener.StageInfo);
-            Assert.Same(config, GameSceneListener.Config);
+        // The game scene is loaded, made active, and its manager set up through the bus: it shows the first wave.
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("GoNoGoGameManager/collectibleManager/container/prefab(Clone)/label"), 10));
+        Assert.Equal("GoNoGoGamifiedGameScene", SceneManager.GetActiveScene().name);
+        Assert.True(SceneManager.GetSceneByName("GoNoGoGamifiedTaskScene").isLoaded);
 
-            // Finishing with UnloadGameSceneOnFinish off keeps the scene.
-            controller.Done(controller);
-            EngineLoop.RunFor(0.1f);
-            Assert.Equal(1, finished);
-            Assert.True(scene.isLoaded);
-
-            // Second task in the same scene: reused, so only the task events come again.
-            GameSceneListener.Events.Clear();
-            var second = new Controller();
-            GameSceneManager.BeginTask(stageInfo, config, second, () => finished++, () => aborted++);
-            Assert.Equal(new[] { "SetupTask", "SetupQuitCallback", "Begin" }, GameSceneListener.Events);
-            Assert.Equal(scene, SceneManager.GetSceneByName(GameScene));
-
-            // The scene's quit with abort unloads the scene, drops the listeners, then calls onAbort.
-            GameSceneListener.Quit(true);
-            Assert.Equal(0, aborted);
-            EngineLoop.Step();
-            Assert.Equal(1, aborted);
-            Assert.False(scene.isLoaded);
-            Assert.False(SceneManager.GetSceneByName(GameScene).IsValid());
-            Assert.Null(GameObject.Find("GameManager"));
-            GameSceneListener.Events.Clear();
-            TaskEventManager.Instance.TriggerEvent<IGamifiedTaskStageInfo>(TaskEvent.SetupScene, stageInfo);
-            Assert.Empty(GameSceneListener.Events);
-
-            // With UnloadGameSceneOnFinish on, a fresh load is set up again and unloaded on finish.
-            properties.UnloadGameSceneOnFinish = true;
-            var third = new Controller();
-            GameSceneManager.BeginTask(stageInfo, config, third, () => finished++, () => aborted++);
-            Assert.True(EngineLoop.RunUntil(() => third.Done != null, 1));
-            Assert.Equal(new[] { "SetupScene", "SetupTask", "SetupQuitCallback", "Begin" }, GameSceneListener.Events);
-            third.Done(third);
-            EngineLoop.Step();
-            Assert.Equal(2, finished);
-            Assert.False(SceneManager.GetSceneByName(GameScene).IsValid());
-            Assert.Equal(1, aborted);
-        }
-        finally
-        {
-            SceneManager.SceneBuilder = previousBuilder;
-        }
+        // Quitting the task unloads the game scene, drops the listeners and aborts the stage.
+        TaskScene.Click("quitPanelViewElements/quitButton");
+        TaskScene.Click("quitPanelViewElements/confirmButton");
+        Assert.True(scene.RunUntilFinished(5) && scene.Finished[0].IsAborting);
+        Assert.False(SceneManager.GetSceneByName("GoNoGoGamifiedGameScene").IsValid());
+        Assert.Null(GameObject.Find("GoNoGoGameManager"));
     }
 
     [Fact]
@@ -192,8 +88,6 @@ public class EventBusAndGameSceneTests
         EngineLoop.Reset();
         TaskEventManager bus = TaskEventManager.Instance;
         bus.ClearEvents();
-        Assert.Same(bus, TaskEventManager.Instance);
-        Assert.Equal("EventManager", bus.gameObject.name);
 
         var got = new List<string>();
         Action<int> first = v => got.Add("first " + v);

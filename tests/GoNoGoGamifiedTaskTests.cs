@@ -16,6 +16,16 @@ public class GoNoGoGamifiedTaskTests
     [Fact]
     public void T30_GoNoGoGamified_RunsTheTaskInTheGameSceneWithItsSoundFlags()
     {
+        // The sounds played: the one-shot audio objects the game creates, one a sound.
+        var sounds = new System.Collections.Generic.Dictionary<AudioSource, string>();
+        System.Action listen = () =>
+        {
+            foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>())
+            {
+                if (source.name.StartsWith("OneShotAudio ")) sounds[source] = source.name.Substring(13);
+            }
+        };
+        EngineLoop.OnUpdate += listen;
         var scene = new TaskScene(TaskScene.StageInfo<GoNoGoGamifiedTaskStageInfo>(s =>
         {
             s.NumLanesDifficulties = "3";
@@ -48,10 +58,10 @@ public class GoNoGoGamifiedTaskTests
         var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("GoNoGoTrial").Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
         Assert.Equal(new[] { true, false, false }, events.Where(e => e.ContainsKey("CollectibleResponse")).Select(e => e["CollectibleResponse"]["IsCorrect"].AsBoolean));
         Assert.True(events.Single(e => e.ContainsKey("NavResponse"))["NavResponse"]["IsCorrect"].AsBoolean);
-        string[] sounds = Debug.Logged.Select(l => l.message).Where(m => m.StartsWith("GoNoGo sound: ")).ToArray();
-        Assert.Equal(3, sounds.Count(m => m.Contains("collectibleAppear")));
-        Assert.DoesNotContain(sounds, m => m.Contains("click"));
-        Assert.Contains(sounds, m => m.Contains("collectedCorrectly"));
+        EngineLoop.OnUpdate -= listen;
+        Assert.Equal(3, sounds.Values.Count(m => m == "collectibleAppear"));
+        Assert.DoesNotContain("click", sounds.Values);
+        Assert.Contains("collectedCorrectly", sounds.Values);
         Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("GoNoGoGamifiedGameScene").isLoaded);
         JsonValue user = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")));
         Assert.Equal(2, user["GoNoGoGamifiedNumDirs"]["Difficulty"].AsInteger);

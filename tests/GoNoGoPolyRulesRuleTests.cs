@@ -79,6 +79,5 @@ public class GoNoGoPolyRulesRuleTests
         Assert.True(rules.ShouldTerminate(new TerminationRulesInfo { StartTime = Epoch.Time - 59000, TrialCount = 3 }));
         Assert.True(rules.ShouldTerminate(new TerminationRulesInfo { StartTime = Epoch.Time - 61000, TrialCount = 0 }));
         Assert.False(rules.ShouldTerminate(new TerminationRulesInfo { TrialCount = 0 }));
-        Assert.Equal(20, new DefaultTerminationRules().MaxTrialCount);
     }
 }

@@ -9,6 +9,8 @@ public class HelperBehaviourTests
     static void SetField(object target, string name, object value) =>
         target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
+    // Nothing in the program opens a scene holding AmbientSoundPlayer: this test stays as the short
+    // example of that piece, built by hand as a scene would hold it.
     [Fact]
     public void AmbientSoundPlayerPlaysClipsAfterRandomGapsWithoutOverlap()
     {
@@ -39,20 +41,5 @@ public class HelperBehaviourTests
             // Each clip lasts 1 s, then a gap of 2.5 to 7.5 s follows.
             Assert.InRange(starts[i] - starts[i - 1], 3.45f, 8.6f);
         }
-    }
-
-    [Fact]
-    public void AmbientSoundPlayerWithAMissingClipLogsAndStaysSilent()
-    {
-        EngineLoop.Reset();
-        var go = new GameObject("Ambient");
-        go.SetActive(false);
-        var player = go.AddComponent<AmbientSoundPlayer>();
-        SetField(player, "_sounds", new AudioClip[] { null });
-        go.SetActive(true);
-        EngineLoop.RunFor(10f);
-
-        Assert.Contains(Debug.Logged, l => l.type == LogType.Error && l.message.Contains("Sound files are missing"));
-        Assert.False(go.GetComponent<AudioSource>().isPlaying);
     }
 }

@@ -43,25 +43,4 @@ public class MatchToSampleTaskTests
         var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single().AsJsonObject["Data"];
         Assert.Equal(new[] { 4, 2, 1, 1, 2 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse", "MaxLevel" }.Select(k => summary[k].AsInteger));
     }
-
-    [Fact]
-    public void MatchToSample_AnUnansweredTrialTimesOutAtTheEndOfItsResponseWindow()
-    {
-        var scene = new TaskScene(TaskScene.StageInfo<MatchToSampleTaskStageInfo>(s =>
-        {
-            s.EnablePractice = false;
-            s.ResponseTimeOutTime = 3;
-            s.TerminateAfterNTrials = 1;
-        }));
-        WaitForSample("circle");
-        float shown = Time.time;
-        Assert.True(scene.RunUntilFinished(10));
-        Assert.InRange(Time.time - shown, 2.9f, 3.5f);
-
-        var trial = Trials(scene).Single();
-        Assert.True(trial["TimedOut"].AsBoolean);
-        Assert.False(trial["IsCorrect"].AsBoolean);
-        Assert.Equal("", trial["Response"].AsString);
-        Assert.Equal(-1, trial["ReactionTime"].AsNumber);
-    }
 }

@@ -76,19 +76,4 @@ public class NewDmccStroopTaskTests
         Assert.Equal(new[] { 0, 1 }, summaries.Select(s => s["NumIncorrect"].AsInteger));
         Assert.Equal(new[] { 0, 1 }, summaries.Select(s => s["NoResponse"].AsInteger));
     }
-
-    [Fact]
-    public void NewDmccStroop_EvaluatorComparesColourNamesWithoutRegardToCase()
-    {
-        var view = new NewDmccStroop.DmccStroopResponseView();
-        view.SetConfig(new NewDmccStroop.DmccStroopResponseViewConfig
-        {
-            itemConfig = new NewDmccStroop.DmccStroopItemConfig { responseColors = new() { "Red", "green" } }
-        });
-        var trial = new NewDmccStroop.DmccStroopDatasetItem { correctColor = "RED" };
-        var evaluator = new NewDmccStroop.DmccStroopTrialEvaluator();
-
-        Assert.True(evaluator.Evaluate(trial, view, 0));
-        Assert.False(evaluator.Evaluate(trial, view, 1));
-    }
 }

@@ -11,10 +11,10 @@ public class NewLanneVoTaskTests
     const string Panel = "NewLanneVoTaskModePanel/ControllerViewElements/";
     const string Buttons = Panel + "TaskElements/ResponseViewElements/";
 
-    /// <summary>Continues the instruction page of the given key once it is shown.</summary>
-    static void Page(string key)
+    /// <summary>Continues the instruction page once it is shown.</summary>
+    static void Page()
     {
-        Assert.True(EngineLoop.RunUntil(() => Debug.Logged.Any(l => l.message.Contains("page: " + key)), 20));
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains(Panel + "TrosViewElements/DefaultTapElement"), 20));
         EngineLoop.RunFor(0.5f);
         TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
     }
@@ -42,10 +42,10 @@ public class NewLanneVoTaskTests
             s.KeyboardInputs = "LeftArrow, RightArrow";
         }));
 
-        Page("skip");
+        Page();                                                // the "skip" page
         WaitForResponse();
         Input.TapKey(KeyCode.RightArrow);                      // practice: 2, correct
-        Page("task");
+        Page();                                                // the "task" page
         WaitForResponse();
         Assert.Equal("arrow-left", Host.InputScript.Find(Panel + "TaskElements/StimulusViewElements/stimLeft").GetComponent<Image>().sprite.texture.name);
         TaskScene.Click(Buttons + "buttonA/button");           // 1, correct

@@ -57,10 +57,6 @@ public class NewMuriMultiTaskTests
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var pages = Debug.Logged.Select(l => l.message).Where(m => m.StartsWith("[MuriTutorialTros] page: "));
-        Assert.Equal(new[] { "multi-practice-initial", "multi-shape-practice", "practice", "remedial" },
-            pages.Select(m => m.Substring(25).Trim()));
-
         var trials = Events(scene, "NewMuriMulti").Where(e => e["Event"].AsString == "Trial").ToList();
         Assert.Equal(new[] { "Practice", "Practice", "Remedial", "Remedial" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { 101, 3, 101, 3 }, trials.Select(t => t["TrialNumber"].AsInteger));

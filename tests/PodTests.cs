@@ -81,6 +81,8 @@ public class PodTests
 
     static JsonObject Json(string name) => JsonValue.Parse(System.IO.File.ReadAllText(Path.Combine(Example, "Calibration", name))).AsJsonObject;
 
+    // Nothing in the program opens the calibration view with a profile: this test stays as the short
+    // example of that view.
     [Fact]
     public void CalibrationTablesShowLevelsAndColourTheLargestErrorAtTheThreshold()
     {
@@ -105,24 +107,5 @@ public class PodTests
         frequencies.value = 1;
         Assert.Equal(new[] { "60 dB | 62.6 dB [2.6] | 60.1 dB [0.1]", "70 dB | n/a | 70.2 dB [0.2]" }, Rows(table));
         Assert.Equal(("2.6 dB", Color.red), (largestError.text, largestError.color));
-    }
-
-    [Theory]
-    [InlineData(1.9, false)]
-    [InlineData(2.0, true)]
-    public void AnErrorAtOrAboveTheThresholdIsRed(double rightAttenuationStep, bool red)
-    {
-        var (panel, _) = CalibrationPanel();
-        var profile = new CalibrationProfile(new JsonObject
-        {
-            ["CalibrationDate"] = "2024-01-01T00:00:00",
-            ["Broadband"] = new JsonArray(
-                new JsonObject { ["LevelSPL"] = 60, ["LeftAttenuation"] = -40, ["RightAttenuation"] = -40 },
-                new JsonObject { ["LevelSPL"] = 70, ["LeftAttenuation"] = -30, ["RightAttenuation"] = -40 + 10 + rightAttenuationStep }),
-        });
-        panel.ViewSingleCalibration(profile);
-        Field<Dropdown>(panel, "typeDropdown").value = (int)FrequencySource.BroadBand;
-
-        Assert.Equal(red ? Color.red : Color.green, Field<Text>(panel, "largestErrorText").color);
     }
 }

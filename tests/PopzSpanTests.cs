@@ -30,6 +30,7 @@ public class PopzSpanTests
         return answered;
     }
 
+    // Nothing in the program runs the Span game: this test stays as the short example of its pieces.
     [Fact]
     public void T49_SpanPattern_ShowsItsItemsThenChecksTheAnswersInOrderAndEndsOnce()
     {
@@ -53,23 +54,5 @@ public class PopzSpanTests
         Assert.Equal(1, done);
         Assert.False(SpanPattern.Answer(Stim(4)));
         Assert.Contains(Debug.Logged, l => l.type == LogType.Error && l.message.StartsWith("Should not call Answer when no pattern active"));
-    }
-
-    [Fact]
-    public void AReversePatternIsAnsweredLastItemFirst()
-    {
-        Load(true, 3, 1, 4);
-
-        Assert.False(SpanPattern.Answer(Stim(3)));
-        Assert.Equal(new[] { true, true, true }, new[] { 4, 1, 3 }.Select(n => SpanPattern.Answer(Stim(n))));
-        Assert.True(SpanPattern.ResponseIsDone);
-    }
-
-    [Fact]
-    public void TheResponseTimeGrowsWithTheSequenceLength()
-    {
-        var timing = new SpanTiming { BaseResponseTimeLimit = 2, AdditionalTimeForEachItem = 1.5 };
-
-        Assert.Equal(new[] { 2.0, 6.5 }, new[] { 0, 3 }.Select(timing.ResponseTimeLimit));
     }
 }

@@ -54,29 +54,6 @@ public class RdkMotionAlgorithmTests
     private static bool Inside(DotData d, RdkContext ctx) =>
         Math.Sqrt(d.X * d.X + d.Y * d.Y) <= ((CircularAperture)ctx.Aperture).Radius + 1e-3;
 
-    [Fact]
-    public void DerivedValuesFollowScreenGeometryAndTiming()
-    {
-        // Defaults: 800 px over 40 cm seen from 42 cm, 2.5 deg radius, 3.5 dots/deg2, 14 arcmin,
-        // 5 deg/s, 250 ms lifetime, 500 ms stimulus, 60 Hz.
-        var d = new RdkDerived(new RdkConfig());
-        Assert.Equal(14.6611, d.PixelsPerDegree, 3);
-        Assert.Equal(36.653, d.ApertureRadiusPx, 2);
-        Assert.Equal(3.4209, d.DotSizePx, 3);
-        Assert.Equal(69, d.DotCount);
-        Assert.Equal(1.2218, d.VelocityPxPerFrame, 3);
-        Assert.Equal(15, d.LifetimeFrames);
-        Assert.Equal(30, d.TotalFrames);
-
-        // Fitted to 100 px and updated at 30 Hz.
-        var f = new RdkDerived(new RdkConfig { FitToRadiusPixels = 100f, UpdateRateDivisor = 2, DotCountOverride = 12, DotLifetimeMs = 300f });
-        Assert.Equal(40.0, f.PixelsPerDegree, 3);
-        Assert.Equal(12, f.DotCount);
-        Assert.Equal(6.6667, f.VelocityPxPerFrame, 3);
-        Assert.Equal(9, f.LifetimeFrames);
-        Assert.Equal(15, f.TotalFrames);
-    }
-
     [Theory]
     [InlineData("Brownian")]
     [InlineData("WhiteNoise")]

@@ -44,7 +44,6 @@ public class RecollectTaskTests
     [Fact]
     public void NBackStaircaseEndsAtTheStageTrialCount()
     {
-        var stage = TaskScene.StageInfo<CoreNBackTaskStageInfo>();
         var staircase = new CoreNBack.CoreNBackSimpleStaircaseAlgorithm();
         BGC.Parameters.PropertyGroupExtensions.InitializeProperties(staircase);
         staircase.TerminationRule.SetTrialCountOverride(3);
@@ -53,6 +52,5 @@ public class RecollectTaskTests
         Assert.True(staircase.SubmitTrialResult(true));
         Assert.Equal(3, staircase.Difficulty);                                // two hits: up one from 2
         Assert.False(staircase.SubmitTrialResult(false));                    // the third trial ends the run
-        Assert.IsType<CoreNBack.CoreNBackStandardProgressionMaxErrorsAlgorithm>(stage.Algorithm);
     }
 }

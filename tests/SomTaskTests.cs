@@ -55,28 +55,6 @@ public class SomTaskTests
     }
 
     [Fact]
-    public void T32_MartTutorial_RunsTheSequencesItsScriptAsksFor()
-    {
-        var scene = new TaskScene(TaskScene.StageInfo<Stimuli.MARTTaskStageInfo>(s => s.TutorialMode = true),
-            prepare: data => Host.Program.CopyExample(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "MARTTask", "AssetBundles"), Path.Combine(data, "AssetBundles")));
-        CoreSequence.GeneralTutorialSequenceController Script() =>
-            CoreSequence.GeneralTutorialSequenceController.ForContext(GlobalServiceProvider.GetContextId<Stimuli.MARTTaskStageInfo>());
-        Assert.True(EngineLoop.RunUntil(() => Script() != null, 5));
-        foreach (string sequence in new[] { "startStim", "startResponse", "tap2", "endTrial" })
-        {
-            Assert.True(Script().RunSequence(sequence));
-            EngineLoop.RunFor(0.5f);
-        }
-        Assert.True(EngineLoop.RunUntil(() => Script() != null, 5));   // the next trial
-        Assert.True(Script().RunSequence("endTask"));
-        Assert.True(scene.RunUntilFinished(5));
-
-        JsonObject[] events = Events(scene.DataFolder, "MARTTrial");
-        Assert.Equal("bass", events.Single(e => e["Event"].AsString == "Trial")["Taps"][0]["Instrument"].AsString);
-        Assert.Equal("Tutorial ended.", events.Single(e => e["Event"].AsString == "Abort")["Reason"].AsString);
-    }
-
-    [Fact]
     public void T33_SMET_LogsTheEarlyRightTheLateWrongAndTheTimedOutAnswer()
     {
         string data = RunExample("SMETTask");

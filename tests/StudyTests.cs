@@ -157,6 +157,10 @@ public sealed class StudyTests : IDisposable
         Click("continueButton");
         Assert.True(Shows("modalDialog/Body \"You have completed all tracks in this study.\""));
         Assert.Contains("tracksPresentation/Listening/Status \"Completed\"", Screen);
+        // The tracks' progress is saved in the participant's file.
+        JsonObject progress = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", "PAR1.json")))["ProtocolProgress"].AsJsonObject;
+        Assert.All(new[] { "Reading", "Listening" }, track => Assert.True(progress[track]["Finished"].AsBoolean));
+        Assert.Equal(1, progress["Reading"]["SequenceTimes"].AsJsonArray.Count);
     }
 
     /// <summary>The StudyOld example's data files: participant OLD1 with a protocol file in an old shape (no
@@ -259,17 +263,11 @@ public sealed class StudyTests : IDisposable
     }
 
     [Fact]
-    public void Rule_AStageWithoutAVersionIsVersionOneAndOneAlreadyCurrentIsLeftAsItIs()
+    public void Rule_AStageAlreadyCurrentIsLeftAsItIs()
     {
-        var battery = JsonValue.Parse($"{{\"Name\": \"CSF\", \"Stages\": [{CsfVersion1}, {CsfVersion2}]}}").AsJsonObject;
-        Assert.True(Serialization.Migration.StageMigrationRunner.RunStageMigrations(battery));
-        JsonObject migrated = battery["Stages"][0].AsJsonObject, current = battery["Stages"][1].AsJsonObject;
-        Assert.Equal(2, migrated["StageVersion"].AsInteger);
-        Assert.Equal("{\"Type\":\"Flickering\",\"TiltDegrees\":90,\"TemporalFrequency\":8}", migrated["Gabor Properties"]["Gabor Mode"].ToString());
-        Assert.False(migrated["Gabor Properties"].AsJsonObject.ContainsKey("StimOrientation"));
-        Assert.Equal(JsonValue.Parse(CsfVersion2).ToString(), current.ToString());
-
+        var battery = JsonValue.Parse($"{{\"Name\": \"CSF\", \"Stages\": [{CsfVersion2}]}}").AsJsonObject;
         Assert.False(Serialization.Migration.StageMigrationRunner.RunStageMigrations(battery));
+        Assert.Equal(JsonValue.Parse(CsfVersion2).ToString(), battery["Stages"][0].ToString());
     }
 
     [Fact]

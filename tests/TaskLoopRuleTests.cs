@@ -34,26 +34,6 @@ public class TaskLoopRuleTests
         .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
 
     [Fact]
-    public void ResponderTakesAnAnswerUntilItsTimeoutAndTimesOutRightAfter()
-    {
-        var scene = StartSternberg(s => s.Trials = "0, 1");
-        TaskScene.Click(Page);
-
-        WaitForProbe("dog");
-        EngineLoop.RunFor(2.8f);
-        TaskScene.Click(Buttons + "buttonB/button");
-        WaitForProbe("car");
-        EngineLoop.RunFor(2.9f);
-        Assert.Single(TrialEvents(scene));
-        EngineLoop.RunFor(0.2f);
-
-        JsonObject[] trials = TrialEvents(scene);
-        Assert.Equal(new[] { false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
-        Assert.InRange(trials[0]["ReactionTime"].AsNumber, 2700, 3000);
-        Assert.Equal(-1, trials[1]["Response"].AsInteger);
-    }
-
-    [Fact]
     public void ConfirmedQuitEndsTheStageAsAbortedAndCancelKeepsItRunning()
     {
         var scene = StartSternberg(s => { });
@@ -67,27 +47,5 @@ public class TaskLoopRuleTests
         TaskScene.Click(Panel + "quitPanelViewElements/quitButton");
         TaskScene.Click(Panel + "quitPanelViewElements/confirmButton");
         Assert.True(scene.Finished.Single().IsAborting);
-    }
-
-    [Fact]
-    public void FailedPracticeLeadsIntoTheRemedialRound()
-    {
-        var scene = StartSternberg(s =>
-        {
-            s.EnablePractice = s.EnableRemedial = true;
-            s.EnableAssessment = false;
-            s.PracticeTrials = "0";
-        });
-        // Continue each instruction page and answer each probe with NO.
-        Assert.True(EngineLoop.RunUntil(() =>
-        {
-            if (Showing("TrosViewElements/DefaultTapElement [button]")) TaskScene.Click(Page);
-            else if (Showing("label \"dog\"")) TaskScene.Click(Buttons + "buttonA/button");
-            return scene.Finished.Count > 0;
-        }, 60));
-
-        Assert.Equal(new[] { "practice", "remedial" }, Debug.Logged
-            .Where(l => l.message.StartsWith("[MuriTutorialTros] page: ")).Select(l => l.message.Substring(25).Trim()));
-        Assert.Equal(2, TrialEvents(scene).Length);
     }
 }

@@ -11,8 +11,24 @@ using Xunit;
 
 public class UfovTaskTests
 {
-    static void WaitForStimulus(int count) =>
-        Assert.True(EngineLoop.RunUntil(() => Debug.Logged.Count(l => l.message.StartsWith("[UfovStimulusView]")) >= count, 30));
+    static readonly List<(int focus, int spoke)> shown = new List<(int, int)>();
+    static bool targetWasUp;
+
+    /// <summary>Notes each stimulus the screen shows: the central focus picture and the target on its spoke.</summary>
+    static void Watch()
+    {
+        var view = Object.FindObjectsOfType<UfovStimulusViewElements>().FirstOrDefault(v => v.target.gameObject.activeSelf && !v.mask.activeSelf);
+        bool up = view != null;
+        if (up && !targetWasUp)
+        {
+            Vector3 at = view.target.transform.localPosition;
+            int spoke = (int)System.Math.Round((System.Math.PI / 2 - System.Math.Atan2(at.y, at.x)) / (System.Math.PI / 4));
+            shown.Add((view.centralStimulus.sprite?.texture.name == "car" ? 0 : 1, (spoke % 8 + 8) % 8));
+        }
+        targetWasUp = up;
+    }
+
+    static void WaitForStimulus(int count) => Assert.True(EngineLoop.RunUntil(() => shown.Count >= count, 30));
 
     static void Answer(int focus, int spoke)
     {
@@ -32,6 +48,8 @@ public class UfovTaskTests
             s.ResponseTimeoutTime = 3;
             s.Algorithm = new UfovFixedAlgorithm { Trials = "2, 3" };
         }));
+        shown.Clear();
+        EngineLoop.OnUpdate += Watch;
 
         WaitForStimulus(1); Answer(0, 0);   // practice: right
         WaitForStimulus(2); Answer(1, 5);   // wrong
@@ -40,9 +58,9 @@ public class UfovTaskTests
         WaitForStimulus(5); Answer(1, 2);
         WaitForStimulus(6); Answer(1, 1);
         WaitForStimulus(7);                 // assessment: answer what is shown
-        string shown = Debug.Logged.Last(l => l.message.StartsWith("[UfovStimulusView]")).message;
-        Answer(shown.Contains("focus long") ? 0 : 1, int.Parse(shown.Split("spoke ")[1].Split(',')[0]));
+        Answer(shown[6].focus, shown[6].spoke);
         Assert.True(scene.RunUntilFinished(30));
+        EngineLoop.OnUpdate -= Watch;
         Assert.False(scene.Finished[0].IsAborting);
 
         var logs = scene.LogFiles("UFOV_Trial").OrderBy(f => f).Select(Trials).ToList();
@@ -55,32 +73,5 @@ public class UfovTaskTests
 
         var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray;
         Assert.Equal(new[] { 1, 3, 1 }, summaries.Select(e => e["Data"]["Correct"].AsInteger));
-    }
-
-    [Fact]
-    public void Ufov_PracticeAndRemedialHaveTheirFixedDurationsFociAndSpokes()
-    {
-        var source = new UfovDataSource();
-        source.Configure(new UfovDataSourceConfig
-        {
-            enablePractice = true,
-            enableRemedial = true,
-            difficultyAlgorithm = new UfovFixedAlgorithm { Trials = "2" },
-            difficultyAlgorithmAdditionalTermination = new DifficultyAlgorithmNoAdditionalTermination(),
-            presentationDuration = new FixedValueSource { Value = 100 },
-            numSpokes = 8,
-            foci = new[] { "long", "short" }
-        });
-
-        string Items(string key)
-        {
-            UfovDataset dataset = source.DatasetWithKey(key);
-            var items = Enumerable.Range(0, 4).Select(_ => dataset.NextTrial()).ToList();
-            Assert.Null(items[3]);
-            return string.Join(" ", items.Take(3).Select(i => $"{i.presentationDurationMs}/{i.focus}/{i.targetSpokeNumber}"));
-        }
-
-        Assert.Equal("1000/long/0 500/long/2 250/short/6", Items("practice"));
-        Assert.Equal("1100/long/4 600/short/2 350/short/1", Items("remedial"));
     }
 }

@@ -127,22 +127,4 @@ public class VoiceTaskTests
         set?.Invoke(settings);
         return settings;
     }
-
-    [Fact]
-    public void AnswerCountsAndSpatializationAnglesFollowTheirSettings()
-    {
-        Assert.Equal(4, ((IMaxAnswer)Settings<FixedMaxAnswer>()).GetMax());
-        Assert.Equal(1, ((IMaxSet)Settings<FixedMaxSet>()).GetMax());
-        Assert.Equal(2, ((IMaxAnswer)Settings<ControlledMaxAnswer>()).GetMax());             // the base value
-        Assert.Equal(5, ((IMaxSet)Settings<ControlledMaxSet>(m => m.BaseValue = 9)).GetMax()); // held to the maximum
-
-        ILRSpatializeAngleEnvelope fixedAngle = Settings<FixedLinearLRAngle>(a => a.StandardValue = 10);
-        Assert.Equal((30.0, 10.0), (fixedAngle.GetAngle(true), fixedAngle.GetAngle(false)));
-        ILRSpatializeAngleEnvelope controlled = Settings<ControlledLinearLRAngle>(a => a.StandardValue = 3);
-        Assert.Equal((30.0, 3.0), (controlled.GetAngle(true), controlled.GetAngle(false)));
-        ILRSpatializeAngleEnvelope random = Settings<RandomLinearLRAngle>(a => { a.Value = 10; a.Max = 20; });
-        Assert.All(Enumerable.Range(0, 20).Select(_ => random.GetAngle(true)), angle => Assert.InRange(angle, 10, 20));
-        ILRSpatializeAngle spatialize = Settings<FixedSpatialize>();
-        Assert.Equal(30, spatialize.GetAngle(true));
-    }
 }

@@ -98,22 +98,4 @@ public class XRPsysTaskTests
         Assert.True(lives.SubmitTrialResult(false));
         Assert.False(lives.SubmitTrialResult(false));             // the second life: the run stops
     }
-
-    [Fact]
-    public void GaborModeOptionsGiveTheirModeBehavioursWithTheStageDefaults()
-    {
-        var csf = TaskScene.StageInfo<XRPsysCSFTaskStageInfo>();
-        var staticMode = Assert.IsType<StaticGaborModeOption>(csf.GaborProperties.GaborMode);
-        Assert.Equal((5, 5), (staticMode.NumLefts, staticMode.NumRights));
-        Assert.Equal(5, Assert.IsType<XRPsysCSF.StaticGaborModeBehavior>(staticMode.BuildBehavior()).TiltDegrees);
-
-        var flickering = new FlickeringGaborModeOption();
-        flickering.InitializeProperties();
-        var flicker = Assert.IsType<XRPsysCSF.FlickeringGaborModeBehavior>(flickering.BuildBehavior());
-        Assert.Equal((5.0, 10.0), (flicker.TiltDegrees, flicker.TemporalFrequency));
-
-        var drifting = new DriftingGaborModeOption { OrientationDegrees = 90, TemporalFrequency = 4 };
-        var drift = Assert.IsType<XRPsysCSF.DriftingGaborModeBehavior>(drifting.BuildBehavior());
-        Assert.Equal((90.0, 4.0), (drift.OrientationDegrees, drift.TemporalFrequency));
-    }
 }

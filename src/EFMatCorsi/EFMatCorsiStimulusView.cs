@@ -35,7 +35,6 @@ namespace EFMatCorsi
             {
                 _presentationTime = Epoch.Time;
             }
-            Debug.Log($"[EFMatCorsiStimulusView] block {block}");
             _elements.lights[block].SetActive(true);
         }
 

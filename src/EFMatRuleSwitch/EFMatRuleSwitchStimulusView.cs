@@ -44,7 +44,6 @@ namespace EFMatRuleSwitch
             _elements.stimViewElements.label.text = item.problemValueStimA + item.problemValueStimB;
             _elements.cueLabel.text = item.letterNumTrialType.ToString();
             _presentationTime = Epoch.Time;
-            Debug.Log($"[EFMatRuleSwitchStimulusView] {item.letterNumTrialType} {item.problemValueStimA}{item.problemValueStimB}");
         }
 
         public override void HideElement(string key)

@@ -39,7 +39,6 @@ namespace GoNoGoGamified
             var source = new GameObject("OneShotAudio " + clip.name).AddComponent<AudioSource>();
             source.PlayOneShot(clip, volume);
             Destroy(source.gameObject, clip.length);
-            Debug.Log($"GoNoGo sound: {clip.name} at volume {volume:0.##}");
         }
 
         private static AudioClip Silent(string name)

@@ -53,7 +53,6 @@ namespace NewMuri
 
         private async UniTask ShowPage(string key, string[] keys)
         {
-            Debug.Log("[MuriTutorialTros] page: " + key + "\n");
             foreach (string pageKey in keys)
             {
                 Transform page = _viewElements.Container.Find(pageKey);

@@ -54,7 +54,6 @@ namespace Ufov
             ShowOnly(_elements.centralStimulus.gameObject);
             _elements.target.gameObject.SetActive(true);
             _presentationTime = Epoch.Time;
-            Debug.Log($"[UfovStimulusView] focus {item.focus}, spoke {item.targetSpokeNumber}, {item.presentationDurationMs} ms");
             RunAfterDelay(item.presentationDurationMs / 1000f, ShowMask);
         }
 
