@@ -19,7 +19,7 @@ public class MNReadBootstrapper : GeneralTaskBootstrapper
 
     protected override ITaskController CreateController()
     {
-        return new MNReadNewTaskController().Configure(new MNReadTaskControllerConfig()) as MNReadNewTaskController;
+        return new MNReadNewTaskController().Configure(new MNReadTaskControllerConfig { viewElements = dch as MNReadNewTaskControllerViewElements, taskConfig = CreateTaskConfig() }) as MNReadNewTaskController;
     }
     private MNReadNewTaskConfig CreateTaskConfig()
     {
@@ -32,7 +32,8 @@ public class MNReadBootstrapper : GeneralTaskBootstrapper
             enableAssessment = typedTaskStageInfo.EnableAssessment,
             TimingConfig = new MNReadNewTimingConfig
             {
-                feedbackTime = (float)typedTaskStageInfo.FeedbackTime
+                feedbackTime = (float)typedTaskStageInfo.FeedbackTime,
+                trialTimeoutTime = (float)typedTaskStageInfo.ResponseTimeoutTime
 
             }
         };

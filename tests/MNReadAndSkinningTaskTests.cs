@@ -1,12 +1,15 @@
-using NewMNRead;
+using System;
+using System.IO;
+using System.Linq;
+using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T40 (MNRead old, new and VR) and T44 (skinning): each stage runs from a battery through its
-/// panel and bootstrapper as far as the first commit goes, up to its controller, which is not in
-/// this fragment.
+/// T40 (MNRead old, new and VR), each run from its example folder; T44 (skinning): the stage runs
+/// from a battery through its panel and bootstrapper as far as the first commit goes, up to its
+/// controller, which is not in this fragment.
 /// </summary>
 public class MNReadAndSkinningTaskTests
 {
@@ -19,18 +22,37 @@ public class MNReadAndSkinningTaskTests
         Assert.Empty(scene.Finished);
     }
 
+    static JsonObject[] Trials(string data) => Directory.GetFiles(Path.Combine(data, "Logs"), "MNReadTrial_*.json", SearchOption.AllDirectories)
+        .OrderBy(f => f).SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
+        .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+
+    static JsonObject Summary(string data) => SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "MNRead")["Data"].AsJsonObject;
+
     [Fact]
-    public void T40_MNRead_OldNewAndVRStagesRunTheirBootstrappersUpToTheAbsentControllers()
+    public void T40_MNRead_OldNewAndVRStagesTimeAndScoreTheSentencesAndSumUpTheReading()
     {
-        RunUpToTheController(TaskScene.StageInfo<MNReadTaskStageInfo>(s => s.FeedbackTime = 1), "MNReadNewTaskController");
-        Assert.NotNull(Object.FindObjectOfType<MNReadNewTaskModePanel>());
+        string data = SomTaskTests.RunExample("NewMNReadTask");    // staircase: right, right (up), wrong (down), unread
+        JsonObject[] trials = Trials(data);
+        Assert.Equal(new[] { 1.3, 1.3, 1.2, 1.3 }, trials.Select(t => Math.Round(t["LogMAR"].AsNumber, 2)));
+        Assert.Equal(new[] { 0, 0, 2, 10 }, trials.Select(t => t["Errors"].AsInteger));
+        Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(3.5, trials[2]["ReadingTime"].AsNumber, 1);
+        JsonObject summary = Summary(data);
+        Assert.Equal(1.2 + 0.02 + 0.1, summary["ReadingAcuity"].AsNumber, 6);
+        Assert.Equal(1.3, summary["CriticalPrintSize"].AsNumber, 6);
+        Assert.InRange(summary["MaxReadingSpeed"].AsNumber, 215, 230);   // 203 and 240 wpm; 137 is off the plateau
 
-        var newMNRead = TaskScene.StageInfo<NewMNReadTaskStageInfo>(s => s.AllowQuitButton = true);
-        RunUpToTheController(newMNRead, "NewMNReadTaskController");
-        Assert.Equal(newMNRead.TaskId, GlobalServiceProvider.GetResourceFromContext<System.Guid>(GlobalServiceProvider.GetContextId<NewMNReadTaskStageInfo>(), "taskId"));
+        data = SomTaskTests.RunExample("MNReadTask");               // the old stage: tutorial, then the chart
+        trials = Trials(data);
+        Assert.Equal(new[] { "Tutorial", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
+        Assert.Equal(new[] { 1.3, 1.3, 1.2, 1.1 }, trials.Select(t => Math.Round(t["LogMAR"].AsNumber, 2)));
+        Assert.Equal(new[] { 0, 0, 3, 10 }, trials.Select(t => t["Errors"].AsInteger));
+        Assert.Equal(1.1 + 0.03 + 0.1, Summary(data)["ReadingAcuity"].AsNumber, 6);
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysMNReadTaskStageInfo>(), "NewMNReadTaskController");
-        Assert.NotNull(Object.FindObjectOfType<NewMNReadTaskModePanel>());
+        data = SomTaskTests.RunExample("XRPsysMNReadTask");         // VR: no algorithm, the chart's sizes
+        trials = Trials(data);
+        Assert.Equal(new[] { 1.3, 1.2, 1.1 }, trials.Select(t => Math.Round(t["LogMAR"].AsNumber, 2)));
+        Assert.All(trials, t => Assert.True(t["VREnabled"].AsBoolean));
     }
 
     [Fact]

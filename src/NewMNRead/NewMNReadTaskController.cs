@@ -1,15 +1,32 @@
-using System;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace NewMNRead
 {
     /// <summary>
-    /// The MNRead reading task; its trials, display and scoring are not in the build.
+    /// Builds the MNRead tasks (the tutorial sentence when asked, then the assessment) and runs them
+    /// in order; it is done when they are.
     /// </summary>
-    public class NewMNReadTaskController : ITaskController
+    public class NewMNReadTaskController : GeneralTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("NewMNReadTaskController");
+        protected NewMNReadTasks tasksBuilder;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("NewMNReadTaskController");
+        private NewMNReadTaskControllerConfig _config => Config as NewMNReadTaskControllerConfig;
+
+        protected override void BuildTasks()
+        {
+            tasksBuilder ??= new NewMNReadTasks
+            {
+                ViewElements = _config.viewElements?.ReadingElements,
+                TaskConfig = _config.taskConfig
+            };
+            tasksBuilder.BuildTasks();
+        }
+
+        protected override bool DoBegin()
+        {
+            new RemedialTaskRunner { Tasks = tasksBuilder.Tasks }.Run(ControllerDone);
+            return false;
+        }
     }
 }

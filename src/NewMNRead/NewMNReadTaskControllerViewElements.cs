@@ -5,5 +5,6 @@ namespace NewMNRead
     /// </summary>
     public class NewMNReadTaskControllerViewElements : GeneralTaskControllerViewElements
     {
+        public NewMNReadViewElements ReadingElements;
     }
 }
