@@ -53,9 +53,11 @@ public class XRPsysTaskTests
     public void TrailMakingOverrideSetsPropertiesByNameOrFieldKeyOrTitleAndSkipsTheRest()
     {
         var stage = TaskScene.StageInfo<XRPsysTrailMakingTaskStageInfo>(s => s.TaskSettingsOverride.URL = "override.json");
-        RunUpToTheController(stage, "XRPsysTrailMakingTaskController", data => File.WriteAllText(Path.Combine(data, "override.json"),
+        Debug.Logged.Clear();
+        new TaskScene(stage, data => File.WriteAllText(Path.Combine(data, "override.json"),
             "{\"ITIDurationMS\": 1200, \"PostFixationMS\": 90, \"Feedback Duration\": 333, \"MirrorVertical\": true," +
             " \"GridSet\": \"Trails B\", \"Nope\": 1}"));
+        EngineLoop.RunFor(2);
 
         Assert.Equal(1200, Resource<int, XRPsysTrailMakingTaskStageInfo>("iTIDuration"));
         Assert.Equal(90, Resource<int, XRPsysTrailMakingTaskStageInfo>("PostFixationBlankDuration"));
@@ -65,6 +67,20 @@ public class XRPsysTaskTests
         Assert.Equal(1f, Resource<float, XRPsysTrailMakingTaskStageInfo>("TaskGlobalScale"));
         Assert.Contains(Debug.Logged, l => l.type == LogType.Warning && l.message.Contains("no stage info property matches key 'Nope'"));
         Assert.Equal(new[] { "Trails A", "Trails B" }, XRPsysTrailMakingTaskStageInfo.GetGridSetLabels());
+    }
+
+    [Fact]
+    public void T41_TrailMaking_TheGridSetsNodesAreTappedInOrderWithErrorsAndTimes()
+    {
+        string data = SomTaskTests.RunExample("XRPsysTrailMakingTask");   // Trails B by its override file
+        var trials = SomTaskTests.Events(data, "XRPsysTrailMakingTrial").Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal("1A32B3C4D5E", string.Concat(trials.Select(t => t["Tapped"].AsString)));
+        Assert.Equal(new[] { 2 }, trials.Select((t, i) => t["IsCorrect"].AsBoolean ? -1 : i).Where(i => i >= 0));
+        Assert.Equal("2", trials[2]["Target"].AsString);                 // node 3 where 2 was due
+        Assert.Equal(0.75, trials[0]["TapTime"].AsNumber, 2);            // shown at 1.25 s (fixation, cue, blank)
+        Assert.Equal(5.75, trials.Last()["TrailTime"].AsNumber, 2);
+        var summary = SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "XRPsysTrailMaking")["Data"];
+        Assert.Equal(("Trails B", 10, 1), (summary["GridSet"].AsString, summary["NodesReached"].AsInteger, summary["Errors"].AsInteger));
     }
 
     static T Algorithm<T>() where T : IAdaptiveDifficultyAlgorithm, new()

@@ -1,4 +1,5 @@
 using Stimuli;
+using TaskPattern;
 using TMPro;
 using UnityEngine;
 
@@ -8,7 +9,7 @@ namespace XRPsysTrailMaking
     /// How the trail-making task draws its nodes: font, node diameter in degrees, scale, colours,
     /// scotoma and input options.
     /// </summary>
-    public class XRPsysTrailMakingTaskConfig
+    public class XRPsysTrailMakingTaskConfig : ITaskConfig
     {
         public TMP_FontAsset Font;
         public float VisualAngleDiameter;

@@ -1,15 +1,30 @@
-using System;
 using TaskPattern;
 
 namespace XRPsysTrailMaking
 {
     /// <summary>
-    /// The trail-making task; its trials, display and scoring are not in the build.
+    /// Builds the trail-making task on the scene's view and runs it; it is done when the task is.
     /// </summary>
-    public class XRPsysTrailMakingTaskController : ITaskController
+    public class XRPsysTrailMakingTaskController : GeneralTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("XRPsysTrailMakingTaskController");
+        private GeneralTask task;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("XRPsysTrailMakingTaskController");
+        protected override void BuildTasks()
+        {
+            var config = (XRPsysTrailMakingTaskControllerConfig)Config;
+            task = new GeneralTaskBuilder()
+                .SetTask(new XRPsysTrailMakingTask())
+                .SetTaskConfig(config.taskConfig)
+                .SetResponseView(new XRPsysTrailMakingResponseView(), config.viewElements)
+                .SetResponder(new GeneralTaskResponder())
+                .SetTrialLogger(new GeneralTaskJsonTrialLogger("XRPsysTrailMakingTrial", result => ((XRPsysTrailMakingTrialResult)result).ToLogObject()))
+                .Build(null);
+        }
+
+        protected override bool DoBegin()
+        {
+            task.Begin(_ => ControllerDone());
+            return false;
+        }
     }
 }
