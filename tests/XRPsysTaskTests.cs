@@ -40,9 +40,6 @@ public class XRPsysTaskTests
         RunUpToTheController(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s => s.FeedbackDuration = 250), "XRPsysGlobalMotionTaskController");
         Assert.Equal(250, Resource<int, XRPsysGlobalMotionTaskStageInfo>("FeedbackDuration"));
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysPerimetryTaskStageInfo>(), "XRPsysPerimetryTaskController");
-        Assert.NotNull(Resource<EyeFixationTracker, XRPsysPerimetryTaskStageInfo>("eyeFixationTracker"));
-
         RunUpToTheController(TaskScene.StageInfo<XRPsysFixationStabilityTaskStageInfo>(s => s.ForceStimulusDurationMS = 650), "XRPsysFixationStabilityTaskController");
         Assert.Equal(650, Resource<int, XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"));
 
@@ -81,6 +78,41 @@ public class XRPsysTaskTests
         Assert.Equal(5.75, trials.Last()["TrailTime"].AsNumber, 2);
         var summary = SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "XRPsysTrailMaking")["Data"];
         Assert.Equal(("Trails B", 10, 1), (summary["GridSet"].AsString, summary["NodesReached"].AsInteger, summary["Errors"].AsInteger));
+    }
+
+    [Fact]
+    public void T41_Perimetry_LocationsAreTestedDownTheLuminancesToTheirThresholdsAndWrittenOut()
+    {
+        string data = SomTaskTests.RunExample("XRPsysPerimetryTask");    // seen, seen, not seen; not seen; seen x3
+        var trials = SomTaskTests.Events(data, "XRPsysPerimetryTrial").Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(new[] { true, true, false, false, true, true, true }, trials.Select(t => t["Seen"].AsBoolean));
+        Assert.Equal(new[] { 1, 0.5, 0.25, 1, 1, 0.5, 0.25 }, trials.Select(t => t["Luminance"].AsNumber));
+        Assert.Equal(3, trials.Select(t => t["Location"].AsInteger).Distinct().Count());
+        Assert.Equal((300, -1), ((int)Math.Round(trials[0]["ReactionTime"].AsNumber), (int)trials[2]["ReactionTime"].AsNumber));
+        Assert.All(trials, t => Assert.Equal("Right", t["Eye"].AsString));
+        var summary = SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "XRPsysPerimetry")["Data"];
+        Assert.Equal((7, 5, 1), (summary["Presentations"].AsInteger, summary["Seen"].AsInteger, summary["FalsePresses"].AsInteger));
+        var rows = File.ReadAllLines(Path.Combine(data, "Perimetry", "thresholds.csv")).Skip(1).Select(l => l.Split(',')).ToArray();
+        Assert.Equal(new[] { "Right,-6,6", "Right,6,6", "Right,0,-6" }, rows.Select(r => string.Join(",", r.Take(3))));   // the input file's order
+        Assert.Equal(new[] { "0,1", "0.25,3", "0.5,3" }, rows.Select(r => r[3] + "," + r[4]).OrderBy(r => r));            // threshold, presentations
+    }
+
+    [Fact]
+    public void PerimetryGridHasNumSpotsSquaredAroundTheFixationPointAndTheMidpoints()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysPerimetryTaskStageInfo>(s =>
+        {
+            (s.GenerateGridFromParameters, s.NumSpots, s.GridSpacing, s.GenerateMidpoints, s.LuminanceList) = (true, 3, 2, true, "1");
+            (s.InterTrialIntervalMinimumMS, s.InterTrialIntervalMaximumMS, s.DurableFixationTimeMS) = (0, 0, 0);
+        }));
+        scene.RunUntilFinished(30);
+        var header = LightJson.JsonValue.Parse(File.ReadAllText(scene.LogFiles("XRPsysPerimetryTrial").Single()))["Header"]["StageInfo"];
+        var places = header["Locations"].AsJsonArray.Select(l => (l[0].AsNumber, l[1].AsNumber)).ToList();
+        Assert.Equal(13, places.Count);
+        Assert.Equal((-2.0, 2.0), places[0]);
+        Assert.Equal((0.0, 0.0), places[4]);
+        Assert.Equal((2.0, -2.0), places[8]);
+        Assert.Equal(new[] { (-1.0, 1.0), (1.0, 1.0), (-1.0, -1.0), (1.0, -1.0) }, places.Skip(9));
     }
 
     static T Algorithm<T>() where T : IAdaptiveDifficultyAlgorithm, new()

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Stimuli;
+using TaskPattern;
 
 namespace XRPsysPerimetry
 {
@@ -8,7 +9,7 @@ namespace XRPsysPerimetry
     /// count and spacing, or read from the input file), the luminances tried at each spot, the
     /// tested eye and the canvas, and the file the results go to.
     /// </summary>
-    public class XRPsysPerimetryTaskConfig
+    public class XRPsysPerimetryTaskConfig : ITaskConfig
     {
         public int durableFixationTime;
         public int interTrialIntervalMinimum;

@@ -1,15 +1,34 @@
-using System;
 using TaskPattern;
 
 namespace XRPsysPerimetry
 {
     /// <summary>
-    /// The perimetry task; its trials, display and scoring are not in the build.
+    /// Builds the perimetry task on the scene's view and runs it; it is done when the task is.
     /// </summary>
-    public class XRPsysPerimetryTaskController : ITaskController
+    public class XRPsysPerimetryTaskController : GeneralTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("XRPsysPerimetryTaskController");
+        private GeneralTask task;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("XRPsysPerimetryTaskController");
+        protected override void BuildTasks()
+        {
+            var config = (XRPsysPerimetryTaskControllerConfig)Config;
+            task = new GeneralTaskBuilder()
+                .SetTask(new XRPsysPerimetryTask())
+                .SetTaskConfig(config.taskConfig)
+                .SetResponseView(new XRPsysPerimetryResponseView(), config.viewElements)
+                .SetResponder(new XRPsysPerimetryResponder())
+                .SetResponderConfig(new GeneralTaskResponderConfig
+                {
+                    timingConfig = new GeneralTaskTimingConfig { trialTimeoutTime = (config.taskConfig.stimDuration + config.taskConfig.trialTimeOutTime) / 1000f }
+                })
+                .SetTrialLogger(new GeneralTaskJsonTrialLogger("XRPsysPerimetryTrial", result => ((XRPsysPerimetryTrialResult)result).ToLogObject()))
+                .Build(null);
+        }
+
+        protected override bool DoBegin()
+        {
+            task.Begin(_ => ControllerDone());
+            return false;
+        }
     }
 }
