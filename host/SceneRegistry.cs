@@ -25,7 +25,8 @@ namespace Host
         /// puts in a serialized field, by its path from the root component
         /// (ControllerViewElements.TaskElements), where the field is declared with a base type, or the
         /// component a prefab held in a GameObject field carries; an entry
-        /// "path=N" fills an array or list field of components with N new ones.
+        /// "path=N" fills an array or list field of components with N new ones; "path=Type+Type" gives
+        /// a prefab's object all those components.
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
             .Where(line => line.Contains(':') && !line.TrimStart().StartsWith("#"))
@@ -43,9 +44,9 @@ namespace Host
 
         /// <summary>The component types of a scene that are not in the build, by name.</summary>
         public static IEnumerable<string> MissingTypes(string sceneName) =>
-            Scenes.TryGetValue(sceneName, out string[] types) ? types.Select(t => t.Split('=').Last()).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
+            Scenes.TryGetValue(sceneName, out string[] types) ? types.SelectMany(t => t.Split('=').Last().Split('+')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
 
-        record Context(string Scene, Dictionary<string, Type> FieldTypes, Dictionary<string, int> Counts);
+        record Context(string Scene, Dictionary<string, Type> FieldTypes, Dictionary<string, int> Counts, Dictionary<string, Type[]> MoreTypes);
 
         /// <summary>Creates the scene's root objects with their components.</summary>
         public static void Build(string sceneName)
@@ -53,14 +54,14 @@ namespace Host
             var counts = Scenes[sceneName].Where(e => e.Contains('=') && int.TryParse(e.Split('=')[1], out _))
                 .ToDictionary(e => e.Split('=')[0], e => int.Parse(e.Split('=')[1]));
             var fieldTypes = Scenes[sceneName].Where(e => e.Contains('=') && !counts.ContainsKey(e.Split('=')[0]))
-                .ToDictionary(e => e.Split('=')[0], e => FindType(e.Split('=')[1]) ?? throw new InvalidOperationException(
-                    $"Scene {sceneName}: type {e.Split('=')[1]} is not in the build"));
+                .ToDictionary(e => e.Split('=')[0], e => e.Split('=')[1].Split('+').Select(t => FindType(t) ?? throw new InvalidOperationException(
+                    $"Scene {sceneName}: type {t} is not in the build")).ToArray());
             foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
             {
                 Type type = FindType(typeName) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
-                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes, counts), "");
+                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes.ToDictionary(p => p.Key, p => p.Value[0]), counts, fieldTypes), "");
             }
         }
 
@@ -141,6 +142,11 @@ namespace Host
                     new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(go.transform, false);
                 }
                 Fill(component, go.transform, context, path);
+                foreach (Type more in context.MoreTypes.TryGetValue(path, out Type[] types) ? types.Skip(1) : Type.EmptyTypes)
+                {
+                    // A prefab carrying more components ("path=Type+Type").
+                    Fill(go.AddComponent(more), go.transform, context, path);
+                }
                 return component;
             }
             if (type == typeof(TextAsset))
