@@ -46,6 +46,7 @@ namespace Stimuli
             typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
             typeof(SkinningTaskStageInfo), typeof(RecollectSpanGamifiedTaskStageInfo),
             typeof(RecollectNBackGamifiedTaskStageInfo), typeof(CoreNBackTaskStageInfo),
+            typeof(FlankerStageInfo),
             typeof(SimpleStimulusResponse.PART.SimpleStimulusResponseTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 

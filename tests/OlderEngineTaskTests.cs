@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using LightJson;
+using Stimuli;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The Flanker, ER40, Dogs and Monkeys and Core Tro stages, run from their batteries.</summary>
+public class OlderEngineTaskTests
+{
+    static JsonObject[] Events(TaskScene scene, string log) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles(log).Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+
+    static JsonValue Summary(TaskScene scene) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+
+    /// <summary>Runs until the button is on the screen and can be tapped.</summary>
+    static bool Shown(string path) => EngineLoop.RunUntil(() =>
+    {
+        try { return Host.InputScript.Find(path).GetComponent<Button>().IsInteractable(); }
+        catch (System.ArgumentException) { return false; }
+    }, 20);
+
+    [Fact]
+    public void T51_Flanker_ScoresTheMiddleArrowsDirectionAndLogsTrialsAndSummary()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<FlankerStageInfo>(s => { s.AssessmentRoundsPerStim = 1; s.SkipEndScreen = false; }));
+        var given = new[] { "right", "wrong", "none", "right" };
+        foreach (string answer in given)
+        {
+            Assert.True(Shown("leftButton"));
+            bool left = Host.InputScript.Find("FlankerEngine/items2").GetComponent<Image>().sprite.name == "arrow_left";
+            if (answer != "none") TaskScene.Click(left == (answer == "right") ? "leftButton" : "rightButton");
+            else EngineLoop.RunFor(5.1f);
+            EngineLoop.RunFor(0.1f);
+        }
+        Assert.Contains("endText \"Done: 2 of 4 correct.\"", Host.InputScript.Screen());
+        TaskScene.Click("doneButton");
+        Assert.True(scene.RunUntilFinished(5));
+
+        Assert.False(scene.Finished[0].IsAborting);
+        var trials = Events(scene, "FlankerLog").Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["Correct"].AsBoolean));
+        Assert.Equal(2, trials.Count(t => t["Congruent"].AsBoolean));
+        Assert.Equal("", trials[2]["Response"].AsString);
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
+    }
+}
