@@ -46,4 +46,34 @@ public class OlderEngineTaskTests
         Assert.Equal("", trials[2]["Response"].AsString);
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
     }
+
+    [Fact]
+    public void T52_ER40_ScoresTheFacesEmotionAndRepeatsAPracticeWithTooManyErrors()
+    {
+        var emotionOf = File.ReadAllLines(Path.Combine(Host.Program.RepoRoot(), "src", "Assets", "ER40Scene", "faceEmotions.csv")).Skip(1)
+            .Select(l => l.Split(',')).ToDictionary(f => f[0], f => f[1]);
+        string[] emotions = { "Happy", "Sad", "Angry", "Fearful", "Neutral" };
+        var scene = new TaskScene(TaskScene.StageInfo<ER40StageInfo>(s => { s.AssessmentRoundsPerStim = 1; s.PracticeNumberOfPossibleErrors = 0; }));
+        Assert.True(Shown("startButton"));
+        TaskScene.Click("startButton");
+        // Practice (one wrong: it runs again, then right), then the assessment.
+        var given = new[] { "wrong", "right", "right", "right", "right" }.Concat(Enumerable.Repeat("right", 5))
+            .Concat(new[] { "right", "wrong", "none", "right", "right" });
+        foreach (string answer in given)
+        {
+            Assert.True(Shown("emotionButtons0"));
+            int emotion = System.Array.IndexOf(emotions, emotionOf[Host.InputScript.Find("ER40Engine/face").GetComponent<Image>().sprite.name]);
+            if (answer == "none") EngineLoop.RunFor(15.1f);
+            else TaskScene.Click("emotionButtons" + (answer == "right" ? emotion : (emotion + 1) % 5));
+            EngineLoop.RunFor(0.1f);
+        }
+        Assert.True(scene.RunUntilFinished(5));
+
+        Assert.False(scene.Finished[0].IsAborting);
+        var trials = Events(scene, "ER40Log").Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(Enumerable.Repeat("Practice", 10).Concat(Enumerable.Repeat("Assessment", 5)), trials.Select(t => t["Phase"].AsString));
+        Assert.Equal(given.Select(a => a == "right"), trials.Select(t => t["Correct"].AsBoolean));
+        Assert.Equal(emotions, trials.Skip(10).Select(t => t["Emotion"].AsString).OrderBy(e => System.Array.IndexOf(emotions, e)));
+        Assert.Equal(new[] { 5, 3, 1, 1 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
+    }
 }
