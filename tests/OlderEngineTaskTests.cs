@@ -76,4 +76,50 @@ public class OlderEngineTaskTests
         Assert.Equal(emotions, trials.Skip(10).Select(t => t["Emotion"].AsString).OrderBy(e => System.Array.IndexOf(emotions, e)));
         Assert.Equal(new[] { 5, 3, 1, 1 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
     }
+
+    [Fact]
+    public void T53_DogsAndMonkeys_ScoresTheSideForEachAnimalThroughItsBlocksAndRepeatsAPracticeShortOfItsMinimum()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<DogsAndMonkeysStageInfo>(s =>
+        {
+            s.ShowEndingScore = true;
+            s.NumPracticeRoundsEachSide = s.NumTrainingRoundsEachSide = 1;
+            s.NumPracticeMinCorrect = 2;
+            s.NumMixedLeftTargetRounds = s.NumMixedRightTargetRounds = s.NumMixedLeftNonTargetRounds = s.NumMixedRightNonTargetRounds = 1;
+        }));
+        Assert.True(Shown("continueButton"));
+        var engine = Object.FindObjectOfType<Cognitive.DogsAndMonkeys.DogsAndMonkeysEngine>();
+        GameObject Part(string name) => engine.GetComponentsInChildren<Transform>(true).Single(t => t.name == name).gameObject;
+        // Dogs practice twice (one wrong, short of 2 right), dogs, monkeys practice, monkeys, mixed practice, mixed.
+        string[] given = { "wrong", "right", "right", "right", "right", "none", "right", "right", "wrong", "right",
+            "right", "right", "right", "right", "right", "wrong", "right", "right" };
+        foreach (string answer in given)
+        {
+            Assert.True(EngineLoop.RunUntil(() => Part("leftButton").GetComponent<Button>().IsInteractable() || Part("continueButton").activeSelf, 20));
+            if (Part("continueButton").activeSelf)
+            {
+                TaskScene.Click("continueButton");
+                Assert.True(Shown("leftButton"));
+            }
+            bool left = Part("leftPicture").activeSelf;
+            bool dog = Part(left ? "leftPicture" : "rightPicture").GetComponent<Image>().sprite.name == "dog";
+            if (answer == "none") EngineLoop.RunFor(3.1f);
+            else TaskScene.Click(left == dog == (answer == "right") ? "leftButton" : "rightButton");
+            EngineLoop.RunFor(0.1f);
+        }
+        Assert.True(Shown("continueButton"));
+        Assert.Contains("messageText \"Score: 5 of 8\"", Host.InputScript.Screen());
+        TaskScene.Click("continueButton");
+        Assert.True(scene.RunUntilFinished(5));
+
+        Assert.False(scene.Finished[0].IsAborting);
+        var trials = Events(scene, "DogsAndMonkeysLog").Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(given.Select(a => a == "right"), trials.Select(t => t["Correct"].AsBoolean));
+        Assert.Equal(new[] { 4, 2, 2, 2, 4, 4 }, new[] { "DogsPractice", "Dogs", "MonkeysPractice", "Monkeys", "MixedPractice", "Mixed" }
+            .Select(p => trials.Count(t => t["Phase"].AsString == p)));
+        Assert.Equal(new[] { "dog", "monkey" }, trials.Select(t => t["Animal"].AsString).Distinct().OrderBy(a => a));
+        Assert.Equal(new[] { 2, 1, 0, 1 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)["Dogs"][k].AsInteger));
+        Assert.Equal(new[] { 4, 3, 1, 0 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)["Mixed"][k].AsInteger));
+        Assert.Equal(5, Summary(scene)["Score"].AsInteger);
+    }
 }
