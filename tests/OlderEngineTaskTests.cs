@@ -122,4 +122,30 @@ public class OlderEngineTaskTests
         Assert.Equal(new[] { 4, 3, 1, 0 }, new[] { "Trials", "Correct", "Wrong", "NoResponse" }.Select(k => Summary(scene)["Mixed"][k].AsInteger));
         Assert.Equal(5, Summary(scene)["Score"].AsInteger);
     }
+
+    [Fact]
+    public void T54_CoreTro_ShowsTheSplashTextAndOverrideImageUntilTappedAndLogsIt()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<CoreTroStageInfo>(s =>
+        {
+            s.SplashScreenText = "Welcome";
+            s.SplashScreenTextSizeScale = 2;
+            s.VerticalOffset = 40;
+            s.TroImageOverride.URL = Path.Combine(Host.Program.RepoRoot(), "host", "examples", "CoreTroTask", "Images", "welcome.png");
+        }));
+        Assert.True(Shown("introViewElements/DefaultTapElement"));
+        Assert.Equal(28, Host.InputScript.Find("splashText").GetComponent<Text>().fontSize);
+        var image = Host.InputScript.Find("troImage").GetComponent<Image>();
+        Assert.Equal(("welcome", 40f), (image.sprite.texture.name, image.rectTransform.anchoredPosition.y));
+        EngineLoop.RunFor(2);
+        TaskScene.Click("introViewElements/DefaultTapElement");
+        Assert.True(scene.RunUntilFinished(5));
+
+        Assert.False(scene.Finished[0].IsAborting);
+        var events = Events(scene, "CoreTroLog");
+        Assert.Equal(new[] { "Shown", "Continue" }, events.Select(e => e["Event"].AsString));
+        Assert.Equal(("Welcome", "welcome"), (events[0]["SplashText"].AsString, events[0]["Image"].AsString));
+        Assert.Equal("welcome", Summary(scene)["Image"].AsString);
+        Assert.True(Summary(scene)["ShownFor"].AsNumber >= 2);
+    }
 }

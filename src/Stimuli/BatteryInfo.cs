@@ -46,7 +46,7 @@ namespace Stimuli
             typeof(MNReadTaskStageInfo), typeof(NewMNReadTaskStageInfo), typeof(XRPsysMNReadTaskStageInfo),
             typeof(SkinningTaskStageInfo), typeof(RecollectSpanGamifiedTaskStageInfo),
             typeof(RecollectNBackGamifiedTaskStageInfo), typeof(CoreNBackTaskStageInfo),
-            typeof(FlankerStageInfo), typeof(ER40StageInfo), typeof(DogsAndMonkeysStageInfo),
+            typeof(FlankerStageInfo), typeof(ER40StageInfo), typeof(DogsAndMonkeysStageInfo), typeof(CoreTroStageInfo),
             typeof(SimpleStimulusResponse.PART.SimpleStimulusResponseTaskStageInfo))]
         public List<BatteryStageInfo> Stages { get; set; } = new List<BatteryStageInfo>();
 
