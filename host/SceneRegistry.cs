@@ -25,7 +25,7 @@ namespace Host
         /// puts in a serialized field, by its path from the root component
         /// (ControllerViewElements.TaskElements), where the field is declared with a base type, or the
         /// component a prefab held in a GameObject field carries; an entry
-        /// "path=N" fills an array or list field of components with N new ones; "path=Type+Type" gives
+        /// "path=N" fills an array or list field of components with N new ones; "path=Type,Type" gives
         /// a prefab's object all those components.
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
@@ -44,7 +44,7 @@ namespace Host
 
         /// <summary>The component types of a scene that are not in the build, by name.</summary>
         public static IEnumerable<string> MissingTypes(string sceneName) =>
-            Scenes.TryGetValue(sceneName, out string[] types) ? types.SelectMany(t => t.Split('=').Last().Split('+')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
+            Scenes.TryGetValue(sceneName, out string[] types) ? types.SelectMany(t => t.Split('=').Last().Split(',')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
 
         record Context(string Scene, Dictionary<string, Type> FieldTypes, Dictionary<string, int> Counts, Dictionary<string, Type[]> MoreTypes);
 
@@ -54,7 +54,7 @@ namespace Host
             var counts = Scenes[sceneName].Where(e => e.Contains('=') && int.TryParse(e.Split('=')[1], out _))
                 .ToDictionary(e => e.Split('=')[0], e => int.Parse(e.Split('=')[1]));
             var fieldTypes = Scenes[sceneName].Where(e => e.Contains('=') && !counts.ContainsKey(e.Split('=')[0]))
-                .ToDictionary(e => e.Split('=')[0], e => e.Split('=')[1].Split('+').Select(t => FindType(t) ?? throw new InvalidOperationException(
+                .ToDictionary(e => e.Split('=')[0], e => e.Split('=')[1].Split(',').Select(t => FindType(t) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {t} is not in the build")).ToArray());
             foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
             {
@@ -144,7 +144,7 @@ namespace Host
                 Fill(component, go.transform, context, path);
                 foreach (Type more in context.MoreTypes.TryGetValue(path, out Type[] types) ? types.Skip(1) : Type.EmptyTypes)
                 {
-                    // A prefab carrying more components ("path=Type+Type").
+                    // A prefab carrying more components ("path=Type,Type").
                     Fill(go.AddComponent(more), go.transform, context, path);
                 }
                 return component;
