@@ -46,7 +46,11 @@ public class FlankerEngine : ModePanel
     {
         leftButton.onClick.AddListener(() => response = 0);
         rightButton.onClick.AddListener(() => response = 1);
-        doneButton.onClick.AddListener(BatteryManager.AdvanceBatteryStage);
+        doneButton.onClick.AddListener(() =>
+        {
+            doneButton.gameObject.SetActive(false);
+            BatteryManager.AdvanceBatteryStage();
+        });
     }
 
     public override void FocusAcquired()
