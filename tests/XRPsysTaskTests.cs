@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC.Parameters;
+using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -30,10 +31,6 @@ public class XRPsysTaskTests
     [Fact]
     public void T41_XRPsys_StagesRunTheirBootstrappersFromTheBatteryUpToTheAbsentControllers()
     {
-        RunUpToTheController(TaskScene.StageInfo<XRPsysAcuityTaskStageInfo>(s => s.ITIDurationMS = 900), "XRPsysAcuityTaskController");
-        Assert.Equal(900, Resource<int, XRPsysAcuityTaskStageInfo>("iTIDuration"));
-        Assert.NotNull(Resource<EyeTrackerWrapper, XRPsysAcuityTaskStageInfo>("eyeTrackerProxy"));
-
         RunUpToTheController(TaskScene.StageInfo<XRPsysCSFTaskStageInfo>(s => s.StimulusDurationMS = 300), "XRPsysCSFTaskController");
         Assert.Equal(300, Resource<int, XRPsysCSFTaskStageInfo>("StimulusDuration"));
 
@@ -47,6 +44,54 @@ public class XRPsysTaskTests
         Assert.Equal(650, Resource<int, XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"));
 
         RunUpToTheController(TaskScene.StageInfo<XRPsysBaseStageInfo>(), "XRPsysBaseTaskController");
+    }
+
+    static JsonObject[] Events(TaskScene scene, string log) =>
+        JsonValue.Parse(File.ReadAllText(scene.LogFiles(log).Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+
+    static JsonObject[] Trials(TaskScene scene, string log) => Events(scene, log).Where(e => e["Event"].AsString == "Trial").ToArray();
+
+    /// <summary>The trial log's summary, checked against the battery log's.</summary>
+    static JsonObject Summary(TaskScene scene, string log)
+    {
+        JsonObject summary = Events(scene, log).Single(e => e["Event"].AsString == "Summary")["Summary"];
+        Assert.Equal("End", Events(scene, log).Last()["Event"].AsString);
+        Assert.Equal(summary.ToString(), Events(scene, "Battery").Single(e => e["Name"].AsString == log)["Data"].ToString());
+        return summary;
+    }
+
+    static void KeyAt(float seconds, KeyCode key)
+    {
+        EngineLoop.RunFor(seconds - Time.time);
+        Input.TapKey(key);
+    }
+
+    [Fact]
+    public void T41_XRPsysAcuity_TrialsAtTheSourcesSizeAndContrastTakeArrowAnswersUntilTheAlgorithmEnds()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysAcuityTaskStageInfo>(s =>
+        {
+            s.UseCorrectIncorrect = true;
+            s.Algorithm = new AcuityFixedTrialsAlgorithm { Trials = "3, 4, 5" };
+            s.SizeValueSource = new Algorithm.ValueSource.FixedValueSource { Value = 1.5 };
+        }));
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // after fixation, cue, blank and stimulus
+        KeyAt(start + 5.5f, KeyCode.RightArrow);      // after feedback and the 750 ms interval
+        Assert.True(scene.RunUntilFinished(30));      // the third is not answered
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysAcuity");
+        Assert.Equal(new[] { "Left", "Right", null }, trials.Select(t => t["Response"].AsString));
+        Assert.All(trials, t => Assert.Equal(t["Side"].AsString == t["Response"].AsString, t["IsCorrect"].AsBoolean));
+        Assert.All(trials, t => Assert.Equal(t["IsCorrect"].AsBoolean ? "Correct" : "Incorrect", t["Feedback"].AsString));
+        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 3, 4, 5 }, trials.Select(t => t["Difficulty"].AsInteger));
+        Assert.All(trials, t => Assert.Equal(1.5, t["Stimulus"]["Size"].AsNumber));
+
+        var summary = Summary(scene, "XRPsysAcuity");
+        Assert.Equal((3, 1, 5), (summary["NumTrials"].AsInteger, summary["NumTimedOut"].AsInteger, summary["FinalDifficulty"].AsInteger));
+        Assert.Equal(trials.Count(t => t["IsCorrect"].AsBoolean), summary["NumCorrect"].AsInteger);
     }
 
     [Fact]

@@ -1,15 +1,32 @@
-using System;
-using TaskPattern;
+using LightJson;
+using Stimuli;
+using XRPsysAcuity;
 
 namespace XRPsys
 {
     /// <summary>
-    /// The acuity task; its trials, display and scoring are not in the build.
+    /// The acuity task: each trial shows the stimulus on a random side at the size and contrast
+    /// its value sources give for the algorithm's level, with the stage's timings.
     /// </summary>
-    public class XRPsysAcuityTaskController : ITaskController
+    public class XRPsysAcuityTaskController : XRPsysTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("XRPsysAcuityTaskController");
-
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("XRPsysAcuityTaskController");
+        protected override XRPsysTask CreateTask()
+        {
+            XRPsysAcuityTaskConfig config = ((XRPsysAcuityTaskControllerConfig)Config).taskConfig;
+            int interTrialMS = XRPsysTimingConfig.ContextMS<XRPsysAcuityTaskStageInfo>("iTIDuration");
+            return new XRPsysTask
+            {
+                LogName = "XRPsysAcuity",
+                Timing = XRPsysTimingConfig.FromContext<XRPsysAcuityTaskStageInfo>(interTrialMS, interTrialMS),
+                DifficultyAlgorithm = config.DifficultyAlgorithm,
+                UseCorrectIncorrect = config.UseCorrectIncorrect,
+                NextSide = () => UnityEngine.Random.Range(0, 2),
+                NextStimulus = side => new JsonObject
+                {
+                    { "Size", config.SizeValueSource.Step() },
+                    { "Contrast", config.ContrastValueSource.Step() }
+                }
+            };
+        }
     }
 }
