@@ -31,9 +31,6 @@ public class XRPsysTaskTests
     [Fact]
     public void T41_XRPsys_StagesRunTheirBootstrappersFromTheBatteryUpToTheAbsentControllers()
     {
-        RunUpToTheController(TaskScene.StageInfo<XRPsysCSFTaskStageInfo>(s => s.StimulusDurationMS = 300), "XRPsysCSFTaskController");
-        Assert.Equal(300, Resource<int, XRPsysCSFTaskStageInfo>("StimulusDuration"));
-
         RunUpToTheController(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s => s.FeedbackDuration = 250), "XRPsysGlobalMotionTaskController");
         Assert.Equal(250, Resource<int, XRPsysGlobalMotionTaskStageInfo>("FeedbackDuration"));
 
@@ -46,18 +43,22 @@ public class XRPsysTaskTests
         RunUpToTheController(TaskScene.StageInfo<XRPsysBaseStageInfo>(), "XRPsysBaseTaskController");
     }
 
-    static JsonObject[] Events(TaskScene scene, string log) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles(log).Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+    static JsonObject[] Events(string file) =>
+        JsonValue.Parse(File.ReadAllText(file))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
 
-    static JsonObject[] Trials(TaskScene scene, string log) => Events(scene, log).Where(e => e["Event"].AsString == "Trial").ToArray();
+    /// <summary>The Trial records of each of the task's logs, in the order they were written.</summary>
+    static JsonObject[][] Trials(TaskScene scene, string log) =>
+        scene.LogFiles(log).OrderBy(f => f).Select(f => Events(f).Where(e => e["Event"].AsString == "Trial").ToArray()).ToArray();
 
-    /// <summary>The trial log's summary, checked against the battery log's.</summary>
-    static JsonObject Summary(TaskScene scene, string log)
+    /// <summary>The summary of each of the task's logs (before its End), checked against the battery log's.</summary>
+    static JsonObject[] Summaries(TaskScene scene, string log)
     {
-        JsonObject summary = Events(scene, log).Single(e => e["Event"].AsString == "Summary")["Summary"];
-        Assert.Equal("End", Events(scene, log).Last()["Event"].AsString);
-        Assert.Equal(summary.ToString(), Events(scene, "Battery").Single(e => e["Name"].AsString == log)["Data"].ToString());
-        return summary;
+        var logs = scene.LogFiles(log).OrderBy(f => f).Select(Events).ToArray();
+        Assert.All(logs, events => Assert.Equal(new[] { "Summary", "End" }, events.TakeLast(2).Select(e => e["Event"].AsString)));
+        var summaries = logs.Select(events => events[^2]["Summary"].AsJsonObject).ToArray();
+        Assert.Equal(summaries.Select(x => x.ToString()),
+            Events(scene.LogFiles("Battery").Single()).Where(e => e["Name"].AsString == log).Select(e => e["Data"].ToString()));
+        return summaries;
     }
 
     static void KeyAt(float seconds, KeyCode key)
@@ -81,7 +82,7 @@ public class XRPsysTaskTests
         Assert.True(scene.RunUntilFinished(30));      // the third is not answered
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = Trials(scene, "XRPsysAcuity");
+        var trials = Trials(scene, "XRPsysAcuity").Single();
         Assert.Equal(new[] { "Left", "Right", null }, trials.Select(t => t["Response"].AsString));
         Assert.All(trials, t => Assert.Equal(t["Side"].AsString == t["Response"].AsString, t["IsCorrect"].AsBoolean));
         Assert.All(trials, t => Assert.Equal(t["IsCorrect"].AsBoolean ? "Correct" : "Incorrect", t["Feedback"].AsString));
@@ -89,9 +90,47 @@ public class XRPsysTaskTests
         Assert.Equal(new[] { 3, 4, 5 }, trials.Select(t => t["Difficulty"].AsInteger));
         Assert.All(trials, t => Assert.Equal(1.5, t["Stimulus"]["Size"].AsNumber));
 
-        var summary = Summary(scene, "XRPsysAcuity");
+        var summary = Summaries(scene, "XRPsysAcuity").Single();
         Assert.Equal((3, 1, 5), (summary["NumTrials"].AsInteger, summary["NumTimedOut"].AsInteger, summary["FinalDifficulty"].AsInteger));
         Assert.Equal(trials.Count(t => t["IsCorrect"].AsBoolean), summary["NumCorrect"].AsInteger);
+    }
+
+    [Fact]
+    public void T41_XRPsysCSF_PatchesTiltToTheShuffledSidesAtTheAlgorithmsContrastAndTheNextStageStartsAtTheThreshold()
+    {
+        static XRPsysCSFTaskStageInfo Stage(IAdaptiveDifficultyAlgorithm algorithm, int lefts, bool startAtThreshold) => TaskScene.StageInfo<XRPsysCSFTaskStageInfo>(s =>
+        {
+            s.InterTrialIntervalMaximumMS = 1000;
+            var mode = (StaticGaborModeOption)((GaborPropertiesDefault)s.GaborProperties).GaborMode;
+            (mode.NumLefts, mode.NumRights) = (lefts, 3 - lefts);
+            s.Algorithm = algorithm;
+            s.ContrastValueSource = new Algorithm.ValueSource.AlgorithmValueSource();
+            s.ContrastValueSource.InitializeProperties();
+            s.StartAtPreviousThreshold = startAtThreshold;
+        });
+        var lives = new CSFLivesDifficultyAlgorithm();
+        lives.InitializeProperties();
+        (lives.NumLives, lives.NumConsecutiveIncorrectToLoseLife) = (1, 1);
+        var scene = new TaskScene(new BatteryInfo("Test",
+            Stage(new CSFFixedTrialsAlgorithm { Trials = "2, 4, 6" }, 3, false),
+            Stage(lives, 0, true),
+            TaskScene.EndStage()), null);
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // all three tilt left: right
+        KeyAt(start + 5.0f, KeyCode.RightArrow);      // wrong; the third is not answered
+        Assert.True(scene.RunUntilFinished(60));      // nor is the second stage's one trial
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysCSF");
+        Assert.Equal(new[] { true, false, false }, trials[0].Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true }, trials[0].Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 4, 6 }, trials[0].Select(t => t["Stimulus"]["Contrast"].AsNumber));   // the default script: the level
+        Assert.All(trials[0], t => Assert.Equal((-5.0, "Static"), (t["Stimulus"]["TiltDegrees"].AsNumber, t["Stimulus"]["Mode"].AsString)));
+        Assert.Equal(("Right", 6), (trials[1].Single()["Side"].AsString, trials[1].Single()["Difficulty"].AsInteger));
+
+        var summaries = Summaries(scene, "XRPsysCSF");
+        Assert.Equal(new[] { 6, 5 }, summaries.Select(x => x["FinalDifficulty"].AsInteger));
+        Assert.Equal(new[] { 1, 0 }, summaries.Select(x => x["NumCorrect"].AsInteger));
     }
 
     [Fact]

@@ -1,8 +1,7 @@
 namespace XRPsysCSF
 {
     /// <summary>
-    /// How the CSF task shows its Gabor patch in one mode; the task that plays it is not in the
-    /// build.
+    /// How the CSF task shows its Gabor patch in one mode.
     /// </summary>
     public interface IGaborModeBehavior
     {
