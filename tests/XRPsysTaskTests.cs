@@ -31,9 +31,6 @@ public class XRPsysTaskTests
     [Fact]
     public void T41_XRPsys_StagesRunTheirBootstrappersFromTheBatteryUpToTheAbsentControllers()
     {
-        RunUpToTheController(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s => s.FeedbackDuration = 250), "XRPsysGlobalMotionTaskController");
-        Assert.Equal(250, Resource<int, XRPsysGlobalMotionTaskStageInfo>("FeedbackDuration"));
-
         RunUpToTheController(TaskScene.StageInfo<XRPsysPerimetryTaskStageInfo>(), "XRPsysPerimetryTaskController");
         Assert.NotNull(Resource<EyeFixationTracker, XRPsysPerimetryTaskStageInfo>("eyeFixationTracker"));
 
@@ -131,6 +128,34 @@ public class XRPsysTaskTests
         var summaries = Summaries(scene, "XRPsysCSF");
         Assert.Equal(new[] { 6, 5 }, summaries.Select(x => x["FinalDifficulty"].AsInteger));
         Assert.Equal(new[] { 1, 0 }, summaries.Select(x => x["NumCorrect"].AsInteger));
+    }
+
+    [Fact]
+    public void T41_XRPsysGlobalMotion_DotsMoveToTheShuffledSidesWithTheCoherenceTheMotionOptionStepsForTheLevel()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s =>
+        {
+            (s.InterTrialIntervalMaximumMS, s.NumLefts, s.NumRights) = (1000, 3, 0);
+            (s.UseLocationOverride, s.HorizontalLocation, s.HorizontalDegreeSeparation) = (true, 1, 2);
+            s.Algorithm = new GlobalMotionFixedTrialsAlgorithm { Trials = "2, 4, 6" };
+            var coherence = new Algorithm.ValueSource.AlgorithmValueSource();
+            coherence.InitializeProperties();
+            ((RDK.RdkMotionAlgorithmOptionBase)s.MotionAlgorithm).Coherence = coherence;
+        }));
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // all three move left: right
+        KeyAt(start + 5.0f, KeyCode.RightArrow);      // wrong; the third is not answered
+        Assert.True(scene.RunUntilFinished(30));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysGlobalMotion").Single();
+        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 4, 6 }, trials.Select(t => t["Stimulus"]["CoherencePercent"].AsNumber));   // the default script: the level
+        Assert.All(trials, t => Assert.Equal((180.0, 2.0), (t["Stimulus"]["DirectionDegrees"].AsNumber, t["Stimulus"]["LocationDegrees"][0].AsNumber)));
+
+        var summary = Summaries(scene, "XRPsysGlobalMotion").Single();
+        Assert.Equal((3, 1, 1, 6), (summary["NumTrials"].AsInteger, summary["NumCorrect"].AsInteger, summary["NumIncorrect"].AsInteger, summary["FinalDifficulty"].AsInteger));
     }
 
     [Fact]
