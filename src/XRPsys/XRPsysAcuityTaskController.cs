@@ -14,19 +14,12 @@ namespace XRPsys
         {
             XRPsysAcuityTaskConfig config = ((XRPsysAcuityTaskControllerConfig)Config).taskConfig;
             int interTrialMS = XRPsysTimingConfig.ContextMS<XRPsysAcuityTaskStageInfo>("iTIDuration");
-            return new XRPsysTask
-            {
-                LogName = "XRPsysAcuity",
-                Timing = XRPsysTimingConfig.FromContext<XRPsysAcuityTaskStageInfo>(interTrialMS, interTrialMS),
-                DifficultyAlgorithm = config.DifficultyAlgorithm,
-                UseCorrectIncorrect = config.UseCorrectIncorrect,
-                NextSide = () => UnityEngine.Random.Range(0, 2),
-                NextStimulus = side => new JsonObject
+            return NewTask<XRPsysAcuityTaskStageInfo>("XRPsysAcuity", interTrialMS, interTrialMS, config.DifficultyAlgorithm, config.UseCorrectIncorrect,
+                () => UnityEngine.Random.Range(0, 2), side => new JsonObject
                 {
                     { "Size", config.SizeValueSource.Step() },
                     { "Contrast", config.ContrastValueSource.Step() }
-                }
-            };
+                });
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Algorithm.AdaptiveDifficultyAlgorithm;
+using LightJson;
 using SOM.Core;
 using TaskPattern;
 
@@ -53,6 +55,21 @@ namespace XRPsys
             });
             return false;
         }
+
+        /// <summary>
+        /// An XRPsys task with the phase times the bootstrapper of <typeparamref name="TStageInfo"/>
+        /// registered and the given inter-trial interval range.
+        /// </summary>
+        protected static XRPsysTask NewTask<TStageInfo>(string logName, int interTrialMinimumMS, int interTrialMaximumMS,
+            IAdaptiveDifficultyAlgorithm algorithm, bool useCorrectIncorrect, Func<int> nextSide, Func<int, JsonObject> nextStimulus) => new XRPsysTask
+        {
+            LogName = logName,
+            Timing = XRPsysTimingConfig.FromContext<TStageInfo>(interTrialMinimumMS, interTrialMaximumMS),
+            DifficultyAlgorithm = algorithm,
+            UseCorrectIncorrect = useCorrectIncorrect,
+            NextSide = nextSide,
+            NextStimulus = nextStimulus
+        };
 
         /// <summary>
         /// Sides in batches of <paramref name="lefts"/> lefts (0) and <paramref name="rights"/>

@@ -28,15 +28,8 @@ namespace XRPsysCSF
             {
                 config.DifficultyAlgorithm.ApplyAlgorithmInput(new IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput(previousThreshold.Value));
             }
-            return new XRPsysTask
-            {
-                LogName = "XRPsysCSF",
-                Timing = XRPsysTimingConfig.FromContext<XRPsysCSFTaskStageInfo>(config.InterTrialIntervalMinimum, config.InterTrialIntervalMaximum),
-                DifficultyAlgorithm = config.DifficultyAlgorithm,
-                UseCorrectIncorrect = config.UseCorrectIncorrect,
-                NextSide = ShuffledSides(config.NumLefts, config.NumRights),
-                NextStimulus = Stimulus
-            };
+            return NewTask<XRPsysCSFTaskStageInfo>("XRPsysCSF", config.InterTrialIntervalMinimum, config.InterTrialIntervalMaximum,
+                config.DifficultyAlgorithm, config.UseCorrectIncorrect, ShuffledSides(config.NumLefts, config.NumRights), Stimulus);
         }
 
         private JsonObject Stimulus(int side)

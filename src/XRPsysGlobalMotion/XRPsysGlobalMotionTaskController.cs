@@ -24,15 +24,8 @@ namespace XRPsysGlobalMotion
             XRPsysGlobalMotionTaskConfig config = TaskConfig;
             Vector3 signal = config.RendererConfig.RdkConfig.SignalDirection;
             baseDirectionDegrees = Mathf.Atan2(signal.y, signal.x) * Mathf.Rad2Deg;
-            return new XRPsysTask
-            {
-                LogName = "XRPsysGlobalMotion",
-                Timing = XRPsysTimingConfig.FromContext<XRPsysGlobalMotionTaskStageInfo>(config.InterTrialIntervalMinimum, config.InterTrialIntervalMaximum),
-                DifficultyAlgorithm = config.DifficultyAlgorithm,
-                UseCorrectIncorrect = config.UseCorrectIncorrect,
-                NextSide = ShuffledSides(config.NumLefts, config.NumRights),
-                NextStimulus = Stimulus
-            };
+            return NewTask<XRPsysGlobalMotionTaskStageInfo>("XRPsysGlobalMotion", config.InterTrialIntervalMinimum, config.InterTrialIntervalMaximum,
+                config.DifficultyAlgorithm, config.UseCorrectIncorrect, ShuffledSides(config.NumLefts, config.NumRights), Stimulus);
         }
 
         private JsonObject Stimulus(int side)
