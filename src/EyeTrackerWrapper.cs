@@ -5,4 +5,9 @@ using UnityEngine;
 /// </summary>
 public class EyeTrackerWrapper : MonoBehaviour
 {
+    /// <summary>
+    /// The latest gaze sample, in degrees of visual angle from the fixation point. With no tracker
+    /// it stays on the fixation point.
+    /// </summary>
+    public Vector2 GazeDegrees;
 }

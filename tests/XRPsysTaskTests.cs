@@ -9,9 +9,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T41: the XRPsys vision stages run from a battery through their bootstrappers as far as the
-/// first commit goes (context resources, algorithm, config), up to their controllers, which are
-/// not in this fragment. Then the rules the stages rest on: the acuity algorithms, the Gabor mode
+/// T41: the XRPsys vision stages run from a battery through their bootstrappers; the acuity, CSF,
+/// global motion and fixation stability tasks run their trials on the arrow keys (or the gaze)
+/// and write their trial logs and summaries, the others stop at their controllers, which are not
+/// in this fragment. Then the rules the stages rest on: the acuity algorithms, the Gabor mode
 /// options and the Trail Making settings override.
 /// </summary>
 public class XRPsysTaskTests
@@ -33,9 +34,6 @@ public class XRPsysTaskTests
     {
         RunUpToTheController(TaskScene.StageInfo<XRPsysPerimetryTaskStageInfo>(), "XRPsysPerimetryTaskController");
         Assert.NotNull(Resource<EyeFixationTracker, XRPsysPerimetryTaskStageInfo>("eyeFixationTracker"));
-
-        RunUpToTheController(TaskScene.StageInfo<XRPsysFixationStabilityTaskStageInfo>(s => s.ForceStimulusDurationMS = 650), "XRPsysFixationStabilityTaskController");
-        Assert.Equal(650, Resource<int, XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"));
 
         RunUpToTheController(TaskScene.StageInfo<XRPsysBaseStageInfo>(), "XRPsysBaseTaskController");
     }
@@ -156,6 +154,35 @@ public class XRPsysTaskTests
 
         var summary = Summaries(scene, "XRPsysGlobalMotion").Single();
         Assert.Equal((3, 1, 1, 6), (summary["NumTrials"].AsInteger, summary["NumCorrect"].AsInteger, summary["NumIncorrect"].AsInteger, summary["FinalDifficulty"].AsInteger));
+    }
+
+    [Fact]
+    public void T41_XRPsysFixationStability_OneTrialPerFlickerDurationSamplesTheGazeAndForcesTheStimulusWhenFixationIsNotHeld()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysFixationStabilityTaskStageInfo>(s =>
+        {
+            (s.StimulusFlickerDurationMinimumMS, s.StimulusFlickerDurationMaximumMS) = (1000, 2000);
+            (s.ForceStimulusDurationMS, s.CentralFixationDeadzoneRadius) = (800, 1);
+        }));
+        float start = Time.time;
+        EyeTrackerWrapper eyes = null;
+        Assert.True(EngineLoop.RunUntil(() => (eyes = UnityEngine.Object.FindObjectOfType<EyeTrackerWrapper>()) != null, 1));
+        eyes.GazeDegrees = new Vector2(3, 0);         // outside the 2 degree radius through the first trial
+        EngineLoop.RunFor(start + 2.5f - Time.time);   // forced at 0.8 s; cue, flicker, feedback
+        eyes.GazeDegrees = Vector2.zero;
+        Assert.True(scene.RunUntilFinished(20));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysFixationStability").Single();
+        Assert.Equal(new[] { 1000, 1500, 2000 }, trials.Select(t => t["FlickerDurationMS"].AsInteger));
+        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["Forced"].AsBoolean));
+        Assert.Equal(new[] { false, true, true }, trials.Select(t => t["HeldFixation"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 0, 0 }, trials.Select(t => t["MeanOffsetDegrees"].AsNumber));   // beyond the 1 degree dead zone
+        Assert.Equal(0, trials[0]["SamplesWithinRadius"].AsInteger);
+
+        var summary = Summaries(scene, "XRPsysFixationStability").Single();
+        Assert.Equal((3, 2), (summary["NumTrials"].AsInteger, summary["NumHeldFixation"].AsInteger));
+        Assert.Equal(trials.Sum(t => t["SamplesWithinRadius"].AsInteger) / (double)trials.Sum(t => t["Samples"].AsInteger), summary["WithinRadiusShare"].AsNumber, 6);
     }
 
     [Fact]

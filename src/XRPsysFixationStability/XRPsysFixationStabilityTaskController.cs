@@ -1,15 +1,44 @@
-using System;
-using TaskPattern;
+using Stimuli;
+using XRPsys;
 
 namespace XRPsysFixationStability
 {
     /// <summary>
-    /// The fixation-stability task; its trials, display and scoring are not in the build.
+    /// Runs the fixation-stability task, which takes no answers: the eye tracker's gaze is what it
+    /// measures.
     /// </summary>
-    public class XRPsysFixationStabilityTaskController : ITaskController
+    public class XRPsysFixationStabilityTaskController : XRPsysTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("XRPsysFixationStabilityTaskController");
+        private XRPsysFixationStabilityStimulusView view;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("XRPsysFixationStabilityTaskController");
+        protected override bool TakesAnswers => false;
+
+        protected override XRPsysTask CreateTask()
+        {
+            XRPsysFixationStabilityTaskConfig config = ((XRPsysFixationStabilityTaskControllerConfig)Config).taskConfig;
+            int interTrialMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("iTIDuration");
+            view = new XRPsysFixationStabilityStimulusView
+            {
+                TaskConfig = config,
+                EyeTracker = GlobalServiceProvider.GetResourceFromContext<EyeTrackerWrapper>(GlobalServiceProvider.GetContextId<XRPsysFixationStabilityTaskStageInfo>(), "eyeTrackerProxy")
+            };
+            return new XRPsysFixationStabilityTask
+            {
+                LogName = "XRPsysFixationStability",
+                TaskConfig = config,
+                View = view,
+                Timing = new XRPsysTimingConfig
+                {
+                    InterTrialMinimumMS = interTrialMS,
+                    InterTrialMaximumMS = interTrialMS,
+                    DurableFixationMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("DurableFixationDuration"),
+                    AttentionCueMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("AttentionCueDuration"),
+                    ForceStimulusMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"),
+                    FeedbackMS = config.FeedbackDuration
+                }
+            };
+        }
+
+        protected override XRPsysStimulusView CreateStimulusView() => view;
     }
 }
