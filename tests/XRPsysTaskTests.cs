@@ -3,47 +3,168 @@ using System.IO;
 using System.Linq;
 using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC.Parameters;
+using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T41: the XRPsys vision stages run from a battery through their bootstrappers as far as the
-/// first commit goes (context resources, algorithm, config), up to their controllers, which are
-/// not in this fragment. Then the rules the stages rest on: the acuity algorithms, the Gabor mode
-/// options and the Trail Making settings override.
+/// T41: the XRPsys vision stages run from a battery through their bootstrappers; the acuity, CSF,
+/// global motion and fixation stability tasks run their trials on the arrow keys (or the gaze),
+/// trail making and perimetry on their buttons, and each writes its trial log and summary. Then the
+/// rules the stages rest on: the acuity algorithms, the perimetry grid and the Trail Making settings
+/// override.
 /// </summary>
 public class XRPsysTaskTests
 {
     static T Resource<T, TStage>(string key) =>
         GlobalServiceProvider.GetResourceFromContext<T>(GlobalServiceProvider.GetContextId<TStage>(), key);
 
-    static void RunUpToTheController(BatteryStageInfo stage, string controller, Action<string> prepare = null)
+    static JsonObject[] Events(string file) =>
+        JsonValue.Parse(File.ReadAllText(file))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+
+    /// <summary>The Trial records of each of the task's logs, in the order they were written.</summary>
+    static JsonObject[][] Trials(TaskScene scene, string log) =>
+        scene.LogFiles(log).OrderBy(f => f).Select(f => Events(f).Where(e => e["Event"].AsString == "Trial").ToArray()).ToArray();
+
+    /// <summary>The summary of each of the task's logs (before its End), checked against the battery log's.</summary>
+    static JsonObject[] Summaries(TaskScene scene, string log)
     {
-        Debug.Logged.Clear();
-        var scene = new TaskScene(stage, prepare);
-        EngineLoop.RunFor(2);
-        Assert.Contains(Debug.Logged, l => l.message.Contains("NotSupportedException: " + controller));
-        Assert.Empty(scene.Finished);
+        var logs = scene.LogFiles(log).OrderBy(f => f).Select(Events).ToArray();
+        Assert.All(logs, events => Assert.Equal(new[] { "Summary", "End" }, events.TakeLast(2).Select(e => e["Event"].AsString)));
+        var summaries = logs.Select(events => events[^2]["Summary"].AsJsonObject).ToArray();
+        Assert.Equal(summaries.Select(x => x.ToString()),
+            Events(scene.LogFiles("Battery").Single()).Where(e => e["Name"].AsString == log).Select(e => e["Data"].ToString()));
+        return summaries;
+    }
+
+    static void KeyAt(float seconds, KeyCode key)
+    {
+        EngineLoop.RunFor(seconds - Time.time);
+        Input.TapKey(key);
     }
 
     [Fact]
-    public void T41_XRPsys_StagesRunTheirBootstrappersFromTheBatteryUpToTheAbsentControllers()
+    public void T41_XRPsysAcuity_TrialsAtTheSourcesSizeAndContrastTakeArrowAnswersUntilTheAlgorithmEnds()
     {
-        RunUpToTheController(TaskScene.StageInfo<XRPsysAcuityTaskStageInfo>(s => s.ITIDurationMS = 900), "XRPsysAcuityTaskController");
-        Assert.Equal(900, Resource<int, XRPsysAcuityTaskStageInfo>("iTIDuration"));
-        Assert.NotNull(Resource<EyeTrackerWrapper, XRPsysAcuityTaskStageInfo>("eyeTrackerProxy"));
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysAcuityTaskStageInfo>(s =>
+        {
+            s.UseCorrectIncorrect = true;
+            s.Algorithm = new AcuityFixedTrialsAlgorithm { Trials = "3, 4, 5" };
+            s.SizeValueSource = new Algorithm.ValueSource.FixedValueSource { Value = 1.5 };
+        }));
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // after fixation, cue, blank and stimulus
+        KeyAt(start + 5.5f, KeyCode.RightArrow);      // after feedback and the 750 ms interval
+        Assert.True(scene.RunUntilFinished(30));      // the third is not answered
+        Assert.False(scene.Finished[0].IsAborting);
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysCSFTaskStageInfo>(s => s.StimulusDurationMS = 300), "XRPsysCSFTaskController");
-        Assert.Equal(300, Resource<int, XRPsysCSFTaskStageInfo>("StimulusDuration"));
+        var trials = Trials(scene, "XRPsysAcuity").Single();
+        Assert.Equal(new[] { "Left", "Right", null }, trials.Select(t => t["Response"].AsString));
+        Assert.All(trials, t => Assert.Equal(t["Side"].AsString == t["Response"].AsString, t["IsCorrect"].AsBoolean));
+        Assert.All(trials, t => Assert.Equal(t["IsCorrect"].AsBoolean ? "Correct" : "Incorrect", t["Feedback"].AsString));
+        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 3, 4, 5 }, trials.Select(t => t["Difficulty"].AsInteger));
+        Assert.All(trials, t => Assert.Equal(1.5, t["Stimulus"]["Size"].AsNumber));
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s => s.FeedbackDuration = 250), "XRPsysGlobalMotionTaskController");
-        Assert.Equal(250, Resource<int, XRPsysGlobalMotionTaskStageInfo>("FeedbackDuration"));
+        var summary = Summaries(scene, "XRPsysAcuity").Single();
+        Assert.Equal((3, 1, 5), (summary["NumTrials"].AsInteger, summary["NumTimedOut"].AsInteger, summary["FinalDifficulty"].AsInteger));
+        Assert.Equal(trials.Count(t => t["IsCorrect"].AsBoolean), summary["NumCorrect"].AsInteger);
+    }
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysFixationStabilityTaskStageInfo>(s => s.ForceStimulusDurationMS = 650), "XRPsysFixationStabilityTaskController");
-        Assert.Equal(650, Resource<int, XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"));
+    [Fact]
+    public void T41_XRPsysCSF_PatchesTiltToTheShuffledSidesAtTheAlgorithmsContrastAndTheNextStageStartsAtTheThreshold()
+    {
+        static XRPsysCSFTaskStageInfo Stage(IAdaptiveDifficultyAlgorithm algorithm, int lefts, bool startAtThreshold) => TaskScene.StageInfo<XRPsysCSFTaskStageInfo>(s =>
+        {
+            s.InterTrialIntervalMaximumMS = 1000;
+            var mode = (StaticGaborModeOption)((GaborPropertiesDefault)s.GaborProperties).GaborMode;
+            (mode.NumLefts, mode.NumRights) = (lefts, 3 - lefts);
+            s.Algorithm = algorithm;
+            s.ContrastValueSource = new Algorithm.ValueSource.AlgorithmValueSource();
+            s.ContrastValueSource.InitializeProperties();
+            s.StartAtPreviousThreshold = startAtThreshold;
+        });
+        var lives = new CSFLivesDifficultyAlgorithm();
+        lives.InitializeProperties();
+        (lives.NumLives, lives.NumConsecutiveIncorrectToLoseLife) = (1, 1);
+        var scene = new TaskScene(new BatteryInfo("Test",
+            Stage(new CSFFixedTrialsAlgorithm { Trials = "2, 4, 6" }, 3, false),
+            Stage(lives, 0, true),
+            TaskScene.EndStage()), null);
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // all three tilt left: right
+        KeyAt(start + 5.0f, KeyCode.RightArrow);      // wrong; the third is not answered
+        Assert.True(scene.RunUntilFinished(60));      // nor is the second stage's one trial
+        Assert.False(scene.Finished[0].IsAborting);
 
-        RunUpToTheController(TaskScene.StageInfo<XRPsysBaseStageInfo>(), "XRPsysBaseTaskController");
+        var trials = Trials(scene, "XRPsysCSF");
+        Assert.Equal(new[] { true, false, false }, trials[0].Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true }, trials[0].Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 4, 6 }, trials[0].Select(t => t["Stimulus"]["Contrast"].AsNumber));   // the default script: the level
+        Assert.All(trials[0], t => Assert.Equal((-5.0, "Static"), (t["Stimulus"]["TiltDegrees"].AsNumber, t["Stimulus"]["Mode"].AsString)));
+        Assert.Equal(("Right", 6), (trials[1].Single()["Side"].AsString, trials[1].Single()["Difficulty"].AsInteger));
+
+        var summaries = Summaries(scene, "XRPsysCSF");
+        Assert.Equal(new[] { 6, 5 }, summaries.Select(x => x["FinalDifficulty"].AsInteger));
+        Assert.Equal(new[] { 1, 0 }, summaries.Select(x => x["NumCorrect"].AsInteger));
+    }
+
+    [Fact]
+    public void T41_XRPsysGlobalMotion_DotsMoveToTheShuffledSidesWithTheCoherenceTheMotionOptionStepsForTheLevel()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysGlobalMotionTaskStageInfo>(s =>
+        {
+            (s.InterTrialIntervalMaximumMS, s.NumLefts, s.NumRights) = (1000, 3, 0);
+            (s.UseLocationOverride, s.HorizontalLocation, s.HorizontalDegreeSeparation) = (true, 1, 2);
+            s.Algorithm = new GlobalMotionFixedTrialsAlgorithm { Trials = "2, 4, 6" };
+            var coherence = new Algorithm.ValueSource.AlgorithmValueSource();
+            coherence.InitializeProperties();
+            ((RDK.RdkMotionAlgorithmOptionBase)s.MotionAlgorithm).Coherence = coherence;
+        }));
+        float start = Time.time;
+        KeyAt(start + 2.0f, KeyCode.LeftArrow);       // all three move left: right
+        KeyAt(start + 5.0f, KeyCode.RightArrow);      // wrong; the third is not answered
+        Assert.True(scene.RunUntilFinished(30));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysGlobalMotion").Single();
+        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 4, 6 }, trials.Select(t => t["Stimulus"]["CoherencePercent"].AsNumber));   // the default script: the level
+        Assert.All(trials, t => Assert.Equal((180.0, 2.0), (t["Stimulus"]["DirectionDegrees"].AsNumber, t["Stimulus"]["LocationDegrees"][0].AsNumber)));
+
+        var summary = Summaries(scene, "XRPsysGlobalMotion").Single();
+        Assert.Equal((3, 1, 1, 6), (summary["NumTrials"].AsInteger, summary["NumCorrect"].AsInteger, summary["NumIncorrect"].AsInteger, summary["FinalDifficulty"].AsInteger));
+    }
+
+    [Fact]
+    public void T41_XRPsysFixationStability_OneTrialPerFlickerDurationSamplesTheGazeAndForcesTheStimulusWhenFixationIsNotHeld()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<XRPsysFixationStabilityTaskStageInfo>(s =>
+        {
+            (s.StimulusFlickerDurationMinimumMS, s.StimulusFlickerDurationMaximumMS) = (1000, 2000);
+            (s.ForceStimulusDurationMS, s.CentralFixationDeadzoneRadius) = (800, 1);
+        }));
+        float start = Time.time;
+        EyeTrackerWrapper eyes = null;
+        Assert.True(EngineLoop.RunUntil(() => (eyes = UnityEngine.Object.FindObjectOfType<EyeTrackerWrapper>()) != null, 1));
+        eyes.GazeDegrees = new Vector2(3, 0);         // outside the 2 degree radius through the first trial
+        EngineLoop.RunFor(start + 2.5f - Time.time);   // forced at 0.8 s; cue, flicker, feedback
+        eyes.GazeDegrees = Vector2.zero;
+        Assert.True(scene.RunUntilFinished(20));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = Trials(scene, "XRPsysFixationStability").Single();
+        Assert.Equal(new[] { 1000, 1500, 2000 }, trials.Select(t => t["FlickerDurationMS"].AsInteger));
+        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["Forced"].AsBoolean));
+        Assert.Equal(new[] { false, true, true }, trials.Select(t => t["HeldFixation"].AsBoolean));
+        Assert.Equal(new[] { 2.0, 0, 0 }, trials.Select(t => t["MeanOffsetDegrees"].AsNumber));   // beyond the 1 degree dead zone
+        Assert.Equal(0, trials[0]["SamplesWithinRadius"].AsInteger);
+
+        var summary = Summaries(scene, "XRPsysFixationStability").Single();
+        Assert.Equal((3, 2), (summary["NumTrials"].AsInteger, summary["NumHeldFixation"].AsInteger));
+        Assert.Equal(trials.Sum(t => t["SamplesWithinRadius"].AsInteger) / (double)trials.Sum(t => t["Samples"].AsInteger), summary["WithinRadiusShare"].AsNumber, 6);
     }
 
     [Fact]
