@@ -1,20 +1,68 @@
+using System.IO;
 using System.Linq;
+using BGC.Parameters;
 using EFMatCancellation;
+using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
 
 public class EFMatCancellationTaskTests
 {
-    [Fact]
-    public void T42_EFMatCancellation_BootstrapperReachesTheAbsentController()
+    static void Row(params int[] taps)
     {
-        var scene = new TaskScene(TaskScene.StageInfo<EFMatCancellationTaskStageInfo>(s => s.Algorithm = new EFMatCancellationLegacySequences()));
-        EngineLoop.RunFor(2);
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("cells0 [button]"), 10));
+        foreach (int cell in taps)
+        {
+            TaskScene.Click("cells" + cell);
+        }
+        Assert.True(EngineLoop.RunUntil(() => !Host.InputScript.Screen().Contains("cells0 [button]"), 10));
+    }
 
-        Assert.IsType<EFMatCancellationTaskStageInfo>(scene.Begun[0]);
-        var error = Debug.Logged.Single(l => l.message.Contains("EFMatCancellationTaskController is not in this fragment")).message;
-        Assert.Contains("EFMatCancellationBootstrapper.CreateController", error);
-        Assert.Empty(scene.Finished);
+    [Fact]
+    public void T42_EFMatCancellation_RowsAreScoredAndTheAssessmentTotalsGoToTheStage()
+    {
+        var rows = new EFMatCancellationFixedSequences();
+        rows.InitializeProperties();
+        rows.TrialSequencesPracticeDogs = "1,0,2,1";
+        rows.TrialSequencesRemedialDogs = "0,1";
+        rows.TrialSequencesSingleDogs = "1,2,1,0 0,1,2,3";
+        var stage = TaskScene.StageInfo<EFMatCancellationTaskStageInfo>(s =>
+        {
+            s.EnableCatPractice = s.EnableCatRemedial = s.EnableCatAssessment = false;
+            s.EnableMixedPractice = s.EnableMixedRemedial = s.EnableMixedAssessment = false;
+            s.TimePerRow = 3;
+            s.PracticeErrorsForRemedial = 1;
+            s.Algorithm = rows;
+        });
+        var scene = new TaskScene(stage);
+
+        Row(2);        // practice: the colour foil tapped, the dogs missed: failed, so the remedial runs
+        Row();         // remedial: no answer
+        Row(0, 2);     // assessment: both dogs, perfect
+        Row();         // assessment: no answer
+        Assert.True(scene.RunUntilFinished(10));
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Select(e => e["Data"]).ToList();
+        Assert.Equal(new[] { "DogsPractice", "DogsRemedial", "DogsAssessment" }, summaries.Select(s => s["Phase"].AsString));
+        Assert.Equal(3, scene.LogFiles("EFMatCancellation_Trial").Length);
+        var done = (EFMatCancellationTaskStageInfo)scene.Begun[0];
+        Assert.Equal((2, 1, 0, 5, 1.0), (done.CancellationHits, done.CancellationMisses, done.CancellationFalseAlarms, done.CancellationCorrectRejections, done.TotalPerfectRows));
+        Assert.Equal(2f / 3, done.TotalHitAccuracy, 3);
+    }
+
+    [Fact]
+    public void EFMatCancellation_ARowIsPerfectOnlyWithEveryTargetAndNothingElseTapped()
+    {
+        var row = new System.Collections.Generic.List<int> { 1, 2, 0, 1, 3 };
+        var perfect = EFMatCancellationTaskTrialResult.Score(row, new() { 3, 0 });
+        var mixed = EFMatCancellationTaskTrialResult.Score(row, new() { 0, 4 });
+        var none = EFMatCancellationTaskTrialResult.Score(row, new());
+
+        Assert.Equal((2, 0, 0, 3, true), (perfect.hits, perfect.misses, perfect.falseAlarms, perfect.correctRejections, perfect.isCorrect));
+        Assert.Equal((1, 1, 1, 2, false), (mixed.hits, mixed.misses, mixed.falseAlarms, mixed.correctRejections, mixed.isCorrect));
+        Assert.True(none.timedOut);
+        Assert.False(none.isCorrect);
     }
 }

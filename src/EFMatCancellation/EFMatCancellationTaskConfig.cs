@@ -9,7 +9,7 @@ namespace EFMatCancellation
     /// The settings of a cancellation run, built by its bootstrapper from the stage: tutorial and
     /// task-only choices, which dog (A), cat (B) and mixed rounds run, the stimulus set, audio,
     /// display and scoring options, block sizes and timing, the sequence generator and the session
-    /// timing. The task that would run them is not in this fragment.
+    /// timing; notifyStats hands the assessments' totals back to the stage.
     /// </summary>
     public class EFMatCancellationTaskConfig : ITaskConfig
     {
@@ -79,5 +79,6 @@ namespace EFMatCancellation
         public int NumberOfSetsPerBlock;
         public ISessionTimedTaskProperties SessionTimedTaskProperties;
         public bool ShowSessionDebugInfo;
+        public System.Action<int, int, int, int, float, double, double, double> notifyStats;
     }
 }

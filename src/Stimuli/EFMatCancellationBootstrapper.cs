@@ -89,7 +89,8 @@ namespace Stimuli
 				showFeedback = false,
 				NumberOfSetsPerBlock = stageInfo.NumOfSetsPerBlock,
 				SessionTimedTaskProperties = stageInfo.SessionTimedTaskProperties,
-				ShowSessionDebugInfo = stageInfo.ShowSessionDebug
+				ShowSessionDebugInfo = stageInfo.ShowSessionDebug,
+				notifyStats = stageInfo.NotifyStats
 			};
 		}
 
