@@ -8,7 +8,6 @@ public class EFMatPanelsTests
     public static TheoryData<BatteryStageInfo, string> Stages => new TheoryData<BatteryStageInfo, string>
     {
         { TaskScene.StageInfo<EFMatNumberLineTaskStageInfo>(), "EFMatNumberLineTaskController" },
-        { TaskScene.StageInfo<EFMatPasatTaskStageInfo>(), "EFMatPasatTaskController" },
         { TaskScene.StageInfo<EFMatHubTaskStageInfo>(), "EFMatHubController" },
         { TaskScene.StageInfo<MotTaskStageInfo>(), "MotTaskController" },
     };

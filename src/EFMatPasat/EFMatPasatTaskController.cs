@@ -1,15 +1,28 @@
-using System;
 using EFMat;
 
 namespace EFMatPasat
 {
     /// <summary>
-    /// The EFMat PASAT task's controller. Its trials, scoring and screens are nowhere in this fragment, so it
-    /// is declared with what its panel calls only: configuring it (which builds its tasks) reports
-    /// that.
+    /// Runs the PASAT phases (EFMatPasatTasks) as a task runner, so the remedial round runs only
+    /// after a failed practice.
     /// </summary>
     public class EFMatPasatTaskController : EFMatGeneralTaskController
     {
-        protected override void BuildTasks() => throw new NotSupportedException("EFMatPasatTaskController is not in this fragment");
+        protected EFMatPasatTaskControllerConfig _config => Config as EFMatPasatTaskControllerConfig;
+
+        protected override bool IsTaskRunner()
+        {
+            return true;
+        }
+
+        protected override void BuildTasks()
+        {
+            Tasks = new EFMatPasatTasks
+            {
+                TaskConfig = _config.taskConfg,
+                ViewElements = _config.viewElements
+            };
+            Tasks.BuildTasks();
+        }
     }
 }

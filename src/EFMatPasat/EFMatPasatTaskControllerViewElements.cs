@@ -1,13 +1,18 @@
+using EFMatFluency;
 using TaskPattern;
 using UnityEngine;
 
 namespace EFMatPasat
 {
     /// <summary>
-    /// The PASAT scene's view elements as its panel hands them on; the task's screens are not in
-    /// this fragment, so it names none.
+    /// The PASAT scene's view elements as its panel hands them on: the keypad, the audio source the
+    /// numbers are heard on, and the numbers file (the practice numbers on its first line, the
+    /// assessment numbers on its second, comma-separated).
     /// </summary>
     public class EFMatPasatTaskControllerViewElements : MonoBehaviour, ITaskViewElements
     {
+        public EFMatFluencyResponseViewElements responseViewElements;
+        public AudioSource audioSource;
+        public TextAsset numbers;
     }
 }

@@ -1,15 +1,12 @@
-using TaskPattern;
+using EFMatFluency;
 
 namespace EFMatPasat
 {
     /// <summary>
-    /// PASAT timing in seconds: the preparation, the cue, the answer time and the practice highlight.
+    /// PASAT timing in seconds: the preparation, the cue, the answer time and the practice
+    /// highlight, as the fluency keypad's trial sequence takes them.
     /// </summary>
-    public class EFMatPasatTimingConfig : GeneralTaskTimingConfig
+    public class EFMatPasatTimingConfig : EFMatFluencyTimingConfig
     {
-        public float StimPrepDuration;
-        public float CueDuration;
-        public float ResponseTime;
-        public float PracticeResponseHighlightTime;
     }
 }

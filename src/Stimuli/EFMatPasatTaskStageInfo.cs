@@ -8,8 +8,7 @@ namespace Stimuli
 {
     /// <summary>
     /// EFMat PASAT stage, started through MenuManager.InitiateEFMatPasatTask: phases, timing (s),
-    /// block sizes, the remedial threshold and keyboard keys. The task itself is not in this
-    /// fragment.
+    /// block sizes, the remedial threshold and keyboard keys. EFMatPasatTaskController runs it.
     /// </summary>
     [PropertyChoiceTitle("EFMat PASAT Task", "EFMatPasatTask")]
     [PropertyChoiceInfo("EFMat PASAT Task")]

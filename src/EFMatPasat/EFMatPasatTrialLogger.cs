@@ -1,0 +1,39 @@
+using EFMat;
+using LightJson;
+using TaskPattern;
+
+namespace EFMatPasat
+{
+    /// <summary>
+    /// Writes a PASAT phase's trials to its general log: a Start row, one row per trial (the two
+    /// numbers, the right answer, the answer, correctness and times) and an End row.
+    /// </summary>
+    public class EFMatPasatTrialLogger : EFMatTrialLogger
+    {
+        public EFMatPasatItemConfigurator itemConfigurator;
+
+        public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
+        {
+            if (trialLog == null)
+            {
+                BeginTrialLogger();
+            }
+
+            var result = (EFMatPasatTaskTrialResult)taskTrialResult;
+            trialLog.LogJsonObject(new JsonObject
+            {
+                { "Event", "Trial" },
+                { "TrialNumber", itemConfigurator.TrialIndex },
+                { "PreviousNumber", result.previous },
+                { "HeardNumber", result.heard },
+                { "CorrectAnswer", result.correctAnswer },
+                { "Answer", result.answer },
+                { "IsCorrect", result.isCorrect },
+                { "PresentationTime", result.presentationTime },
+                { "ResponseTime", result.responseTime },
+                { "ReactionTime", result.reactionTime },
+                { "IsNoResponse", result.timedOut }
+            });
+        }
+    }
+}
