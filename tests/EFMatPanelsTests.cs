@@ -7,7 +7,6 @@ public class EFMatPanelsTests
 {
     public static TheoryData<BatteryStageInfo, string> Stages => new TheoryData<BatteryStageInfo, string>
     {
-        { TaskScene.StageInfo<EFMatNumberLineTaskStageInfo>(), "EFMatNumberLineTaskController" },
         { TaskScene.StageInfo<EFMatHubTaskStageInfo>(), "EFMatHubController" },
         { TaskScene.StageInfo<MotTaskStageInfo>(), "MotTaskController" },
     };

@@ -1,6 +1,5 @@
 using BGC.Utility;
 using EFMat;
-using NewMuri.Core;
 using TaskPattern;
 
 namespace EFMatCancellation
@@ -11,21 +10,14 @@ namespace EFMatCancellation
     /// fails when practiceErrorsForRemedial rows are not perfect. Trials go to the
     /// "EFMatCancellation_Trial" log, the phase's summary to the battery log as "EFMatCancellation".
     /// </summary>
-    public class EFMatCancellationTask : CoreTask
+    public class EFMatCancellationTask : EFMatPhaseTask
     {
-        public string phaseName;
-        public bool isPractice;
-
-        private int _rowErrors;
+        public string block;
 
         protected EFMatCancellationTaskConfig _taskConfig => Config as EFMatCancellationTaskConfig;
         protected EFMatCancellationItemConfigurator _itemConfigurator => ItemConfigurator as EFMatCancellationItemConfigurator;
 
-        public override void Begin(System.Action<ITask> taskDone)
-        {
-            _rowErrors = 0;
-            base.Begin(taskDone);
-        }
+        protected override int ErrorsForRemedial => _taskConfig.practiceErrorsForRemedial;
 
         protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
         {
@@ -55,10 +47,6 @@ namespace EFMatCancellation
             var view = (EFMatCancellationRowView)trial.ResponseView();
             EFMatCancellationTaskTrialResult result = EFMatCancellationTaskTrialResult.Score(_itemConfigurator.Row, view.Taps);
             result.presentationTime = view.PresentationTime;
-            if (!result.isCorrect)
-            {
-                _rowErrors++;
-            }
             return result;
         }
 
@@ -66,17 +54,12 @@ namespace EFMatCancellation
         {
             SetupEFMatLoggers("EFMatCancellation_Trial", "EFMatCancellation", _taskConfig.loggingMeta);
             ((EFMatCancellationTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
-            ((EFMatCancellationSummaryLogger)TaskSummaryLogger).phase = phaseName;
+            ((EFMatCancellationSummaryLogger)TaskSummaryLogger).phase = block + PhaseName;
         }
 
         protected override void FinalizeLoggers()
         {
             FinalizeEFMatLoggers();
-        }
-
-        public override ITaskOutput TaskOutput()
-        {
-            return new EFMatTaskOutput { failedPractice = isPractice && !(this is IRemedialTask) && _rowErrors >= _taskConfig.practiceErrorsForRemedial };
         }
     }
 }

@@ -34,7 +34,7 @@ namespace EFMatCancellation
         protected override GeneralTask UseTask()
         {
             EFMatCancellationTask task = phase == Phase.Remedial ? new EFMatCancellationRemedialTask() : new EFMatCancellationTask();
-            task.phaseName = block.ToString() + phase;
+            task.block = block.ToString();
             task.isPractice = phase != Phase.Assessment;
             return task;
         }

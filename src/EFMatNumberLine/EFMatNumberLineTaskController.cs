@@ -1,15 +1,28 @@
-using System;
 using EFMat;
 
 namespace EFMatNumberLine
 {
     /// <summary>
-    /// The EFMat number-line task's controller. Its trials, scoring and screens are nowhere in this fragment, so it
-    /// is declared with what its panel calls only: configuring it (which builds its tasks) reports
-    /// that.
+    /// Runs the number-line phases (EFMatNumberLineTasks) as a task runner, so the remedial round
+    /// runs only after a failed practice.
     /// </summary>
     public class EFMatNumberLineTaskController : EFMatGeneralTaskController
     {
-        protected override void BuildTasks() => throw new NotSupportedException("EFMatNumberLineTaskController is not in this fragment");
+        protected EFMatNumberLineTaskControllerConfig _config => Config as EFMatNumberLineTaskControllerConfig;
+
+        protected override bool IsTaskRunner()
+        {
+            return true;
+        }
+
+        protected override void BuildTasks()
+        {
+            Tasks = new EFMatNumberLineTasks
+            {
+                TaskConfig = _config.taskConfig,
+                ViewElements = _config.viewElements
+            };
+            Tasks.BuildTasks();
+        }
     }
 }

@@ -2,7 +2,6 @@ using BGC.Utility;
 using CoreSequence;
 using EFMat;
 using EFMatFluency;
-using NewMuri.Core;
 using TaskPattern;
 
 namespace EFMatPasat
@@ -15,20 +14,12 @@ namespace EFMatPasat
     /// answers. Trials go to the "EFMatPasat_Trial" log, the summary to the battery log as
     /// "EFMatPasat".
     /// </summary>
-    public class EFMatPasatTask : CoreTask
+    public class EFMatPasatTask : EFMatPhaseTask
     {
-        public bool isPractice;
-
-        private int _errors;
-
         protected EFMatPasatTaskConfig _taskConfig => Config as EFMatPasatTaskConfig;
         protected EFMatPasatItemConfigurator _itemConfigurator => ItemConfigurator as EFMatPasatItemConfigurator;
 
-        public override void Begin(System.Action<ITask> taskDone)
-        {
-            _errors = 0;
-            base.Begin(taskDone);
-        }
+        protected override int ErrorsForRemedial => _taskConfig.usingRemedial ? _taskConfig.practiceErrorsForRemedial : int.MaxValue;
 
         protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
         {
@@ -69,10 +60,6 @@ namespace EFMatPasat
             };
             result.isCorrect = !result.timedOut && result.answer == result.correctAnswer;
             result.reactionTime = result.timedOut ? -1 : result.responseTime - result.presentationTime;
-            if (!result.isCorrect)
-            {
-                _errors++;
-            }
             return result;
         }
 
@@ -93,17 +80,12 @@ namespace EFMatPasat
         {
             SetupEFMatLoggers("EFMatPasat_Trial", "EFMatPasat", _taskConfig.LoggingMeta);
             ((EFMatPasatTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
-            ((EFMatPasatSummaryLogger)TaskSummaryLogger).phase = this is IRemedialTask ? "Remedial" : isPractice ? "Practice" : "Assessment";
+            ((EFMatPasatSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
 
         protected override void FinalizeLoggers()
         {
             FinalizeEFMatLoggers();
-        }
-
-        public override ITaskOutput TaskOutput()
-        {
-            return new EFMatTaskOutput { failedPractice = isPractice && !(this is IRemedialTask) && _taskConfig.usingRemedial && _errors >= _taskConfig.practiceErrorsForRemedial };
         }
     }
 }

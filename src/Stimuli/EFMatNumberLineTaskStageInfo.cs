@@ -8,8 +8,8 @@ namespace Stimuli
 {
     /// <summary>
     /// EFMat number-line stage, started through MenuManager.InitiateEFMatNumberLineTask: phases, the
-    /// number set, a submit button, timing (s) and the remedial threshold. The task itself is not in
-    /// this fragment.
+    /// number set, a submit button, timing (s) and the remedial threshold. EFMatNumberLineTaskController
+    /// runs it.
     /// </summary>
     [PropertyChoiceTitle("EFMat Number Line Task", "EFMatNumberLineTask")]
     [PropertyChoiceInfo("EFMat Number Line Task")]
