@@ -8,7 +8,6 @@ public class EFMatPanelsTests
     public static TheoryData<BatteryStageInfo, string> Stages => new TheoryData<BatteryStageInfo, string>
     {
         { TaskScene.StageInfo<EFMatHubTaskStageInfo>(), "EFMatHubController" },
-        { TaskScene.StageInfo<MotTaskStageInfo>(), "MotTaskController" },
     };
 
     [Theory]

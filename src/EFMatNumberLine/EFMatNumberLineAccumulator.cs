@@ -4,9 +4,9 @@ using TaskPattern;
 namespace EFMatNumberLine
 {
     /// <summary>
-    /// Sums up a number-line phase's trial results.
+    /// Sums up a number-line phase's trials by outcome, and the answers' errors.
     /// </summary>
-    public class EFMatNumberLineAccumulator : EFMatAccumulator
+    public class EFMatNumberLineAccumulator : EFMatOutcomeAccumulator
     {
         protected override EFMatAccumulatorOutput CreateOutputObject()
         {
@@ -15,13 +15,9 @@ namespace EFMatNumberLine
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
+            base.DoAddResults(taskTrialResult, trialOutput);
             var result = (EFMatNumberLineTaskTrialResult)taskTrialResult;
-            var output = (EFMatNumberLineAccumulatorOutput)AccumulatorOutput;
-            output.totalTrials++;
-            if (result.timedOut) output.totalNoResponse++;
-            else if (result.isCorrect) output.totalCorrect++;
-            else output.totalIncorrect++;
-            output.totalError += result.timedOut ? 0 : result.error;
+            ((EFMatNumberLineAccumulatorOutput)AccumulatorOutput).totalError += result.timedOut ? 0 : result.error;
         }
     }
 }

@@ -1,33 +1,18 @@
-using BGC.Utility;
 using EFMat;
 using LightJson;
-using TaskPattern;
 
 namespace EFMatNumberLine
 {
     /// <summary>
-    /// Writes a number-line phase's summary to the battery log under the phase's log name.
+    /// A number-line phase's summary, with the answers' mean error (a fraction of the line; -1
+    /// without answers).
     /// </summary>
-    public class EFMatNumberLineSummaryLogger : EFMatSummaryLogger
+    public class EFMatNumberLineSummaryLogger : EFMatOutcomeSummaryLogger
     {
-        public string phase;
-
-        public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
+        protected override void AddFields(JsonObject summary, EFMatOutcomeAccumulatorOutput output)
         {
-            var output = (EFMatNumberLineAccumulatorOutput)accumulatorOutput;
             int answered = output.totalCorrect + output.totalIncorrect;
-            LogManager.GetBatteryLog().LogJsonObject(logName, startTime, new JsonObject
-            {
-                { "Parameters", serializedScriptContext },
-                { "Phase", phase },
-                { "TotalTrials", output.totalTrials },
-                { "Correct", output.totalCorrect },
-                { "Incorrect", output.totalIncorrect },
-                { "NoResponse", output.totalNoResponse },
-                { "MeanError", answered > 0 ? output.totalError / answered : -1 },
-                { "StartTime", startTime },
-                { "EndTime", Epoch.Time }
-            });
+            summary.Add("MeanError", answered > 0 ? ((EFMatNumberLineAccumulatorOutput)output).totalError / answered : -1);
         }
     }
 }

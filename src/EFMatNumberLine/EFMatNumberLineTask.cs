@@ -69,7 +69,7 @@ namespace EFMatNumberLine
         {
             SetupEFMatLoggers("EFMatNumberLine_Trial", "EFMatNumberLine", _taskConfig.LoggingMeta);
             ((EFMatNumberLineTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
-            ((EFMatNumberLineSummaryLogger)TaskSummaryLogger).phase = PhaseName;
+            ((EFMatOutcomeSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
 
         protected override void FinalizeLoggers()

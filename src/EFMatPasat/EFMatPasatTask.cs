@@ -80,7 +80,7 @@ namespace EFMatPasat
         {
             SetupEFMatLoggers("EFMatPasat_Trial", "EFMatPasat", _taskConfig.LoggingMeta);
             ((EFMatPasatTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
-            ((EFMatPasatSummaryLogger)TaskSummaryLogger).phase = PhaseName;
+            ((EFMatOutcomeSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
 
         protected override void FinalizeLoggers()

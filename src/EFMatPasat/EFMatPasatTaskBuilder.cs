@@ -26,8 +26,8 @@ namespace EFMatPasat
         protected override ITaskViewElements UseStimulusViewElements() => Elements;
         protected override ITaskViewElements UseResponseViewElements() => Elements.responseViewElements;
         protected override GeneralTaskTrialLogger UseTrialLogger() => new EFMatPasatTrialLogger();
-        protected override GeneralTaskSummaryLogger UseSummaryLogger() => new EFMatPasatSummaryLogger();
-        protected override GeneralTaskAccumulator UseAccumulator() => new EFMatPasatAccumulator();
+        protected override GeneralTaskSummaryLogger UseSummaryLogger() => new EFMatOutcomeSummaryLogger();
+        protected override GeneralTaskAccumulator UseAccumulator() => new EFMatOutcomeAccumulator();
 
         protected override GeneralTaskResponseView UseResponseView()
         {

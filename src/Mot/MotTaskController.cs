@@ -1,15 +1,28 @@
-using System;
 using EFMat;
 
 namespace Mot
 {
     /// <summary>
-    /// The multiple-object-tracking task's controller. Its trials, scoring and screens are nowhere in this fragment, so it
-    /// is declared with what its panel calls only: configuring it (which builds its tasks) reports
-    /// that.
+    /// Runs the multiple-object-tracking phases (MotTasks) as a task runner, so the remedial round
+    /// runs only after a failed practice.
     /// </summary>
     public class MotTaskController : EFMatGeneralTaskController
     {
-        protected override void BuildTasks() => throw new NotSupportedException("MotTaskController is not in this fragment");
+        protected MotTaskControllerConfig _config => Config as MotTaskControllerConfig;
+
+        protected override bool IsTaskRunner()
+        {
+            return true;
+        }
+
+        protected override void BuildTasks()
+        {
+            Tasks = new MotTasks
+            {
+                TaskConfig = _config.taskConfig,
+                ViewElements = _config.viewElements
+            };
+            Tasks.BuildTasks();
+        }
     }
 }

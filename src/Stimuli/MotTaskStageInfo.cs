@@ -11,8 +11,8 @@ namespace Stimuli
 {
     /// <summary>
     /// Multiple-object-tracking stage, started through MenuManager.InitiateMotTask: phases, dots and
-    /// their motion, timing (s), sizes, the difficulty algorithm and targets per block. The task
-    /// itself is not in this fragment.
+    /// their motion, timing (s), sizes, the difficulty algorithm and targets per block. MotTaskController
+    /// runs it.
     /// </summary>
     [PropertyChoiceTitle("MOT Task", "MotTask")]
     [PropertyChoiceInfo("MOT Task")]

@@ -1,11 +1,9 @@
-using EFMat;
-
-namespace EFMatPasat
+namespace EFMat
 {
     /// <summary>
-    /// A PASAT phase summed up: trials by outcome.
+    /// A phase's trials by outcome.
     /// </summary>
-    public class EFMatPasatAccumulatorOutput : EFMatAccumulatorOutput
+    public class EFMatOutcomeAccumulatorOutput : EFMatAccumulatorOutput
     {
         public int totalTrials;
         public int totalCorrect;

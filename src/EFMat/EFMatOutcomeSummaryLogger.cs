@@ -1,21 +1,21 @@
 using BGC.Utility;
-using EFMat;
 using LightJson;
 using TaskPattern;
 
-namespace EFMatPasat
+namespace EFMat
 {
     /// <summary>
-    /// Writes a PASAT phase's summary to the battery log under the phase's log name.
+    /// Writes a phase's summary to the battery log under its log name: the phase, its trials by
+    /// outcome and the accuracy, and what a task adds (AddFields).
     /// </summary>
-    public class EFMatPasatSummaryLogger : EFMatSummaryLogger
+    public class EFMatOutcomeSummaryLogger : EFMatSummaryLogger
     {
         public string phase;
 
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
-            var output = (EFMatPasatAccumulatorOutput)accumulatorOutput;
-            LogManager.GetBatteryLog().LogJsonObject(logName, startTime, new JsonObject
+            var output = (EFMatOutcomeAccumulatorOutput)accumulatorOutput;
+            var summary = new JsonObject
             {
                 { "Parameters", serializedScriptContext },
                 { "Phase", phase },
@@ -26,7 +26,13 @@ namespace EFMatPasat
                 { "Accuracy", (double)output.totalCorrect / output.totalTrials },
                 { "StartTime", startTime },
                 { "EndTime", Epoch.Time }
-            });
+            };
+            AddFields(summary, output);
+            LogManager.GetBatteryLog().LogJsonObject(logName, startTime, summary);
+        }
+
+        protected virtual void AddFields(JsonObject summary, EFMatOutcomeAccumulatorOutput output)
+        {
         }
     }
 }

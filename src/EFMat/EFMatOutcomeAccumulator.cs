@@ -1,22 +1,21 @@
-using EFMat;
 using TaskPattern;
 
-namespace EFMatPasat
+namespace EFMat
 {
     /// <summary>
-    /// Sums up a PASAT phase's trial results.
+    /// Sums up a phase's trials by outcome: right, wrong or unanswered (timed out).
     /// </summary>
-    public class EFMatPasatAccumulator : EFMatAccumulator
+    public class EFMatOutcomeAccumulator : EFMatAccumulator
     {
         protected override EFMatAccumulatorOutput CreateOutputObject()
         {
-            return new EFMatPasatAccumulatorOutput();
+            return new EFMatOutcomeAccumulatorOutput();
         }
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
             var result = (GeneralTaskTrialResult)taskTrialResult;
-            var output = (EFMatPasatAccumulatorOutput)AccumulatorOutput;
+            var output = (EFMatOutcomeAccumulatorOutput)AccumulatorOutput;
             output.totalTrials++;
             if (result.timedOut) output.totalNoResponse++;
             else if (result.isCorrect) output.totalCorrect++;
