@@ -24,15 +24,20 @@ public class EFMatCorsiTaskTests
     [Fact]
     public void T26_EFMatCorsi_TheLivesAlgorithmMovesTheLengthUntilTheLifeIsLost()
     {
-        var scene = new TaskScene(TaskScene.StageInfo<EFMatCorsiTaskStageInfo>(s =>
+        var scene = new TaskScene(new BatteryInfo("Test", TaskScene.StageInfo<EFMatCorsiTaskStageInfo>(s =>
         {
             s.TaskOnlyType = EFMatCorsiTaskConfig.TaskOnlyType.Assessment;
             s.Algorithm = new CorsiLivesAlgorithm { NumLives = 1, MinimumDifficulty = 2, MaximumDifficulty = 4, MinimumCorrectToAdvance = 1, NumConsecutiveIncorrectToLoseLife = 1, MinCorrectAtMaxDifficultyToStop = 1 };
-        }));
+        }), TaskScene.StageInfo<EFMatCorsiTaskStageInfo>(s => { s.EnableNewTutorial = s.EnableTutorial = true; s.EnablePractice = false; }), TaskScene.EndStage()), null);
 
         TapWhenAsked(2, () => Shown(0));                          // right: the next sequence is one longer
         TapWhenAsked(5, () => Enumerable.Reverse(Shown(2)));      // out of order: the only life is lost
+        // Then the tutorials play src/Assets/EFMatCorsiTaskScene/script.txt: the mock trial (its
+        // info view shown) lights blocks 1 and 4, then the scripted tutorial shows and taps them.
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("infoViewElements/doneButton"), 20));
+        Assert.True(EngineLoop.RunUntil(() => GameObject.Find("lights4") != null, 10));
         Assert.True(scene.RunUntilFinished(20));
+        Assert.Equal(new[] { 1, 4 }, Shown(5));
         Assert.False(scene.Finished[0].IsAborting);
 
         var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("EFMatCorsi_Trial").Single()))["Events"].AsJsonArray

@@ -4,22 +4,17 @@ using TaskPattern;
 namespace EFMat
 {
     /// <summary>
-    /// Runs a mock-trial tutorial activity as a task; it ends when the activity is done and
-    /// reports nothing.
+    /// Runs a mock-trial tutorial activity as a task (a task with no trials, so builders can build
+    /// it); it ends when the activity is done and reports nothing.
     /// </summary>
-    public class EFMatMockTrialTutorialTask : ITask
+    public class EFMatMockTrialTutorialTask : GeneralTask
     {
         public MockTrialActivityProvider ActivityProvider { get; set; }
         public MockTrialActivityConfig ActivityConfig { get; set; }
 
-        public void Begin(Action<ITask> taskDone)
+        public override void Begin(Action<ITask> taskDone)
         {
             ActivityProvider.GetActivity().Begin(ActivityConfig, () => taskDone?.Invoke(this));
-        }
-
-        public ITaskOutput TaskOutput()
-        {
-            return null;
         }
     }
 }

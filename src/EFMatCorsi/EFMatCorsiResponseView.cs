@@ -66,6 +66,18 @@ namespace EFMatCorsi
             }
         }
 
+        /// <summary>
+        /// A tutorial script's "tapN" taps block N.
+        /// </summary>
+        public override void HandleSequenceEvent(ISequenceEvent e)
+        {
+            ParseSequentialId(e.Id, out string name, out int block);
+            if (name == "tap")
+            {
+                TappedButton(block);
+            }
+        }
+
         public override void OnSequenceResponseNeeded<T>(string key, ISequenceResponseHandle<T> responseHandle)
         {
             _responseHandle = responseHandle as ISequenceResponseHandle<List<int>>;
