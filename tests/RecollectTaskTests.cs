@@ -1,4 +1,5 @@
-using Algorithm.AdaptiveDifficultyAlgorithm;
+using System.IO;
+using System.Linq;
 using LightJson;
 using RecollectGamifiedTask;
 using Stimuli;
@@ -6,39 +7,33 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T43: the Recollect span and n-back gamified stages run from a battery through their
-/// bootstrappers as far as the first commit goes (context resources, sound bundle, algorithm
-/// input, config), up to their controllers, which are not in this fragment.
+/// T43: the Recollect span and n-back games, each run from its example folder as the host runs it
+/// (the span game as the step of an ADHD progression session): their trials take the answers, are
+/// scored and logged, and their outputs reach the progression's feedback. Then the n-back
+/// staircase's rule.
 /// </summary>
 public class RecollectTaskTests
 {
-    [Fact]
-    public void T43_Recollect_SpanAndNBackGamifiedRunTheirBootstrappersUpToTheAbsentControllers()
-    {
-        Debug.Logged.Clear();
-        var span = new TaskScene(TaskScene.StageInfo<RecollectSpanGamifiedTaskStageInfo>(s => s.StartingDifficulty = 5));
-        EngineLoop.RunFor(2);
-        Assert.Contains(Debug.Logged, l => l.message.Contains("NotSupportedException: RecollectSpanGamifiedTaskController"));
-        var spanStage = (RecollectSpanGamifiedTaskStageInfo)span.Begun[0];
-        Assert.Equal(5, spanStage.Algorithm.Difficulty);                     // the stage's starting level applied
+    static JsonObject[] Trials(string data) => Directory.GetFiles(Path.Combine(data, "Logs"), "RecollectSpanTrial_*.json", SearchOption.AllDirectories)
+        .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
 
-        Debug.Logged.Clear();
-        RecollectCommonGameProperties.staticSoundBundle.ReleaseBundle(true);
-        var nBack = new TaskScene(TaskScene.StageInfo<RecollectNBackGamifiedTaskStageInfo>(s =>
-        {
-            ((RecollectCommonGameProperties)s.GamifiedProperties).TutorialRemedialLimit = 3;
-            s.NumTrials = 12;
-        }), data =>
-        {
-            // The sound bundle as a download leaves it: a silent clip for every sound.
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(data, "AssetBundles"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(data, "AssetBundles", "recollectsounds"), "{ \"*\": 1 }");
-        });
-        EngineLoop.RunFor(2);
-        Assert.Contains(Debug.Logged, l => l.message.Contains("NotSupportedException: RecollectNBackGamifiedTaskController"));
-        Assert.Equal(3, GlobalServiceProvider.GetResourceFromContext<int>(GlobalServiceProvider.GetContextId<RecollectNBackGamifiedTaskStageInfo>(), "tutorialRemedialLimit"));
-        Assert.True(RecollectCommonGameProperties.staticSoundBundle.IsLoaded);
-        Assert.Empty(nBack.Finished);
+    [Fact]
+    public void T43_RecollectSpan_ProgressionStepScoresTheSequencesAndShowsItsFeedback()
+    {
+        string data = SomTaskTests.RunExample("RecollectSpanGamifiedTask");
+        var trials = Trials(data).OrderBy(t => t["Time"].AsNumber).ToArray();
+        Assert.Equal(new[] { "Practice", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
+        Assert.Equal(new[] { "7F", "3K", "TQ8", "" }, trials.Select(t => t["Response"].AsString));
+        Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 2, 2, 3, 3 }, trials.Select(t => t["Difficulty"].AsInteger));
+        Assert.Equal(1, trials[1]["Backspaces"].AsInteger);
+
+        var feedback = SomTaskTests.Events(data, "AdhdProgression").Where(e => e["Event"].AsString.EndsWith("Feedback")).ToArray();
+        Assert.Equal(("Span", "3", "3"), (feedback[0]["Data"]["Game"].AsString, feedback[0]["Data"]["Items"].AsString, feedback[0]["Data"]["Score"].AsString));
+        Assert.Equal("3.0", feedback[1]["Data"][0]["Score"].AsString);
+        var saved = JsonValue.Parse(File.ReadAllText(Path.Combine(data, "Users", TaskScene.User + ".json")));
+        Assert.Equal(3, saved["SpanLevel"]["Difficulty"].AsInteger);
     }
 
     [Fact]

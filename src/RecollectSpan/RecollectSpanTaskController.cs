@@ -1,17 +1,86 @@
-using System;
+using System.Collections.Generic;
+using EFMat;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace RecollectSpan
 {
     /// <summary>
-    /// The Recollect span task; its trials, display and scoring are not in the build.
+    /// Runs the span phases the stage asks for (practice, remedial after a failed practice, and the
+    /// assessment at the difficulty algorithm's levels) in order; its output is the assessment's.
     /// </summary>
-    public class RecollectSpanTaskController : ITaskController
+    public class RecollectSpanTaskController : GeneralTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException(GetType().Name);
+        protected readonly List<ITask> tasks = new List<ITask>();
+        protected RecollectSpanTaskOutput taskOutput;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException(GetType().Name);
+        protected RecollectSpanTaskControllerConfig _config => Config as RecollectSpanTaskControllerConfig;
 
-        public ITaskOutput TaskOutput() => throw new NotSupportedException(GetType().Name);
+        public ITaskOutput TaskOutput()
+        {
+            return taskOutput;
+        }
+
+        /// <summary>
+        /// The view elements the trials run on: the scene's, as the bootstrapper hands them.
+        /// </summary>
+        protected virtual RecollectSpanTaskControllerViewElements ViewElements()
+        {
+            return _config.viewElements;
+        }
+
+        protected override void BuildTasks()
+        {
+            RecollectSpanTaskConfig config = _config.taskConfig;
+            var only = config.taskOnlyType;
+            bool practice = only == RecollectSpanTaskConfig.TaskOnlyType.Practice || only == RecollectSpanTaskConfig.TaskOnlyType.PracticeAndRemedial
+                || (only == RecollectSpanTaskConfig.TaskOnlyType.None && config.enablePractice);
+            bool remedial = only == RecollectSpanTaskConfig.TaskOnlyType.PracticeAndRemedial
+                || (only == RecollectSpanTaskConfig.TaskOnlyType.None && config.enableRemedial && config.enablePractice);
+            tasks.Clear();
+            if (practice)
+            {
+                tasks.Add(BuildTask(new RecollectSpanTask { Phase = "Practice", FixedSequences = RecollectSpanTask.ParseSequences(config.customPracticeTrials) }));
+            }
+            if (remedial && config.usingRemedial)
+            {
+                tasks.Add(BuildTask(new RecollectSpanRemedialTask { Phase = "Remedial", FixedSequences = RecollectSpanTask.ParseSequences(config.customRemedialTrials) }));
+            }
+            if (only == RecollectSpanTaskConfig.TaskOnlyType.None || only == RecollectSpanTaskConfig.TaskOnlyType.Assessment)
+            {
+                tasks.Add(BuildTask(new RecollectSpanTask { Phase = "Assessment" }));
+            }
+        }
+
+        private ITask BuildTask(RecollectSpanTask task)
+        {
+            RecollectSpanTaskControllerViewElements elements = ViewElements();
+            return new GeneralTaskBuilder()
+                .SetTask(task)
+                .SetTaskConfig(_config.taskConfig)
+                .SetStimulusView(new RecollectSpanStimulusView(), elements)
+                .SetResponseView(new RecollectSpanResponseView(), elements)
+                .SetResponder(new GeneralTaskResponder())
+                .SetTrialLogger(new RecollectSpanTrialLogger())
+                .Build(null);
+        }
+
+        protected override bool DoBegin()
+        {
+            new RemedialTaskRunner { Tasks = tasks }.Run(() =>
+            {
+                taskOutput = tasks.Count > 0 ? tasks[tasks.Count - 1].TaskOutput() as RecollectSpanTaskOutput : null;
+                TasksDone();
+            });
+            return false;
+        }
+
+        /// <summary>
+        /// Called once every phase has run; the plain task is done then.
+        /// </summary>
+        protected virtual void TasksDone()
+        {
+            ControllerDone();
+        }
     }
 }
