@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace CoreNBack
 {
     /// <summary>
-    /// The rule for a level change: any change, or reaching one of the target levels, given as
-    /// integers separated by commas. The controller that applies it is not in this fragment.
+    /// Watches the level: Changed tells whether a new level triggers the rule (any change, or
+    /// reaching one of the target levels, given as integers separated by commas).
     /// </summary>
     public class CoreNBackDifficultyChange
     {
@@ -10,12 +13,23 @@ namespace CoreNBack
         public bool TriggerOnAnyChange;
         public CoreNBackDifficultyChangedBehavior DifficultyChangedBehavior;
 
+        private int lastDifficulty;
+
         /// <summary>
-        /// Starts from the given level; returns this.
+        /// Starts watching from the given level; returns this.
         /// </summary>
         public CoreNBackDifficultyChange Initialize(int startingDifficulty)
         {
+            lastDifficulty = startingDifficulty;
             return this;
+        }
+
+        public bool Changed(int difficulty)
+        {
+            bool changed = difficulty != lastDifficulty;
+            lastDifficulty = difficulty;
+            List<int> targets = Algorithm.ParsingUtility.ParseIntList(TargetDifficulties ?? "");
+            return changed && (TriggerOnAnyChange || targets.Contains(difficulty));
         }
     }
 }

@@ -1,17 +1,74 @@
-using System;
+using System.Collections.Generic;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace CoreNBack
 {
     /// <summary>
-    /// The n-back task; its trials, display and scoring are not in the build.
+    /// Runs the n-back phases the stage asks for (practice and, after a failed practice, remedial on
+    /// their fixed item lists, then the assessment at the difficulty algorithm's levels) in order;
+    /// its output is the assessment's.
     /// </summary>
-    public class CoreNBackTaskController : ITaskController
+    public class CoreNBackTaskController : GeneralTaskController
     {
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException(GetType().Name);
+        protected readonly List<ITask> tasks = new List<ITask>();
+        protected CoreNBackTaskOutput taskOutput;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException(GetType().Name);
+        protected CoreNBackTaskControllerConfig _config => Config as CoreNBackTaskControllerConfig;
 
-        public ITaskOutput TaskOutput() => throw new NotSupportedException(GetType().Name);
+        public ITaskOutput TaskOutput()
+        {
+            return taskOutput;
+        }
+
+        protected override void BuildTasks()
+        {
+            CoreNBackTaskConfig config = _config.taskConfig;
+            var only = config.taskOnlyType;
+            bool none = only == CoreNBackTaskConfig.TaskOnlyType.None;
+            tasks.Clear();
+            if (config.fixedPracticeTrials != null && (only == CoreNBackTaskConfig.TaskOnlyType.Practice || only == CoreNBackTaskConfig.TaskOnlyType.PracticeAndRemedial || (none && config.enablePractice)))
+            {
+                tasks.Add(BuildTask(new CoreNBackTask { Phase = "Practice", FixedItems = config.fixedPracticeTrials }));
+                if (config.fixedRemedialTrials != null && (only == CoreNBackTaskConfig.TaskOnlyType.PracticeAndRemedial || (none && config.enableRemedial)))
+                {
+                    tasks.Add(BuildTask(new CoreNBackRemedialTask { Phase = "Remedial", FixedItems = config.fixedRemedialTrials }));
+                }
+            }
+            if (none || only == CoreNBackTaskConfig.TaskOnlyType.Assessment)
+            {
+                tasks.Add(BuildTask(new CoreNBackTask { Phase = "Assessment" }));
+            }
+        }
+
+        private ITask BuildTask(CoreNBackTask task)
+        {
+            return new GeneralTaskBuilder()
+                .SetTask(task)
+                .SetTaskConfig(_config.taskConfig)
+                .SetResponseView(new CoreNBackResponseView(), _config.viewElements)
+                .SetResponder(new CoreNBackResponder())
+                .SetResponderConfig(new GeneralTaskResponderConfig { timingConfig = _config.taskConfig.TimingConfig })
+                .SetTrialLogger(new CoreNBackTrialLogger())
+                .Build(null);
+        }
+
+        protected override bool DoBegin()
+        {
+            new RemedialTaskRunner { Tasks = tasks }.Run(() =>
+            {
+                taskOutput = tasks.Count > 0 ? tasks[tasks.Count - 1].TaskOutput() as CoreNBackTaskOutput : null;
+                TasksDone();
+            });
+            return false;
+        }
+
+        /// <summary>
+        /// Called once every phase has run; the plain task is done then.
+        /// </summary>
+        protected virtual void TasksDone()
+        {
+            ControllerDone();
+        }
     }
 }

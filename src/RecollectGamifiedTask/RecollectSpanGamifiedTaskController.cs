@@ -18,12 +18,7 @@ namespace RecollectGamifiedTask
 
         protected override void TasksDone()
         {
-            if (!_config.useProgressionFeedbackScreen || taskOutput == null)
-            {
-                ControllerDone();
-                return;
-            }
-            RecollectProgressionFeedback.Show(typeof(RecollectSpanGamifiedTaskStageInfo), new ADHD.RecollectSpan.RecollectSpanTaskOutput
+            RecollectProgressionFeedback.Show(_config.useProgressionFeedbackScreen, typeof(RecollectSpanGamifiedTaskStageInfo), taskOutput == null ? null : new ADHD.RecollectSpan.RecollectSpanTaskOutput
             {
                 ItemsCollected = taskOutput.ItemsCollected,
                 HighestDifficulty = taskOutput.HighestDifficulty
