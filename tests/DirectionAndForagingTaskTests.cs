@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using DirectionTask;
 using ForagingTask;
@@ -7,9 +9,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T37 (direction, and gamified) and T39 (foraging): the assessments run from a battery through
-/// RunAssessment and their bootstrappers, which restore the saved algorithm state and build their
-/// config, up to their controllers, which are not in this fragment.
+/// T37 (direction) and T39 (foraging): the assessments run from a battery through RunAssessment and
+/// their bootstrappers, which restore the saved algorithm state and build their config; the
+/// direction task runs its trials, the foraging task stops at its controller, not in this fragment.
 /// </summary>
 public class DirectionAndForagingTaskTests
 {
@@ -33,16 +35,46 @@ public class DirectionAndForagingTaskTests
         Assert.Empty(scene.Finished);
     }
 
-    [Fact]
-    public void T37_Direction_AssessmentsRestoreTheirAlgorithmUpToTheAbsentController()
+    /// <summary>
+    /// Answers the next direction trial by its sound (captioned with its name), right or wrong.
+    /// </summary>
+    static void Answer(bool right)
     {
-        RunUpToTheController(TaskScene.StageInfo<DirectionTaskStageInfo>(s => s.AlgorithmKey = "Level"), "DirectionTaskController");
-        var algorithm = (AdaptiveScanAlgorithmGtp)BootstrapperField<DirectionTaskStageInfo>("stageInfo").Algorithm;
-        Assert.Equal((0.7, 2), (algorithm.Level, algorithm.Trials));
-        Assert.Equal(DirectionTask.Input.DirectionMode.UpDown, BootstrapperField<DirectionTaskConfig>("taskConfig").DirectionMode);
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("\"sweep "), 20));
+        bool up = Host.InputScript.Screen().Contains("\"sweep up\"");
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("upButton [button]"), 5));
+        TaskScene.Click(up == right ? "upButton" : "downButton");
+    }
 
-        RunUpToTheController(TaskScene.StageInfo<GamifiedDirectionTaskStageInfo>(s => s.ResetAlgorithmState = true), "DirectionTaskController");
-        Assert.Equal(0.5, ((AdaptiveScanAlgorithmGtp)BootstrapperField<DirectionTaskStageInfo>("stageInfo").Algorithm).Level);
+    [Fact]
+    public void T37_Direction_AssessmentScoresTheDirectionsAndKeepsTheAlgorithmState()
+    {
+        var scene = VoiceTaskTests.RunAssessment(TaskScene.StageInfo<DirectionTaskStageInfo>(s =>
+        {
+            s.AlgorithmKey = "Level";
+            s.EnableTutorial = true;
+            ((AdaptiveScanAlgorithmGtp)s.Algorithm).MaxTrials = 5;
+        }), SavedLevel(0.7));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("continueButton");
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("cueText \""), 20));   // the tutorial's cue after 5 s
+        TaskScene.Click(Host.InputScript.Screen().Contains("cueText \"up\"") ? "upButton" : "downButton");
+        foreach (bool right in new[] { true, true, true, true, true, false })
+        {
+            Answer(right);                                     // tutorial, practice, then the assessment
+        }
+        Assert.True(scene.RunUntilFinished(30));                // the last trial times out after 5 s
+        Assert.False(scene.Finished[0].IsAborting);
+
+        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("DirectionTrial").OrderBy(f => f).Last())).AsJsonObject["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        Assert.Equal(new[] { 0.7, 0.8, 0.7 }, trials.Select(t => System.Math.Round(t["Level"].AsNumber, 3)));
+        Assert.Equal(new[] { "Tutorial", "Practice", "Assessment" }, scene.LogFiles("DirectionTrial").OrderBy(f => f)
+            .Select(f => JsonValue.Parse(File.ReadAllText(f))["Events"][1]["Phase"].AsString));
+        var saved = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")))["Level"];
+        Assert.Equal((0.6, 5), (System.Math.Round(saved["Level"].AsNumber, 3), saved["Trials"].AsInteger));
     }
 
     [Fact]

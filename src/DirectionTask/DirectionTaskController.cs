@@ -1,20 +1,35 @@
-using System;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace DirectionTask
 {
     /// <summary>
-    /// The direction task; its trials, display and scoring are not in the build.
+    /// Builds the direction tasks (its own, or those a bootstrapper gives it) and runs them in
+    /// order, the remedial one only after a failed practice; it is done when they are.
     /// </summary>
-    public class DirectionTaskController : ITaskController
+    public class DirectionTaskController : GeneralTaskController
     {
         /// <summary>
         /// The tasks the gamified bootstrapper has the controller build instead of its own.
         /// </summary>
         public GeneralTaskTasks tasksBuilder;
 
-        public ITaskController Configure(ITaskControllerConfig controllerConfig) => throw new NotSupportedException("DirectionTaskController");
+        private DirectionTaskControllerConfig _config => Config as DirectionTaskControllerConfig;
 
-        public void Begin(Action<ITaskController> controllerDone, Action<ITaskController> beginDone = null) => throw new NotSupportedException("DirectionTaskController");
+        protected override void BuildTasks()
+        {
+            tasksBuilder ??= new DirectionTaskTasks
+            {
+                ViewElements = _config.viewElements,
+                TaskConfig = _config.taskConfig
+            };
+            tasksBuilder.BuildTasks();
+        }
+
+        protected override bool DoBegin()
+        {
+            new RemedialTaskRunner { Tasks = tasksBuilder.Tasks }.Run(ControllerDone);
+            return false;
+        }
     }
 }

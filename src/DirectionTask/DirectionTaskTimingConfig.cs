@@ -18,5 +18,10 @@ namespace DirectionTask
             InterTrialTime = interTrialTime;
             TimeOutTime = timeOutTime;
         }
+
+        /// <summary>
+        /// The stage's wait between trials in seconds; 1 s without a stage.
+        /// </summary>
+        public float InterTrialSeconds => InterTrialTime != null ? (float)(InterTrialTime.GetInterTrialTime() / 1000) : 1f;
     }
 }
