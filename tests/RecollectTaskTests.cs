@@ -1,9 +1,7 @@
 using System.IO;
 using System.Linq;
 using LightJson;
-using RecollectGamifiedTask;
 using Stimuli;
-using UnityEngine;
 using Xunit;
 
 /// <summary>

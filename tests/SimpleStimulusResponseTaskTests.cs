@@ -1,33 +1,33 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using LightJson;
-using SimpleStimulusResponse.PART;
 using SimpleStimulusResponse.Task.AssetSource.AssetPack;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// T45: the simple stimulus-response stage runs from a battery through its panel and bootstrapper,
-/// which hands the data loader the stage's version, practice and volume, up to loading the task
-/// data, which is not in this fragment. Then the asset packs' rules.
+/// T45: the simple stimulus-response stage runs from its example folder as the host runs it: the
+/// data loader reads the task data version, the practice and assessment trials take the answers,
+/// and the stage's log and the battery log hold them. Then the asset packs' rules.
 /// </summary>
 public class SimpleStimulusResponseTaskTests
 {
     [Fact]
-    public void T45_SimpleStimulusResponse_StageConfiguresTheDataLoaderUpToTheAbsentLoading()
+    public void T45_SimpleStimulusResponse_StageLoadsItsDataVersionAndScoresTheAnswers()
     {
-        Debug.Logged.Clear();
-        var scene = new TaskScene(TaskScene.StageInfo<SimpleStimulusResponseTaskStageInfo>(s =>
-        {
-            s.VersionToUse = 2;
-            s.UsePracticeSet = true;
-            s.Volume = 0.5;
-        }));
-        EngineLoop.RunFor(2);
-        Assert.Contains(Debug.Logged, l => l.message.Contains("NotSupportedException: SimpleStimulusResponseDataLoader.LoadExtraData"));
-        var config = Object.FindObjectOfType<SimpleStimulusResponseTaskModePanel>().extraDataLoader.Config;
-        Assert.Equal((2, true, 0.5), (config.versionToUse, config.usePractice, config.downloadVolume));
-        Assert.Empty(scene.Finished);
+        string data = SomTaskTests.RunExample("SimpleStimulusResponseTask");
+        var events = Directory.GetFiles(Path.Combine(data, "Logs"), "SimpleStimulusResponse_*.json", SearchOption.AllDirectories).OrderBy(f => f)
+            .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).ToArray();
+        Assert.Equal(new[] { "Begin", "Trial", "End", "Begin", "Trial", "Trial", "Trial", "End" }, events.Select(e => e["Event"].AsString));
+        Assert.Equal(("demo", "Sounds and words", 1), (events[0]["study"].AsString, events[0]["versionName"].AsString, events[0]["version"].AsInteger));
+        var trials = events.Where(e => e["Event"].AsString == "Trial").ToArray();
+        Assert.Equal(new[] { "cup", "tone", "cat", "pen" }, trials.Select(t => t["Stimulus"].AsString));
+        Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+        Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+        var summary = SomTaskTests.Events(data, "Battery").Last()["Data"];
+        Assert.Equal(("Simple Stimulus Response", "Assessment", 1, 1, 1), (summary["Battery"].AsString, summary["Phase"].AsString,
+            summary["NumCorrect"].AsInteger, summary["NumIncorrect"].AsInteger, summary["NoResponse"].AsInteger));
     }
 
     [Fact]

@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
+using SimpleStimulusResponse.Task.AssetSource.AssetPack;
 using SimpleStimulusResponse.Task.DataSource.Parsing;
 
 namespace SimpleStimulusResponse.Task.DataSource.DataAccessor
 {
     /// <summary>
-    /// The loaded task data of one version: its header, logging and feedback settings; disposed
-    /// when the task ends.
+    /// The loaded task data of one version: its header, logging and feedback settings, its practice
+    /// and assessment trials, and the asset packs their ids are looked up in (labels, sounds);
+    /// disposed when the task ends.
     /// </summary>
     public interface ISimpleStimulusResponseTaskDataAccessor : IDisposable
     {
@@ -13,5 +16,9 @@ namespace SimpleStimulusResponse.Task.DataSource.DataAccessor
         SimpleStimulusResponseLoggingConfig LoggingConfig { get; }
         SimpleStimulusResponseFeedbackConfig PracticeFeedbackConfig { get; }
         SimpleStimulusResponseFeedbackConfig AssessmentFeedbackConfig { get; }
+        List<SimpleStimulusResponseTrialData> PracticeTrials { get; }
+        List<SimpleStimulusResponseTrialData> Trials { get; }
+        SimpleStimulusResponseAssetPack Labels { get; }
+        SimpleStimulusResponseAssetPack Sounds { get; }
     }
 }
