@@ -75,6 +75,20 @@ public class DirectionAndForagingTaskTests
             .Select(f => JsonValue.Parse(File.ReadAllText(f))["Events"][1]["Phase"].AsString));
         var saved = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")))["Level"];
         Assert.Equal((0.6, 5), (System.Math.Round(saved["Level"].AsNumber, 3), saved["Trials"].AsInteger));
+
+        // The gamified variant answers on the same screen while the (empty) runner game scene is held.
+        scene = VoiceTaskTests.RunAssessment(TaskScene.StageInfo<GamifiedDirectionTaskStageInfo>(s =>
+        {
+            s.TaskOnly = s.ResetAlgorithmState = true;
+            ((AdaptiveScanAlgorithmGtp)s.Algorithm).MaxTrials = 1;
+        }), SavedLevel(0.7));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("continueButton");
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetSceneByName("GamifiedRunnerTaskScene").isLoaded, 5));
+        EngineLoop.RunFor(0.5f);
+        TaskScene.Click("upButton");
+        Assert.True(scene.RunUntilFinished(5));
+        Assert.Equal(0.5, JsonValue.Parse(File.ReadAllText(scene.LogFiles("DirectionTrial").Single()))["Events"][1]["Level"].AsNumber);
     }
 
     [Fact]
