@@ -27,14 +27,13 @@ public class XRPsysTaskTests
     static JsonObject[][] Trials(TaskScene scene, string log) =>
         scene.LogFiles(log).OrderBy(f => f).Select(f => Events(f).Where(e => e["Event"].AsString == "Trial").ToArray()).ToArray();
 
-    /// <summary>The summary of each of the task's logs (before its End), checked against the battery log's.</summary>
+    /// <summary>The summary of each of the task's logs (its End), checked against the battery log's.</summary>
     static JsonObject[] Summaries(TaskScene scene, string log)
     {
-        var logs = scene.LogFiles(log).OrderBy(f => f).Select(Events).ToArray();
-        Assert.All(logs, events => Assert.Equal(new[] { "Summary", "End" }, events.TakeLast(2).Select(e => e["Event"].AsString)));
-        var summaries = logs.Select(events => events[^2]["Summary"].AsJsonObject).ToArray();
-        Assert.Equal(summaries.Select(x => x.ToString()),
-            Events(scene.LogFiles("Battery").Single()).Where(e => e["Name"].AsString == log).Select(e => e["Data"].ToString()));
+        var summaries = scene.LogFiles(log).OrderBy(f => f).Select(f => Events(f).Last()).ToArray();
+        Assert.All(summaries, end => Assert.True(end["Event"].AsString == "End" && end.Remove("Event") && end.Remove("Time")));
+        Assert.Equal(Events(scene.LogFiles("Battery").Single()).Where(e => e["Name"].AsString == log).Select(e => e["Data"].ToString()),
+            summaries.Select(x => x.ToString()));
         return summaries;
     }
 

@@ -17,8 +17,8 @@ namespace XRPsys
     /// into the trial log. The left or right arrow key answers, else the answer time runs out. The
     /// answer is scored against the side and moves the difficulty algorithm, which ends the task when
     /// no trial is to follow; with UseCorrectIncorrect the correct or incorrect feedback shows for
-    /// its time. The log LogName holds Start, one Trial per trial, the Summary (the accumulator's
-    /// counts and the level reached), which also goes to the battery log under LogName, and End.
+    /// its time. The log LogName holds Start, one Trial per trial, and End with the summary (the
+    /// accumulator's counts and the level reached), which also goes to the battery log under LogName.
     /// </summary>
     public class XRPsysTask : GeneralTask
     {
@@ -44,12 +44,7 @@ namespace XRPsys
         protected override void SetupLoggers()
         {
             startTime = BGC.Utility.Epoch.Time;
-            if (TrialLogger is XRPsysTrialLogger logger)
-            {
-                logger.logName = LogName;
-                logger.startTime = startTime;
-                logger.BeginTrialLogger();
-            }
+            (TrialLogger as GeneralTaskJsonTrialLogger)?.Begin(null, null);
         }
 
         protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
@@ -140,8 +135,8 @@ namespace XRPsys
         /// </summary>
         protected void WriteSummary(JsonObject summary)
         {
-            (TrialLogger as XRPsysTrialLogger)?.End(summary);
             LogManager.GetBatteryLog().LogJsonObject(LogName, startTime, summary);
+            (TrialLogger as GeneralTaskJsonTrialLogger)?.End(summary);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace XRPsys
             var builder = new GeneralTaskBuilder()
                 .SetTask(task)
                 .SetStimulusView(stimulusView, null)
-                .SetTrialLogger(new XRPsysTrialLogger())
+                .SetTrialLogger(new GeneralTaskJsonTrialLogger(task.LogName, result => ((XRPsysTrialResult)result).Record))
                 .SetAccumulator(new SomTaskAccumulator());
             if (TakesAnswers)
             {
