@@ -24,12 +24,13 @@ namespace MuriHub
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            // WaitForITI has an empty body, so no inter-trial delay runs here.
+            // WaitForITI starts the trial at once, so no inter-trial delay runs here.
             WaitForITI(trial);
         }
 
         private async void WaitForITI(ITaskTrial trial)
         {
+            PretrialDone(trial);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

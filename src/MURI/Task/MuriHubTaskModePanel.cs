@@ -1,20 +1,19 @@
+using MuriHub;
 using NewMuri.Core;
-using NewMuriHub;
 using Stimuli;
 using TaskPattern;
 
 namespace MURI.Task
 {
     /// <summary>
-    /// Entry point of MuriHubTaskScene: runs the old hub controller with the timing and fixed trials
-    /// of its MuriHubTaskStageInfo. The old controller builds on NewMuriHub's provider (README), so
-    /// the config is NewMuriHub's.
+    /// Entry point of MuriHubTaskScene: runs the old hub controller, provider, builders and task
+    /// with the timing and fixed trials of its MuriHubTaskStageInfo.
     /// </summary>
     public class MuriHubTaskModePanel : MenuTaskModePanel<MuriHubTaskStageInfo>
     {
         protected override ICoreTaskController CreateController()
         {
-            return new MuriHub.MuriHubTaskController();
+            return new MuriHubTaskController();
         }
 
         protected override ITaskConfig CreateTaskConfig(MuriHubTaskStageInfo stageInfo)
