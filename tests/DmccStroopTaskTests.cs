@@ -12,12 +12,15 @@ public class DmccStroopTaskTests
     static void WaitForWord(string word) =>
         Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{word}\""), 20));
 
+    /// <summary>The old folder's task-only builder keeps its assessment's "task" page (the twin's
+    /// has none); the task and loggers are the twin's (the old folder has none).</summary>
     [Fact]
     public void T5_DmccStroop_OldStageRunsFromTheBatteryAndLogsTheAnswers()
     {
-        var scene = new TaskScene(TaskScene.StageInfo<DmccStroopTaskStageInfo>(s => s.EnableTutorial = s.EnablePractice = false));
+        var scene = new TaskScene(TaskScene.StageInfo<DmccStroopTaskStageInfo>(s => s.TaskOnly = true));
         EngineLoop.RunFor(1);
-        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");                 // "task" page
+        Assert.Contains(Debug.Logged, l => l.message == "[MuriTutorialTros] page: task\n");
+        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
         WaitForWord("RED");
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");  // red: right
         WaitForWord("BLUE");

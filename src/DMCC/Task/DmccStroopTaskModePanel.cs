@@ -1,4 +1,4 @@
-using Downloadable;
+using DmccStroop;
 using NewDmccStroop;
 using NewMuri.Core;
 using Stimuli;
@@ -7,10 +7,9 @@ using TaskPattern;
 namespace DMCC.Task
 {
     /// <summary>
-    /// Entry point of DmccStroopTaskScene: runs the old Stroop controller with the phases, trial file,
-    /// timing and keyboard settings of its DmccStroopTaskStageInfo. The old controller builds on
-    /// NewDmccStroop's provider (README), so the config is NewDmccStroop's; the trial file path
-    /// becomes its DownloadableJsonFile.
+    /// Entry point of DmccStroopTaskScene: runs the old Stroop controller, provider, phase builders
+    /// and data source with the phases, trial file, timing and keyboard settings of its
+    /// DmccStroopTaskStageInfo; the task, views and loggers are NewDmccStroop's (README).
     /// </summary>
     public class DmccStroopTaskModePanel : MenuTaskModePanel<DmccStroopTaskStageInfo>
     {
@@ -21,13 +20,13 @@ namespace DMCC.Task
 
         protected override ITaskConfig CreateTaskConfig(DmccStroopTaskStageInfo stageInfo)
         {
-            return new DmccStroopTaskConfig()
+            return new DmccStroop.DmccStroopTaskConfig()
             {
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
                 enablePractice = stageInfo.EnablePractice,
                 datasetId = stageInfo.DatasetId,
-                trialJsonFile = new DownloadableJsonFile() { URL = stageInfo.TrialJsonFile },
+                trialJsonFile = stageInfo.TrialJsonFile,
                 fixedTrials = stageInfo.Trials,
                 fixedPracticeTrials = stageInfo.PracticeTrials,
                 LoggingMeta = _loggingMeta,
