@@ -28,13 +28,19 @@ namespace MuriMulti
             // The JSON is chosen by datasetId and trialJsonFile from the asset set.
             DatasetConfigLoader configLoader = new MuriMultiDatasetConfigLoader().Load(null, _config.datasetSourceAssetSet.GetJsonText(_config.datasetId, _config.trialJsonFile));
             _datasets = new Dictionary<string, MuriMultiDataset>();
-            // Only one dataset is registered, under datasetId; other keys return null.
+            // The main dataset is registered under datasetId, the practice rounds' under
+            // "practice" and "practice2", and an empty one under "tutorial"; other keys return null.
             _datasets.Add(_config.datasetId,
                     new MuriMultiDataset().CreateTrials(_config.fixedTrials, (MuriMultiDatasetConfigLoader)configLoader).CreateEvaluator()
             );
+            _datasets.Add("practice", new MuriMultiDataset().CreateTrials(_config.fixedPracticeTrials, (MuriMultiDatasetConfigLoader)configLoader).CreateEvaluator());
+            _datasets.Add("practice2", new MuriMultiDataset().CreateTrials(_config.fixedPractice2Trials, (MuriMultiDatasetConfigLoader)configLoader).CreateEvaluator());
+            _datasets.Add("tutorial", new MuriMultiDataset().CreateZeroTrials().CreateEvaluator());
             // Overwrites every trial's ITI with the configured value, replacing any value read
             // from the file.
             ApplyTiming(_datasets[_config.datasetId]);
+            ApplyTiming(_datasets["practice"]);
+            ApplyTiming(_datasets["practice2"]);
         }
 
         private void ApplyTiming(MuriMultiDataset dataset) {

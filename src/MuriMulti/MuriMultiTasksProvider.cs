@@ -108,8 +108,6 @@ namespace MuriMulti {
 
         protected virtual void CreateDataSource()
         {
-            // Only the assessment trial selection is passed to the data source; the practice
-            // selections are carried in the config but the data source does not read them.
             MuriMultiDataSourceConfig dSConfig = new MuriMultiDataSourceConfig {
                 datasetId = _taskConfig.datasetId,
                 datasetSourceAssetSet = ((MuriMultiTaskControllerViewElements)ViewElements).datasetSourceAssetSet,

@@ -1,4 +1,3 @@
-using Downloadable;
 using NewMuri.Core;
 using NewMuriMulti;
 using Stimuli;
@@ -7,10 +6,10 @@ using TaskPattern;
 namespace MuriMulti.Starter
 {
     /// <summary>
-    /// Entry point of MuriMultiTaskScene: runs the old MuriMulti controller with the queue, trial
-    /// file and timing of its MuriMultiTaskStageInfo. The old controller builds on NewMuriMulti's
-    /// provider (README), so the config is NewMuriMulti's; the trial file path becomes its
-    /// DownloadableJsonFile.
+    /// Entry point of MuriMultiTaskScene: runs the old MuriMulti controller, provider, round
+    /// builders (tutorial and practice rounds, then the assessment) and data source with the queue,
+    /// trial file and timing of its MuriMultiTaskStageInfo; the task, views and loggers are
+    /// NewMuriMulti's (README).
     /// </summary>
     public class MuriMultiTaskModePanel : MenuTaskModePanel<MuriMultiTaskStageInfo>
     {
@@ -31,7 +30,7 @@ namespace MuriMulti.Starter
                 enableTutorial2 = stageInfo.EnableTutorial2,
                 enablePractice2 = stageInfo.EnablePractice2,
                 datasetId = stageInfo.DatasetId,
-                trialJsonFile = new DownloadableJsonFile() { URL = stageInfo.TrialJsonFile },
+                trialJsonFile = stageInfo.TrialJsonFile,
                 fixedTrials = stageInfo.Trials,
                 fixedPracticeTrials = stageInfo.PracticeTrials,
                 fixedPracticeTrials2 = stageInfo.PracticeTrials2,
