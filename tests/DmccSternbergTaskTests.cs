@@ -12,6 +12,8 @@ public class DmccSternbergTaskTests
     static void WaitForProbe(string probe) =>
         Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{probe}\""), 20));
 
+    /// <summary>The old task, response view and loggers: key i answers i + 1 (the first key YES),
+    /// where the twin's keys answer as its buttons; the trials go to the "DmccSternberg" log.</summary>
     [Fact]
     public void T3_DmccSternberg_OldStageRunsFromTheBatteryAndLogsTheAnswers()
     {
@@ -19,25 +21,27 @@ public class DmccSternbergTaskTests
         {
             s.EnableTutorial = s.EnablePractice = s.EnableRemedial = false;
             s.ResponseTimeoutTime = 3;
+            s.UsingKeyboardInputs = true;
+            s.KeyboardInputs = "N, Y";
         }));
         EngineLoop.RunFor(1);
         TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
         WaitForProbe("dog");
-        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonB/button");   // YES, right
+        Input.TapKey(KeyCode.N);                                                     // the first key: YES, right
         WaitForProbe("car");
-        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonB/button");   // YES, wrong
-        WaitForProbe("lamp");                                                          // no answer
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/itemB/button");   // YES, wrong
+        WaitForProbe("lamp");                                                        // no answer
         WaitForProbe("vase");
-        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");   // NO, right
+        TaskScene.Click(Panel + "TaskElements/ResponseViewElements/itemA/button");   // NO, right
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
-        Assert.IsType<DmccSternbergTaskStageInfo>(scene.Begun[0]);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("NewDmccSternberg").Single()))["Events"].AsJsonArray
+        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("DmccSternberg_").Single()))["Events"].AsJsonArray
             .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
         Assert.Equal(new[] { 1, 1, -1, 0 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
-        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
+        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        Assert.Equal("DmccSternberg", summary["Name"].AsString);
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary["Data"][k].AsInteger));
     }
 }

@@ -1,19 +1,23 @@
 using DmccSternberg;
+using JALVOTIA.Core;
 using NewDmccSternberg;
 using NewMuri.Core;
 using Stimuli;
 using TaskPattern;
+using UnityEngine;
 
 namespace DMCC.Task
 {
     /// <summary>
-    /// Entry point of DmccSternbergTaskScene: runs the old Sternberg controller with the phases,
-    /// dataset, timing and keyboard settings of its DmccSternbergTaskStageInfo. The old folder has no
-    /// task config of its own, so the config is the one of NewDmccSternberg, whose provider the old
-    /// controller builds on.
+    /// Entry point of DmccSternbergTaskScene: runs the old Sternberg controller, provider, phase
+    /// builders and task with the phases, dataset, timing and keyboard settings of its
+    /// DmccSternbergTaskStageInfo; the keys answer through the scene's keyboard input, which the old
+    /// response view listens to. The timing config is the twin's (the old folder has none).
     /// </summary>
     public class DmccSternbergTaskModePanel : MenuTaskModePanel<DmccSternbergTaskStageInfo>
     {
+        [SerializeField] private NewGeneralTaskResponseKeyboardInput keyboardInput;
+
         protected override ICoreTaskController CreateController()
         {
             return new DmccSternberg.DmccSternbergTaskController();
@@ -21,7 +25,9 @@ namespace DMCC.Task
 
         protected override ITaskConfig CreateTaskConfig(DmccSternbergTaskStageInfo stageInfo)
         {
-            return new DmccSternbergTaskConfig()
+            keyboardInput.keysEnabled = stageInfo.UsingKeyboardInputs;
+            keyboardInput.keyString = stageInfo.KeyboardInputs;
+            return new DmccSternberg.DmccSternbergTaskConfig()
             {
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
@@ -44,10 +50,9 @@ namespace DMCC.Task
                     iti = (float)stageInfo.ITIDuration,
                     trialTimeoutTime = (float)stageInfo.ResponseTimeoutTime
                 },
-                KeyboardConfig = new GeneralTaskResponseKeyboardInputConfig()
+                KeyboardConfig = new NewGeneralTaskResponseKeyboardInputConfig()
                 {
-                    keyboardInputsEnabled = stageInfo.UsingKeyboardInputs,
-                    keyListString = stageInfo.KeyboardInputs,
+                    keyboardInputObject = keyboardInput,
                     keyLabelsEnabled = stageInfo.UsingKeyboardTextLabels
                 }
             };
