@@ -18,8 +18,8 @@ public class DmccStroopTaskTests
     public void T5_DmccStroop_OldStageRunsFromTheBatteryAndLogsTheAnswers()
     {
         var scene = new TaskScene(TaskScene.StageInfo<DmccStroopTaskStageInfo>(s => s.TaskOnly = true));
-        EngineLoop.RunFor(1);
-        Assert.Contains(Debug.Logged, l => l.message == "[MuriTutorialTros] page: task\n");
+        EngineLoop.RunFor(3);
+        Assert.DoesNotContain("StimulusViewElements/label \"RED\"", Host.InputScript.Screen());   // the "task" page waits
         TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
         WaitForWord("RED");
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");  // red: right

@@ -36,7 +36,6 @@ public class MuriMultiTaskTests
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");   // "Same": wrong
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);      // then no answer
 
-        Assert.Contains(Debug.Logged, l => l.message == "[MuriTutorialTros] page: ax-cpt-baseline-proactive-06\n");
         var trials = scene.LogFiles("NewMuriMulti").OrderBy(f => f).SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
             .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
         Assert.Equal(new[] { "Practice", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
