@@ -92,11 +92,19 @@ namespace DirectionTask
             base.TappedButton(index);
         }
 
+        /// <summary>
+        /// Hides the direction buttons until the trial's directions are offered.
+        /// </summary>
+        public void HideButtons()
+        {
+            Array.ForEach(Buttons, button => button.gameObject.SetActive(false));
+        }
+
         public void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
             presentation++;
             var result = (DirectionTaskTrialResult)properties;
-            Array.ForEach(Buttons, button => button.gameObject.SetActive(false));
+            HideButtons();
             _elements.cueText.text = "";
             _elements.feedbackText.text = result.timedOut ? "Too slow" : result.isCorrect ? "Correct!" : "Incorrect";
             RunAfterDelay(1f, () =>

@@ -67,6 +67,7 @@ namespace DirectionTask
             };
             (currentTrial.StimulusView() as GeneralTaskView)?.SetConfig(viewConfig);
             (currentTrial.ResponseView() as GeneralTaskView)?.SetConfig(viewConfig);
+            (currentTrial.ResponseView() as DirectionTaskResponseView)?.HideButtons();
             return currentTrial;
         }
 
