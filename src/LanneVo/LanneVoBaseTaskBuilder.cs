@@ -46,6 +46,9 @@ namespace LanneVo
             return trial;
         }
 
+        // The folder holds no task: NewLanneVo's task runs each trial through its trial sequence.
+        protected override GeneralTaskTrialConfig UseTrialConfig(ITaskTimingConfig timingConfig = null) { return new LanneVoTaskTrialConfig { timingConfig = timingConfig as LanneVoTimingConfig }; }
+        protected override CoreSequence.GeneralTrialSequenceController UseTrialSequenceController() { return new LanneVoTrialSequenceController(); }
         protected override GeneralTaskView UseStimulusView() { return new LanneVoStimulusView(); }
         protected override ITaskViewElements UseStimulusViewElements() { return _viewElements.TaskElements.StimulusViewElements; }
         protected override GeneralTaskResponder UseResponder() { return new LanneVoResponder(); }

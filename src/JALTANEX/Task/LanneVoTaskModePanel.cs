@@ -8,7 +8,8 @@ namespace JALTANEX.Task
     /// <summary>
     /// Entry point of LanneVoTaskScene: runs the old LanneVo controller with the phases, trial file,
     /// trial count, timing and keyboard settings of its LanneVoTaskStageInfo. The old controller
-    /// builds on NewLanneVo's provider (README), so the config is NewLanneVo's.
+    /// runs the old provider and phase builders on NewLanneVo's task (README); the old folder holds
+    /// no config, so the config is NewLanneVo's.
     /// </summary>
     public class LanneVoTaskModePanel : MenuTaskModePanel<LanneVoTaskStageInfo>
     {
