@@ -1,15 +1,14 @@
-using DmccCuedTaskSwitching;
 namespace NewDmccCuedTaskSwitching
 {
   /// <summary>
-  /// Practice of round 2: the Practice2 task on the "practice2" dataset, introduced by the
+  /// Practice of round 2: the practice task on the "practice2" dataset, introduced by the
   /// "practice" page like the first practice.
   /// </summary>
   public class DmccCuedTaskSwitchingPractice2TaskBuilder : DmccCuedTaskSwitchingPracticeTaskBuilder
   {
     protected override TaskPattern.GeneralTask UseTask()
     {
-      return new DmccCuedTaskSwitchingPractice2Task();
+      return new DmccCuedTaskSwitchingPracticeTask();
     }
 
     protected override DmccCuedTaskSwitchingDataset UseDataset(DmccCuedTaskSwitchingDataSource dataSource)

@@ -1,7 +1,6 @@
 using CoreTP;
 using NewMuri;
 using NewMuri.Core;
-using DmccCuedTaskSwitching;
 
 namespace NewDmccCuedTaskSwitching
 {

@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using NewMuri;
 using NewMuri.Core;
 using NewMuriHub;
-using DmccCuedTaskSwitching;
  
 namespace NewDmccCuedTaskSwitching
 {

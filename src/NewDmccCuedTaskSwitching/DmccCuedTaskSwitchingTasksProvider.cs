@@ -15,7 +15,7 @@ namespace NewDmccCuedTaskSwitching
   {
     private DmccCuedTaskSwitchingTaskConfig _taskConfig => TaskConfig as DmccCuedTaskSwitchingTaskConfig;
 
-    public DmccCuedTaskSwitchingDataSource DataSource { get; set; }
+    public ITaskDataSource DataSource { get; set; }
 
     public override void BuildTasks()
     {
@@ -48,7 +48,7 @@ namespace NewDmccCuedTaskSwitching
       if (_taskConfig.enableAssessment) BuildTask(new DmccCuedTaskSwitchingAssessmentTaskBuilder());
     }
 
-    private void BuildTask(CoreTaskBuilder builder)
+    protected void BuildTask(CoreTaskBuilder builder)
     {
       Tasks.Add(ConfigureBuilder(builder).BuildTask());
     }

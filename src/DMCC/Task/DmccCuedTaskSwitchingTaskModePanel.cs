@@ -8,8 +8,8 @@ namespace DMCC.Task
     /// <summary>
     /// Entry point of DmccCuedTaskSwitchingTaskScene: runs the old cued task switching controller
     /// with the phases, trial file, timing and keyboard settings of its
-    /// DmccCuedTaskSwitchingTaskStageInfo. The old controller builds on NewDmccCuedTaskSwitching's
-    /// provider (README), so the config is that folder's.
+    /// DmccCuedTaskSwitchingTaskStageInfo, on the old folder's provider, phase builders, task and
+    /// config; the timing config is NewDmccCuedTaskSwitching's (the old folder has none).
     /// </summary>
     public class DmccCuedTaskSwitchingTaskModePanel : MenuTaskModePanel<DmccCuedTaskSwitchingTaskStageInfo>
     {
@@ -20,7 +20,7 @@ namespace DMCC.Task
 
         protected override ITaskConfig CreateTaskConfig(DmccCuedTaskSwitchingTaskStageInfo stageInfo)
         {
-            return new DmccCuedTaskSwitchingTaskConfig()
+            return new DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskConfig()
             {
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
