@@ -25,8 +25,6 @@ namespace JALTANEX.Task
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
                 enablePractice = stageInfo.EnablePractice,
-                // The old provider always ends in the assessment.
-                enableAssessment = true,
                 datasetId = stageInfo.DatasetId,
                 trialJsonFile = stageInfo.TrialJsonFile,
                 fixedTrials = stageInfo.Trials,
