@@ -158,12 +158,14 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 	}
 
 	/// <summary>
-	/// Undoes the mappings made in OnStageAboutToLoad and removes the stage's subcontext. Then it
+	/// Aborts the stage's TaskPattern tasks still running, undoes the mappings made in
+	/// OnStageAboutToLoad and removes the stage's subcontext. Then it
 	/// either aborts the whole battery or advances it, depending on how the stage finished.
 	/// </summary>
 	protected virtual void OnStageFinished(BatteryStageInfo stageInfo, string sceneName, Guid contextId, FinishBatteryStageParams finishParams)
 	{
 		Debug.Log(string.Format("Stage finished: {0}", stageInfo.GetType()));
+		TaskPattern.GeneralTask.AbortRunning();
 		GlobalServiceProvider.ClearContextMapping(GetUniqueTypeForTask(stageInfo));
 		GlobalServiceProvider.ClearContextMapping(sceneName);
 		GlobalServiceProvider.RemoveSubcontext(contextId, serviceProviderContextId);

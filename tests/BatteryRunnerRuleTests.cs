@@ -75,6 +75,10 @@ public class BatteryRunnerRuleTests
         Assert.False(BatteryManager.IsRunningBattery);
         Assert.DoesNotContain("NewMuriHubTaskModePanel", Screen);
         Assert.DoesNotContain(scene.Begun, s => s.DisplayName == "After");
+        // The task stops with its stage, which is reported once.
+        EngineLoop.RunFor(30);
+        Assert.Single(Debug.Logged, l => l.message == "Stage finished: Stimuli.NewMuriHubTaskStageInfo");
+        Assert.Equal(1, Debug.Logged.Count(l => l.message.StartsWith("ShowStims")));
     }
 
     /// <summary>A run condition that is never met.</summary>

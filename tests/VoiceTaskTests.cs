@@ -98,6 +98,9 @@ public class VoiceTaskTests
         TaskScene.Click("modalDialog/OK");                       // dismissing the error quits the task
         Assert.True(scene.RunUntilFinished(5));
         Assert.True(scene.Finished[0].IsAborting);
+        EngineLoop.RunFor(20);                                   // the task was aborted with its stage
+        var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("VoiceTrial").Single()))["Events"].AsJsonArray;
+        Assert.Equal(new[] { "Start", "Abort", "End" }, events.Select(e => e["Event"].AsString));
     }
 
     [Fact]

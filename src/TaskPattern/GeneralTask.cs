@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CoreSequence;
 
 namespace TaskPattern
@@ -14,6 +15,11 @@ namespace TaskPattern
     /// </summary>
     public class GeneralTask : ITask
     {
+        /// <summary>
+        /// The tasks begun and not yet finished; AbortRunning aborts them when their stage ends.
+        /// </summary>
+        private static readonly HashSet<GeneralTask> Running = new HashSet<GeneralTask>();
+
         private Action<ITask> _taskDone;
         private bool _isRunning;
         private bool _awaitingPretrial;
@@ -56,6 +62,7 @@ namespace TaskPattern
         {
             _taskDone = taskDone;
             _isRunning = true;
+            Running.Add(this);
             _awaitingPretrial = false;
             _trialIndex = -1;
             TrialOutput = null;
@@ -92,6 +99,18 @@ namespace TaskPattern
             Trial?.Cancel();
             TrialLogger?.AddAbortRequest(request);
             FinishTask();
+        }
+
+        /// <summary>
+        /// Aborts every task still running, and any that their done callbacks begin, once their
+        /// battery stage has finished (BaseBatteryStageRunner.OnStageFinished).
+        /// </summary>
+        public static void AbortRunning()
+        {
+            while (Running.Count > 0)
+            {
+                Running.First().Abort(new AbortRequest { requestType = AbortRequestType.Immediately, reason = "Stage finished" });
+            }
         }
 
         #region Overridable steps
@@ -298,6 +317,7 @@ namespace TaskPattern
             }
 
             _isRunning = false;
+            Running.Remove(this);
             _awaitingPretrial = false;
             FinalizeLoggers();
 

@@ -93,9 +93,14 @@ namespace NewMuri.Core
             FinishTask();
         }
 
+        /// <summary>
+        /// Reports the stage's end once; the stage's end aborts the tasks still running.
+        /// </summary>
         protected virtual void FinishTask()
         {
-            finishCallback?.Invoke(new FinishBatteryStageParams()
+            Action<FinishBatteryStageParams> callback = finishCallback;
+            finishCallback = null;
+            callback?.Invoke(new FinishBatteryStageParams()
             {
                 Sender = this,
                 IsAborting = _isAborting
