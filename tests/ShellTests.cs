@@ -90,7 +90,7 @@ public class ShellTests
         var increment = TaskScene.StageInfo<IncrementProgressStageInfo>(s => s.IncrementBy = 2);
         var sub = TaskScene.StageInfo<SubBatteryStageInfo>(s => s.BatteryName = "Child");
         var check = When("Done", "extern(\"Progress\", \"double\");\nfunction ShouldRun() { return Progress == 2; }");
-        var scene = new TaskScene(new BatteryInfo("Main", progress, script, increment, sub, check, Instructions("Last")),
+        var scene = new TaskScene(new BatteryInfo("Main", progress, TaskScene.StageInfo<ConfigureSkinStageInfo>(), script, increment, sub, check, Instructions("Last")),
             new[] { new BatteryInfo("Child", Instructions("Child")), new BatteryInfo("Done", Instructions("Progress is two")) });
 
         Assert.True(Shows("InstructionsPanelUI/titleText \"Child\""));
@@ -100,7 +100,7 @@ public class ShellTests
         Assert.True(Shows("InstructionsPanelUI/titleText \"Last\""));
         Click("continueButton");
         Assert.True(scene.RunUntilFinished(5));
-        Assert.Equal(new[] { "Configuration Options", "Script", "Increment Progress", "Sub Battery", "Child", "Conditional Sub-Battery", "Progress is two", "Last" },
+        Assert.Equal(new[] { "Configuration Options", "Configure Skin", "Script", "Increment Progress", "Sub Battery", "Child", "Conditional Sub-Battery", "Progress is two", "Last" },
             scene.Begun.Select(s => s.DisplayName));
         Assert.True(Shows("SettingsInnerPanel/logInButton"));
         Assert.Equal(1, SettingsMenu.BatteryNumber);

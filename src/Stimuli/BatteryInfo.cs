@@ -23,7 +23,7 @@ namespace Stimuli
         [AppendAddition(typeof(SubBatteryStageInfo), typeof(ConditionalSubBatteryStageInfo), typeof(HubBatteryStageInfo),
             typeof(ProgressionSubBatteryStageInfo), typeof(BeginParallelStageInfo), typeof(EndParallelStageInfo),
             typeof(InstructionsStageInfo), typeof(SurveyStageInfo), typeof(InputStageInfo), typeof(ScriptStageInfo),
-            typeof(BreakStageInfo), typeof(ConfigurationStageInfo), typeof(IncrementProgressStageInfo),
+            typeof(BreakStageInfo), typeof(ConfigurationStageInfo), typeof(ConfigureSkinStageInfo), typeof(IncrementProgressStageInfo),
             typeof(TestAudioStageInfo), typeof(NewMuriHubTaskStageInfo), typeof(NewDmccAxCptTaskStageInfo),
             typeof(NewDmccCuedTaskSwitchingTaskStageInfo), typeof(NewDmccSternbergTaskStageInfo),
             typeof(NewDmccStroopTaskStageInfo), typeof(NewLanneVoTaskStageInfo), typeof(NewVelveTorTaskStageInfo),
