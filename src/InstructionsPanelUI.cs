@@ -146,6 +146,7 @@ public class InstructionsPanelUI : ModePanel
         }
         // The button stays hidden unless a quit button was requested and the protocol is parallel.
         this.continueButton.gameObject.SetActive(false);
+        this.skipTaskButton.gameObject.SetActive(false);
         this.showQuitButton = showQuitButton;
         this.statusPanel.gameObject.SetActive(false);
         if (showQuitButton)
@@ -172,9 +173,10 @@ public class InstructionsPanelUI : ModePanel
 
     private void SkipButtonPressed()
     {
-       // The skip is recorded on the skip check before the stage advances, so later stages can
-       // read it.
+       // The skip is recorded on the skip check and written to the outputs before the stage
+       // advances, so later stages can read it.
        instructionsStageInfo.SkipCheckType.SetSkipPressed(true);
+       instructionsStageInfo.PopulateScriptContextOutputs(scriptContext);
        BatteryManager.AdvanceBatteryStage();
     }
 

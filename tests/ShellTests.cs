@@ -145,11 +145,14 @@ public class ShellTests
     public void S9_Instructions_ContinueSkipAndAutomationAdvanceAndLockdownShowsTheEnd()
     {
         var skippable = Instructions("Skippable", s => { s.SkipCheckType.ShowSkipButton = true; s.SkipCheckType.SkipPressedKey = "Skipped"; });
-        var scene = new TaskScene(new BatteryInfo("Main", Instructions("First"), skippable, Instructions("Automatic")), null);
+        var scene = new TaskScene(new BatteryInfo("Main", Instructions("First"), skippable,
+            When("Automatic", "extern(\"Skipped\", \"bool\");\nfunction ShouldRun() { return Skipped; }")),
+            new[] { new BatteryInfo("Automatic", Instructions("Automatic")) });
         Assert.True(Shows("InstructionsPanelUI/titleText \"First\""));
         Assert.DoesNotContain("skipTaskButton", Screen);
         Click("continueButton");
-        Assert.True(Shows("InstructionsPanelUI/skipTaskButton [button]"));
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Skippable\""));
+        Assert.Contains("InstructionsPanelUI/skipTaskButton [button]", Screen);
         BGC.Users.PlayerData.SetJsonValue("EnableAutomation", true);
         Click("skipTaskButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Automatic\""));
@@ -158,6 +161,7 @@ public class ShellTests
         UnityEngine.Object.FindObjectOfType<MenuManager>().InitiateLockdown("Session Completed", true);
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
         Assert.DoesNotContain("continueButton", Screen);   // quitting is offered only to parallel protocols
+        Assert.DoesNotContain("skipTaskButton", Screen);
     }
 
     [Fact]
