@@ -171,12 +171,15 @@ public class ShellTests
         {
             s.HeaderText = "About you";
             s.Elements.Add(new InputStageElement("Age", "Age", typeof(int)));
+            s.Elements.Add(new InputStageElement("Values", "Values", typeof(System.Collections.Generic.List<double>)));
         });
         var scene = new TaskScene(new BatteryInfo("Main", input,
             When("Adult", "extern(\"Age\", \"int\");\nfunction ShouldRun() { return Age > 30; }")),
             new[] { new BatteryInfo("Adult", Instructions("Over thirty")) });
         Assert.True(Shows("InputPanelUI/titleText \"About you\""));
         Type("Horizontal2/Input", "34");
+        Type("Horizontal3/Input", "");   // an emptied list does not parse: the exception is logged and the app goes on
+        Assert.Contains(Debug.Logged, l => l.type == LogType.Exception && l.message.Contains("FormatException"));
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Over thirty\""));
         var entry = BatteryLog(scene).Single(e => e["Name"].AsString == "Input");

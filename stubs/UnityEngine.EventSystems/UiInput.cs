@@ -221,9 +221,16 @@ namespace UnityEngine.EventSystems
             GameObject go = ((Component)field).gameObject;
             Click(go);
             if (Selected != go) Select(go);
-            field.TypeText(text ?? "");
-            field.EndTyping();
+            Raise(() => field.TypeText(text ?? ""));
+            Raise(field.EndTyping);
             return true;
+        }
+
+        /// <summary>Raises a field's or list's UI events; as in Unity's event system, an exception in a handler is logged and the app goes on.</summary>
+        static void Raise(Action raise)
+        {
+            try { raise(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
 
         /// <summary>Picks an option of the dropdown on (or above) the target by index; false if it cannot be used.</summary>
@@ -231,7 +238,7 @@ namespace UnityEngine.EventSystems
         {
             IUiChoice list = target != null ? target.GetComponentInParent<IUiChoice>() : null;
             if (list == null || !list.CanChoose || !CanReach(((Component)list).gameObject)) return false;
-            list.Choose(index);
+            Raise(() => list.Choose(index));
             return true;
         }
 
