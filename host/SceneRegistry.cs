@@ -107,6 +107,16 @@ namespace Host
                     }
                 }
             }
+            // A scene joins the toggles a component holds to the toggle group it holds (the survey's).
+            var values = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Select(f => f.GetValue(target)).ToList();
+            UnityEngine.UI.ToggleGroup group = values.OfType<UnityEngine.UI.ToggleGroup>().FirstOrDefault();
+            foreach (UnityEngine.UI.Toggle toggle in values.OfType<IEnumerable<UnityEngine.UI.Toggle>>().SelectMany(t => t).Concat(values.OfType<UnityEngine.UI.Toggle>()))
+            {
+                if (group != null && toggle != null && toggle.group == null)
+                {
+                    toggle.group = group;
+                }
+            }
         }
 
         static bool IsSerialized(FieldInfo field) =>

@@ -195,6 +195,9 @@ public class ShellTests
             new[] { new BatteryInfo("Hard", Instructions("It was hard")) });
         Assert.True(Shows("SurveyPanelUI/questionText \"How hard?\""));
         Click("toggles8");
+        Click("toggles3");
+        Click("toggles8");   // the toggles are in one group: 8 is on again, alone
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Screen, "toggle on"));
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"It was hard\""));
         Assert.Equal(8, BatteryLog(scene).Single(e => e["Name"].AsString == "Survey")["Data"]["Response"].AsInteger);
