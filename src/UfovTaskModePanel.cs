@@ -1,3 +1,4 @@
+using BGC.Parameters;
 using BGC.Scripting;
 using BGC.UI.Panels;
 using Skin;
@@ -32,6 +33,7 @@ public class UfovTaskModePanel : EFMatTaskModePanel
         Stimuli.UfovTaskStageInfo _stageInfo = baseStageInfo as Stimuli.UfovTaskStageInfo;
         if (_stageInfo != null)
         {
+            _stageInfo.InitializeParameters(scriptContext);
             Ufov.UfovTaskConfig _taskConfig = new Ufov.UfovTaskConfig()
             {
                 LoggingMeta = _loggingMeta,

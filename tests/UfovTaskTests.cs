@@ -31,6 +31,8 @@ public class UfovTaskTests
         {
             s.ResponseTimeoutTime = 3;
             s.Algorithm = new UfovFixedAlgorithm { Trials = "2, 3" };
+            s.PresentationDuration = new AlgorithmValueSource { DifficultyTranslation = new Algorithm.ValueSource.ScriptedDifficultyTranslation
+                { Script = "function Initialize() { }\nfunction GetValue(difficulty) { return 40.0 * difficulty; }" } };
         }));
 
         WaitForStimulus(1); Answer(0, 0);   // practice: right
@@ -52,6 +54,7 @@ public class UfovTaskTests
         Assert.All(logs[1], t => Assert.True(t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { true, false }, logs[2].Select(t => t["IsCorrect"].AsBoolean));
         Assert.All(logs[2], t => Assert.InRange(t["TargetSpoke"].AsInteger, 0, 7));
+        Assert.Equal(new[] { 80, 120 }, logs[2].Select(t => t["PresentationDurationMs"].AsInteger));   // scripted
 
         var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray;
         Assert.Equal(new[] { 1, 3, 1 }, summaries.Select(e => e["Data"]["Correct"].AsInteger));
