@@ -25,7 +25,9 @@ namespace Host
         /// puts in a serialized field, by its path from the root component
         /// (ControllerViewElements.TaskElements), where the field is declared with a base type, or the
         /// component a prefab held in a GameObject field carries; an entry
-        /// "path=N" fills an array or list field of components with N new ones.
+        /// "path=N" fills an array or list field of components with N new ones; an entry
+        /// "path/name" puts a child object under the object at path, and "path/name>Method" a button
+        /// child whose click calls Method on the component at path (a scene file's persistent listener).
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
             .Where(line => line.Contains(':') && !line.TrimStart().StartsWith("#"))
@@ -55,12 +57,35 @@ namespace Host
             var fieldTypes = Scenes[sceneName].Where(e => e.Contains('=') && !counts.ContainsKey(e.Split('=')[0]))
                 .ToDictionary(e => e.Split('=')[0], e => FindType(e.Split('=')[1]) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {e.Split('=')[1]} is not in the build"));
-            foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
+            foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=') && !e.Contains('/')))
             {
                 Type type = FindType(typeName) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
-                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes, counts), "");
+                Component component = root.AddComponent(type);
+                var context = new Context(sceneName, fieldTypes, counts);
+                Fill(component, root.transform, context, "");
+                foreach (string[] entry in Scenes[sceneName].Where(e => e.Contains('/')).Select(e => e.Split('/', '>')))
+                {
+                    object owner = component;
+                    foreach (string field in entry[0].Split('.'))
+                    {
+                        owner = owner?.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(owner);
+                    }
+                    if (!(owner is Component target))
+                    {
+                        continue;
+                    }
+                    if (entry.Length == 2)
+                    {
+                        Create(typeof(GameObject), entry[1], target.transform, context, "");
+                    }
+                    else
+                    {
+                        var button = (UnityEngine.UI.Button)Create(typeof(UnityEngine.UI.Button), entry[1], target.transform, context, "");
+                        button.onClick.AddListener(() => target.GetType().GetMethod(entry[2]).Invoke(target, null));
+                    }
+                }
             }
         }
 

@@ -42,7 +42,7 @@ public class EFMatFluencyTaskTests
         EngineLoop.RunFor(1);
         var picker = Object.FindObjectOfType<EFMatFluencyHandPicker>();
         Assert.True(picker.gameObject.activeSelf);
-        picker.TappedLeft();
+        TaskScene.Click("_handPicker/leftHandButton");
         Assert.Equal(EFMatFluencyTaskConfig.KeypadType.Left, Object.FindObjectOfType<TrialNumberPadSizeAdjuster>().keypadType);
 
         EngineLoop.RunFor(1.5f);
