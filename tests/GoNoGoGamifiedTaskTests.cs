@@ -13,6 +13,13 @@ public class GoNoGoGamifiedTaskTests
 
     static void WaitFor(string text) => Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains(text), 10));
 
+    /// <summary>The environment bundle as a download leaves it: a blank placeholder of every asset.</summary>
+    static void Bundle(string data)
+    {
+        Directory.CreateDirectory(Path.Combine(data, "AssetBundles"));
+        File.WriteAllText(Path.Combine(data, "AssetBundles", "gonogodefaultenvironment"), "{ \"*\": {} }");
+    }
+
     [Fact]
     public void T30_GoNoGoGamified_RunsTheTaskInTheGameSceneWithItsSoundFlags()
     {
@@ -30,12 +37,7 @@ public class GoNoGoGamifiedTaskTests
             s.FeedbackDuration = 0.5;
             s.PlayCollectibleAppearSound = true;
             s.PlayClickSound = false;
-        }), data =>
-        {
-            // The environment bundle as a download leaves it: a blank placeholder of every asset.
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(data, "AssetBundles"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(data, "AssetBundles", "gonogodefaultenvironment"), "{ \"*\": {} }");
-        });
+        }), Bundle);
 
         WaitFor(Collectible + "label \"Medium Red Circle\"");
         Input.TapKey(KeyCode.LeftArrow);                       // the first wave's move
@@ -55,5 +57,21 @@ public class GoNoGoGamifiedTaskTests
         Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("GoNoGoGamifiedGameScene").isLoaded);
         JsonValue user = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json")));
         Assert.Equal(2, user["GoNoGoGamifiedNumDirs"]["Difficulty"].AsInteger);
+    }
+
+    [Fact]
+    public void AFailedPracticeLeadsIntoARemedialRoundThatStartsFromClearedGameState()
+    {
+        var scene = new TaskScene(TaskScene.StageInfo<GoNoGoGamifiedTaskStageInfo>(s =>
+        {
+            s.NumLanesDifficulties = "3";
+            s.EnablePractice = s.EnableRemedial = true;
+            s.TerminationRulesGeneral.MaxTrialCount = 3;
+        }), Bundle);
+        WaitFor(Collectible + "label");
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("readyButton"), 40));   // nothing taken: failed
+        TaskScene.Click("readyButton");
+        WaitFor(Collectible + "label");                        // the remedial round's first collectible
+        Assert.True(scene.RunUntilFinished(60) && !scene.Finished[0].IsAborting);
     }
 }

@@ -305,7 +305,14 @@ namespace GoNoGoGamified
         protected override void SetupTrialResponse(ITaskViewConfig config)
         {
             base.SetupTrialResponse(config);
+            // The remedial round starts from cleared game state, as the first round does.
+            bool newRound = ((GoNoGoTaskResponseViewConfig)config).ShouldResetForRemedial && trialConfig?.ShouldResetForRemedial != true;
             trialConfig = (GoNoGoTaskResponseViewConfig)config;
+            if (newRound)
+            {
+                collectibleManager.ClearAllState();
+                obstacleManager.ClearAllState();
+            }
             collectibleManager.DispatchCollectibles(trialConfig);
             obstacleManager.DispatchObstacleWaves(trialConfig);
         }
