@@ -40,6 +40,6 @@ public class LanneVoTaskTests
         Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
         var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
-        Assert.Equal(new[] { 3, 1, 2, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
+        Assert.Equal(new[] { 3, 1, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 }

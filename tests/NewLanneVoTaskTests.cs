@@ -74,7 +74,7 @@ public class NewLanneVoTaskTests
         var summaries = Events(scene.LogFiles("Battery").Single(), null).Select(e => e["Data"].AsJsonObject).ToArray();
         Assert.Equal(new[] { 1, 3 }, summaries.Select(s => s["TotalTrials"].AsInteger));
         Assert.Equal(new[] { 1, 1 }, summaries.Select(s => s["NumCorrect"].AsInteger));
-        Assert.Equal(new[] { 0, 2 }, summaries.Select(s => s["NumIncorrect"].AsInteger));
+        Assert.Equal(new[] { 0, 1 }, summaries.Select(s => s["NumIncorrect"].AsInteger));
         Assert.Equal(new[] { 0, 1 }, summaries.Select(s => s["NoResponse"].AsInteger));
     }
 }

@@ -21,23 +21,23 @@ namespace NewLanneVo
         }
 
         /// <summary>
-        /// A timeout also counts as correct or incorrect, as the evaluator scored it.
+        /// A timeout counts once, as no response.
         /// </summary>
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
             var result = taskTrialResult as LanneVoTaskTrialResult;
             _output.totalTrials++;
-            if (result.isCorrect)
+            if (result.timedOut)
+            {
+                _output.totalNoResponse++;
+            }
+            else if (result.isCorrect)
             {
                 _output.totalCorrect++;
             }
             else
             {
                 _output.totalIncorrect++;
-            }
-            if (result.timedOut)
-            {
-                _output.totalNoResponse++;
             }
         }
 
