@@ -13,7 +13,9 @@ public class MuriHubTaskTests
     public void T11_MuriHub_OldStageRunsFromTheBatteryTakesBothButtonsAndATimeout()
     {
         var scene = new TaskScene(TaskScene.StageInfo<MuriHubTaskStageInfo>(s => s.ResponseTimeoutTime = 3));
-        EngineLoop.RunFor(1.5f);
+        // The first trial waits its 1 s ITI.
+        Assert.False(EngineLoop.RunUntil(() => Debug.Logged.Any(l => l.message.StartsWith("ShowStims")), 0.8f));
+        EngineLoop.RunFor(0.7f);
         TaskScene.Click(Buttons + "itemB/button");
         EngineLoop.RunFor(1.5f);
         TaskScene.Click(Buttons + "itemA/button");

@@ -12,7 +12,9 @@ public class NewMuriHubTaskTests
     {
         var scene = new TaskScene(TaskScene.StageInfo<NewMuriHubTaskStageInfo>(s => s.ResponseTimeoutTime = 3));
 
-        EngineLoop.RunFor(1.5f);
+        // The first trial waits its 1 s ITI.
+        Assert.False(EngineLoop.RunUntil(() => Debug.Logged.Any(l => l.message.StartsWith("ShowStims")), 0.8f));
+        EngineLoop.RunFor(0.7f);
         TaskScene.Click(Buttons + "itemB/button");
         EngineLoop.RunFor(1.5f);
         TaskScene.Click(Buttons + "itemA/button");

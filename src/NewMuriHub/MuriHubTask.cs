@@ -17,12 +17,16 @@ namespace NewMuriHub
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            // The ITI wait does nothing, so the pretrial step finishes at once.
             WaitForITI(trial);
         }
 
+        /// <summary>
+        /// The trial starts (PretrialDone) once the inter-trial interval has passed.
+        /// </summary>
         private async void WaitForITI(ITaskTrial trial)
         {
+            _itiTimer ??= new CoreTimer();
+            await _itiTimer.StartDelay(_itemConfigurator.Trial.itiDurationSec);
             PretrialDone(trial);
         }
 
