@@ -797,7 +797,7 @@ public class BGCScienceUserIDMenu : SubFrame
             var progressUpdater = new Progress<string>(UpdateDownloadStatus);
             foreach (var protocol in protocolsToDownload)
             {
-                await DownloadStimuli(protocol, progressUpdater);
+                await DownloadStimuli(protocol, progressUpdater, serverCode);
             }
         }
         catch (Exception e)
@@ -864,7 +864,7 @@ public class BGCScienceUserIDMenu : SubFrame
         try
         {
             statusPanel.Status = "Downloading stimuli...";
-            await DownloadStimuli(protocol, null);
+            await DownloadStimuli(protocol, null, serverCode);
         }
         catch (Exception e)
         {
@@ -1029,7 +1029,7 @@ public class BGCScienceUserIDMenu : SubFrame
             $"Downloads failed to finish without errors over {erroredAttempts} attempts. Last Error:\n{lastErrorMessage}");
     }
 
-    private async Task DownloadStimuli(Protocol currentProtocol, IProgress<string> progressUpdater)
+    private async Task DownloadStimuli(Protocol currentProtocol, IProgress<string> progressUpdater, string serverCode)
     {
         BatterySerialization.GetAllBatteryDownloadablesRecursive(
             new HashSet<string>(currentProtocol.Sessions.GroupBy(x => x.id)
@@ -1038,9 +1038,7 @@ public class BGCScienceUserIDMenu : SubFrame
             out var dependencies, out var media);
 
         var config = new BGCScienceDownloadManagerConfig(progressUpdater);
-        // Uses the logged-in user's ServerCode, not a parameter; the batch path calls this while
-        // nobody is logged in through PlayerData.
-        DownloadManager.Instance.StartDownloads(dependencies, media, BGCScience.ServerCode, config);
+        DownloadManager.Instance.StartDownloads(dependencies, media, serverCode, config);
 
         var completionTask = config.WaitForCompletionAsync();
         if (!await completionTask)

@@ -97,6 +97,17 @@ public sealed class StudyTests : IDisposable
     }
 
     [Fact]
+    public void Rule_SeveralCodesAtOnceCreateOneParticipantEachWithTheStudysStimuli()
+    {
+        StartProgram();
+        EnterCode("DEMO1, PAR1");
+        Assert.True(Shows("Download Required", Downloads));
+        Click("modalDialog/Yes");
+        Assert.True(Shows("Created 2 of 2 users", Downloads));
+        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
+    }
+
+    [Fact]
     public void Rule_ADownloadThatFailsEveryRoundIsOfferedAgainThenReportedAndNothingRuns()
     {
         string battery = Path.Combine(serverFolder, "batteries", "DEMO", "DemoSession2.json");
