@@ -48,6 +48,8 @@ public class DalbeViaTaskTests
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
+        var entry = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        Assert.True(entry["Name"].AsString == "DalbeVia" && entry["StartTime"].AsNumber > 0 && entry["Data"]["Parameters"].IsJsonObject);
     }
 
     /// <summary>A trial is right when the chosen row is its "ans"; a timeout counts as choosing 0,

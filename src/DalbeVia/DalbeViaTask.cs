@@ -165,6 +165,11 @@ namespace DalbeVia
 			};
 		}
 
+		protected override void SetupLoggers()
+		{
+			SetupEFMatLoggers("DalbeViaTrial", "DalbeVia", _taskConfig?.LoggingMeta);
+		}
+
 		/// <summary>
 		/// The configurator is attached each time so the logger reads the trial just evaluated.
 		/// </summary>
