@@ -188,7 +188,7 @@ public sealed class StudyTests : IDisposable
     [Fact]
     public void S7_SessionElements_AnOldProtocolIsMigratedAndEveryKindOfElementRunsInItsSession()
     {
-        StartProgram(OldStudy);
+        StartProgram(OldStudy.Select(f => (f.Item1, f.Item2.Replace("function Run() { return 0; }\", \"FallbackLockout", "function Run() { return 60; }\", \"FallbackLockout"))).ToArray());
         Click("userButtonPanel/OLD1/selectButton");
         Click("startButton");
         Assert.True(Shows("modalDialog/Title \"Start Session\""));
@@ -214,6 +214,11 @@ public sealed class StudyTests : IDisposable
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
         Assert.Contains("\"Scripted end.\"", Screen);
+        TaskScene.FreshProgram(data);                                     // the scripted end's 60-minute wait
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+        EngineLoop.RunFor(0.5f);
+        Assert.Contains("userButtonPanel/OLD1/statusText \"Locked until", Screen);
+        Click("userButtonPanel/OLD1/skipLockoutButton");
 
         var begun = new System.Collections.Generic.List<Stimuli.BatteryStageInfo>();
         BaseBatteryStageRunner.BatteryStageBegun += begun.Add;

@@ -462,9 +462,11 @@ namespace Study
 
         public static System.DateTime GetLockoutExpiration(this UserData userData)
         {
-            // The soonest of the tracks' saved lockouts; DateTime.MinValue when any track is open.
-            return TrackProgress(userData).Select(t => t[ProtocolTrack.LockoutExpirationKey].AsDateTime ?? System.DateTime.MinValue)
+            // The soonest of the tracks' saved lockouts; DateTime.MinValue when any track is open. A
+            // release an end element set, which no protocol check has taken into a track yet, holds too.
+            System.DateTime tracks = TrackProgress(userData).Select(t => t[ProtocolTrack.LockoutExpirationKey].AsDateTime ?? System.DateTime.MinValue)
                 .DefaultIfEmpty(System.DateTime.MinValue).Min();
+            return tracks > userData.GetLegacyLockoutRelease() ? tracks : userData.GetLegacyLockoutRelease();
         }
 
         public static bool GetLockoutHasBypassPassword(this UserData userData)
