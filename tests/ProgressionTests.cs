@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using ADHD.CoreNBack;
 using LightJson;
 using SOM.Core;
 using Stimuli;
@@ -38,21 +37,22 @@ public class ProgressionTests
     {
         string data = Path.Combine(Path.GetTempPath(), "adhd-" + Guid.NewGuid().ToString("N"));
         Host.Program.CopyExample(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "AdhdProgression"), data);
+        // The warm-up step is a GoNoGo stage of three collectible trials.
+        string activities = Path.Combine(data, "Batteries", "AdhdActivities.json");
+        File.WriteAllText(activities, File.ReadAllText(activities).Replace("""{ "Type": "Instructions", "HeaderText": "Warm-up", "InstructionsText": "Get ready." }""",
+            """{ "Type": "GoNoGoTask", "StageLabel": "Warm-up", "NumLanesDifficulties": "3", "Termination Rules (General)": { "Type": "GoNoGoGeneralTerminationRules", "MaxTrialCount": 3 }, "FeedbackDuration": 0.5 }"""));
         TaskScene.FreshProgram(data);
         SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
 
         Assert.True(Shows("stepButtonContainer/step1 [button]"));
         TaskScene.Click("step1");
-        Assert.True(Shows("\"Get ready.\""));
-        // A game stage of the step hands its output to the progression for the end-level screen.
-        NotificationCenter center = ProgressionNotificationCenter();
-        bool feedbackDone = false;
-        center.AddOneTimeListener("feedbackDone", _ => feedbackDone = true);
-        center.PostNotification("stageDoneShowFeedback", new CoreNBackTaskOutput { CorrectAndClickedCount = 5, HighestDifficulty = 3 });
-        Assert.Contains("NBack: Items Collected: 5, Attention Score: 3 (run 1 of 1)", Host.InputScript.Screen());
+        Assert.True(Shows("goButton/button [button]"));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("responseViewElements/leftButton/button");
+        TaskScene.Click("responseViewElements/goButton/button");   // red circle: hit; the blue square and red triangle pass
+        // The stage hands its output to the progression for the end-level screen.
+        Assert.True(Shows("GoNoGo: Items Collected 2, Inhibition Score 66.7 (run 1 of 1)", 20));
         TaskScene.Click("ProgressionUIManager/continueButton");
-        Assert.True(feedbackDone);
-        TaskScene.Click("InstructionsPanelUI/continueButton");
 
         Assert.True(Shows("\"Warm-up (done)\""));
         TaskScene.Click("step2");
@@ -60,30 +60,13 @@ public class ProgressionTests
         TaskScene.Click("InstructionsPanelUI/continueButton");
         Assert.True(Shows("\"Practice (done)\""));
         TaskScene.Click("exitButton");
-        Assert.True(Shows("Session complete\nNBack: Items Collected: 5, Attention Score: 3.0"));
+        Assert.True(Shows("Session complete\nGoNoGo: Items Collected 2, Inhibition Score 66.7"));
         TaskScene.Click("ProgressionUIManager/continueButton");
         Assert.True(EngineLoop.RunUntil(() => !BatteryManager.IsRunningBattery, 5));
 
         Assert.Equal(new[] { 0, 1 }, Saved(data, "AdhdProgress")["sessions"]["session1"].AsJsonArray.Select(x => x.AsInteger));
         Assert.Equal(new[] { "SessionStarting", "StartStep", "Feedback", "StartStep", "SessionFeedback", "End" },
             SomTaskTests.Events(data, "AdhdProgression").Select(e => e["Event"].AsString));
-    }
-
-    /// <summary>
-    /// The notification center the running progression put in its context.
-    /// </summary>
-    static NotificationCenter ProgressionNotificationCenter()
-    {
-        var contexts = (System.Collections.IDictionary)typeof(GlobalServiceProvider)
-            .GetField("contexts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        foreach (Guid id in contexts.Keys)
-        {
-            if (GlobalServiceProvider.TryGetResourceFromContext(id, "notificationCenter", out NotificationCenter center))
-            {
-                return center;
-            }
-        }
-        return null;
     }
 
     [Fact]

@@ -56,6 +56,20 @@ namespace GoNoGo
             return trial;
         }
 
+        /// <summary>
+        /// What the ADHD progression shows for the round: the collectibles answered right, and the
+        /// percent of collectible trials answered right as its score.
+        /// </summary>
+        public override ITaskOutput TaskOutput()
+        {
+            var output = TaskAccumulator?.Output() as GoNoGoTaskAccumulatorOutput;
+            return new ADHD.GoNoGo.GoNoGoTaskOutput
+            {
+                CollectibleCorrectCount = output?.TotalCorrectCollectibles ?? 0,
+                TotalScore = output?.TotalCollectibleTrials > 0 ? 100.0 * output.TotalCorrectCollectibles / output.TotalCollectibleTrials : 0
+            };
+        }
+
         protected virtual GoNoGoTaskResponseViewConfig NextResponseViewConfig(GoNoGoTaskDatasetItem nextItem)
         {
             return new GoNoGoTaskResponseViewConfig

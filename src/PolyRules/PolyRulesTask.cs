@@ -125,6 +125,20 @@ namespace PolyRules
             base.AddResultsToAccumulator(taskTrialResult, trialOutput);
         }
 
+        /// <summary>
+        /// What the ADHD progression shows for the round: the correct answers, and the percent of
+        /// trials answered right as its score.
+        /// </summary>
+        public override ITaskOutput TaskOutput()
+        {
+            var output = TaskAccumulator?.Output() as PolyRulesTaskAccumulatorOutput;
+            return new ADHD.PolyRules.PolyRulesTaskOutput
+            {
+                CorrectCount = output?.TotalCorrect ?? 0,
+                TotalScore = output?.TotalTrials > 0 ? 100.0 * output.TotalCorrect / output.TotalTrials : 0
+            };
+        }
+
         protected override void FinalizeLoggers()
         {
             if (trialLogged && TrialLogger is PolyRulesTaskTrialLogger logger)

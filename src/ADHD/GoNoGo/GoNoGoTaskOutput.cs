@@ -1,13 +1,12 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using TaskPattern;
 
 namespace ADHD.GoNoGo
 {
     /// <summary>
     /// What a GoNoGo stage hands the ADHD progression for its feedback: collectibles answered
-    /// right, its score, and whether it failed and is to be repeated. The session score's formula
-    /// is not in this fragment.
+    /// right, its score, and whether it failed and is to be repeated.
     /// </summary>
     public class GoNoGoTaskOutput : ITaskOutput
     {
@@ -16,9 +15,12 @@ namespace ADHD.GoNoGo
         public bool FailedTask { get; set; }
         public bool ShouldRepeat { get; set; }
 
+        /// <summary>
+        /// The average score over the session's runs.
+        /// </summary>
         public static double CalculateSessionScore(List<GoNoGoTaskOutput> taskOutputs)
         {
-            throw new NotSupportedException("GoNoGoTaskOutput.CalculateSessionScore");
+            return taskOutputs.Average(x => x.TotalScore);
         }
     }
 }
