@@ -55,7 +55,7 @@ public class TaskScene
     /// <summary>
     /// Sets up the program on a data folder as the host does, and forgets what an earlier test left
     /// in the app's statics: a battery still running, system settings read from another folder, a
-    /// participant's battery folder, downloads and protocol.
+    /// participant's battery folder, downloads and protocol, and the tasks an earlier test left running.
     /// </summary>
     public static void FreshProgram(string dataFolder)
     {
@@ -67,6 +67,7 @@ public class TaskScene
         Serialization.BatterySerialization.SetUser(null);
         Core.DownloadManager.DownloadManager.Instance.CancelDownloads();
         BGC.Study.ProtocolManager.HardClearAll();
+        ((HashSet<TaskPattern.GeneralTask>)typeof(TaskPattern.GeneralTask).GetField("Running", statics).GetValue(null)).Clear();
     }
 
     /// <summary>The battery as its file holds it.</summary>
