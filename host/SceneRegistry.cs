@@ -26,7 +26,9 @@ namespace Host
         /// (ControllerViewElements.TaskElements), where the field is declared with a base type, or the
         /// component a prefab held in a GameObject field carries; an entry
         /// "path=N" fills an array or list field of components with N new ones; "path=Type,Type" gives
-        /// a prefab's object all those components.
+        /// a prefab's object all those components; an entry "path/name" puts a child object under the
+        /// object at path, and "path/name>Method" a button child whose click calls Method on the
+        /// component at path (a scene file's persistent listener).
         /// </summary>
         public static readonly Dictionary<string, string[]> Scenes = File.ReadAllLines(Path.Combine(Program.RepoRoot(), "host", "Scenes.txt"))
             .Where(line => line.Contains(':') && !line.TrimStart().StartsWith("#"))
@@ -56,12 +58,35 @@ namespace Host
             var fieldTypes = Scenes[sceneName].Where(e => e.Contains('=') && !counts.ContainsKey(e.Split('=')[0]))
                 .ToDictionary(e => e.Split('=')[0], e => e.Split('=')[1].Split(',').Select(t => FindType(t) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {t} is not in the build")).ToArray());
-            foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=')))
+            foreach (string typeName in Scenes[sceneName].Where(e => !e.Contains('=') && !e.Contains('/')))
             {
                 Type type = FindType(typeName) ?? throw new InvalidOperationException(
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
-                Fill(root.AddComponent(type), root.transform, new Context(sceneName, fieldTypes.ToDictionary(p => p.Key, p => p.Value[0]), counts, fieldTypes), "");
+                Component component = root.AddComponent(type);
+                var context = new Context(sceneName, fieldTypes.ToDictionary(p => p.Key, p => p.Value[0]), counts, fieldTypes);
+                Fill(component, root.transform, context, "");
+                foreach (string[] entry in Scenes[sceneName].Where(e => e.Contains('/')).Select(e => e.Split('/', '>')))
+                {
+                    object owner = component;
+                    foreach (string field in entry[0].Split('.'))
+                    {
+                        owner = owner?.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(owner);
+                    }
+                    if (!(owner is Component target))
+                    {
+                        continue;
+                    }
+                    if (entry.Length == 2)
+                    {
+                        Create(typeof(GameObject), entry[1], target.transform, context, "");
+                    }
+                    else
+                    {
+                        var button = (UnityEngine.UI.Button)Create(typeof(UnityEngine.UI.Button), entry[1], target.transform, context, "");
+                        button.onClick.AddListener(() => target.GetType().GetMethod(entry[2]).Invoke(target, null));
+                    }
+                }
             }
         }
 
@@ -106,6 +131,16 @@ namespace Host
                     {
                         field.SetValue(target, value);
                     }
+                }
+            }
+            // A scene joins the toggles a component holds to the toggle group it holds (the survey's).
+            var values = target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Select(f => f.GetValue(target)).ToList();
+            UnityEngine.UI.ToggleGroup group = values.OfType<UnityEngine.UI.ToggleGroup>().FirstOrDefault();
+            foreach (UnityEngine.UI.Toggle toggle in values.OfType<IEnumerable<UnityEngine.UI.Toggle>>().SelectMany(t => t).Concat(values.OfType<UnityEngine.UI.Toggle>()))
+            {
+                if (group != null && toggle != null && toggle.group == null)
+                {
+                    toggle.group = group;
                 }
             }
         }

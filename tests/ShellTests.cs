@@ -90,7 +90,7 @@ public class ShellTests
         var increment = TaskScene.StageInfo<IncrementProgressStageInfo>(s => s.IncrementBy = 2);
         var sub = TaskScene.StageInfo<SubBatteryStageInfo>(s => s.BatteryName = "Child");
         var check = When("Done", "extern(\"Progress\", \"double\");\nfunction ShouldRun() { return Progress == 2; }");
-        var scene = new TaskScene(new BatteryInfo("Main", progress, script, increment, sub, check, Instructions("Last")),
+        var scene = new TaskScene(new BatteryInfo("Main", progress, TaskScene.StageInfo<ConfigureSkinStageInfo>(), script, increment, sub, check, Instructions("Last")),
             new[] { new BatteryInfo("Child", Instructions("Child")), new BatteryInfo("Done", Instructions("Progress is two")) });
 
         Assert.True(Shows("InstructionsPanelUI/titleText \"Child\""));
@@ -100,7 +100,7 @@ public class ShellTests
         Assert.True(Shows("InstructionsPanelUI/titleText \"Last\""));
         Click("continueButton");
         Assert.True(scene.RunUntilFinished(5));
-        Assert.Equal(new[] { "Configuration Options", "Script", "Increment Progress", "Sub Battery", "Child", "Conditional Sub-Battery", "Progress is two", "Last" },
+        Assert.Equal(new[] { "Configuration Options", "Configure Skin", "Script", "Increment Progress", "Sub Battery", "Child", "Conditional Sub-Battery", "Progress is two", "Last" },
             scene.Begun.Select(s => s.DisplayName));
         Assert.True(Shows("SettingsInnerPanel/logInButton"));
         Assert.Equal(1, SettingsMenu.BatteryNumber);
@@ -180,11 +180,14 @@ public class ShellTests
     public void S9_Instructions_ContinueSkipAndAutomationAdvanceAndLockdownShowsTheEnd()
     {
         var skippable = Instructions("Skippable", s => { s.SkipCheckType.ShowSkipButton = true; s.SkipCheckType.SkipPressedKey = "Skipped"; });
-        var scene = new TaskScene(new BatteryInfo("Main", Instructions("First"), skippable, Instructions("Automatic")), null);
+        var scene = new TaskScene(new BatteryInfo("Main", Instructions("First"), skippable,
+            When("Automatic", "extern(\"Skipped\", \"bool\");\nfunction ShouldRun() { return Skipped; }")),
+            new[] { new BatteryInfo("Automatic", Instructions("Automatic")) });
         Assert.True(Shows("InstructionsPanelUI/titleText \"First\""));
         Assert.DoesNotContain("skipTaskButton", Screen);
         Click("continueButton");
-        Assert.True(Shows("InstructionsPanelUI/skipTaskButton [button]"));
+        Assert.True(Shows("InstructionsPanelUI/titleText \"Skippable\""));
+        Assert.Contains("InstructionsPanelUI/skipTaskButton [button]", Screen);
         BGC.Users.PlayerData.SetJsonValue("EnableAutomation", true);
         Click("skipTaskButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Automatic\""));
@@ -193,6 +196,7 @@ public class ShellTests
         UnityEngine.Object.FindObjectOfType<MenuManager>().InitiateLockdown("Session Completed", true);
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
         Assert.DoesNotContain("continueButton", Screen);   // quitting is offered only to parallel protocols
+        Assert.DoesNotContain("skipTaskButton", Screen);
     }
 
     [Fact]
@@ -222,12 +226,15 @@ public class ShellTests
         {
             s.HeaderText = "About you";
             s.Elements.Add(new InputStageElement("Age", "Age", typeof(int)));
+            s.Elements.Add(new InputStageElement("Values", "Values", typeof(System.Collections.Generic.List<double>)));
         });
         var scene = new TaskScene(new BatteryInfo("Main", input,
             When("Adult", "extern(\"Age\", \"int\");\nfunction ShouldRun() { return Age > 30; }")),
             new[] { new BatteryInfo("Adult", Instructions("Over thirty")) });
         Assert.True(Shows("InputPanelUI/titleText \"About you\""));
         Type("Horizontal2/Input", "34");
+        Type("Horizontal3/Input", "");   // an emptied list does not parse: the exception is logged and the app goes on
+        Assert.Contains(Debug.Logged, l => l.type == LogType.Exception && l.message.Contains("FormatException"));
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Over thirty\""));
         var entry = BatteryLog(scene).Single(e => e["Name"].AsString == "Input");
@@ -243,6 +250,9 @@ public class ShellTests
             new[] { new BatteryInfo("Hard", Instructions("It was hard")) });
         Assert.True(Shows("SurveyPanelUI/questionText \"How hard?\""));
         Click("toggles8");
+        Click("toggles3");
+        Click("toggles8");   // the toggles are in one group: 8 is on again, alone
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Screen, "toggle on"));
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"It was hard\""));
         Assert.Equal(8, BatteryLog(scene).Single(e => e["Name"].AsString == "Survey")["Data"]["Response"].AsInteger);

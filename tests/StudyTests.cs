@@ -97,6 +97,17 @@ public sealed class StudyTests : IDisposable
     }
 
     [Fact]
+    public void Rule_SeveralCodesAtOnceCreateOneParticipantEachWithTheStudysStimuli()
+    {
+        StartProgram();
+        EnterCode("DEMO1, PAR1");
+        Assert.True(Shows("Download Required", Downloads));
+        Click("modalDialog/Yes");
+        Assert.True(Shows("Created 2 of 2 users", Downloads));
+        Assert.Equal(File.ReadAllText(Path.Combine(serverFolder, "stimuli", "shapes-trials.json")), CachedMedia());
+    }
+
+    [Fact]
     public void Rule_ADownloadThatFailsEveryRoundIsOfferedAgainThenReportedAndNothingRuns()
     {
         string battery = Path.Combine(serverFolder, "batteries", "DEMO", "DemoSession2.json");
@@ -181,7 +192,7 @@ public sealed class StudyTests : IDisposable
     [Fact]
     public void S7_SessionElements_AnOldProtocolIsMigratedAndEveryKindOfElementRunsInItsSession()
     {
-        StartProgram(OldStudy);
+        StartProgram(OldStudy.Select(f => (f.Item1, f.Item2.Replace("function Run() { return 0; }\", \"FallbackLockout", "function Run() { return 60; }\", \"FallbackLockout"))).ToArray());
         Click("userButtonPanel/OLD1/selectButton");
         Click("startButton");
         Assert.True(Shows("modalDialog/Title \"Start Session\""));
@@ -207,6 +218,11 @@ public sealed class StudyTests : IDisposable
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
         Assert.Contains("\"Scripted end.\"", Screen);
+        TaskScene.FreshProgram(data);                                     // the scripted end's 60-minute wait
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+        EngineLoop.RunFor(0.5f);
+        Assert.Contains("userButtonPanel/OLD1/statusText \"Locked until", Screen);
+        Click("userButtonPanel/OLD1/skipLockoutButton");
 
         var begun = new System.Collections.Generic.List<Stimuli.BatteryStageInfo>();
         BaseBatteryStageRunner.BatteryStageBegun += begun.Add;

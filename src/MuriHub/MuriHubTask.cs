@@ -24,12 +24,16 @@ namespace MuriHub
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            // WaitForITI starts the trial at once, so no inter-trial delay runs here.
             WaitForITI(trial);
         }
 
+        /// <summary>
+        /// The trial starts (PretrialDone) once the inter-trial interval has passed.
+        /// </summary>
         private async void WaitForITI(ITaskTrial trial)
         {
+            _itiTimer ??= new CoreTP.CoreTimer();
+            await _itiTimer.StartDelay(_itemConfigurator.Trial.itiDurationSec);
             PretrialDone(trial);
         }
 
