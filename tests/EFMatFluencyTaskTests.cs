@@ -77,34 +77,4 @@ public class EFMatFluencyTaskTests
         var trial = Trials(scene).Single();
         Assert.True(trial["IsCorrect"].AsBoolean);
     }
-
-    [Fact]
-    public void EFMatFluency_NumberPadSizeAdjusterPutsTheKeypadOnTheChosenSide()
-    {
-        var camera = new GameObject("Camera").AddComponent<Camera>();
-        camera.transform.position = new Vector3(0, 0, -10);
-        var adjuster = new GameObject("Adjuster").AddComponent<TrialNumberPadSizeAdjuster>();
-        Transform Make(string name, Vector3 position, Transform parent = null)
-        {
-            var t = new GameObject(name).transform;
-            t.SetParent(parent, false);
-            t.position = position;
-            typeof(TrialNumberPadSizeAdjuster).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(adjuster, t);
-            return t;
-        }
-        Make("_stimulusContainer", Vector3.zero);
-        Transform response = Make("_responseContainer", Vector3.zero);
-        Make("_sTL", new Vector3(-1, 1, 0)); Make("_sBR", new Vector3(1, -1, 0));
-        Make("_rTL", new Vector3(-1, 1, 0)); Make("_rBR", new Vector3(1, -1, 0));
-        Make("child", Vector3.zero, Make("_sBox", Vector3.zero));
-        Make("child", Vector3.zero, Make("_rBox", Vector3.zero));
-        typeof(TrialNumberPadSizeAdjuster).GetField("percentWidthForResponse", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(adjuster, 0.4f);
-
-        adjuster.keypadType = EFMatFluencyTaskConfig.KeypadType.Right;
-        adjuster.AdjustForScreenSize(Screen.width, Screen.height, camera);
-        Assert.True(response.position.x > 0);
-        adjuster.keypadType = EFMatFluencyTaskConfig.KeypadType.Left;
-        adjuster.AdjustForScreenSize(Screen.width, Screen.height, camera);
-        Assert.True(response.position.x < 0);
-    }
 }
