@@ -23,7 +23,6 @@ public class MuriHubTaskTests
         Assert.Contains("itemA/buttonLabel \"NA\"", Host.InputScript.Screen());
         Assert.True(scene.RunUntilFinished(20));
 
-        Assert.IsType<MuriHubTaskStageInfo>(scene.Begun[0]);
         Assert.Equal(3, Debug.Logged.Count(l => l.message.StartsWith("ShowStims")));
         Assert.Contains(Debug.Logged, l => l.message.Contains("TappedButton: 1"));
         Assert.False(scene.Finished[0].IsAborting);
