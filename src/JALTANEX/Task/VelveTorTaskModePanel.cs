@@ -1,18 +1,23 @@
+using JALVOTIA.Core;
 using NewMuri;
 using NewMuri.Core;
-using NewVelveTor;
 using Stimuli;
 using TaskPattern;
+using UnityEngine;
+using VelveTor;
 
 namespace JALTANEX.Task
 {
     /// <summary>
-    /// Entry point of VelveTorTaskScene: runs VelveTor with the phases, trial file, trial count,
-    /// timing and keyboard settings of its VelveTorTaskStageInfo. The old folder holds no controller,
-    /// provider or builders, so the controller and the config it reads are NewVelveTor's (README).
+    /// Entry point of VelveTorTaskScene: runs the old VelveTor controller, provider, phase builders
+    /// and task with the phases, trial file, trial count, timing and keyboard settings of its
+    /// VelveTorTaskStageInfo; the keys answer through the scene's keyboard input, which the old
+    /// response view reads.
     /// </summary>
     public class VelveTorTaskModePanel : MenuTaskModePanel<VelveTorTaskStageInfo>
     {
+        [SerializeField] private NewGeneralTaskResponseKeyboardInput keyboardInput;
+
         protected override ICoreTaskController CreateController()
         {
             return new VelveTorTaskController();
@@ -20,14 +25,14 @@ namespace JALTANEX.Task
 
         protected override ITaskConfig CreateTaskConfig(VelveTorTaskStageInfo stageInfo)
         {
+            keyboardInput.keysEnabled = stageInfo.UsingKeyboardInputs;
+            keyboardInput.keyString = stageInfo.KeyboardInputs;
             return new VelveTorTaskConfig()
             {
                 taskOnly = stageInfo.TaskOnly,
                 enableTutorial = stageInfo.EnableTutorial,
                 enablePractice = stageInfo.EnablePractice,
                 enableRemedial = stageInfo.EnableRemedial,
-                // The old phases always end in the assessment.
-                enableAssessment = true,
                 datasetId = stageInfo.DatasetId,
                 trialJsonFile = stageInfo.TrialJsonFile,
                 fixedTrials = stageInfo.Trials,
@@ -37,14 +42,12 @@ namespace JALTANEX.Task
                 LoggingMeta = _loggingMeta,
                 TimingConfig = new VelveTorTimingConfig()
                 {
-                    itiDuration = stageInfo.ITIDuration,
-                    responseTimeoutTime = stageInfo.ResponseTimeoutTime,
+                    itiDuration = (float)stageInfo.ITIDuration,
                     trialTimeoutTime = (float)stageInfo.ResponseTimeoutTime
                 },
-                KeyboardConfig = new GeneralTaskResponseKeyboardInputConfig()
+                KeyboardConfig = new NewGeneralTaskResponseKeyboardInputConfig()
                 {
-                    keyboardInputsEnabled = stageInfo.UsingKeyboardInputs,
-                    keyListString = stageInfo.KeyboardInputs,
+                    keyboardInputObject = keyboardInput,
                     keyLabelsEnabled = stageInfo.UsingKeyboardTextLabels
                 },
                 CompressedConfig = new SquaredCompressedConfig()
