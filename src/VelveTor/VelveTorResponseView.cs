@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using BGC.Utility;
 using JALVOTIA.Core;
 using NewMuri;
 using NewVelveTor;
 using TaskPattern;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace VelveTor
 {
@@ -25,8 +27,8 @@ namespace VelveTor
         protected override bool DoPresent()
         {
             _elements.container.gameObject.SetActive(true);
-            SetupButton(_elements.buttonA, _config.itemConfig.choiceA, _config.itemConfig.choiceAColor, 0);
-            SetupButton(_elements.buttonB, _config.itemConfig.choiceB, _config.itemConfig.choiceBColor, 1);
+            SetupButton(_elements.buttonA, _config.itemConfig.choiceA, _config.itemConfig.choiceAColor);
+            SetupButton(_elements.buttonB, _config.itemConfig.choiceB, _config.itemConfig.choiceBColor);
             EnableButtons(false);
             return false;
         }
@@ -38,22 +40,10 @@ namespace VelveTor
             return false;
         }
 
-        /// <summary>
-        /// Key i of the scene's keyboard input answers for button i; without keyboard input the
-        /// buttons answer by tap only.
-        /// </summary>
-        private void SetupButton(MuriButton button, string word, Color ink, int keyIndex)
+        private void SetupButton(MuriButton button, string word, Color ink)
         {
             button.labelText.text = word;
             button.labelText.color = ink;
-            NewGeneralTaskResponseKeyboardInput keyboardInput = _config.keyboardInputConfig?.keyboardInputObject;
-            KeyCode key = KeyCode.None;
-            if (keyboardInput != null && keyboardInput.keysEnabled)
-            {
-                keyboardInput.InitializeKeys();
-                key = keyIndex < keyboardInput.keys.Count ? keyboardInput.keys[keyIndex] : KeyCode.None;
-            }
-            button.SetKeyInput(key, _config.keyboardInputConfig != null && _config.keyboardInputConfig.keyLabelsEnabled);
         }
 
         protected override void AddListeners()
@@ -70,12 +60,37 @@ namespace VelveTor
         }
 
         /// <summary>
-        /// The responder listens from here on, so the buttons come up and the reaction time starts.
+        /// The responder listens from here on, so the buttons come up, the reaction time starts and,
+        /// with the scene's keyboard input on, key i answers i + 1 (the first key for buttonA).
         /// </summary>
         protected override void AddKeyboardListeners()
         {
             EnableButtons(true);
             responseStartTime = Epoch.Time;
+            NewGeneralTaskResponseKeyboardInput keyboardInput = _config.keyboardInputConfig?.keyboardInputObject;
+            if (keyboardInput == null || !keyboardInput.keysEnabled)
+            {
+                return;
+            }
+            keyboardInput.InitializeKeys();
+            keyboardInput.onKeyDownEvents = new List<UnityEvent>();
+            for (int i = 0; i < keyboardInput.keys.Count; i++)
+            {
+                int answer = i + 1;
+                keyboardInput.onKeyDownEvents.Add(new UnityEvent());
+                keyboardInput.onKeyDownEvents[i].AddListener(() => TappedButton(answer));
+            }
+            if (_config.keyboardInputConfig.keyLabelsEnabled)
+            {
+                _elements.buttonA.keyLabelText.text = keyboardInput.KeyToString(keyboardInput.keys[0].ToString());
+                _elements.buttonB.keyLabelText.text = keyboardInput.KeyToString(keyboardInput.keys[1].ToString());
+            }
+            keyboardInput.AddKeyListener();
+        }
+
+        protected override void RemoveKeyboardListeners()
+        {
+            _config.keyboardInputConfig?.keyboardInputObject?.onKeyDownEvents?.ForEach(keyDown => keyDown.RemoveAllListeners());
         }
 
         private void EnableButtons(bool enable)
