@@ -1,5 +1,3 @@
-using CoreTP;
-using NewMuri;
 using NewMuri.Core;
 using NewVelveTor;
 using TaskPattern;

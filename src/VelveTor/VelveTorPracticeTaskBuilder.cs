@@ -1,6 +1,5 @@
 using CoreTP;
 using NewMuri;
-using NewMuri.Core;
 using NewVelveTor;
 
 namespace VelveTor

@@ -1,4 +1,3 @@
-using NewMuri;
 using NewMuri.Core;
 using NewMuriHub;
 

@@ -1,5 +1,4 @@
 using CoreTP;
-using NewVelveTor;
 
 namespace VelveTor
 {
