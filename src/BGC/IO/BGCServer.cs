@@ -28,6 +28,8 @@ namespace BGC.IO
         public const string UrlVariable = "STUDY_SERVER_URL";
         public const string UrlSetting = "StudyServerURL";
 
+        private const string NoServerMessage = "No study server is set (" + UrlVariable + " or " + UrlSetting + " in System/Configuration.json).";
+
         /// <summary>
         /// The server's address without a trailing slash, or null when none is set.
         /// </summary>
@@ -61,7 +63,7 @@ namespace BGC.IO
             string baseUrl = BaseURL;
             if (baseUrl == null)
             {
-                return (0, null, $"No study server is set ({UrlVariable} or {UrlSetting} in System/Configuration.json).");
+                return (0, null, NoServerMessage);
             }
             using UnityWebRequest request = UnityWebRequest.Get($"{baseUrl}/users/{Uri.EscapeDataString(code)}?game={Uri.EscapeDataString(gameName)}");
             await request.SendWebRequest().AsTask();
@@ -93,7 +95,7 @@ namespace BGC.IO
         {
             if (files.Count > 0 && BaseURL == null)
             {
-                onError?.Invoke(0, $"No study server is set ({UrlVariable} or {UrlSetting} in System/Configuration.json).");
+                onError?.Invoke(0, NoServerMessage);
                 yield break;
             }
             foreach ((string url, string path) in files)
