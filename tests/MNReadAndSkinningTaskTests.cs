@@ -26,8 +26,6 @@ public class MNReadAndSkinningTaskTests
         .OrderBy(f => f).SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
         .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
 
-    static JsonObject Summary(string data) => SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "MNRead")["Data"].AsJsonObject;
-
     [Fact]
     public void T40_MNRead_OldNewAndVRStagesTimeAndScoreTheSentencesAndSumUpTheReading()
     {
@@ -37,7 +35,7 @@ public class MNReadAndSkinningTaskTests
         Assert.Equal(new[] { 0, 0, 2, 10 }, trials.Select(t => t["Errors"].AsInteger));
         Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
         Assert.Equal(3.5, trials[2]["ReadingTime"].AsNumber, 1);
-        JsonObject summary = Summary(data);
+        JsonObject summary = SomTaskTests.Summary(data, "MNRead");
         Assert.Equal(1.2 + 0.02 + 0.1, summary["ReadingAcuity"].AsNumber, 6);
         Assert.Equal(1.3, summary["CriticalPrintSize"].AsNumber, 6);
         Assert.InRange(summary["MaxReadingSpeed"].AsNumber, 215, 230);   // 203 and 240 wpm; 137 is off the plateau
@@ -47,7 +45,7 @@ public class MNReadAndSkinningTaskTests
         Assert.Equal(new[] { "Tutorial", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { 1.3, 1.3, 1.2, 1.1 }, trials.Select(t => Math.Round(t["LogMAR"].AsNumber, 2)));
         Assert.Equal(new[] { 0, 0, 3, 10 }, trials.Select(t => t["Errors"].AsInteger));
-        Assert.Equal(1.1 + 0.03 + 0.1, Summary(data)["ReadingAcuity"].AsNumber, 6);
+        Assert.Equal(1.1 + 0.03 + 0.1, SomTaskTests.Summary(data, "MNRead")["ReadingAcuity"].AsNumber, 6);
 
         data = SomTaskTests.RunExample("XRPsysMNReadTask");         // VR: no algorithm, the chart's sizes
         trials = Trials(data);

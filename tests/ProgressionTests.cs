@@ -24,12 +24,12 @@ public class ProgressionTests
     {
         string data = SomTaskTests.RunExample("SOMProgression");
         Assert.Equal(new[] { "0.0.0", "0.0.1" }, Saved(data, "SOMProgress")["tasks"].AsJsonArray.Select(x => x.AsString));
-        Assert.True(SomTaskTests.Events(data, "SOMListeningTrial").Single(e => e["Event"].AsString == "Trial")["IsCorrect"].AsBoolean);
-        Assert.True(SomTaskTests.Events(data, "SMETTrial").Single(e => e["Event"].AsString == "Trial")["IsCorrect"].AsBoolean);
+        Assert.True(SomTaskTests.Trials(data, "SOMListeningTrial").Single()["IsCorrect"].AsBoolean);
+        Assert.True(SomTaskTests.Trials(data, "SMETTrial").Single()["IsCorrect"].AsBoolean);
 
         SomTaskTests.RunExample("SOMProgression", "resume.txt", data);
         Assert.Equal(new[] { "0.0.0", "0.0.1", "0.1.0" }, Saved(data, "SOMProgress")["tasks"].AsJsonArray.Select(x => x.AsString));
-        Assert.Equal("mart1", SomTaskTests.Events(data, "MARTTrial").Single(e => e["Event"].AsString == "Trial")["Trial"]["id"].AsString);
+        Assert.Equal("mart1", SomTaskTests.Trials(data, "MARTTrial").Single()["Trial"]["id"].AsString);
     }
 
     [Fact]

@@ -36,9 +36,9 @@ public class SomTaskTests
         JsonValue.Parse(File.ReadAllText(Directory.GetFiles(Path.Combine(data, "Logs"), log + "_*.json", SearchOption.AllDirectories).Single()))
             .AsJsonObject["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
 
-    static JsonObject[] Trials(string data, string log) => Events(data, log).Where(e => e["Event"].AsString == "Trial").ToArray();
+    public static JsonObject[] Trials(string data, string log) => Events(data, log).Where(e => e["Event"].AsString == "Trial").ToArray();
 
-    static JsonObject Summary(string data, string name) => Events(data, "Battery").Single(e => e["Name"].AsString == name)["Data"].AsJsonObject;
+    public static JsonObject Summary(string data, string name) => Events(data, "Battery").Single(e => e["Name"].AsString == name)["Data"].AsJsonObject;
 
     [Fact]
     public void T32_MART_TapsEndASingleTapTrialAndAreScoredAgainstTheTargets()

@@ -190,13 +190,13 @@ public class XRPsysTaskTests
     public void T41_TrailMaking_TheGridSetsNodesAreTappedInOrderWithErrorsAndTimes()
     {
         string data = SomTaskTests.RunExample("XRPsysTrailMakingTask");   // Trails B by its override file
-        var trials = SomTaskTests.Events(data, "XRPsysTrailMakingTrial").Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(data, "XRPsysTrailMakingTrial");
         Assert.Equal("1A32B3C4D5E", string.Concat(trials.Select(t => t["Tapped"].AsString)));
         Assert.Equal(new[] { 2 }, trials.Select((t, i) => t["IsCorrect"].AsBoolean ? -1 : i).Where(i => i >= 0));
         Assert.Equal("2", trials[2]["Target"].AsString);                 // node 3 where 2 was due
         Assert.Equal(0.75, trials[0]["TapTime"].AsNumber, 2);            // shown at 1.25 s (fixation, cue, blank)
         Assert.Equal(5.75, trials.Last()["TrailTime"].AsNumber, 2);
-        var summary = SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "XRPsysTrailMaking")["Data"];
+        var summary = SomTaskTests.Summary(data, "XRPsysTrailMaking");
         Assert.Equal(("Trails B", 10, 1), (summary["GridSet"].AsString, summary["NodesReached"].AsInteger, summary["Errors"].AsInteger));
     }
 
@@ -204,13 +204,13 @@ public class XRPsysTaskTests
     public void T41_Perimetry_LocationsAreTestedDownTheLuminancesToTheirThresholdsAndWrittenOut()
     {
         string data = SomTaskTests.RunExample("XRPsysPerimetryTask");    // seen, seen, not seen; not seen; seen x3
-        var trials = SomTaskTests.Events(data, "XRPsysPerimetryTrial").Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(data, "XRPsysPerimetryTrial");
         Assert.Equal(new[] { true, true, false, false, true, true, true }, trials.Select(t => t["Seen"].AsBoolean));
         Assert.Equal(new[] { 1, 0.5, 0.25, 1, 1, 0.5, 0.25 }, trials.Select(t => t["Luminance"].AsNumber));
         Assert.Equal(3, trials.Select(t => t["Location"].AsInteger).Distinct().Count());
         Assert.Equal((300, -1), ((int)Math.Round(trials[0]["ReactionTime"].AsNumber), (int)trials[2]["ReactionTime"].AsNumber));
         Assert.All(trials, t => Assert.Equal("Right", t["Eye"].AsString));
-        var summary = SomTaskTests.Events(data, "Battery").Single(e => e["Name"].AsString == "XRPsysPerimetry")["Data"];
+        var summary = SomTaskTests.Summary(data, "XRPsysPerimetry");
         Assert.Equal((7, 5, 1), (summary["Presentations"].AsInteger, summary["Seen"].AsInteger, summary["FalsePresses"].AsInteger));
         var rows = File.ReadAllLines(Path.Combine(data, "Perimetry", "thresholds.csv")).Skip(1).Select(l => l.Split(',')).ToArray();
         Assert.Equal(new[] { "Right,-6,6", "Right,6,6", "Right,0,-6" }, rows.Select(r => string.Join(",", r.Take(3))));   // the input file's order
