@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -19,12 +18,6 @@ public class DalbeViaTaskTests
           { "TrialN": 2, "stim": "<<<<<", "r1": "<", "r2": ">", "ans": 0, "type": "nogo", "TrialSwitch": "stay" } ]
         """));
 
-    static JsonObject[] Trials(TaskScene scene) => JsonValue.Parse(File.ReadAllText(scene.LogFiles("DalbeViaTrial").Single()))["Events"].AsJsonArray
-        .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
-
-    static JsonValue Summary(TaskScene scene) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
-
     static void Tap(string item, float after)
     {
         EngineLoop.RunFor(after);
@@ -42,13 +35,13 @@ public class DalbeViaTaskTests
         Tap("itemB", 2.5f);                                              // <<><<: times out; >>>>>: right
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
-        var trials = Trials(scene);
+        var trials = SomTaskTests.Trials(scene.DataFolder, "DalbeViaTrial");
         Assert.Equal(new[] { "<<<<<", ">><>>", "<<><<", ">>>>>" }, trials.Select(t => t["Stim"].AsString));
         Assert.Equal(new[] { 1, 2, 0, 2 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
-        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => Summary(scene)[k].AsInteger));
-        var entry = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        var entry = SomTaskTests.Events(scene.DataFolder, "Battery").Single();
+        Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => entry["Data"][k].AsInteger));
         Assert.True(entry["Name"].AsString == "DalbeVia" && entry["StartTime"].AsNumber > 0 && entry["Data"]["Parameters"].IsJsonObject);
     }
 }

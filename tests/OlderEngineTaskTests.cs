@@ -9,11 +9,7 @@ using Xunit;
 /// <summary>The Flanker, ER40, Dogs and Monkeys and Core Tro stages, run from their batteries.</summary>
 public class OlderEngineTaskTests
 {
-    static JsonObject[] Events(TaskScene scene, string log) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles(log).Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
-
-    static JsonValue Summary(TaskScene scene) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+    static JsonValue Summary(TaskScene scene) => SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
 
     /// <summary>Runs until the button is on the screen and can be tapped.</summary>
     static bool Shown(string path) => EngineLoop.RunUntil(() =>
@@ -40,7 +36,7 @@ public class OlderEngineTaskTests
         Assert.True(scene.RunUntilFinished(5));
 
         Assert.False(scene.Finished[0].IsAborting);
-        var trials = Events(scene, "FlankerLog").Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "FlankerLog");
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["Correct"].AsBoolean));
         Assert.Equal(2, trials.Count(t => t["Congruent"].AsBoolean));
         Assert.Equal("", trials[2]["Response"].AsString);
@@ -70,7 +66,7 @@ public class OlderEngineTaskTests
         Assert.True(scene.RunUntilFinished(5));
 
         Assert.False(scene.Finished[0].IsAborting);
-        var trials = Events(scene, "ER40Log").Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "ER40Log");
         Assert.Equal(Enumerable.Repeat("Practice", 10).Concat(Enumerable.Repeat("Assessment", 5)), trials.Select(t => t["Phase"].AsString));
         Assert.Equal(given.Select(a => a == "right"), trials.Select(t => t["Correct"].AsBoolean));
         Assert.Equal(emotions, trials.Skip(10).Select(t => t["Emotion"].AsString).OrderBy(e => System.Array.IndexOf(emotions, e)));
@@ -113,7 +109,7 @@ public class OlderEngineTaskTests
         Assert.True(scene.RunUntilFinished(5));
 
         Assert.False(scene.Finished[0].IsAborting);
-        var trials = Events(scene, "DogsAndMonkeysLog").Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "DogsAndMonkeysLog");
         Assert.Equal(given.Select(a => a == "right"), trials.Select(t => t["Correct"].AsBoolean));
         Assert.Equal(new[] { 4, 2, 2, 2, 4, 4 }, new[] { "DogsPractice", "Dogs", "MonkeysPractice", "Monkeys", "MixedPractice", "Mixed" }
             .Select(p => trials.Count(t => t["Phase"].AsString == p)));
@@ -142,7 +138,7 @@ public class OlderEngineTaskTests
         Assert.True(scene.RunUntilFinished(5));
 
         Assert.False(scene.Finished[0].IsAborting);
-        var events = Events(scene, "CoreTroLog");
+        var events = SomTaskTests.Events(scene.DataFolder, "CoreTroLog");
         Assert.Equal(new[] { "Shown", "Continue" }, events.Select(e => e["Event"].AsString));
         Assert.Equal(("Welcome", "welcome"), (events[0]["SplashText"].AsString, events[0]["Image"].AsString));
         Assert.Equal("welcome", Summary(scene)["Image"].AsString);
