@@ -30,8 +30,6 @@ public class GoNoGoTaskTests
         s.FeedbackDuration = 0.5;
     });
 
-    static JsonObject[] Events(string file) => JsonValue.Parse(File.ReadAllText(file))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
-
     [Fact]
     public void T29_GoNoGo_ScoresGoAndNoGoTrialsLogsThemAndResumesTheSavedAlgorithmState()
     {
@@ -48,12 +46,12 @@ public class GoNoGoTaskTests
         WaitFor("goButton");                                   // red triangle, go: let it pass
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
-        var trials = Events(scene.LogFiles("GoNoGoTrial").Single()).Where(e => e.ContainsKey("Trial")).ToArray();
+        var trials = SomTaskTests.Events(scene.DataFolder, "GoNoGoTrial").Where(e => e.ContainsKey("Trial")).ToArray();
         Assert.True(trials[0]["NavResponse"]["IsCorrect"].AsBoolean);
         var collectibles = trials.Where(e => e.ContainsKey("CollectibleResponse")).Select(e => e["CollectibleResponse"]).ToArray();
         Assert.Equal(new[] { true, false, false }, collectibles.Select(c => c["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true }, collectibles.Select(c => c["TimedOut"].AsBoolean));
-        var summary = Events(scene.LogFiles("Battery").Single()).Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal((1, 1, 1, 0, 1), (summary["Hits"].AsInteger, summary["FalseAlarms"].AsInteger, summary["Misses"].AsInteger,
             summary["CorrectRejections"].AsInteger, summary["TotalCorrectNavs"].AsInteger));
         JsonObject user = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json"))).AsJsonObject;
@@ -102,6 +100,6 @@ public class GoNoGoTaskTests
         TaskScene.Click(Response + "goButton/button");         // about 400 ms: median about 300
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
         Assert.Contains(scene.Begun, stage => stage.DisplayName == "Fast");
-        Assert.Equal("BasicRT", JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"][0]["Name"].AsString);
+        Assert.Equal("BasicRT", SomTaskTests.Events(scene.DataFolder, "Battery")[0]["Name"].AsString);
     }
 }
