@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -33,11 +31,10 @@ public class Back2TaskTests
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/itemB/button");   // trial 4: wrong
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);      // trial 5: no answer
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Back2Trial").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "Back2Trial").ToList();
         Assert.Equal(new[] { -1, 0, 1, 1, -1 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 5, 2, 1, 2 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 

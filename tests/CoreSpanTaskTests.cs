@@ -65,7 +65,7 @@ public class CoreSpanTaskTests
         Assert.Equal(new[] { true, false, false, true, false, false }, logs[2].Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, false, false, true, false }, logs[2].Select(t => t["TimedOut"].AsBoolean));
 
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery")
             .Where(e => e["Name"].AsString == "LetterNumberSequencing").Select(e => e["Data"]).ToList();
         Assert.Equal(3, summaries.Count);
         JsonValue assessment = summaries[2];

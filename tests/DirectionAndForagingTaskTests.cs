@@ -88,7 +88,7 @@ public class DirectionAndForagingTaskTests
         EngineLoop.RunFor(0.5f);
         TaskScene.Click("upButton");
         Assert.True(scene.RunUntilFinished(5));
-        Assert.Equal(0.5, JsonValue.Parse(File.ReadAllText(scene.LogFiles("DirectionTrial").Single()))["Events"][1]["Level"].AsNumber);
+        Assert.Equal(0.5, SomTaskTests.Events(scene.DataFolder, "DirectionTrial")[1]["Level"].AsNumber);
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using LightJson;
 using Stimuli;
@@ -56,11 +55,10 @@ public class DmccAxCptTaskTests
         Answer("A", null); Answer("X", "buttonB"); Reply(0);
         Assert.True(scene.RunUntilFinished(30) && !scene.Finished[0].IsAborting);
 
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single();
         Assert.Equal("DmccAxCpt", summary["Name"].AsString);
         Assert.Equal(5, summary["Data"]["TotalTrials"].AsInteger);
-        return JsonValue.Parse(File.ReadAllText(scene.LogFiles("DmccAxCpt").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        return SomTaskTests.Trials(scene.DataFolder, "DmccAxCpt").ToList();
     }
 
     [Fact]

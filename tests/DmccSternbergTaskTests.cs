@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -36,11 +34,10 @@ public class DmccSternbergTaskTests
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("DmccSternberg_").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "DmccSternberg").ToList();
         Assert.Equal(new[] { 1, 1, -1, 0 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single();
         Assert.Equal("DmccSternberg", summary["Name"].AsString);
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary["Data"][k].AsInteger));
     }

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -31,11 +29,10 @@ public class DmccStroopTaskTests
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("NewDmccStroop").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "NewDmccStroop").ToList();
         Assert.Equal(new[] { 0, 2, -1, 2 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 }

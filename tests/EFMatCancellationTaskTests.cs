@@ -1,8 +1,6 @@
-using System.IO;
 using System.Linq;
 using BGC.Parameters;
 using EFMatCancellation;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -44,7 +42,7 @@ public class EFMatCancellationTaskTests
         Assert.True(scene.RunUntilFinished(10));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Select(e => e["Data"]).ToList();
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery").Select(e => e["Data"]).ToList();
         Assert.Equal(new[] { "DogsPractice", "DogsRemedial", "DogsAssessment" }, summaries.Select(s => s["Phase"].AsString));
         Assert.Equal(3, scene.LogFiles("EFMatCancellation_Trial").Length);
         var done = (EFMatCancellationTaskStageInfo)scene.Begun[0];

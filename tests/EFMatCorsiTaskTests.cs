@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using EFMatCorsi;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -60,11 +58,10 @@ public class EFMatCorsiTaskTests
         Assert.Equal(new[] { 1, 4 }, Shown(5).Distinct());
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("EFMatCorsi_Trial").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "EFMatCorsi_Trial").ToList();
         Assert.Equal(new[] { 2, 3 }, trials.Select(t => t["Length"].AsInteger));
         Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(2, summary["Span"].AsInteger);
     }
 

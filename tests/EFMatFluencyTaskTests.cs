@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using EFMatFluency;
 using LightJson;
@@ -27,8 +26,7 @@ public class EFMatFluencyTaskTests
     }
 
     static System.Collections.Generic.List<JsonObject> Trials(TaskScene scene) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles("MathFluency_Trial").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        SomTaskTests.Trials(scene.DataFolder, "MathFluency_Trial").ToList();
 
     [Fact]
     public void T24_EFMatFluency_HandPickerThenKeypadAnswersAreScoredAndLogged()
@@ -57,7 +55,7 @@ public class EFMatFluencyTaskTests
         Assert.Equal(new[] { "4+3", "2+6" }, trials.Select(t => $"{t["Num1"]}{t["Operation"].AsString}{t["Num2"]}"));
         Assert.Equal(new[] { 7, 9 }, trials.Select(t => t["SelectedAnswer"].AsInteger));
         Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single();
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single();
         Assert.Equal("MathFluency", summary["Name"].AsString);
         Assert.Equal(1, summary["Data"]["Correct"].AsInteger);
     }

@@ -66,7 +66,7 @@ public class EFMatRuleSwitchTaskTests
         Assert.All(logs[0], t => Assert.True(t["IsNoResponse"].AsBoolean));
         Assert.All(logs[1], t => Assert.True(t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, true, false, true }, logs[1].Select(t => t["IsSwitchTrial"].AsBoolean));
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray;
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery");
         Assert.Equal(new[] { 0, 4 }, summaries.Select(e => e["Data"]["TotalHits"].AsInteger));
     }
 

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -30,7 +28,7 @@ public class GaborContourTutorialTests
         Assert.True(scene.RunUntilFinished(5));
 
         Assert.False(scene.Finished[0].IsAborting);
-        JsonArray events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("ContourLog").Single()))["Events"].AsJsonArray;
+        var events = SomTaskTests.Events(scene.DataFolder, "ContourLog");
         Assert.Equal("Start", events[0]["Event"].AsString);
         Assert.Equal(new[] { "Field" }.Concat(Enumerable.Repeat("Target", 7)), events.Skip(1).Take(8).Select(e => e["interaction"].AsString));
         Assert.Equal("Circle", events[1]["shape"].AsString);

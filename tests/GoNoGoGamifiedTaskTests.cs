@@ -57,7 +57,7 @@ public class GoNoGoGamifiedTaskTests
         WaitFor(Collectible + "label \"Medium Red Triangle\""); // go: let it pass
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
-        var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("GoNoGoTrial").Single()))["Events"].AsJsonArray.Select(e => e.AsJsonObject).ToArray();
+        var events = SomTaskTests.Events(scene.DataFolder, "GoNoGoTrial");
         Assert.Equal(new[] { true, false, false }, events.Where(e => e.ContainsKey("CollectibleResponse")).Select(e => e["CollectibleResponse"]["IsCorrect"].AsBoolean));
         Assert.True(events.Single(e => e.ContainsKey("NavResponse"))["NavResponse"]["IsCorrect"].AsBoolean);
         EngineLoop.OnUpdate -= listen;

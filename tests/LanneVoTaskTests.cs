@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,12 +32,11 @@ public class LanneVoTaskTests
         WaitForResponse();                             // no answer
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("NewLanneVo").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "NewLanneVo").ToList();
         Assert.Equal(new[] { 1, 2, 0 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 3, 1, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 }

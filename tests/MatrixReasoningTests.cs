@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using Cognitive.MatrixReasoning;
 using Downloadable;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,11 +37,11 @@ public class MatrixReasoningTests
         Assert.True(scene.RunUntilFinished(15));
 
         Assert.False(scene.Finished[0].IsAborting);
-        var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("MatrixReasoningLog").Single()))["Events"].AsJsonArray;
+        var events = SomTaskTests.Events(scene.DataFolder, "MatrixReasoningLog");
         Assert.Equal(new[] { "Start", "Trial", "Trial", "Trial", "Trial", "TimeUp" }, events.Select(e => e["Event"].AsString));
         Assert.Equal(new[] { 5, 7, 3, -1 }, events.Skip(1).Take(4).Select(e => e["Choice"].AsInteger));
         Assert.Equal(new[] { true, false, false, false }, events.Skip(1).Take(4).Select(e => e["Practice"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Single()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 4, 1, 1, 1, 1 }, new[] { "Items", "Correct", "Wrong", "NoAnswer", "NotReached" }.Select(k => summary[k].AsInteger));
     }
 

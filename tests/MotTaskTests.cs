@@ -44,7 +44,7 @@ public class MotTaskTests
         Assert.True(scene.RunUntilFinished(30));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Select(e => e["Data"]).ToList();
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery").Select(e => e["Data"]).ToList();
         Assert.Equal(new[] { "Practice", "Remedial", "Assessment" }, summaries.Select(s => s["Phase"].AsString));
         Assert.Equal(new[] { 1, 0, 2 }, summaries.Select(s => s["Correct"].AsInteger));
         Assert.Equal(new[] { 1, 0, 1 }, summaries.Select(s => s["Incorrect"].AsInteger));

@@ -41,7 +41,7 @@ public class MuriMultiTaskTests
         Assert.Equal(new[] { "Practice", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { 0, 0, 0, -1 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Last()["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Last()["Data"];
         Assert.Equal(new[] { 3, 1, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 }

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using PolyRules;
 using PolyRulesGoNoGo.Shared;
 using Stimuli;
@@ -33,12 +31,11 @@ public class PolyRulesTaskTests
         WaitFor("ruleText \"Different size\"");                // no answer: timeout
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
-        var trials = JsonValue.Parse(File.ReadAllText(scene.LogFiles("PolyRulesTrial").Single()))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "PolyRulesTrial");
         Assert.Equal(new[] { 0, 0, -1 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TrialData"]["Swap"].AsBoolean));
-        var summary = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"][0]["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery")[0]["Data"];
         Assert.Equal((3, 1, 2, 1), (summary["TotalTrials"].AsInteger, summary["TotalCorrect"].AsInteger,
             summary["TotalIncorrect"].AsInteger, summary["TotalTimeouts"].AsInteger));
     }
@@ -59,7 +56,7 @@ public class PolyRulesTaskTests
         TaskScene.Click(Elements + "answer2/button");          // wrong
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
         Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("PolyRulesGamifiedGameScene").isLoaded);
-        var trial = JsonValue.Parse(File.ReadAllText(scene.LogFiles("PolyRulesTrial").Single()))["Events"][1];
+        var trial = SomTaskTests.Events(scene.DataFolder, "PolyRulesTrial")[1];
         Assert.Equal((1, false), (trial["Response"].AsInteger, trial["IsCorrect"].AsBoolean));
     }
 

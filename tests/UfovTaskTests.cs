@@ -74,7 +74,7 @@ public class UfovTaskTests
         Assert.All(logs[2], t => Assert.InRange(t["TargetSpoke"].AsInteger, 0, 7));
         Assert.Equal(new[] { 80, 120 }, logs[2].Select(t => t["PresentationDurationMs"].AsInteger));   // scripted
 
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray;
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery");
         Assert.Equal(new[] { 1, 3, 1 }, summaries.Select(e => e["Data"]["Correct"].AsInteger));
     }
 }

@@ -53,7 +53,7 @@ public class VelveTorTaskTests
             .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList()).ToArray();
         Assert.Equal(new[] { "2", "1 1 0 2" }, phases.Select(p => string.Join(" ", p.Select(t => t["Response"].AsInteger))));
         Assert.Equal(new[] { true, false, false, true }, phases[1].Select(t => t["IsCorrect"].AsBoolean));
-        var summaries = JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"].AsJsonArray.Select(e => e["Data"]).ToArray();
+        var summaries = SomTaskTests.Events(scene.DataFolder, "Battery").Select(e => e["Data"]).ToArray();
         Assert.Equal(new[] { "1 0 1 0", "4 2 1 1" }, summaries.Select(s => string.Join(" ",
             new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => s[k].AsInteger))));
     }

@@ -42,8 +42,7 @@ public class VoiceTaskTests
     });
 
     static JsonObject[] Trials(TaskScene scene) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles("VoiceTrial").Single())).AsJsonObject["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+        SomTaskTests.Trials(scene.DataFolder, "VoiceTrial");
 
     [Fact]
     public void T38_Voice_BKBAssessmentScoresTheAnswersAndKeepsTheAlgorithmState()
@@ -99,7 +98,7 @@ public class VoiceTaskTests
         Assert.True(scene.RunUntilFinished(5));
         Assert.True(scene.Finished[0].IsAborting);
         EngineLoop.RunFor(20);                                   // the task was aborted with its stage
-        var events = JsonValue.Parse(File.ReadAllText(scene.LogFiles("VoiceTrial").Single()))["Events"].AsJsonArray;
+        var events = SomTaskTests.Events(scene.DataFolder, "VoiceTrial");
         Assert.Equal(new[] { "Start", "Abort", "End" }, events.Select(e => e["Event"].AsString));
     }
 
