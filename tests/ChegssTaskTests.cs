@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using Chegss;
-using LightJson;
 using Stimuli;
 using TaskPattern;
 using UnityEngine;
@@ -10,9 +8,6 @@ using Xunit;
 public class ChegssTaskTests
 {
     const string Options = "ChegssTaskModePanel/ControllerViewElements/TaskElements/ResponseViewElements/options";
-
-    static JsonObject LastLog(TaskScene scene, string prefix) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles(prefix).OrderBy(f => f).Last())).AsJsonObject;
 
     static void WaitForWord(string word) =>
         Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"stim/label \"{word}\"") &&
@@ -36,11 +31,11 @@ public class ChegssTaskTests
         Assert.True(scene.RunUntilFinished(20));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = LastLog(scene, "Chegss")["Events"].AsJsonArray.Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "Chegss").ToList();
         Assert.Equal(new[] { "ball", "dog", "", "cat" }, trials.Select(t => t["Response"].AsString));
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal(new[] { false, false, true, false }, trials.Select(t => t["TimedOut"].AsBoolean));
-        var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single().AsJsonObject;
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single();
         Assert.Equal("Chegss", summary["Name"].AsString);
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary["Data"][k].AsInteger));
     }

@@ -24,9 +24,6 @@ public class CoreKnowledgeBuilderTaskTests
         EngineLoop.RunFor(then);
     }
 
-    static JsonObject LastLog(TaskScene scene, string prefix) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles(prefix).OrderBy(f => f).Last())).AsJsonObject;
-
     [Fact]
     public void T21_CoreKnowledgeBuilder_MovesTheLevelByRoundAndLogsEveryAnswer()
     {
@@ -45,13 +42,13 @@ public class CoreKnowledgeBuilderTaskTests
         Assert.True(scene.RunUntilFinished(10));
         Assert.False(scene.Finished[0].IsAborting);
 
-        var trials = LastLog(scene, "CoreKnowledgeBuilder")["Events"].AsJsonArray.Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = SomTaskTests.Trials(scene.DataFolder, "CoreKnowledgeBuilder").ToList();
         Assert.Equal(new[] { 1, 1, 1, 2, 2, 2 }, trials.Select(t => t["RoundNumber"].AsInteger));
         Assert.Equal(new[] { 1, 1, 1, 2, 2, 2 }, trials.Select(t => t["QuestionDifficulty"].AsInteger));
         Assert.Equal(new[] { 0, 0, 0, 1, 0, -1 }, trials.Select(t => t["Selected"].AsInteger));
         Assert.Equal(new[] { true, true, true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
         Assert.Equal("Timed Out", trials[5]["SelectedText"].AsString);
-        var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single(e => e["Name"].AsString == "CoreKnowledgeBuilder")["Data"];
+        var summary = SomTaskTests.Summary(scene.DataFolder, "CoreKnowledgeBuilder");
         Assert.Equal(new[] { 6, 4, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
     }
 

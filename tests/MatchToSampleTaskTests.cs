@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using LightJson;
 using Stimuli;
@@ -9,11 +8,8 @@ public class MatchToSampleTaskTests
 {
     const string Options = "MatchToSampleTaskModePanel/ControllerViewElements/TaskElements/ResponseViewElements/options";
 
-    static JsonObject LastLog(TaskScene scene, string prefix) =>
-        JsonValue.Parse(File.ReadAllText(scene.LogFiles(prefix).OrderBy(f => f).Last())).AsJsonObject;
-
     static System.Collections.Generic.List<JsonObject> Trials(TaskScene scene) =>
-        LastLog(scene, "MatchToSample")["Events"].AsJsonArray.Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        SomTaskTests.Trials(scene.DataFolder, "MatchToSample").ToList();
 
     static void WaitForSample(string sample) =>
         Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"sampleLabel \"{sample}\""), 20));
@@ -40,7 +36,7 @@ public class MatchToSampleTaskTests
         Assert.Equal(new[] { 1, 1, 2, 2 }, trials.Select(t => t["Level"].AsInteger));
         Assert.Equal(new[] { "circle", "square", "star", "" }, trials.Select(t => t["Response"].AsString));
         Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
-        var summary = LastLog(scene, "Battery")["Events"].AsJsonArray.Single().AsJsonObject["Data"];
+        var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 4, 2, 1, 1, 2 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse", "MaxLevel" }.Select(k => summary[k].AsInteger));
     }
 }
