@@ -21,7 +21,7 @@ public class ShellTests
     static void Type(string path, string text) => UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find(path), text);
 
     /// <summary>Starts the program on a data folder holding the given files, with no autolaunch.</summary>
-    static string StartProgram(params (string file, string content)[] files)
+    internal static string StartProgram(params (string file, string content)[] files)
     {
         string data = Path.Combine(Path.GetTempPath(), "shell-" + Guid.NewGuid().ToString("N"));
         foreach (var (file, content) in files)

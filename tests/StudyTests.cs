@@ -47,18 +47,8 @@ public sealed class StudyTests : IDisposable
     static void Type(string path, string text) => UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find(path), text);
 
     /// <summary>Starts the program on a fresh data folder pointing at the server, holding the given files.</summary>
-    void StartProgram(params (string file, string content)[] files)
-    {
-        data = Path.Combine(Path.GetTempPath(), "study-" + Guid.NewGuid().ToString("N"));
-        foreach (var (file, content) in files.Append(("System/Configuration.json", $"{{\"StudyServerURL\": \"{server.Url}\"}}")))
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(data, file)));
-            File.WriteAllText(Path.Combine(data, file), content);
-        }
-        TaskScene.FreshProgram(data);
-        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
-        EngineLoop.RunFor(0.5f);
-    }
+    void StartProgram(params (string file, string content)[] files) =>
+        data = ShellTests.StartProgram(files.Append(("System/Configuration.json", $"{{\"StudyServerURL\": \"{server.Url}\"}}")).ToArray());
 
     /// <summary>Creates a participant from a code in the settings window's user list.</summary>
     static void EnterCode(string code)
