@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -9,8 +7,6 @@ using Xunit;
 public class TaskLoopRuleTests
 {
     const string Panel = "NewDmccSternbergTaskModePanel/";
-    const string Buttons = Panel + "ControllerViewElements/TaskElements/ResponseViewElements/";
-    const string Page = Panel + "ControllerViewElements/TrosViewElements/DefaultTapElement";
 
     static TaskScene StartSternberg(System.Action<NewDmccSternbergTaskStageInfo> set)
     {
@@ -23,15 +19,6 @@ public class TaskLoopRuleTests
         EngineLoop.RunFor(1);
         return scene;
     }
-
-    static bool Showing(string text) => Host.InputScript.Screen().Contains(text);
-
-    static void WaitForProbe(string probe) =>
-        Assert.True(EngineLoop.RunUntil(() => Showing($"StimulusViewElements/label \"{probe}\""), 20));
-
-    static JsonObject[] TrialEvents(TaskScene scene) => scene.LogFiles("NewDmccSternberg")
-        .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
-        .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
 
     [Fact]
     public void ConfirmedQuitEndsTheStageAsAbortedAndCancelKeepsItRunning()

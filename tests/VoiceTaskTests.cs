@@ -121,12 +121,4 @@ public class VoiceTaskTests
         Assert.Equal(3, VoiceTaskJsonDataSet.GetTrialSet("buc1").Length);
         Assert.Null(VoiceTaskJsonDataSet.GetTrialSet("bkb1"));               // the BUC set replaced the BKB one
     }
-
-    static T Settings<T>(System.Action<T> set = null) where T : BGC.Parameters.IPropertyGroup, new()
-    {
-        var settings = new T();
-        BGC.Parameters.PropertyGroupExtensions.InitializeProperties(settings);
-        set?.Invoke(settings);
-        return settings;
-    }
 }
