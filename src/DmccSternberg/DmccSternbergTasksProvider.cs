@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CoreTP;
-using NewMuri.Core;
 using TaskPattern;
 
 using NewDmccSternberg;
@@ -8,15 +6,14 @@ using NewDmccSternberg;
 namespace DmccSternberg
 {
     /// <summary>
-    /// Builds the Sternberg phases from one shared data source: the task-only phase alone, or the
-    /// enabled ones of tutorial, practice, remedial and assessment, in that order. The remedial
-    /// phase runs only after a failed practice (the task runner decides).
+    /// Builds the old Sternberg phases from one old data source: the task-only phase alone, or the
+    /// enabled ones of tutorial, practice, remedial and assessment, in that order, on the old
+    /// folder's builders. The remedial phase runs only after a failed practice (the task runner
+    /// decides).
     /// </summary>
-    public class DmccSternbergTasksProvider : CoreTasksProvider
+    public class DmccSternbergTasksProvider : NewDmccSternberg.DmccSternbergTasksProvider
     {
         private DmccSternbergTaskConfig _taskConfig => TaskConfig as DmccSternbergTaskConfig;
-
-        public DmccSternbergDataSource DataSource { get; set; }
 
         public override void BuildTasks()
         {
@@ -49,29 +46,12 @@ namespace DmccSternberg
             }
         }
 
-        private void BuildTask(CoreTaskBuilder builder)
-        {
-            Tasks.Add(ConfigureBuilder(builder).BuildTask());
-        }
-
         /// <summary>
-        /// Each builder gets its own shallow copy of the config, because it writes the phase's
-        /// dataset into it.
+        /// Loads the trial file once into the old folder's data source (the file at trialJsonFile
+        /// if there is one, else the dataset asset datasetId) and applies the timing to every
+        /// phase's trials.
         /// </summary>
-        protected CoreTaskBuilder ConfigureBuilder(CoreTaskBuilder builder)
-        {
-            builder.DataSource = DataSource;
-            builder.TaskConfig = ShallowCloneConfig(_taskConfig);
-            builder.ViewElements = ViewElements;
-            builder.BuilderConfig = null;
-            return builder;
-        }
-
-        /// <summary>
-        /// Loads the trial file once (the file at trialJsonFile if there is one, else the dataset
-        /// asset datasetId) and applies the timing to every phase's trials.
-        /// </summary>
-        protected virtual void CreateDataSource()
+        protected override void CreateDataSource()
         {
             var dataSource = new DmccSternbergDataSource();
             dataSource.Configure(new DmccSternbergDataSourceConfig
@@ -84,11 +64,6 @@ namespace DmccSternberg
                 trialJsonFile = _taskConfig.trialJsonFile
             });
             DataSource = dataSource;
-        }
-
-        protected virtual CoreTaskConfig ShallowCloneConfig(CoreTaskConfig taskConfig)
-        {
-            return CoreTPCloneUtil.CtpShallowClone(taskConfig);
         }
     }
 }

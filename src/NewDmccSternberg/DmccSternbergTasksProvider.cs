@@ -14,7 +14,7 @@ namespace NewDmccSternberg
     {
         private DmccSternbergTaskConfig _taskConfig => TaskConfig as DmccSternbergTaskConfig;
 
-        public DmccSternbergDataSource DataSource { get; set; }
+        public ITaskDataSource DataSource { get; set; }
 
         public override void BuildTasks()
         {
@@ -47,7 +47,7 @@ namespace NewDmccSternberg
             }
         }
 
-        private void BuildTask(CoreTaskBuilder builder)
+        protected void BuildTask(CoreTaskBuilder builder)
         {
             Tasks.Add(ConfigureBuilder(builder).BuildTask());
         }
