@@ -6,19 +6,19 @@ using TaskPattern;
 namespace NewDmccAxCpt
 {
     /// <summary>
-    /// Writes one JSON event per trial, framed by Start and End events, to a general log named
-    /// "NewDmccAxCpt": the trial's letters, border and type, the cue answer and its score, the
-    /// probe answer and its score, onsets and reaction times (milliseconds, -1 without an answer).
+    /// Writes one JSON event per trial, framed by Start and End events, to the general log named by
+    /// logName ("NewDmccAxCpt", set by the task): the trial's letters, border and type, the cue
+    /// answer and its score, the probe answer and its score, onsets and reaction times
+    /// (milliseconds, -1 without an answer).
     /// </summary>
     public class DmccAxCptTrialLogger : EFMatTrialLogger
     {
         private DmccAxCptItemConfigurator itemConfigurator;
         private DmccAxCptTaskConfig taskConfigurator;
 
-        public override void BeginTrialLogger()
+        protected override JsonObject StartRow()
         {
-            trialLog = LogManager.CreateGeneralLog("NewDmccAxCpt", serializedStageInfo, serializedScriptContext);
-            trialLog.LogJsonObject(new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } });
+            return new JsonObject { { "Event", "Start" }, { "Time", Epoch.Time } };
         }
 
         /// <summary>
