@@ -22,20 +22,15 @@ namespace XRPsysFixationStability
                 TaskConfig = config,
                 EyeTracker = GlobalServiceProvider.GetResourceFromContext<EyeTrackerWrapper>(GlobalServiceProvider.GetContextId<XRPsysFixationStabilityTaskStageInfo>(), "eyeTrackerProxy")
             };
+            XRPsysTimingConfig timing = XRPsysTimingConfig.FromContext<XRPsysFixationStabilityTaskStageInfo>(interTrialMS, interTrialMS);
+            timing.ForceStimulusMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration");
+            timing.FeedbackMS = config.FeedbackDuration;
             return new XRPsysFixationStabilityTask
             {
                 LogName = "XRPsysFixationStability",
                 TaskConfig = config,
                 View = view,
-                Timing = new XRPsysTimingConfig
-                {
-                    InterTrialMinimumMS = interTrialMS,
-                    InterTrialMaximumMS = interTrialMS,
-                    DurableFixationMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("DurableFixationDuration"),
-                    AttentionCueMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("AttentionCueDuration"),
-                    ForceStimulusMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration"),
-                    FeedbackMS = config.FeedbackDuration
-                }
+                Timing = timing
             };
         }
 
