@@ -23,7 +23,7 @@ namespace XRPsysFixationStability
                 EyeTracker = GlobalServiceProvider.GetResourceFromContext<EyeTrackerWrapper>(GlobalServiceProvider.GetContextId<XRPsysFixationStabilityTaskStageInfo>(), "eyeTrackerProxy")
             };
             XRPsysTimingConfig timing = XRPsysTimingConfig.FromContext<XRPsysFixationStabilityTaskStageInfo>(interTrialMS, interTrialMS);
-            timing.ForceStimulusMS = XRPsysTimingConfig.ContextMS<XRPsysFixationStabilityTaskStageInfo>("ForceStimulusDuration");
+            timing.ForceStimulusMS = config.ForceStimDuration;
             timing.FeedbackMS = config.FeedbackDuration;
             return new XRPsysFixationStabilityTask
             {
