@@ -37,6 +37,14 @@ namespace EFMat
             }
         }
 
+        /// <summary>
+        /// Ends the trial log and writes the phase's summary (nothing for a phase that ran no trial).
+        /// </summary>
+        protected override void FinalizeLoggers()
+        {
+            FinalizeEFMatLoggers();
+        }
+
         public override ITaskOutput TaskOutput()
         {
             return new EFMatTaskOutput { failedPractice = isPractice && !(this is IRemedialTask) && _errors >= ErrorsForRemedial };

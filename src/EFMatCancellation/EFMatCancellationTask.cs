@@ -56,10 +56,5 @@ namespace EFMatCancellation
             ((EFMatCancellationTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
             ((EFMatCancellationSummaryLogger)TaskSummaryLogger).phase = block + PhaseName;
         }
-
-        protected override void FinalizeLoggers()
-        {
-            FinalizeEFMatLoggers();
-        }
     }
 }

@@ -71,10 +71,5 @@ namespace EFMatNumberLine
             ((EFMatNumberLineTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
             ((EFMatOutcomeSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
-
-        protected override void FinalizeLoggers()
-        {
-            FinalizeEFMatLoggers();
-        }
     }
 }

@@ -82,10 +82,5 @@ namespace EFMatPasat
             ((EFMatPasatTrialLogger)TrialLogger).itemConfigurator = _itemConfigurator;
             ((EFMatOutcomeSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
-
-        protected override void FinalizeLoggers()
-        {
-            FinalizeEFMatLoggers();
-        }
     }
 }

@@ -62,10 +62,5 @@ namespace Mot
             SetupEFMatLoggers("Mot_Trial", "Mot", _taskConfig.LoggingMeta);
             ((EFMatOutcomeSummaryLogger)TaskSummaryLogger).phase = PhaseName;
         }
-
-        protected override void FinalizeLoggers()
-        {
-            FinalizeEFMatLoggers();
-        }
     }
 }
