@@ -8,8 +8,8 @@ namespace EFMat
     /// Base of the trial loggers that write a task's trials to a general log. The task sets the log
     /// name, its start time (Epoch milliseconds) and the serialized stage info and script context
     /// before the first trial (in SetupLoggers). BeginTrialLogger opens the general log with a Start
-    /// row, subclasses write each trial in AddResults (opening the log first if it is not open), and
-    /// EndTrialLogger, which the task calls once when it ends, writes an End row.
+    /// row, subclasses write each trial in AddResults through LogTrial (which opens the log first if
+    /// it is not open), and EndTrialLogger, which the task calls once when it ends, writes an End row.
     /// </summary>
     public class EFMatTrialLogger : GeneralTaskTrialLogger
     {
@@ -38,6 +38,18 @@ namespace EFMat
         protected virtual JsonObject StartRow()
         {
             return new JsonObject { { "Event", "Start" }, { "Time", startTime } };
+        }
+
+        /// <summary>
+        /// Writes a trial's row, opening the log first if it is not open.
+        /// </summary>
+        protected void LogTrial(JsonObject row)
+        {
+            if (trialLog == null)
+            {
+                BeginTrialLogger();
+            }
+            trialLog.LogJsonObject(row);
         }
 
         public virtual void EndTrialLogger()

@@ -14,13 +14,8 @@ namespace EFMatCancellation
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (EFMatCancellationTaskTrialResult)taskTrialResult;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", itemConfigurator.TrialIndex },

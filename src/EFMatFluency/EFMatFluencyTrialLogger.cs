@@ -21,13 +21,8 @@ namespace EFMatFluency
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (EFMatFluencyTaskTrialResult)taskTrialResult;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", _itemConfigurator?.trialIndex ?? -1 },

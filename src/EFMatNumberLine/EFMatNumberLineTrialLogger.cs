@@ -14,13 +14,8 @@ namespace EFMatNumberLine
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (EFMatNumberLineTaskTrialResult)taskTrialResult;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", itemConfigurator.TrialIndex },

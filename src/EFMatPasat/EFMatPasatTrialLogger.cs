@@ -14,13 +14,8 @@ namespace EFMatPasat
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (EFMatPasatTaskTrialResult)taskTrialResult;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", itemConfigurator.TrialIndex },

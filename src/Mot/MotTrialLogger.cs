@@ -14,13 +14,8 @@ namespace Mot
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (MotTaskTrialResult)taskTrialResult;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialNumber", _trialNumber++ },
