@@ -6,7 +6,7 @@ namespace EFMatCorsi
     /// <summary>
     /// Sums up a Corsi phase's trial results.
     /// </summary>
-    public class EFMatCorsiAccumulator : EFMatAccumulator
+    public class EFMatCorsiAccumulator : EFMatOutcomeAccumulator
     {
         protected override EFMatAccumulatorOutput CreateOutputObject()
         {
@@ -15,23 +15,14 @@ namespace EFMatCorsi
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
+            base.DoAddResults(taskTrialResult, trialOutput);
             var result = (EFMatCorsiTaskTrialResult)taskTrialResult;
             var output = (EFMatCorsiAccumulatorOutput)AccumulatorOutput;
 
-            output.totalTrials++;
             output.totalCorrectPositions += result.numCorrectPositions;
-            if (result.timedOut)
+            if (!result.timedOut && result.isCorrect)
             {
-                output.totalNoResponse++;
-            }
-            else if (result.isCorrect)
-            {
-                output.totalCorrect++;
                 output.span = System.Math.Max(output.span, result.sequence.Count);
-            }
-            else
-            {
-                output.totalIncorrect++;
             }
         }
     }

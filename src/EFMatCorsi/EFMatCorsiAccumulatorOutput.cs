@@ -6,12 +6,8 @@ namespace EFMatCorsi
     /// A Corsi phase summed up: trials by outcome, the longest sequence tapped right (the span, 0
     /// for none) and the correct positions over all trials.
     /// </summary>
-    public class EFMatCorsiAccumulatorOutput : EFMatAccumulatorOutput
+    public class EFMatCorsiAccumulatorOutput : EFMatOutcomeAccumulatorOutput
     {
-        public int totalTrials;
-        public int totalCorrect;
-        public int totalIncorrect;
-        public int totalNoResponse;
         public int span;
         public int totalCorrectPositions;
     }

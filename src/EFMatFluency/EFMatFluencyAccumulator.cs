@@ -8,7 +8,7 @@ namespace EFMatFluency
     /// Sums up a fluency phase's trials; the task hands over the item configurator before each
     /// trial's results.
     /// </summary>
-    public class EFMatFluencyAccumulator : EFMatAccumulator
+    public class EFMatFluencyAccumulator : EFMatOutcomeAccumulator
     {
         private EFMatFluencyItemConfigurator _itemConfigurator;
         private double _correctReactionTimeSum;
@@ -25,24 +25,15 @@ namespace EFMatFluency
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
+            base.DoAddResults(taskTrialResult, trialOutput);
             var result = (EFMatFluencyTaskTrialResult)taskTrialResult;
             var output = (EFMatFluencyAccumulatorOutput)AccumulatorOutput;
 
-            output.totalTrials++;
-            if (result.timedOut)
+            if (!result.timedOut && result.isCorrect)
             {
-                output.totalNoResponse++;
-            }
-            else if (result.isCorrect)
-            {
-                output.totalCorrect++;
                 _correctReactionTimeSum += result.reactionTime;
                 string operation = _itemConfigurator?.Trial?.operationSymbol ?? result.operationSymbol;
                 output.correctByOperation[operation] = output.correctByOperation.GetValueOrDefault(operation) + 1;
-            }
-            else
-            {
-                output.totalIncorrect++;
             }
 
             output.accuracy = (double)output.totalCorrect / output.totalTrials;

@@ -6,12 +6,8 @@ namespace EFMatFluency
     /// A fluency phase summed up: trials, right, wrong and unanswered, accuracy, the mean reaction
     /// time of right answers (ms, -1 for none), and the right answers per operation symbol.
     /// </summary>
-    public class EFMatFluencyAccumulatorOutput : EFMatAccumulatorOutput
+    public class EFMatFluencyAccumulatorOutput : EFMatOutcomeAccumulatorOutput
     {
-        public int totalTrials;
-        public int totalCorrect;
-        public int totalIncorrect;
-        public int totalNoResponse;
         public double accuracy;
         public double meanCorrectReactionTime = -1;
         public System.Collections.Generic.Dictionary<string, int> correctByOperation = new System.Collections.Generic.Dictionary<string, int>();

@@ -6,7 +6,7 @@ namespace Ufov
     /// <summary>
     /// Sums up a UFOV round's trial results.
     /// </summary>
-    public class UfovAccumulator : EFMatAccumulator
+    public class UfovAccumulator : EFMatOutcomeAccumulator
     {
         private double _correctReactionTimeSum;
 
@@ -17,26 +17,17 @@ namespace Ufov
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
+            base.DoAddResults(taskTrialResult, trialOutput);
             var result = (UfovTaskTrialResult)taskTrialResult;
             var output = (UfovAccumulatorOutput)AccumulatorOutput;
 
-            output.totalTrials++;
-            if (result.timedOut)
+            if (!result.timedOut && result.isCorrect)
             {
-                output.totalNoResponse++;
-            }
-            else if (result.isCorrect)
-            {
-                output.totalCorrect++;
                 _correctReactionTimeSum += result.reactionTime;
                 if (output.shortestCorrectDurationMs < 0 || result.presentationDurationMs < output.shortestCorrectDurationMs)
                 {
                     output.shortestCorrectDurationMs = result.presentationDurationMs;
                 }
-            }
-            else
-            {
-                output.totalIncorrect++;
             }
 
             output.accuracy = (double)output.totalCorrect / output.totalTrials;

@@ -6,12 +6,8 @@ namespace Ufov
     /// A UFOV round summed up: trial counts by outcome, accuracy, mean reaction time of the right
     /// answers (ms) and the shortest presentation duration answered right (ms, -1 for none).
     /// </summary>
-    public class UfovAccumulatorOutput : EFMatAccumulatorOutput
+    public class UfovAccumulatorOutput : EFMatOutcomeAccumulatorOutput
     {
-        public int totalTrials;
-        public int totalCorrect;
-        public int totalIncorrect;
-        public int totalNoResponse;
         public double accuracy;
         public double meanCorrectReactionTime;
         public int shortestCorrectDurationMs = -1;
