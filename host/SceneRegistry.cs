@@ -48,7 +48,7 @@ namespace Host
         public static IEnumerable<string> MissingTypes(string sceneName) =>
             Scenes.TryGetValue(sceneName, out string[] types) ? types.SelectMany(t => t.Split('=').Last().Split(',')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
 
-        record Context(string Scene, Dictionary<string, Type> FieldTypes, Dictionary<string, int> Counts, Dictionary<string, Type[]> MoreTypes);
+        record Context(string Scene, Dictionary<string, Type[]> FieldTypes, Dictionary<string, int> Counts);
 
         /// <summary>Creates the scene's root objects with their components.</summary>
         public static void Build(string sceneName)
@@ -64,7 +64,7 @@ namespace Host
                     $"Scene {sceneName}: type {typeName} is not in the build");
                 GameObject root = new GameObject(type.Name);
                 Component component = root.AddComponent(type);
-                var context = new Context(sceneName, fieldTypes.ToDictionary(p => p.Key, p => p.Value[0]), counts, fieldTypes);
+                var context = new Context(sceneName, fieldTypes, counts);
                 Fill(component, root.transform, context, "");
                 foreach (string[] entry in Scenes[sceneName].Where(e => e.Contains('/')).Select(e => e.Split('/', '>')))
                 {
@@ -119,7 +119,7 @@ namespace Host
                         continue;
                     }
                     string fieldPath = path.Length == 0 ? field.Name : path + "." + field.Name;
-                    Type fieldType = context.FieldTypes.TryGetValue(fieldPath, out Type concrete) ? concrete : field.FieldType;
+                    Type fieldType = context.FieldTypes.TryGetValue(fieldPath, out Type[] concrete) ? concrete[0] : field.FieldType;
                     string name = field.Name.StartsWith("<") ? field.Name.Substring(1, field.Name.IndexOf('>') - 1) : field.Name;
                     object value = Create(fieldType, name, parent, context, fieldPath);
                     if (value is Component made && field.FieldType == typeof(GameObject))
@@ -177,7 +177,7 @@ namespace Host
                     new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(go.transform, false);
                 }
                 Fill(component, go.transform, context, path);
-                foreach (Type more in context.MoreTypes.TryGetValue(path, out Type[] types) ? types.Skip(1) : Type.EmptyTypes)
+                foreach (Type more in context.FieldTypes.TryGetValue(path, out Type[] types) ? types.Skip(1) : Type.EmptyTypes)
                 {
                     // A prefab carrying more components ("path=Type,Type").
                     Fill(go.AddComponent(more), go.transform, context, path);
