@@ -147,11 +147,8 @@ namespace Stimuli
         [DisplayInputField("ShowSessionDebug")]
         public bool ShowSessionDebug { get; set; }
 
-        public static List<ValueNamePair> GetTaskOnlyChoices() => GetEnumChoices<CoreNBackTaskConfig.TaskOnlyType>();
+        public static List<ValueNamePair> GetTaskOnlyChoices() => EnumChoices<CoreNBackTaskConfig.TaskOnlyType>();
 
-        public static List<ValueNamePair> GetStimTypeChoices() => GetEnumChoices<CoreNBackDatasetItem.StimType>();
-
-        private static List<ValueNamePair> GetEnumChoices<T>() where T : Enum =>
-            Enum.GetValues(typeof(T)).Cast<T>().Select(x => new ValueNamePair(Convert.ToInt32(x), x.ToString())).ToList();
+        public static List<ValueNamePair> GetStimTypeChoices() => EnumChoices<CoreNBackDatasetItem.StimType>();
     }
 }

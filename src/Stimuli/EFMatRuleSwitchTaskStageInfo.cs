@@ -91,8 +91,5 @@ namespace Stimuli
         public static List<ValueNamePair> GetSkinType() => EnumChoices<SkinType>().Take(4).ToList();
         public static List<ValueNamePair> GetTaskOnlyType() => EnumChoices<EFMatRuleSwitchTaskConfig.TaskOnlyType>();
         public static List<ValueNamePair> GetStimType() => EnumChoices<EFMatCongruencyDatasetItem.StimType>();
-
-        private static List<ValueNamePair> EnumChoices<T>() where T : Enum =>
-            Enum.GetValues(typeof(T)).Cast<T>().Select(x => new ValueNamePair(Convert.ToInt32(x), x.ToString())).ToList();
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using BGC.Parameters;
 using BGC.Scripting;
 
@@ -26,5 +28,11 @@ namespace Stimuli
         {
             PropertyGroupExtensions.PopulateScriptContextOutputs(this, scriptContext);
         }
+
+        /// <summary>
+        /// Every value of the enum, as the choices of a stage's enum dropdown.
+        /// </summary>
+        protected static List<ValueNamePair> EnumChoices<T>() where T : Enum =>
+            Enum.GetValues(typeof(T)).Cast<T>().Select(x => new ValueNamePair(Convert.ToInt32(x), x.ToString())).ToList();
     }
 }

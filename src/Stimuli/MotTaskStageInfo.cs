@@ -79,8 +79,5 @@ namespace Stimuli
 
         public static List<ValueNamePair> GetSkinType() => EnumChoices<SkinType>().Take(4).ToList();
         public static List<ValueNamePair> GetTaskOnlyType() => EnumChoices<MotTaskConfig.TaskOnlyType>();
-
-        private static List<ValueNamePair> EnumChoices<T>() where T : Enum =>
-            Enum.GetValues(typeof(T)).Cast<T>().Select(x => new ValueNamePair(Convert.ToInt32(x), x.ToString())).ToList();
     }
 }
