@@ -10,7 +10,6 @@ namespace Chegss
     public class ChegssAccumulator : EFMatAccumulator
     {
         private ChegssTaskConfig _taskConfig;
-        private ChegssItemConfigurator _itemConfigurator;
         private ChegssAccumulatorOutput _output => AccumulatorOutput as ChegssAccumulatorOutput;
 
         public void SetTaskConfig(ChegssTaskConfig taskConfig)
@@ -18,9 +17,11 @@ namespace Chegss
             _taskConfig = taskConfig;
         }
 
+        /// <summary>
+        /// ChegssTask hands over the trial's configurator; the counts need nothing from it.
+        /// </summary>
         public void SetConfigurator(ChegssItemConfigurator itemConfigurator)
         {
-            _itemConfigurator = itemConfigurator;
         }
 
         protected override void DoAddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
