@@ -33,8 +33,8 @@ namespace SimpleStimulusResponse.Task.DataSource.DataLoading
             JsonArray versions = data["versions"].AsJsonArray;
             JsonObject version = versions[Config.versionToUse].AsJsonObject;
             JsonArray sounds = data["sounds"].AsJsonArray ?? new JsonArray();
-            var audio = sounds.Select(s => s["file"].AsString).Where(file => File.Exists(Path.Combine(folderPath, file))).Distinct()
-                .ToDictionary(file => file, file => (IBGCStream)new SampleStream(new float[(int)(44100 * sounds.First(s => s["file"].AsString == file)["length"].AsNumber)], 1, 44100));
+            var audio = sounds.Where(s => File.Exists(Path.Combine(folderPath, s["file"].AsString))).DistinctBy(s => s["file"].AsString)
+                .ToDictionary(s => s["file"].AsString, s => (IBGCStream)new SampleStream(new float[(int)(44100 * s["length"].AsNumber)], 1, 44100));
             return new SimpleStimulusResponseTaskDataAccessor
             {
                 HeaderInfo = new SimpleStimulusResponseHeaderInfo
