@@ -19,13 +19,11 @@ namespace GoNoGo
 
         protected TerminationRulesInfo collectibleInfo;
         protected TerminationRulesInfo navInfo;
-        private bool trialLogged;
 
         public override void Begin(System.Action<ITask> taskDone)
         {
             collectibleInfo = new TerminationRulesInfo { StartTime = Epoch.Time };
             navInfo = new TerminationRulesInfo { StartTime = Epoch.Time };
-            trialLogged = false;
             base.Begin(taskDone);
         }
 
@@ -134,13 +132,15 @@ namespace GoNoGo
             {
                 logger.ItemConfigurator = _itemConfigurator;
             }
-            trialLogged = true;
             base.LogTrialOutput(trialOutput);
         }
 
+        /// <summary>
+        /// Every evaluated trial is logged, so a round with a trial result has a trial log to end.
+        /// </summary>
         protected override void FinalizeLoggers()
         {
-            if (trialLogged && TrialLogger is GoNoGoTaskTrialLogger logger)
+            if (TrialResult != null && TrialLogger is GoNoGoTaskTrialLogger logger)
             {
                 logger.EndTrialLogger();
             }
