@@ -46,7 +46,7 @@ namespace Host
 
         /// <summary>The component types of a scene that are not in the build, by name.</summary>
         public static IEnumerable<string> MissingTypes(string sceneName) =>
-            Scenes.TryGetValue(sceneName, out string[] types) ? types.SelectMany(t => t.Split('=').Last().Split(',')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
+            Scenes.TryGetValue(sceneName, out string[] types) ? types.Where(t => !t.Contains('/')).SelectMany(t => t.Split('=').Last().Split(',')).Where(t => !int.TryParse(t, out _) && FindType(t) == null) : new[] { sceneName };
 
         record Context(string Scene, Dictionary<string, Type[]> FieldTypes, Dictionary<string, int> Counts);
 
