@@ -26,11 +26,29 @@ public class PodTests
         }
     }
 
+    /// <summary>
+    /// Runs the player loop on a thread of its own, as the host's main thread is: a test thread is a
+    /// pool thread, whose Task.Run work (the panel's pod attempt) would wait in its local queue, out
+    /// of the pod stand-in's sight, while simulated time ran on.
+    /// </summary>
+    static void OnMainThread(System.Action body)
+    {
+        System.Runtime.ExceptionServices.ExceptionDispatchInfo failure = null;
+        var thread = new System.Threading.Thread(() =>
+        {
+            try { body(); }
+            catch (System.Exception e) { failure = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e); }
+        });
+        thread.Start();
+        thread.Join();
+        failure?.Throw();
+    }
+
     static T Field<T>(object target, string name) =>
         (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
     [Fact]
-    public void T47_PodInitialization_FailsToConnectThenRetrySucceedsAndTheBatteryGoesOn()
+    public void T47_PodInitialization_FailsToConnectThenRetrySucceedsAndTheBatteryGoesOn() => OnMainThread(() =>
     {
         var scene = new TaskScene(TaskScene.StageInfo<PodInitializationStageInfo>(), data => CopyExample(data, "Devices", "Calibration"));
         EngineLoop.RunFor(2);
@@ -44,7 +62,7 @@ public class PodTests
         Assert.True(PodManager.Initialized);
         Assert.True(scene.RunUntilFinished(5));
         Assert.False(scene.Finished[0].IsAborting);
-    }
+    });
 
     [Fact]
     public void PodInitializationWithoutACalibrationProfileOffersOnlyAbort()
