@@ -8,11 +8,12 @@ namespace MuriHub
     public class MuriHubTrialEvaluator : ITrialEvaluator
     {
         /// <summary>
-        /// Called by MuriHubTask only for trials that did not time out.
+        /// Called by MuriHubTask only for trials that did not time out. Button A (index 0) is
+        /// non-match, correctResponse 1; button B (index 1) is match, correctResponse 2.
         /// </summary>
         public bool Evaluate(MuriHubDatasetItem trialConfig, int selectedIndex)
         {
-            bool isCorrect = true;
+            bool isCorrect = selectedIndex + 1 == trialConfig.correctResponse;
             return isCorrect;
         }
     }

@@ -6,14 +6,14 @@ using UnityEngine;
 namespace NewMuriHub
 {
     /// <summary>
-    /// Scores an answer.
+    /// Scores an answer: button A (index 0) is non-match, correctResponse 1; button B (index 1)
+    /// is match, correctResponse 2.
     /// </summary>
     public class MuriHubTrialEvaluator : ITrialEvaluator
     {
         public bool Evaluate(MuriHubDatasetItem trialConfig, int selectedIndex)
         {
-            // Every answer counts as correct, whatever the index.
-            return true;
+            return selectedIndex + 1 == trialConfig.correctResponse;
         }
     }
 }
