@@ -27,9 +27,9 @@ public class GoNoGoPolyRulesRuleTests
             Assert.Equal((correct, go, tapped ? 400 : -1), (output.CollectibleCorrect, output.ShouldCollect, output.ResponseTimeMS));
             accumulator.AddResults(new GoNoGoTaskTrialResult { EvaluatorOutput = output, timedOut = !tapped }, null);
         }
-        // Accuracy adds the correct rejections to the correct collectibles, which already count them.
+        // Accuracy: the hit and the correct rejection of the four.
         var totals = (GoNoGoTaskAccumulatorOutput)accumulator.Output();
-        Assert.Equal((1, 1, 1, 1, 0.75, 400.0), (totals.TotalHits, totals.TotalMisses, totals.TotalFalseAlarms, totals.TotalCorrectRejections,
+        Assert.Equal((1, 1, 1, 1, 0.5, 400.0), (totals.TotalHits, totals.TotalMisses, totals.TotalFalseAlarms, totals.TotalCorrectRejections,
             totals.TotalAccuracy, totals.MedianHitResponseTimesMS));
     }
 

@@ -39,10 +39,12 @@ public class GoNoGoTaskTests
         Assert.Contains("navCueText \"Left\"", Host.InputScript.Screen());
         TaskScene.Click(Response + "leftButton/button");       // the cue's move: correct
         WaitFor("goButton");
+        EngineLoop.RunFor(0.2f);
         TaskScene.Click(Response + "goButton/button");         // red circle, go: hit
         WaitFor("goButton");
         Assert.Contains("collectibleText \"Medium Blue Square\"", Host.InputScript.Screen());
-        Input.TapKey(KeyCode.Space);                           // blue square, no-go: false alarm
+        EngineLoop.RunFor(0.5f);
+        Input.TapKey(KeyCode.Space);                           // blue square, no-go: false alarm, later than the hit
         WaitFor("goButton");                                   // red triangle, go: let it pass
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);
 
@@ -54,6 +56,8 @@ public class GoNoGoTaskTests
         var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal((1, 1, 1, 0, 1), (summary["Hits"].AsInteger, summary["FalseAlarms"].AsInteger, summary["Misses"].AsInteger,
             summary["CorrectRejections"].AsInteger, summary["TotalCorrectNavs"].AsInteger));
+        Assert.Equal(1.0 / 3, summary["TotalAccuracy"].AsNumber, 6);
+        Assert.Equal(collectibles[0]["ReactionTimeMS"].AsNumber, summary["HitAverageReactionTime"].AsNumber, 2);   // the hit's time alone
         JsonObject user = JsonValue.Parse(File.ReadAllText(Path.Combine(scene.DataFolder, "Users", TaskScene.User + ".json"))).AsJsonObject;
         Assert.Equal(2, user["GoNoGoNumDirs"]["Difficulty"].AsInteger);
 

@@ -9,8 +9,8 @@ namespace GoNoGo {
         protected List<double> hitResponseTimesMS;
 
         /// <summary>
-        /// The base counts are updated first, then hit times are gathered; only collectible trials
-        /// with a positive response time count toward reaction time.
+        /// The base counts are updated first, then hit times are gathered; only hits (correct
+        /// collectible trials with a positive response time) count toward reaction time.
         /// </summary>
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput) {
             otpt ??= new GoNoGoTaskAccumulatorOutput();
@@ -21,7 +21,7 @@ namespace GoNoGo {
             GoNoGoTaskTrialResult trialResult = taskTrialResult as GoNoGoTaskTrialResult;
 
             hitResponseTimesMS ??= new List<double>();
-            if (trialResult.EvaluatorOutput.HasCollectibleResponse && trialResult.EvaluatorOutput.ResponseTimeMS > 0) {
+            if (trialResult.EvaluatorOutput.HasCollectibleResponse && trialResult.EvaluatorOutput.CollectibleCorrect && trialResult.EvaluatorOutput.ResponseTimeMS > 0) {
                 hitResponseTimesMS.Add(trialResult.EvaluatorOutput.ResponseTimeMS);
             }
         }
@@ -71,9 +71,9 @@ namespace GoNoGo {
         }
 
         private double CalculateTotalAccuracy() {
-            // Correct rejections are added to correct collectibles, e.g. 6 correct and 2
-            // rejections over 10 trials gives 0.8. It returns 0 when there are no trials.
-            return otpt.TotalCollectibleTrials <= 0 ? 0 : (double)(otpt.TotalCorrectCollectibles + otpt.TotalCorrectRejections) / otpt.TotalCollectibleTrials;
+            // Correct collectibles already hold the correct rejections, e.g. 6 correct (2 of them
+            // rejections) over 10 trials gives 0.6. It returns 0 when there are no trials.
+            return otpt.TotalCollectibleTrials <= 0 ? 0 : (double)otpt.TotalCorrectCollectibles / otpt.TotalCollectibleTrials;
         }
 
         /// <summary>
