@@ -36,7 +36,7 @@ public class MNReadAndSkinningTaskTests
         Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
         Assert.Equal(3.5, trials[2]["ReadingTime"].AsNumber, 1);
         JsonObject summary = SomTaskTests.Summary(data, "MNRead");
-        Assert.Equal(1.2 + 0.02 + 0.1, summary["ReadingAcuity"].AsNumber, 6);
+        Assert.Equal(1.2 + 0.02, summary["ReadingAcuity"].AsNumber, 6);          // 1.3 counts its reading with no error
         Assert.Equal(1.3, summary["CriticalPrintSize"].AsNumber, 6);
         Assert.InRange(summary["MaxReadingSpeed"].AsNumber, 215, 230);   // 203 and 240 wpm; 137 is off the plateau
 

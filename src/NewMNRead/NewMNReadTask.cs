@@ -122,7 +122,8 @@ namespace NewMNRead
 
         /// <summary>
         /// Reading acuity: the smallest print size shown plus 0.1 logMAR for each sentence's worth
-        /// of words misread. The sentences read at no less than 80% of the fastest speed give the
+        /// of words misread, a size shown more than once (under a staircase) counting its reading
+        /// with the fewest errors. The sentences read at no less than 80% of the fastest speed give the
         /// maximum reading speed (their mean) and the critical print size (the smallest of them).
         /// </summary>
         protected override void FinalizeLoggers()
@@ -135,7 +136,7 @@ namespace NewMNRead
                 { "Phase", Tutorial ? "Tutorial" : "Assessment" },
                 { "Sentences", results.Count },
                 { "TotalErrors", results.Sum(r => r.errors) },
-                { "ReadingAcuity", results.Count > 0 ? results.Min(r => r.logMAR) + results.Sum(r => 0.1 * r.errors / Math.Max(1, r.words)) : JsonValue.Null },
+                { "ReadingAcuity", results.Count > 0 ? results.Min(r => r.logMAR) + results.GroupBy(r => r.logMAR).Sum(size => size.Min(r => 0.1 * r.errors / Math.Max(1, r.words))) : JsonValue.Null },
                 { "CriticalPrintSize", plateau.Count > 0 ? plateau.Min(r => r.logMAR) : JsonValue.Null },
                 { "MaxReadingSpeed", plateau.Count > 0 ? plateau.Average(r => r.wordsPerMinute) : JsonValue.Null },
                 { "StartTime", startTime },
