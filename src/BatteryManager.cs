@@ -50,6 +50,11 @@ public static class BatteryManager
     /// If true, we are currently running a battery
     /// </summary>
     public static bool IsRunningBattery => batteryStageRunner != null;
+
+    /// <summary>
+    /// The running battery's service context, which ends with the battery; the root when none runs.
+    /// </summary>
+    public static Guid ContextId => batteryStageRunner?.ServiceProviderContextId ?? Guid.Empty;
     
     /// <summary>
     /// Starts the battery

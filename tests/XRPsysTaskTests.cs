@@ -107,6 +107,14 @@ public class XRPsysTaskTests
         var summaries = Summaries(scene, "XRPsysCSF");
         Assert.Equal(new[] { 6, 5 }, summaries.Select(x => x["FinalDifficulty"].AsInteger));
         Assert.Equal(new[] { 1, 0 }, summaries.Select(x => x["NumCorrect"].AsInteger));
+
+        // The threshold ends with its battery: the next battery's first stage starts at its own level.
+        var fresh = new CSFLivesDifficultyAlgorithm();
+        fresh.InitializeProperties();
+        (fresh.NumLives, fresh.NumConsecutiveIncorrectToLoseLife) = (1, 1);
+        var next = new TaskScene(Stage(fresh, 0, true));
+        Assert.True(next.RunUntilFinished(30));
+        Assert.Equal(1, Trials(next, "XRPsysCSF").Single().Single()["Difficulty"].AsInteger);
     }
 
     [Fact]

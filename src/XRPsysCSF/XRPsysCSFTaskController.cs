@@ -9,24 +9,24 @@ namespace XRPsysCSF
     /// The contrast-sensitivity task: each trial shows the stage's Gabor patch in its mode, tilted
     /// (static, flickering) or drifting to the left or right, the sides shuffled in batches of the
     /// mode's lefts and rights, at the contrast its source gives for the algorithm's level, at the
-    /// patch's grid location. Asked to, it starts at the level the previous CSF task of this run
-    /// ended at (its threshold); it leaves its own for the next.
+    /// patch's grid location. Asked to, it starts at the level the previous CSF task of this
+    /// battery run ended at (its threshold); it leaves its own for the next in the battery's context.
     /// </summary>
     public class XRPsysCSFTaskController : XRPsysTaskController
     {
         /// <summary>
-        /// The level the last CSF task of this run ended at; null before the first.
+        /// The battery context's key of the level the last CSF task of the run ended at.
         /// </summary>
-        private static int? previousThreshold;
+        private const string PreviousThresholdKey = "CSFPreviousThreshold";
 
         private XRPsysCSFTaskConfig TaskConfig => ((XRPsysCSFTaskControllerConfig)Config).taskConfig;
 
         protected override XRPsysTask CreateTask()
         {
             XRPsysCSFTaskConfig config = TaskConfig;
-            if (config.StartAtPreviousThreshold && previousThreshold.HasValue)
+            if (config.StartAtPreviousThreshold && GlobalServiceProvider.TryGetResourceFromContext(BatteryManager.ContextId, PreviousThresholdKey, out int previousThreshold))
             {
-                config.DifficultyAlgorithm.ApplyAlgorithmInput(new IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput(previousThreshold.Value));
+                config.DifficultyAlgorithm.ApplyAlgorithmInput(new IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput(previousThreshold));
             }
             return NewTask<XRPsysCSFTaskStageInfo>("XRPsysCSF", config.InterTrialIntervalMinimum, config.InterTrialIntervalMaximum,
                 config.DifficultyAlgorithm, config.UseCorrectIncorrect, ShuffledSides(config.NumLefts, config.NumRights), Stimulus);
@@ -71,7 +71,7 @@ namespace XRPsysCSF
 
         protected override void TaskFinished()
         {
-            previousThreshold = TaskConfig.DifficultyAlgorithm.Difficulty;
+            GlobalServiceProvider.AddResourceToContext(BatteryManager.ContextId, PreviousThresholdKey, TaskConfig.DifficultyAlgorithm.Difficulty);
         }
     }
 }
