@@ -32,8 +32,16 @@ public class EFMatCancellationTaskTests
             s.TimePerRow = 3;
             s.PracticeErrorsForRemedial = 1;
             s.Algorithm = rows;
+            s.TotalHitAccuracyKey = "HitAccuracy";
         });
-        var scene = new TaskScene(stage);
+        // A script reads the float output as its double.
+        var report = TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s =>
+        {
+            s.BatteryName = "Accurate";
+            s.Script = "extern(\"HitAccuracy\", \"double\");\nfunction ShouldRun() { return HitAccuracy > 0.6 && HitAccuracy < 0.7; }";
+        });
+        var accurate = new BatteryInfo("Accurate", TaskScene.StageInfo<ConfigurationStageInfo>(s => s.StageLabel = "Accurate"));
+        var scene = new TaskScene(new BatteryInfo("Test", stage, report, TaskScene.EndStage()), new[] { accurate });
 
         Row(2);        // practice: the colour foil tapped, the dogs missed: failed, so the remedial runs
         Row();         // remedial: no answer
@@ -48,6 +56,7 @@ public class EFMatCancellationTaskTests
         var done = (EFMatCancellationTaskStageInfo)scene.Begun[0];
         Assert.Equal((2, 1, 0, 5, 1.0), (done.CancellationHits, done.CancellationMisses, done.CancellationFalseAlarms, done.CancellationCorrectRejections, done.TotalPerfectRows));
         Assert.Equal(2f / 3, done.TotalHitAccuracy, 3);
+        Assert.Contains(scene.Begun, begun => begun.DisplayName == "Accurate");
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using BGC.Parameters.Exceptions;
 using BGC.Scripting;
@@ -8,7 +9,7 @@ namespace BGC.Parameters;
 /// Collects, before a battery runs, the battery variables its stages read and write. The battery
 /// hands the stages to it last to first, so a variable written by an earlier stage satisfies a
 /// read by a later one; the variables still unsatisfied at the end are asked for before the
-/// battery starts. Every use of a name must agree on its type.
+/// battery starts. Every use of a name must agree on its type (a float agrees with a double).
 /// </summary>
 public class InputRectificationContainer
 {
@@ -66,11 +67,16 @@ public class InputRectificationContainer
         {
             typeMapping.Add(variable.key, variable);
         }
-        else if (existing.valueType != variable.valueType)
+        else if (ScriptType(existing.valueType) != ScriptType(variable.valueType))
         {
             throw new KeyMismatchException(variable.key, keyPath, variable.valueType, existing.valueType,
                 $"Variable {variable.key} of type {variable.valueType.Name} " +
                 $"mismatched existing variable of type {existing.valueType.Name}");
         }
     }
+
+    /// <summary>
+    /// The type a script holds the variable as: a float is read as the scripts' double.
+    /// </summary>
+    private static Type ScriptType(Type type) => type == typeof(float) ? typeof(double) : type;
 }
