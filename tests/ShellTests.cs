@@ -151,6 +151,7 @@ public class ShellTests
         Assert.True(Shows("[dropdown 1 of 1. Instructions: Instructions | 2. Break: Break]"));
         Type("stageArea/BreakDuration/Input", "1");
         Type("stageArea/BreakDuration/Input", "");   // no number: dropped
+        Type("stageArea/BreakDuration/Input", "-5"); // below its minimum of 0: dropped
         Assert.Contains("stageArea/BreakDuration/Input [input \"1\"]", Screen);
         UnityEngine.EventSystems.UiInput.Choose(Host.InputScript.Find("stageDropdown"), 0);
         Click("removeStageButton");

@@ -129,8 +129,9 @@ public class WidgetFactory : MonoBehaviour
     /// <summary>
     /// Adds a row for each of the group's fields, named by its key: a label with its display
     /// title, then a toggle for a bool, a dropdown of the names for an enum, else a text field.
-    /// Each change is written into the group, then onChanged runs; a text the field cannot take
-    /// is dropped and the field shows its value again.
+    /// Each change is written into the group, then onChanged runs; a text the field cannot take,
+    /// or a number outside the range its display declares, is dropped and the field shows its
+    /// value again.
     /// </summary>
     public void CreatePropertyWidgets(IPropertyGroup group, GameObject parent, Action onChanged = null)
     {
@@ -160,7 +161,13 @@ public class WidgetFactory : MonoBehaviour
                 {
                     try
                     {
+                        object old = property.GetValue(group);
                         group.SetField(property, text);
+                        if (!InRange(display, property.GetValue(group)))
+                        {
+                            group.SetField(property, old);
+                            throw new InvalidCastException();
+                        }
                         onChanged?.Invoke();
                     }
                     catch (InvalidCastException)
@@ -173,6 +180,17 @@ public class WidgetFactory : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// Whether a number is within the minimum and maximum of its int or double field display; a
+    /// field of another display has no range.
+    /// </summary>
+    private static bool InRange(FieldDisplayAttribute display, object value) => display switch
+    {
+        IntFieldDisplayAttribute d => Convert.ToDouble(value) >= d.minimum && Convert.ToDouble(value) <= d.maximum,
+        DoubleFieldDisplayAttribute d => Convert.ToDouble(value) >= d.minimum && Convert.ToDouble(value) <= d.maximum,
+        _ => true
+    };
 
     private static GameObject AddWidget(string widgetName, GameObject parent)
     {
