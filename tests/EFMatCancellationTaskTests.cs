@@ -35,11 +35,7 @@ public class EFMatCancellationTaskTests
             s.TotalHitAccuracyKey = "HitAccuracy";
         });
         // A script reads the float output as its double.
-        var report = TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s =>
-        {
-            s.BatteryName = "Accurate";
-            s.Script = "extern(\"HitAccuracy\", \"double\");\nfunction ShouldRun() { return HitAccuracy > 0.6 && HitAccuracy < 0.7; }";
-        });
+        var report = ShellTests.When("Accurate", "extern(\"HitAccuracy\", \"double\");\nfunction ShouldRun() { return HitAccuracy > 0.6 && HitAccuracy < 0.7; }");
         var accurate = new BatteryInfo("Accurate", TaskScene.StageInfo<ConfigurationStageInfo>(s => s.StageLabel = "Accurate"));
         var scene = new TaskScene(new BatteryInfo("Test", stage, report, TaskScene.EndStage()), new[] { accurate });
 

@@ -87,11 +87,7 @@ public class GoNoGoTaskTests
             s.EnablePractice = true;
             s.PracticeMedianResponseTimeOutputKey = "MedianRT";
         });
-        var report = TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s =>
-        {
-            s.BatteryName = "Fast";
-            s.Script = "extern(\"MedianRT\", \"double\");\nfunction ShouldRun() { return MedianRT > 200 && MedianRT < 400; }";
-        });
+        var report = ShellTests.When("Fast", "extern(\"MedianRT\", \"double\");\nfunction ShouldRun() { return MedianRT > 200 && MedianRT < 400; }");
         var fast = new BatteryInfo("Fast", TaskScene.StageInfo<ConfigurationStageInfo>(s => s.StageLabel = "Fast"));
         var scene = new TaskScene(new BatteryInfo("Test", task, report, TaskScene.EndStage()), new[] { fast });
 

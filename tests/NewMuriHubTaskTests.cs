@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Stimuli;
-using TaskPattern;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +9,7 @@ public class NewMuriHubTaskTests
     /// <summary>The last evaluated trial of the running hub task, as its feedback takes it: right, wrong or timeout.</summary>
     static string Feedback()
     {
-        dynamic result = ((HashSet<GeneralTask>)typeof(GeneralTask).GetField("Running", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Single().TrialResult;
+        dynamic result = TaskScene.RunningTasks.Single().TrialResult;
         return result.timedOut ? "timeout" : result.isCorrect ? "right" : "wrong";
     }
 

@@ -40,7 +40,7 @@ public class ShellTests
     static InstructionsStageInfo Instructions(string header, Action<InstructionsStageInfo> set = null) =>
         TaskScene.StageInfo<InstructionsStageInfo>(s => { s.HeaderText = header; s.InstructionsText = header + " text"; set?.Invoke(s); });
 
-    static ConditionalSubBatteryStageInfo When(string battery, string script, bool loop = false) =>
+    internal static ConditionalSubBatteryStageInfo When(string battery, string script, bool loop = false) =>
         TaskScene.StageInfo<ConditionalSubBatteryStageInfo>(s => { s.BatteryName = battery; s.Script = script; s.LoopBattery = loop; });
 
     static JsonObject[] BatteryLog(TaskScene scene) => scene.LogFiles("Battery").OrderBy(f => f)

@@ -67,8 +67,12 @@ public class TaskScene
         Serialization.BatterySerialization.SetUser(null);
         Core.DownloadManager.DownloadManager.Instance.CancelDownloads();
         BGC.Study.ProtocolManager.HardClearAll();
-        ((HashSet<TaskPattern.GeneralTask>)typeof(TaskPattern.GeneralTask).GetField("Running", statics).GetValue(null)).Clear();
+        RunningTasks.Clear();
     }
+
+    /// <summary>The TaskPattern tasks begun and not yet finished.</summary>
+    public static HashSet<TaskPattern.GeneralTask> RunningTasks => (HashSet<TaskPattern.GeneralTask>)typeof(TaskPattern.GeneralTask)
+        .GetField("Running", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 
     /// <summary>The battery as its file holds it.</summary>
     public static JsonObject Serialize(BatteryInfo battery)
