@@ -27,14 +27,9 @@ namespace VelveTor
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (trialLog == null)
-            {
-                BeginTrialLogger();
-            }
-
             var result = (VelveTorTaskTrialResult)taskTrialResult;
             VelveTorDatasetItem item = itemConfigurator.TrialConfig;
-            trialLog.LogJsonObject(new JsonObject
+            LogTrial(new JsonObject
             {
                 { "Event", "Trial" },
                 { "TrialN", item.trialN },
