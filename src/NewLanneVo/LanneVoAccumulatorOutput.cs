@@ -7,11 +7,7 @@ namespace NewLanneVo
     /// total); noResponse counts the timed-out trials among them, which are correct only where the
     /// item wants no response.
     /// </summary>
-    public class LanneVoAccumulatorOutput : EFMatAccumulatorOutput
+    public class LanneVoAccumulatorOutput : EFMatOutcomeAccumulatorOutput
     {
-        public int totalTrials;
-        public int totalCorrect;
-        public int totalIncorrect;
-        public int totalNoResponse;
     }
 }
