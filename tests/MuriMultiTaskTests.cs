@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -36,8 +34,7 @@ public class MuriMultiTaskTests
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/buttonA/button");   // "Same": wrong
         Assert.True(scene.RunUntilFinished(20) && !scene.Finished[0].IsAborting);      // then no answer
 
-        var trials = scene.LogFiles("NewMuriMulti").OrderBy(f => f).SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList();
+        var trials = NewMuriMultiTaskTests.Events(scene, "NewMuriMulti").Where(e => e["Event"].AsString == "Trial").ToList();
         Assert.Equal(new[] { "Practice", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { 0, 0, 0, -1 }, trials.Select(t => t["Response"].AsInteger));
         Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));

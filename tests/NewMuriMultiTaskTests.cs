@@ -27,7 +27,7 @@ public class NewMuriMultiTaskTests
         return screen.Contains($"center/label \"{cue}\"") && screen.Contains("buttonA/button [button]" + Environment.NewLine);
     }, 20));
 
-    static IEnumerable<JsonObject> Events(TaskScene scene, string prefix) => scene.LogFiles(prefix).OrderBy(f => f)
+    internal static IEnumerable<JsonObject> Events(TaskScene scene, string prefix) => scene.LogFiles(prefix).OrderBy(f => f)
         .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject);
 
     [Fact]

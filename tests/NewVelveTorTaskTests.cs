@@ -36,7 +36,7 @@ public class NewVelveTorTaskTests
 
     static void Key(string word, KeyCode key) { WaitForStim(word); Input.TapKey(key); EngineLoop.Step(); }
 
-    static JsonObject[] Trials(string file) => JsonValue.Parse(File.ReadAllText(file))["Events"].AsJsonArray
+    internal static JsonObject[] Trials(string file) => JsonValue.Parse(File.ReadAllText(file))["Events"].AsJsonArray
         .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
 
     static JsonObject[] Summaries(TaskScene scene) => JsonValue.Parse(File.ReadAllText(scene.LogFiles("Battery").Single()))["Events"]

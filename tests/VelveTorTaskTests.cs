@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using LightJson;
 using Stimuli;
 using UnityEngine;
 using Xunit;
@@ -49,8 +47,7 @@ public class VelveTorTaskTests
         Assert.True(scene.RunUntilFinished(10) && !scene.Finished[0].IsAborting);
 
         Assert.Empty(scene.LogFiles("NewVelveTor"));
-        var phases = scene.LogFiles("VelveTor_").OrderBy(f => f).Select(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray
-            .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToList()).ToArray();
+        var phases = scene.LogFiles("VelveTor_").OrderBy(f => f).Select(NewVelveTorTaskTests.Trials).ToArray();
         Assert.Equal(new[] { "2", "1 1 0 2" }, phases.Select(p => string.Join(" ", p.Select(t => t["Response"].AsInteger))));
         Assert.Equal(new[] { true, false, false, true }, phases[1].Select(t => t["IsCorrect"].AsBoolean));
         var summaries = SomTaskTests.Events(scene.DataFolder, "Battery").Select(e => e["Data"]).ToArray();
