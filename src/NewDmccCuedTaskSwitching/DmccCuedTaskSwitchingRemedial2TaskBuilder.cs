@@ -16,7 +16,7 @@ namespace NewDmccCuedTaskSwitching
   {
     protected override TaskPattern.GeneralTask UseTask()
     {
-      return new DmccCuedTaskSwitchingRemedial2Task();
+      return new DmccCuedTaskSwitchingRemedialTask();
     }
     protected override DmccCuedTaskSwitchingDataset UseDataset(DmccCuedTaskSwitchingDataSource dataSource)
     {

@@ -9,14 +9,14 @@ using NewMuriHub;
 namespace NewDmccCuedTaskSwitching
 {
   /// <summary>
-  /// Like the Remedial2 builder, this one uses the Remedial2 task and the "remedial2" dataset, not
+  /// Like the Remedial2 builder, this one uses the remedial task and the "remedial2" dataset, not
   /// "remedial3".
   /// </summary>
   public class DmccCuedTaskSwitchingRemedial3TaskBuilder : DmccCuedTaskSwitchingPracticeTaskBuilder
   {
     protected override TaskPattern.GeneralTask UseTask()
     {
-      return new DmccCuedTaskSwitchingRemedial2Task();
+      return new DmccCuedTaskSwitchingRemedialTask();
     }
     protected override DmccCuedTaskSwitchingDataset UseDataset(DmccCuedTaskSwitchingDataSource dataSource)
     {
