@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using EFMat;
-using TaskPattern;
 
 namespace EFMatNumberLine
 {
@@ -9,46 +7,16 @@ namespace EFMatNumberLine
     /// after practice) and the assessment; a task-only choice builds just the practice, the
     /// practice and remedial, or the assessment.
     /// </summary>
-    public class EFMatNumberLineTasks : IEFMatTasksBuilder
+    public class EFMatNumberLineTasks : EFMatPhaseTasks<EFMatNumberLineTaskConfig, EFMatNumberLineTaskControllerViewElements>
     {
-        private List<ITask> _tasks;
+        protected override bool EnablePractice => TaskConfig.enablePractice;
+        protected override bool EnableRemedial => TaskConfig.enableRemedial;
+        protected override bool TaskOnlyNone => TaskConfig.taskOnlyType == EFMatNumberLineTaskConfig.TaskOnlyType.None;
+        protected override bool TaskOnlyPracticeAndRemedial => TaskConfig.taskOnlyType == EFMatNumberLineTaskConfig.TaskOnlyType.PracticeAndRemedial;
+        protected override bool TaskOnlyAssessment => TaskConfig.taskOnlyType == EFMatNumberLineTaskConfig.TaskOnlyType.Assessment;
 
-        public EFMatNumberLineTaskConfig TaskConfig { get; set; }
-        public EFMatNumberLineTaskControllerViewElements ViewElements { protected get; set; }
-
-        public List<ITask> Tasks => _tasks;
-
-        public int Count => _tasks?.Count ?? 0;
-
-        public void BuildTasks()
-        {
-            _tasks = new List<ITask>();
-            EFMatNumberLineTaskConfig.TaskOnlyType only = TaskConfig.taskOnlyType;
-            bool practice = only == EFMatNumberLineTaskConfig.TaskOnlyType.None ? TaskConfig.enablePractice : only != EFMatNumberLineTaskConfig.TaskOnlyType.Assessment;
-            bool remedial = only == EFMatNumberLineTaskConfig.TaskOnlyType.None ? TaskConfig.enableRemedial : only == EFMatNumberLineTaskConfig.TaskOnlyType.PracticeAndRemedial;
-
-            if (practice)
-            {
-                Build(new EFMatNumberLineTask { isPractice = true });
-                if (remedial)
-                {
-                    Build(new EFMatNumberLineRemedialTask { isPractice = true });
-                }
-            }
-            if (only == EFMatNumberLineTaskConfig.TaskOnlyType.None || only == EFMatNumberLineTaskConfig.TaskOnlyType.Assessment)
-            {
-                Build(new EFMatNumberLineTask());
-            }
-        }
-
-        private void Build(EFMatNumberLineTask task)
-        {
-            _tasks.Add(new EFMatNumberLineTaskBuilder
-            {
-                task = task,
-                TaskConfig = EFMatCloneUtil.ShallowClone(TaskConfig),
-                ViewElements = ViewElements,
-            }.BuildTask());
-        }
+        protected override EFMatPhaseTask NewTask() => new EFMatNumberLineTask();
+        protected override EFMatPhaseTask NewRemedialTask() => new EFMatNumberLineRemedialTask();
+        protected override EFMatTaskBuilder NewBuilder(EFMatPhaseTask task) => new EFMatNumberLineTaskBuilder { task = (EFMatNumberLineTask)task };
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using EFMat;
-using TaskPattern;
 
 namespace EFMatPasat
 {
@@ -9,46 +7,16 @@ namespace EFMatPasat
     /// practice) and the assessment; a task-only choice builds just the practice, the practice
     /// and remedial, or the assessment.
     /// </summary>
-    public class EFMatPasatTasks : IEFMatTasksBuilder
+    public class EFMatPasatTasks : EFMatPhaseTasks<EFMatPasatTaskConfig, EFMatPasatTaskControllerViewElements>
     {
-        private List<ITask> _tasks;
+        protected override bool EnablePractice => TaskConfig.enablePractice;
+        protected override bool EnableRemedial => TaskConfig.enableRemedial;
+        protected override bool TaskOnlyNone => TaskConfig.taskOnlyType == EFMatPasatTaskConfig.TaskOnlyType.None;
+        protected override bool TaskOnlyPracticeAndRemedial => TaskConfig.taskOnlyType == EFMatPasatTaskConfig.TaskOnlyType.PracticeAndRemedial;
+        protected override bool TaskOnlyAssessment => TaskConfig.taskOnlyType == EFMatPasatTaskConfig.TaskOnlyType.Assessment;
 
-        public EFMatPasatTaskConfig TaskConfig { get; set; }
-        public EFMatPasatTaskControllerViewElements ViewElements { protected get; set; }
-
-        public List<ITask> Tasks => _tasks;
-
-        public int Count => _tasks?.Count ?? 0;
-
-        public void BuildTasks()
-        {
-            _tasks = new List<ITask>();
-            EFMatPasatTaskConfig.TaskOnlyType only = TaskConfig.taskOnlyType;
-            bool practice = only == EFMatPasatTaskConfig.TaskOnlyType.None ? TaskConfig.enablePractice : only != EFMatPasatTaskConfig.TaskOnlyType.Assessment;
-            bool remedial = only == EFMatPasatTaskConfig.TaskOnlyType.None ? TaskConfig.enableRemedial : only == EFMatPasatTaskConfig.TaskOnlyType.PracticeAndRemedial;
-
-            if (practice)
-            {
-                Build(new EFMatPasatTask { isPractice = true });
-                if (remedial)
-                {
-                    Build(new EFMatPasatRemedialTask { isPractice = true });
-                }
-            }
-            if (only == EFMatPasatTaskConfig.TaskOnlyType.None || only == EFMatPasatTaskConfig.TaskOnlyType.Assessment)
-            {
-                Build(new EFMatPasatTask());
-            }
-        }
-
-        private void Build(EFMatPasatTask task)
-        {
-            _tasks.Add(new EFMatPasatTaskBuilder
-            {
-                task = task,
-                TaskConfig = EFMatCloneUtil.ShallowClone(TaskConfig),
-                ViewElements = ViewElements,
-            }.BuildTask());
-        }
+        protected override EFMatPhaseTask NewTask() => new EFMatPasatTask();
+        protected override EFMatPhaseTask NewRemedialTask() => new EFMatPasatRemedialTask();
+        protected override EFMatTaskBuilder NewBuilder(EFMatPhaseTask task) => new EFMatPasatTaskBuilder { task = (EFMatPasatTask)task };
     }
 }
