@@ -48,7 +48,7 @@ namespace EFMatCancellation
                 if (inRow)
                 {
                     int value = config.cells[i];
-                    _cells[i].GetComponentInChildren<Text>().text = config.pictures[value >= 1 && value <= 3 ? value : 0];
+                    _cells[i].GetComponentInChildren<Text>().text = config.pictures[EFMatCancellationTrialConfig.PictureIndex(value)];
                 }
             }
         }

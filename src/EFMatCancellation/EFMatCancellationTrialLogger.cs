@@ -20,7 +20,7 @@ namespace EFMatCancellation
                 { "Event", "Trial" },
                 { "TrialNumber", itemConfigurator.TrialIndex },
                 { "Row", string.Join(",", result.cells) },
-                { "Pictures", string.Join(",", result.cells.ConvertAll(v => itemConfigurator.RowPictures[v >= 1 && v <= 3 ? v : 0])) },
+                { "Pictures", string.Join(",", result.cells.ConvertAll(v => itemConfigurator.RowPictures[EFMatCancellationTrialConfig.PictureIndex(v)])) },
                 { "Taps", string.Join(",", result.taps) },
                 { "Hits", result.hits },
                 { "Misses", result.misses },
