@@ -112,12 +112,7 @@ namespace CoreNBack
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            if (TrialResult == null)
-            {
-                PretrialDone(trial);
-                return;
-            }
-            CoroutineUtility.RunFunctionAfterTime(NBackConfig.TimingConfig.itiAfterFeedback, () => PretrialDone(trial));
+            PretrialDoneAfter(trial, NBackConfig.TimingConfig.itiAfterFeedback);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

@@ -73,12 +73,7 @@ namespace DirectionTask
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            if (TrialResult == null)
-            {
-                PretrialDone(trial);
-                return;
-            }
-            CoroutineUtility.RunFunctionAfterTime(DirectionConfig.TimingConfig.InterTrialSeconds, () => PretrialDone(trial));
+            PretrialDoneAfter(trial, DirectionConfig.TimingConfig.InterTrialSeconds);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

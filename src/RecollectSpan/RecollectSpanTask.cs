@@ -134,12 +134,7 @@ namespace RecollectSpan
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            if (TrialResult == null)
-            {
-                PretrialDone(trial);
-                return;
-            }
-            CoroutineUtility.RunFunctionAfterTime(SpanConfig.TimingConfig.feedbackLingerDuration, () => PretrialDone(trial));
+            PretrialDoneAfter(trial, SpanConfig.TimingConfig.feedbackLingerDuration);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)

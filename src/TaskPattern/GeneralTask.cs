@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BGC.Utility;
 using CoreSequence;
 
 namespace TaskPattern
@@ -141,6 +142,20 @@ namespace TaskPattern
         protected virtual void DoPretrial(ITaskTrial trial)
         {
             PretrialDone(trial);
+        }
+
+        /// <summary>
+        /// Calls PretrialDone after <paramref name="seconds"/> of game time, or at once before the
+        /// first trial (there is no trial result yet): an inter-trial wait for DoPretrial.
+        /// </summary>
+        protected void PretrialDoneAfter(ITaskTrial trial, float seconds)
+        {
+            if (TrialResult == null)
+            {
+                PretrialDone(trial);
+                return;
+            }
+            CoroutineUtility.RunFunctionAfterTime(seconds, () => PretrialDone(trial));
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using BGC.Utility;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,12 +91,7 @@ public static partial class VoiceTask
 
         protected override void DoPretrial(ITaskTrial trial)
         {
-            if (TrialResult == null)
-            {
-                PretrialDone(trial);
-                return;
-            }
-            CoroutineUtility.RunFunctionAfterTime(VoiceConfig.TimingConfig.InterTrialSeconds, () => PretrialDone(trial));
+            PretrialDoneAfter(trial, VoiceConfig.TimingConfig.InterTrialSeconds);
         }
 
         protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
