@@ -22,6 +22,6 @@ namespace DirectionTask
         /// <summary>
         /// The stage's wait between trials in seconds; 1 s without a stage.
         /// </summary>
-        public float InterTrialSeconds => InterTrialTime != null ? (float)(InterTrialTime.GetInterTrialTime() / 1000) : 1f;
+        public float InterTrialSeconds => InterTrialTime.SecondsOrOne();
     }
 }

@@ -20,7 +20,7 @@ public static partial class VoiceTask
             this.timeOutTime = timeOutTime;
         }
 
-        public float InterTrialSeconds => interTrialTime != null ? (float)(interTrialTime.GetInterTrialTime() / 1000) : 1f;
+        public float InterTrialSeconds => interTrialTime.SecondsOrOne();
 
         public float TimeOutSeconds => timeOutTime != null ? (float)(timeOutTime.GetTimeOutTime() / 1000) : trialTimeoutTime;
     }
