@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using NewMuri.Core;
 using TaskPattern;
 
@@ -9,17 +8,9 @@ namespace CoreNBack
     /// their fixed item lists, then the assessment at the difficulty algorithm's levels) in order;
     /// its output is the assessment's.
     /// </summary>
-    public class CoreNBackTaskController : GeneralTaskController
+    public class CoreNBackTaskController : RemedialTasksController<CoreNBackTaskOutput>
     {
-        protected readonly List<ITask> tasks = new List<ITask>();
-        protected CoreNBackTaskOutput taskOutput;
-
         protected CoreNBackTaskControllerConfig _config => Config as CoreNBackTaskControllerConfig;
-
-        public ITaskOutput TaskOutput()
-        {
-            return taskOutput;
-        }
 
         protected override void BuildTasks()
         {
@@ -51,24 +42,6 @@ namespace CoreNBack
                 .SetResponderConfig(new GeneralTaskResponderConfig { timingConfig = _config.taskConfig.TimingConfig })
                 .SetTrialLogger(new CoreNBackTrialLogger())
                 .Build(null);
-        }
-
-        protected override bool DoBegin()
-        {
-            new RemedialTaskRunner { Tasks = tasks }.Run(() =>
-            {
-                taskOutput = tasks.Count > 0 ? tasks[tasks.Count - 1].TaskOutput() as CoreNBackTaskOutput : null;
-                TasksDone();
-            });
-            return false;
-        }
-
-        /// <summary>
-        /// Called once every phase has run; the plain task is done then.
-        /// </summary>
-        protected virtual void TasksDone()
-        {
-            ControllerDone();
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using EFMat;
 using NewMuri.Core;
 using TaskPattern;
@@ -9,17 +8,9 @@ namespace RecollectSpan
     /// Runs the span phases the stage asks for (practice, remedial after a failed practice, and the
     /// assessment at the difficulty algorithm's levels) in order; its output is the assessment's.
     /// </summary>
-    public class RecollectSpanTaskController : GeneralTaskController
+    public class RecollectSpanTaskController : RemedialTasksController<RecollectSpanTaskOutput>
     {
-        protected readonly List<ITask> tasks = new List<ITask>();
-        protected RecollectSpanTaskOutput taskOutput;
-
         protected RecollectSpanTaskControllerConfig _config => Config as RecollectSpanTaskControllerConfig;
-
-        public ITaskOutput TaskOutput()
-        {
-            return taskOutput;
-        }
 
         /// <summary>
         /// The view elements the trials run on: the scene's, as the bootstrapper hands them.
@@ -63,24 +54,6 @@ namespace RecollectSpan
                 .SetResponder(new GeneralTaskResponder())
                 .SetTrialLogger(new RecollectSpanTrialLogger())
                 .Build(null);
-        }
-
-        protected override bool DoBegin()
-        {
-            new RemedialTaskRunner { Tasks = tasks }.Run(() =>
-            {
-                taskOutput = tasks.Count > 0 ? tasks[tasks.Count - 1].TaskOutput() as RecollectSpanTaskOutput : null;
-                TasksDone();
-            });
-            return false;
-        }
-
-        /// <summary>
-        /// Called once every phase has run; the plain task is done then.
-        /// </summary>
-        protected virtual void TasksDone()
-        {
-            ControllerDone();
         }
     }
 }
