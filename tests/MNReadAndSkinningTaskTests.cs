@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using LightJson;
 using Stimuli;
@@ -22,9 +21,7 @@ public class MNReadAndSkinningTaskTests
         Assert.Empty(scene.Finished);
     }
 
-    static JsonObject[] Trials(string data) => Directory.GetFiles(Path.Combine(data, "Logs"), "MNReadTrial_*.json", SearchOption.AllDirectories)
-        .OrderBy(f => f).SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray)
-        .Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
+    static JsonObject[] Trials(string data) => SomTaskTests.AllTrials(data, "MNReadTrial");
 
     [Fact]
     public void T40_MNRead_OldNewAndVRStagesTimeAndScoreTheSentencesAndSumUpTheReading()

@@ -12,14 +12,11 @@ using Xunit;
 /// </summary>
 public class RecollectTaskTests
 {
-    static JsonObject[] Trials(string data, string log) => Directory.GetFiles(Path.Combine(data, "Logs"), log + "_*.json", SearchOption.AllDirectories)
-        .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).Where(e => e["Event"].AsString == "Trial").ToArray();
-
     [Fact]
     public void T43_RecollectSpan_ProgressionStepScoresTheSequencesAndShowsItsFeedback()
     {
         string data = SomTaskTests.RunExample("RecollectSpanGamifiedTask");
-        var trials = Trials(data, "RecollectSpanTrial").OrderBy(t => t["Time"].AsNumber).ToArray();
+        var trials = SomTaskTests.AllTrials(data, "RecollectSpanTrial").OrderBy(t => t["Time"].AsNumber).ToArray();
         Assert.Equal(new[] { "Practice", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { "7F", "3K", "TQ8", "" }, trials.Select(t => t["Response"].AsString));
         Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
@@ -38,7 +35,7 @@ public class RecollectTaskTests
     public void T43_RecollectNBack_GameScoresCollectedAndPassedItemsAndKeepsItsLevel()
     {
         string data = SomTaskTests.RunExample("RecollectNBackGamifiedTask");
-        var trials = Trials(data, "CoreNBackTrial").OrderBy(t => t["Time"].AsNumber).ToArray();
+        var trials = SomTaskTests.AllTrials(data, "CoreNBackTrial").OrderBy(t => t["Time"].AsNumber).ToArray();
         Assert.Equal(new[] { "Practice", "Practice", "Practice", "Assessment", "Assessment", "Assessment", "Assessment" }, trials.Select(t => t["Phase"].AsString));
         Assert.Equal(new[] { false, true, false, false, true, true, true }, trials.Select(t => t["IsTarget"].AsBoolean));
         Assert.Equal(new[] { 0, 1, 1, 0, 1, 0, 1 }, trials.Select(t => t["Response"].AsInteger));

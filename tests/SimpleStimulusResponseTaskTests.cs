@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using LightJson;
 using SimpleStimulusResponse.Task.AssetSource.AssetPack;
@@ -17,8 +16,7 @@ public class SimpleStimulusResponseTaskTests
     public void T45_SimpleStimulusResponse_StageLoadsItsDataVersionAndScoresTheAnswers()
     {
         string data = SomTaskTests.RunExample("SimpleStimulusResponseTask");
-        var events = Directory.GetFiles(Path.Combine(data, "Logs"), "SimpleStimulusResponse_*.json", SearchOption.AllDirectories).OrderBy(f => f)
-            .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).ToArray();
+        var events = SomTaskTests.AllEvents(data, "SimpleStimulusResponse");
         Assert.Equal(new[] { "Begin", "Trial", "End", "Begin", "Trial", "Trial", "Trial", "End" }, events.Select(e => e["Event"].AsString));
         Assert.Equal(("demo", "Sounds and words", 1), (events[0]["study"].AsString, events[0]["versionName"].AsString, events[0]["version"].AsInteger));
         var trials = events.Where(e => e["Event"].AsString == "Trial").ToArray();

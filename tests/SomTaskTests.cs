@@ -38,6 +38,16 @@ public class SomTaskTests
 
     public static JsonObject[] Trials(string data, string log) => Events(data, log).Where(e => e["Event"].AsString == "Trial").ToArray();
 
+    /// <summary>
+    /// The events of every log file of the name (a task may write one a phase), file after file in
+    /// name order.
+    /// </summary>
+    public static JsonObject[] AllEvents(string data, string log) =>
+        Directory.GetFiles(Path.Combine(data, "Logs"), log + "_*.json", SearchOption.AllDirectories).OrderBy(f => f)
+            .SelectMany(f => JsonValue.Parse(File.ReadAllText(f))["Events"].AsJsonArray).Select(e => e.AsJsonObject).ToArray();
+
+    public static JsonObject[] AllTrials(string data, string log) => AllEvents(data, log).Where(e => e["Event"].AsString == "Trial").ToArray();
+
     public static JsonObject Summary(string data, string name) => Events(data, "Battery").Single(e => e["Name"].AsString == name)["Data"].AsJsonObject;
 
     [Fact]
