@@ -30,8 +30,14 @@ namespace Downloadable
         /// <summary>
         /// The local file the JSON is read from: "" when no URL is set, the cached copy for a web URL.
         /// </summary>
-        public string DownloadPath =>
-            LocalPath(URL) ?? Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, URL.Trim());
+        public string DownloadPath => DownloadPathOf(URL);
+
+        /// <summary>
+        /// The local file a stage's URL is read from: its LocalPath, or for a web URL the cached copy
+        /// in the download cache of the battery's local id.
+        /// </summary>
+        public static string DownloadPathOf(string url) =>
+            LocalPath(url) ?? Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, url.Trim());
 
         /// <summary>
         /// Where a stage's URL is on this machine: "" when it is blank, the file of a file:// URL, a

@@ -55,8 +55,7 @@ namespace NewMNRead
 
         private JsonValue LoadSentenceData()
         {
-            string url = MNReadConfig.RawDownloadedTaskData?.URL;
-            string path = DownloadableJsonFile.LocalPath(url) ?? Core.DownloadManager.CacheUtility.GetCacheFilePath(BatteryManager.LocalId, url.Trim());
+            string path = DownloadableJsonFile.DownloadPathOf(MNReadConfig.RawDownloadedTaskData?.URL);
             return JsonValue.Parse(path == "" ? Resources.Load<TextAsset>("MNRead/Sentences").text : File.ReadAllText(path));
         }
 
