@@ -16,7 +16,7 @@ namespace XRPsysPerimetry
                 .SetTask(new XRPsysPerimetryTask())
                 .SetTaskConfig(config.taskConfig)
                 .SetResponseView(new XRPsysPerimetryResponseView(), config.viewElements)
-                .SetResponder(new XRPsysPerimetryResponder())
+                .SetResponder(new XRPsys.XRPsysResponder())
                 .SetResponderConfig(new GeneralTaskResponderConfig
                 {
                     timingConfig = new GeneralTaskTimingConfig { trialTimeoutTime = (config.taskConfig.stimDuration + config.taskConfig.trialTimeOutTime) / 1000f }
