@@ -22,7 +22,8 @@ namespace XRPsysTrailMaking
     {
         private List<(string label, int x, int y)> nodes;
         private string gridSet;
-        private float cellAngle;
+        private float xScale;
+        private float yScale;
         private int next;
         private int errors;
         private double trailTime;
@@ -39,15 +40,17 @@ namespace XRPsysTrailMaking
         {
             gridSet = Setting<string>("GridSet");
             nodes = TrailMakingGridSetCatalog.GetNodes(gridSet);
-            cellAngle = Setting<float>("CellAngleDeg") * Setting<float>("TaskGlobalScale");
+            float cellAngle = Setting<float>("CellAngleDeg") * Setting<float>("TaskGlobalScale");
+            xScale = cellAngle * (Setting<bool>("MirrorHorizontal") ? -1 : 1);
+            yScale = cellAngle * (Setting<bool>("MirrorVertical") ? -1 : 1);
             next = errors = 0;
             trailTime = 0;
             base.Begin(taskDone);
         }
 
-        private float X(int node) => nodes[node].x * cellAngle * (Setting<bool>("MirrorHorizontal") ? -1 : 1);
+        private float X(int node) => nodes[node].x * xScale;
 
-        private float Y(int node) => nodes[node].y * cellAngle * (Setting<bool>("MirrorVertical") ? -1 : 1);
+        private float Y(int node) => nodes[node].y * yScale;
 
         protected override void SetupLoggers()
         {
