@@ -466,7 +466,8 @@ namespace Study
             // release an end element set, which no protocol check has taken into a track yet, holds too.
             System.DateTime tracks = TrackProgress(userData).Select(t => t[ProtocolTrack.LockoutExpirationKey].AsDateTime ?? System.DateTime.MinValue)
                 .DefaultIfEmpty(System.DateTime.MinValue).Min();
-            return tracks > userData.GetLegacyLockoutRelease() ? tracks : userData.GetLegacyLockoutRelease();
+            System.DateTime legacy = userData.GetLegacyLockoutRelease();
+            return tracks > legacy ? tracks : legacy;
         }
 
         public static bool GetLockoutHasBypassPassword(this UserData userData)
