@@ -1,10 +1,8 @@
-using System;
 using System.IO;
 using System.Linq;
 using Serialization;
 using Stimuli;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -22,15 +20,10 @@ public class AssessmentEditorTests
     /// </summary>
     static string StartProgram()
     {
-        string data = Path.Combine(Path.GetTempPath(), "editor-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(data, "Assessments/Standard"));
-        File.WriteAllText(Path.Combine(data, "Assessments/Standard/DemoTone.json"), "{\"Name\": \"DemoTone\"}");
-        Directory.CreateDirectory(Path.Combine(data, "Users"));
-        File.WriteAllText(Path.Combine(data, "Users/operator.json"), "{\"AdminAccess\": true}");
-        TaskScene.FreshProgram(data);
+        string data = ShellTests.StartProgram(
+            ("Assessments/Standard/DemoTone.json", "{\"Name\": \"DemoTone\"}"),
+            ("Users/operator.json", "{\"AdminAccess\": true}"));
         AssessmentSerialization.DeserializeAll();
-        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
-        EngineLoop.RunFor(0.5f);
         UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find("userNameField"), "operator");
         TaskScene.Click("logInButton");
         Assert.True(Shows("TitleScreenUI"));
