@@ -3,9 +3,8 @@ using EFMat;
 namespace NewLanneVo
 {
     /// <summary>
-    /// Counts of one block. Every trial is either correct or incorrect (correct + incorrect =
-    /// total); noResponse counts the timed-out trials among them, which are correct only where the
-    /// item wants no response.
+    /// Counts of one block by outcome: a timed-out trial counts once, as no response, the others
+    /// as correct or incorrect.
     /// </summary>
     public class LanneVoAccumulatorOutput : EFMatOutcomeAccumulatorOutput
     {
