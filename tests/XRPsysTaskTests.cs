@@ -89,8 +89,8 @@ public class XRPsysTaskTests
         (lives.NumLives, lives.NumConsecutiveIncorrectToLoseLife) = (1, 1);
         var scene = new TaskScene(new BatteryInfo("Test",
             Stage(new CSFFixedTrialsAlgorithm { Trials = "2, 4, 6" }, 3, false),
-            Stage(lives, 0, true),
-            TaskScene.EndStage()), null);
+            TaskScene.StageInfo<SubBatteryStageInfo>(s => s.BatteryName = "Sub"),
+            TaskScene.EndStage()), new[] { new BatteryInfo("Sub", Stage(lives, 0, true)) });
         float start = Time.time;
         KeyAt(start + 2.0f, KeyCode.LeftArrow);       // all three tilt left: right
         KeyAt(start + 5.0f, KeyCode.RightArrow);      // wrong; the third is not answered
@@ -108,13 +108,15 @@ public class XRPsysTaskTests
         Assert.Equal(new[] { 6, 5 }, summaries.Select(x => x["FinalDifficulty"].AsInteger));
         Assert.Equal(new[] { 1, 0 }, summaries.Select(x => x["NumCorrect"].AsInteger));
 
-        // The threshold ends with its battery: the next battery's first stage starts at its own level.
-        var fresh = new CSFLivesDifficultyAlgorithm();
-        fresh.InitializeProperties();
-        (fresh.NumLives, fresh.NumConsecutiveIncorrectToLoseLife) = (1, 1);
-        var next = new TaskScene(Stage(fresh, 0, true));
-        Assert.True(next.RunUntilFinished(30));
-        Assert.Equal(1, Trials(next, "XRPsysCSF").Single().Single()["Difficulty"].AsInteger);
+        // The threshold holds for the run it was handed to: Sub, loaded once, started alone from the
+        // title screen starts its stage at its own level.
+        UnityEngine.EventSystems.UiInput.Type(Host.InputScript.Find("userNameField"), TaskScene.User);
+        TaskScene.Click("logInButton");
+        Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains("batteryDropdown"), 5));
+        Host.InputScript.Execute("choose", "batteryDropdown Sub", Console.Out);
+        TaskScene.Click("startBatteryButton");
+        Assert.True(EngineLoop.RunUntil(() => scene.LogFiles("XRPsysCSF").Length == 3 && !BatteryManager.IsRunningBattery, 30));
+        Assert.Equal(1, Trials(scene, "XRPsysCSF")[2].Single()["Difficulty"].AsInteger);
     }
 
     [Fact]

@@ -49,7 +49,11 @@ namespace RecollectSpan
             algorithmContinues = true;
             if (FixedSequences == null)
             {
-                Difficulty.Initialize();
+                // A starting difficulty of 1 or more was handed in by the bootstrapper, which started the algorithm at it.
+                if (SpanConfig.startingDifficulty <= 0)
+                {
+                    Difficulty.Initialize();
+                }
                 (Difficulty as ISerializableAdaptiveDifficultyAlgorithm)?.DeserializeState(SpanConfig.serializedAlgorithmState, true);
                 SpanConfig.sequencesType?.Initialize();
                 List<List<string>> lists = SpanConfig.sequencesType?.Sequences;

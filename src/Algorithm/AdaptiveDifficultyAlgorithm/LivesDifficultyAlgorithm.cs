@@ -29,25 +29,24 @@ public abstract class LivesDifficultyAlgorithm : AdaptiveDifficultyAlgorithmBase
     public int MinCorrectAtMaxDifficultyToStop { get; set; }
 
     private int livesLeft;
-    private int startingDifficulty;
     private int correctAtLevel;
     private int errorsInARow;
 
     public override void Initialize()
     {
-        Difficulty = Clamp(startingDifficulty > 0 ? startingDifficulty : MinimumDifficulty, MinimumDifficulty, MaximumDifficulty);
+        Difficulty = MinimumDifficulty;
         livesLeft = NumLives;
         correctAtLevel = 0;
         errorsInARow = 0;
     }
 
     /// <summary>
-    /// The input replaces MinimumDifficulty as the starting level.
+    /// The input replaces MinimumDifficulty as the starting level of this run.
     /// </summary>
     public override void ApplyAlgorithmInput(IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput input)
     {
-        startingDifficulty = input.StartingDifficulty;
         Initialize();
+        Difficulty = Clamp(input.StartingDifficulty, MinimumDifficulty, MaximumDifficulty);
     }
 
     public override bool SubmitTrialResult(bool correct)

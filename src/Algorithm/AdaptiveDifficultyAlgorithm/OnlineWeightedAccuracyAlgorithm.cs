@@ -58,8 +58,8 @@ public abstract class OnlineWeightedAccuracyAlgorithm : AdaptiveDifficultyAlgori
 
     public override void ApplyAlgorithmInput(IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput input)
     {
-        StartingDifficulty = input.StartingDifficulty;
         Initialize();
+        Difficulty = Clamp(input.StartingDifficulty, MinimumDifficulty, MaximumDifficulty);
     }
 
     public override bool SubmitTrialResult(bool correct)

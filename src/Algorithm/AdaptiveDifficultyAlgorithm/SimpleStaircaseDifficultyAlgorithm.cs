@@ -42,8 +42,8 @@ public abstract class SimpleStaircaseDifficultyAlgorithm : AdaptiveDifficultyAlg
 
     public override void ApplyAlgorithmInput(IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput input)
     {
-        StartingDifficulty = input.StartingDifficulty;
         Initialize();
+        Difficulty = Clamp(input.StartingDifficulty, MinimumDifficulty, MaximumDifficulty);
     }
 
     public override bool SubmitTrialResult(bool correct)

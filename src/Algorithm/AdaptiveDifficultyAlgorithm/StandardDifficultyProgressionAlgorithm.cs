@@ -58,8 +58,8 @@ public abstract class StandardDifficultyProgressionAlgorithm : AdaptiveDifficult
 
     public override void ApplyAlgorithmInput(IAdaptiveDifficultyAlgorithm.AdaptiveDifficultyAlgorithmInput input)
     {
-        StartingDifficulty = input.StartingDifficulty;
         Initialize();
+        Difficulty = Clamp(input.StartingDifficulty, 1, MaximumDifficulty);
     }
 
     public override bool SubmitTrialResult(bool correct)
