@@ -143,17 +143,20 @@ public class ShellTests
         Host.InputScript.Execute("choose", "batteryDropdown <<New Battery>>", Console.Out);
         Click("modifyBatteryButton");
         Assert.True(Shows("BatteryCustomizationUI/addStageButton"));
-        foreach (string type in new[] { "Instructions", "Break" })
+        foreach (string type in new[] { "New Muri Hub Task", "Break" })
         {
             Host.InputScript.Execute("choose", "stageTypeDropdown " + type, Console.Out);
             Click("addStageButton");
         }
-        Assert.True(Shows("[dropdown 1 of 1. Instructions: Instructions | 2. Break: Break]"));
+        Assert.True(Shows("[dropdown 1 of 1. New Muri Hub Task: New Muri Hub Task | 2. Break: Break]"));
         Type("stageArea/BreakDuration/Input", "1");
         Type("stageArea/BreakDuration/Input", "");   // no number: dropped
         Type("stageArea/BreakDuration/Input", "-5"); // below its minimum of 0: dropped
         Assert.Contains("stageArea/BreakDuration/Input [input \"1\"]", Screen);
         UnityEngine.EventSystems.UiInput.Choose(Host.InputScript.Find("stageDropdown"), 0);
+        Type("stageArea/ITIDuration/Input", "0.5");
+        Type("stageArea/ITIDuration/Input", "0,5");  // a comma is no decimal point: dropped
+        Assert.Contains("stageArea/ITIDuration/Input [input \"0.5\"]", Screen);
         Click("removeStageButton");
         Assert.True(Shows("[dropdown 0 of 1. Break: Break]"));
         Click("testStageButton");

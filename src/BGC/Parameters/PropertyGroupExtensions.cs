@@ -608,7 +608,8 @@ public static class PropertyGroupExtensions
 
     /// <summary>
     /// A default or a script value made fit for the property: numbers convert between numeric
-    /// types, integers become enum values. Throws InvalidCastException when it cannot.
+    /// types, integers become enum values, a text float or double takes a decimal point and no
+    /// grouping. Throws InvalidCastException when it cannot.
     /// </summary>
     private static object ConvertValue(object value, PropertyInfo property, string key)
     {
@@ -626,6 +627,10 @@ public static class PropertyGroupExtensions
             if (type.IsEnum)
             {
                 return Enum.ToObject(type, Convert.ToInt64(value, CultureInfo.InvariantCulture));
+            }
+            if (value is string text && (type == typeof(double) || type == typeof(float)))
+            {
+                value = double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
             }
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
