@@ -35,21 +35,7 @@ public class ProgressionTests
     [Fact]
     public void T36_AdhdProgression_RunsThePickedStepsWithTheirFeedbackAndTheSessionScreen()
     {
-        string data = Path.Combine(Path.GetTempPath(), "adhd-" + Guid.NewGuid().ToString("N"));
-        Host.Program.CopyExample(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "AdhdProgression"), data);
-        // The warm-up step is a GoNoGo stage of three collectible trials.
-        string activities = Path.Combine(data, "Batteries", "AdhdActivities.json");
-        File.WriteAllText(activities, File.ReadAllText(activities).Replace("""{ "Type": "Instructions", "HeaderText": "Warm-up", "InstructionsText": "Get ready." }""",
-            """{ "Type": "GoNoGoTask", "StageLabel": "Warm-up", "NumLanesDifficulties": "3", "Termination Rules (General)": { "Type": "GoNoGoGeneralTerminationRules", "MaxTrialCount": 3 }, "FeedbackDuration": 0.5 }"""));
-        TaskScene.FreshProgram(data);
-        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
-
-        Assert.True(Shows("stepButtonContainer/step1 [button]"));
-        TaskScene.Click("step1");
-        Assert.True(Shows("goButton/button [button]"));
-        EngineLoop.RunFor(1);
-        TaskScene.Click("responseViewElements/leftButton/button");
-        TaskScene.Click("responseViewElements/goButton/button");   // red circle: hit; the blue square and red triangle pass
+        string data = PlayTheWarmUp("");
         // The stage hands its output to the progression for the end-level screen.
         Assert.True(Shows("GoNoGo: Items Collected 2, Inhibition Score 66.7 (run 1 of 1)", 20));
         TaskScene.Click("ProgressionUIManager/continueButton");
@@ -67,6 +53,37 @@ public class ProgressionTests
         Assert.Equal(new[] { 0, 1 }, Saved(data, "AdhdProgress")["sessions"]["session1"].AsJsonArray.Select(x => x.AsInteger));
         Assert.Equal(new[] { "SessionStarting", "StartStep", "Feedback", "StartStep", "SessionFeedback", "End" },
             SomTaskTests.Events(data, "AdhdProgression").Select(e => e["Event"].AsString));
+
+        // An end-level screen setting left null falls back to the default screen.
+        PlayTheWarmUp("\"End of Level Screen Properties\": null,");
+        Assert.True(Shows("GoNoGo: Items Collected 2, Inhibition Score 66.7 (run 1 of 1)", 20));
+        TaskScene.Click("ProgressionUIManager/continueButton");
+        Assert.True(Shows("\"Warm-up (done)\""));
+    }
+
+    /// <summary>
+    /// Starts the example with a GoNoGo warm-up of three collectible trials and the given extra
+    /// controller setting, and plays the warm-up: one hit, two passes.
+    /// </summary>
+    static string PlayTheWarmUp(string controllerSetting)
+    {
+        string data = Path.Combine(Path.GetTempPath(), "adhd-" + Guid.NewGuid().ToString("N"));
+        Host.Program.CopyExample(Path.Combine(Host.Program.RepoRoot(), "host", "examples", "AdhdProgression"), data);
+        string activities = Path.Combine(data, "Batteries", "AdhdActivities.json");
+        File.WriteAllText(activities, File.ReadAllText(activities).Replace("""{ "Type": "Instructions", "HeaderText": "Warm-up", "InstructionsText": "Get ready." }""",
+            """{ "Type": "GoNoGoTask", "StageLabel": "Warm-up", "NumLanesDifficulties": "3", "Termination Rules (General)": { "Type": "GoNoGoGeneralTerminationRules", "MaxTrialCount": 3 }, "FeedbackDuration": 0.5 }"""));
+        string progression = Path.Combine(data, "Batteries", "AdhdProgression.json");
+        File.WriteAllText(progression, File.ReadAllText(progression).Replace("\"ProgressSaveKey\": \"AdhdProgress\",", "\"ProgressSaveKey\": \"AdhdProgress\", " + controllerSetting));
+        TaskScene.FreshProgram(data);
+        SceneManager.LoadScene(Host.SceneRegistry.FirstScene);
+
+        Assert.True(Shows("stepButtonContainer/step1 [button]"));
+        TaskScene.Click("step1");
+        Assert.True(Shows("goButton/button [button]"));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("responseViewElements/leftButton/button");
+        TaskScene.Click("responseViewElements/goButton/button");   // red circle: hit; the blue square and red triangle pass
+        return data;
     }
 
     [Fact]

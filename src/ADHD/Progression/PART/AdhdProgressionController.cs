@@ -410,10 +410,10 @@ namespace ADHD.Progression.PART
                         properties.IsGamified);
                     break;
                 default:
-                    // The null-conditional is absent here, so a null EndLevelScreenProperties
-                    // throws instead of being logged.
+                    // A null EndLevelScreenProperties is logged and falls back to the default
+                    // screen.
                     Debug.LogError(
-                    $"End Level Screen Property of type {properties.EndLevelScreenProperties.GetType().Name} has not " +
+                    $"End Level Screen Property of type {properties.EndLevelScreenProperties?.GetType().Name} has not " +
                                    "been properly set up, using default");
                     
                     uiManager.ShowEndStageFeedback(feedbackData, 
