@@ -1141,11 +1141,12 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 				CoreTutorialTaskStageInfo tutorialClone = PropertyGroupExtensions.Clone(coreTutorialTaskStageInfo);
 				tutorialClone.LoadInParallel = false;
 				BatteryStageInfo advancedStage = await AdvanceToNextStage();
-				return await RunStagesInParallel(new List<BatteryStageInfo>
+				List<BatteryStageInfo> tutorialStages = new List<BatteryStageInfo> { tutorialClone };
+				if (advancedStage != null)
 				{
-					tutorialClone,
-					advancedStage
-				}, new TutorialParallelBlockProperties());
+					tutorialStages.Add(advancedStage);
+				}
+				return await RunStagesInParallel(tutorialStages, new TutorialParallelBlockProperties());
 			}
 			if (coreTutorialTaskStageInfo.UseMenuTransition)
 			{
