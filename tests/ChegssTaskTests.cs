@@ -26,6 +26,9 @@ public class ChegssTaskTests
         WaitForWord("cup");
         TaskScene.Click(Options + "0/button");   // "dog", wrong
         WaitForWord("dog");                       // no answer
+        EngineLoop.RunFor(1.5f);                  // "Stim" (1 s) is hidden while the options still wait
+        Assert.False(Object.FindObjectOfType<ChegssStimulusViewElements>().stim.container.gameObject.activeSelf);
+        Assert.Contains("options0/button [button]", Host.InputScript.Screen());
         WaitForWord("cat");
         TaskScene.Click(Options + "2/button");   // "cat", right
         Assert.True(scene.RunUntilFinished(20));

@@ -46,9 +46,9 @@ namespace Chegss
                 BasicWaitStep.FromSeconds(_config.itemConfig.trialConfig.stimulus.duration),
                 new WaitUntilFinishedStep(getResponseStep)
             }));
+            stim.AddHide("Stim");
             // subscribes to the getResponseStep and waiting to be finished - does not have a set time
             stim.AddWaitFor(getResponseStep)
-                .AddHide("Stim")
                 .AddHide("Noise")
                 .AddHide("Word");
             
