@@ -93,8 +93,8 @@ public class MatrixReasoningAssets : MonoBehaviour {
 			for(int x = 0; x < 3; x++) {
 				for(int y = 0; y < 3; y++) {
 					// Cells are 178 px squares at pitch 178 + border. Vertical steps use
-					// borderWidth here but borderHeight for the choices.
-					Sprite sprite = Sprite.Create(tex, new Rect((y * (squareWidth + borderWidth)) + (y == 4 ? -1f : 0), topY - (x * (squareHeight + borderWidth)), squareWidth, squareHeight), new Vector2(.5f, .5f));
+					// borderHeight, as for the choices.
+					Sprite sprite = Sprite.Create(tex, new Rect((y * (squareWidth + borderWidth)) + (y == 4 ? -1f : 0), topY - (x * (squareHeight + borderHeight)), squareWidth, squareHeight), new Vector2(.5f, .5f));
 					spriteArray[x, y] = sprite;
 				}
 			}
