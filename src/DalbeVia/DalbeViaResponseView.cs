@@ -139,9 +139,10 @@ namespace DalbeVia
             _elements.itemB.container.gameObject.SetActive(show);
 
             // Finding nothing leaves the keyboard listener unchanged.
-            if (GameObject.Find(_config?.keyboardInputConfig?.keyboardInputObject.keyListenerObjectName))
+            string keyListenerObjectName = _config?.keyboardInputConfig?.keyboardInputObject?.keyListenerObjectName;
+            if (keyListenerObjectName != null && GameObject.Find(keyListenerObjectName))
             {
-                GameObject.Find(_config?.keyboardInputConfig?.keyboardInputObject.keyListenerObjectName).GetComponent<NewGeneralTaskResponseKeyboardInput>().keyListenerEnabled = show;
+                GameObject.Find(keyListenerObjectName).GetComponent<NewGeneralTaskResponseKeyboardInput>().keyListenerEnabled = show;
             }
         }
 
