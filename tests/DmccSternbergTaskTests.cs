@@ -10,8 +10,8 @@ public class DmccSternbergTaskTests
     static void WaitForProbe(string probe) =>
         Assert.True(EngineLoop.RunUntil(() => Host.InputScript.Screen().Contains($"StimulusViewElements/label \"{probe}\""), 20));
 
-    /// <summary>The old task, response view and loggers: key i answers i + 1 (the first key YES),
-    /// where the twin's keys answer as its buttons; the trials go to the "DmccSternberg" log.</summary>
+    /// <summary>The old task, response view and loggers: key i answers as button i (N: NO, Y: YES);
+    /// the trials go to the "DmccSternberg" log.</summary>
     [Fact]
     public void T3_DmccSternberg_OldStageRunsFromTheBatteryAndLogsTheAnswers()
     {
@@ -25,7 +25,7 @@ public class DmccSternbergTaskTests
         EngineLoop.RunFor(1);
         TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");
         WaitForProbe("dog");
-        Input.TapKey(KeyCode.N);                                                     // the first key: YES, right
+        Input.TapKey(KeyCode.Y);                                                     // the second key: YES, right
         WaitForProbe("car");
         TaskScene.Click(Panel + "TaskElements/ResponseViewElements/itemB/button");   // YES, wrong
         WaitForProbe("lamp");                                                        // no answer

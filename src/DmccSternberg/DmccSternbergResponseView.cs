@@ -90,9 +90,8 @@ namespace DmccSternberg
                 keyboardInput.onKeyDownEvents = new List<UnityEngine.Events.UnityEvent>(keyboardInput.keys.Count);
                 for (int i = 0; i < keyboardInput.keys.Count; i++)
                 {
-                    // Keyboard key i sends index i+1, so the first key sends 1, not 0 as button A
-                    // does.
-                    int keyIndexInc = (i + 1);
+                    // Keyboard key i sends index i, so the first key sends 0 as button A does.
+                    int keyIndexInc = i;
                     keyboardInput.onKeyDownEvents.Add(new UnityEngine.Events.UnityEvent());
                     keyboardInput.onKeyDownEvents[i].AddListener(delegate { TappedButton(keyIndexInc); });
                 }
