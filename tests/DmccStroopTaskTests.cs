@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Stimuli;
 using UnityEngine;
@@ -34,5 +35,18 @@ public class DmccStroopTaskTests
         Assert.Equal(new[] { true, false, false, true }, trials.Select(t => t["IsCorrect"].AsBoolean));
         var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(new[] { 4, 2, 1, 1 }, new[] { "TotalTrials", "NumCorrect", "NumIncorrect", "NoResponse" }.Select(k => summary[k].AsInteger));
+
+        // The scored assessment with a dataset id naming its own trial file runs that file's trials.
+        scene = new TaskScene(TaskScene.StageInfo<DmccStroopTaskStageInfo>(s =>
+        {
+            s.EnableTutorial = s.EnablePractice = false;
+            s.DatasetId = "stroop-a";
+            s.TrialJsonFile = Path.Combine(Host.Program.RepoRoot(), "src/Assets/NewDmccStroopTaskScene/trials.json");
+        }));
+        EngineLoop.RunFor(3);
+        TaskScene.Click(Panel + "TrosViewElements/DefaultTapElement");                // "task" page
+        WaitForWord("RED");
+        Assert.True(scene.RunUntilFinished(30));
+        Assert.Equal(4, SomTaskTests.Trials(scene.DataFolder, "NewDmccStroop").Count());
     }
 }

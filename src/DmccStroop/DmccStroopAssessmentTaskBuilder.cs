@@ -29,9 +29,9 @@ namespace DmccStroop {
 
 
 		protected override DmccStroopDataset UseDataset(DmccStroopDataSource dataSource) {
-			// Uses the configured dataset id as the key, but the data source registers only
+			// Uses the "default" key; the data source registers only
 			// "default", "practice", "remedial" and "tutorial".
-			return dataSource.DatasetWithKey(_taskConfig.datasetId);
+			return dataSource.DatasetWithKey("default");
 		}
 
 		protected override ICoreTaskTros UseCoreTaskTros() {
