@@ -25,7 +25,7 @@ namespace DorbeDex.Feedback
         /// The section and the graph receive the same properties object, while the two stat views
         /// get new properties built from it.
         /// </summary>
-        public virtual void Setup([CanBeNull] IActivityPresentationProperties presentationProperties)
+        public override void Setup([CanBeNull] IActivityPresentationProperties presentationProperties)
         {
             base.Setup(presentationProperties);
 
