@@ -54,6 +54,8 @@ namespace DorbeDex.Feedback
             // This is reset before the models are built, because CreateSessionFeedbackModel reads
             // it while choosing the box 1 feature.
             CashRewardMode = false;
+            previousTrainingHighestLevels.Clear();
+            currentTrainingHighestLevels.Clear();
 
             // The bool result is not needed here; with an empty game list sessionModel is left as
             // it was.
