@@ -150,13 +150,13 @@ namespace DorbeDex.Feedback
             sessionModel.featuredValuePrev1                         = previousHighestTraining1Level;
             sessionModel.featuredValueCurr1                         = currentHighestTraining1Level;
             sessionModel.featuredTitle1                             = "NBack Highest Level";
-            sessionModel.feature1Changed                            = previousHighestTraining1Level > currentHighestTraining1Level;
+            sessionModel.feature1Changed                            = currentHighestTraining1Level > previousHighestTraining1Level;
             
             sessionModel.box2FeatureType                            = SessionFeedbackModel.FeatureType.Levels;
             sessionModel.featuredValuePrev2                         = previousHighestTraining2Level;
             sessionModel.featuredValueCurr2                         = currentHighestTraining2Level;
             sessionModel.featuredTitle2                             = "Span Highest Level";
-            sessionModel.feature2Changed                            = previousHighestTraining2Level > currentHighestTraining2Level;
+            sessionModel.feature2Changed                            = currentHighestTraining2Level > previousHighestTraining2Level;
         }
 
         /// <summary>
