@@ -47,7 +47,7 @@ namespace DorbeDex.Popz.Span.New
             {
                 case DifficultyClass.Bronze:
                     PopzCamera.instance.SetSpline2D(bronzeSpline);
-                    allListed = GameStringDatabase.GetValueOf(GameStringKey.scene_bronze_name).ToUpperInvariant();
+                    allListed = DifficultyClass.Bronze.ToString().ToUpperInvariant();
                     foreach (Transform platform in bronzePlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -59,7 +59,7 @@ namespace DorbeDex.Popz.Span.New
                     break;
                 case DifficultyClass.Silver:
                     PopzCamera.instance.SetSpline2D(silverSpline);
-                    allListed = GameStringDatabase.GetValueOf(GameStringKey.scene_silver_name).ToUpperInvariant();
+                    allListed = DifficultyClass.Silver.ToString().ToUpperInvariant();
                     foreach (Transform platform in silverPlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -71,7 +71,7 @@ namespace DorbeDex.Popz.Span.New
                     break;
                 case DifficultyClass.Gold:
                     PopzCamera.instance.SetSpline2D(goldSpline);
-                    allListed = GameStringDatabase.GetValueOf(GameStringKey.scene_gold_name).ToUpperInvariant();
+                    allListed = DifficultyClass.Gold.ToString().ToUpperInvariant();
                     foreach (Transform platform in goldPlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -93,7 +93,7 @@ namespace DorbeDex.Popz.Span.New
             for (int i = 0; i < childCount; i++)
             {
                 Transform possiblyMatch = transform.GetChild(i);
-                // Case-insensitive substring match on the localized tier name. Objects that do not
+                // Case-insensitive substring match on the tier name. Objects that do not
                 // match are not deactivated here.
                 if (possiblyMatch.name.ToUpperInvariant().Contains(allListed))
                 {
