@@ -9,6 +9,7 @@ namespace EFMatFluency
 
         protected override bool DoPresent()
         {
+            AdjustCameraTransform();
             return base.DoPresent();
         }
 
