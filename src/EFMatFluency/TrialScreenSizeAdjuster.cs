@@ -34,13 +34,17 @@ namespace EFMatFluency
         Camera cam;
 
         /// <summary>
-        /// Only stores the size and camera; AdjustScreenAdjustables does the layout.
+        /// Stores the size and camera, then lays out via AdjustScreenAdjustables when a camera is given.
         /// </summary>
         public void AdjustForScreenSize(float width, float height, Camera camera = null)
         {
             width1 = width;
             height1 = height;
             cam = camera;
+            if (cam != null)
+            {
+                AdjustScreenAdjustables();
+            }
         }
 
         private void AdjustScreenAdjustables()
