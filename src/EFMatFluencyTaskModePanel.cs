@@ -205,7 +205,7 @@ public class EFMatFluencyTaskModePanel : EFMatTaskModePanel
             return;
         }
 
-        if (provider == null)
+        if (provider == null || stageInfo == null)
         {
             return;
         }
