@@ -133,7 +133,9 @@ public class EFMatPasatTaskModePanel : EFMatTaskModePanel
     {
         // GameObject.Find returns null when no object has this name, and the GetComponent call
         // that follows needs that object.
-        var skinProvider = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+        var skinObject = GameObject.Find("SkinProvider");
+        if(skinObject == null) return;
+        var skinProvider = skinObject.GetComponent<SkinProvider>();
         if(skinProvider == null) return;
 
         skinProvider.ApplySkin(stageInfo.SkinType);
