@@ -40,15 +40,15 @@ public class EFMatRuleSwitchTaskModePanel : EFMatCongruencyTaskModePanel
         EFMatRuleSwitchTaskStageInfo stageInfo = baseStageInfo as EFMatRuleSwitchTaskStageInfo;
         
         // Logs the flag's value from before the stage setting overwrites it.
-        Debug.Log(_loggingMeta.includeFeedbackTimeInReactionTime);
-        // This runs before the null check below, so a stage info of the wrong type throws here and
-        // the default branch is never reached. It also needs _loggingMeta to be set first, which
-        // DoBeginTask does.
-        _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
+        Debug.Log(_loggingMeta?.includeFeedbackTimeInReactionTime);
 
         // Every setting except the panel layout comes from the stage info. Durations are cast to
         // float for the timing config.
         if (stageInfo != null) {
+            // Copied only when _loggingMeta has been set, which DoBeginTask does.
+            if (_loggingMeta != null)
+                _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
+
             return new EFMatRuleSwitchTaskConfig {
                 LoggingMeta = _loggingMeta,
                 taskOnlyType = stageInfo.TaskOnlyType,
