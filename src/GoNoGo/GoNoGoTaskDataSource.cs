@@ -31,7 +31,7 @@ namespace GoNoGo
                 return GoNoGoTrialStimulusConfigSet.FromJson( (JsonObject)_config.DatasetSourceJsonOverride );
             }
             return GoNoGoTrialStimulusConfigSet.FromJson((JsonObject)JsonReader.Parse(
-                    _config.TaskConfig.DatasetSourceAssetSet.GetJsonText(dataSetId)));
+                    (_config.DatasetSourceAssetSet ?? _config.TaskConfig.DatasetSourceAssetSet).GetJsonText(dataSetId)));
         }
 
         protected virtual void CreateDataSets()
