@@ -123,9 +123,8 @@ public class InputPanelUI : ModePanel
             else if(element.type == typeof(List<double>))
             {
                 widgetFactory.CreateInputFieldWidget(containerWidget, "", onEndEdit: (string s) => OnEndEdit(s, tempIndex));
-                // This seeds a double, not a list; the value only becomes a list after a
-                // successful edit.
-                runtimeContext.AddOrSetValue(element.Key, typeof(List<double>), (double)0);
+                // This seeds an empty list; a successful edit replaces it with the entered values.
+                runtimeContext.AddOrSetValue(element.Key, typeof(List<double>), new List<double>());
             }
             else if(element.type == typeof(List<BGC.Audio.Visualization.PlotPoint>))
             {
@@ -172,9 +171,12 @@ public class InputPanelUI : ModePanel
         }
         else if (inputElements[index].type == typeof(List<double>))
         {
-            // The text is split on commas and each part is parsed with double.Parse, so an empty
-            // or non-numeric part throws instead of being skipped.
-            runtimeContext.AddOrSetValue(inputElements[index].Key, typeof(List<double>), input.Split(',').Select(double.Parse).ToList());
+            // The text is split on commas; if any part is empty or non-numeric, the previous value
+            // is kept.
+            if (input.Split(',').All(part => double.TryParse(part, out _)))
+            {
+                runtimeContext.AddOrSetValue(inputElements[index].Key, typeof(List<double>), input.Split(',').Select(double.Parse).ToList());
+            }
         }
         else
         {
@@ -221,7 +223,8 @@ public class InputPanelUI : ModePanel
         foreach(InputStageElement element in inputElements)
         {
             // GetRawValue is called on each key; every key was seeded when the widgets were built.
-            inputResults.Add(element.Key, runtimeContext.GetRawValue(element.Key).ToString());
+            object rawValue = runtimeContext.GetRawValue(element.Key);
+            inputResults.Add(element.Key, rawValue is List<double> listValue ? string.Join(",", listValue) : rawValue.ToString());
         }
         
         LogManager.GetBatteryLog().LogJsonObject("Input", startTime, new JsonObject

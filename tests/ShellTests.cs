@@ -237,12 +237,14 @@ public class ShellTests
             new[] { new BatteryInfo("Adult", Instructions("Over thirty")) });
         Assert.True(Shows("InputPanelUI/titleText \"About you\""));
         Type("Horizontal2/Input", "34");
-        Type("Horizontal3/Input", "");   // an emptied list does not parse: the exception is logged and the app goes on
-        Assert.Contains(Debug.Logged, l => l.type == LogType.Exception && l.message.Contains("FormatException"));
+        Type("Horizontal3/Input", "1.5,2");
+        Type("Horizontal3/Input", "");   // an emptied list does not parse: the last list is kept
+        Assert.DoesNotContain(Debug.Logged, l => l.type == LogType.Exception);
         Click("continueButton");
         Assert.True(Shows("InstructionsPanelUI/titleText \"Over thirty\""));
         var entry = BatteryLog(scene).Single(e => e["Name"].AsString == "Input");
         Assert.Equal("34", entry["Data"]["Input"]["Age"].AsString);
+        Assert.Equal("1.5,2", entry["Data"]["Input"]["Values"].AsString);
     }
 
     [Fact]
