@@ -91,7 +91,7 @@ namespace JALVOTIA.Core
             newKeyManager.keyString = keyString;
             newKeyManager.onKeyDownEvents = onKeyDownEvents;
 
-            keyListenerEnabled = true;
+            keyListenerEnabled = false;
 
             DontDestroyOnLoad(obj);
         }
