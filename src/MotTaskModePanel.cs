@@ -139,9 +139,9 @@ public class MotTaskModePanel : EFMatTaskModePanel
 
     void ApplySkin(MotTaskStageInfo stageInfo)
     {
-        // GameObject.Find returns null when no object has that name, and calling GetComponent on
-        // that null throws before the check below can run.
-        var skinProvider = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+        // GameObject.Find returns null when no object has that name, so GetComponent is only
+        // called when the object exists and the check below covers both cases.
+        var skinProvider = GameObject.Find("SkinProvider")?.GetComponent<SkinProvider>();
         if (skinProvider == null)
             return;
 
