@@ -375,6 +375,7 @@ public class MultiTrackMusicPlayer : MonoBehaviour
 				else
 				{
 					_sources[index].volume = 0;
+					_sources[index].Stop();
 					_sourceStates[index] = AudioSourceState.Stopped;
 				}
 
