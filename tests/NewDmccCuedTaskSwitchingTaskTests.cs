@@ -62,5 +62,28 @@ public class NewDmccCuedTaskSwitchingTaskTests
         Assert.Equal(2, summary["NumCorrect"].AsInteger);
         Assert.Equal(1, summary["NumIncorrect"].AsInteger);
         Assert.Equal(1, summary["NoResponse"].AsInteger);
+
+        // A response window longer than the probe: an answer after the probe has gone still counts.
+        scene = new TaskScene(TaskScene.StageInfo<NewDmccCuedTaskSwitchingTaskStageInfo>(s =>
+        {
+            s.EnableTutorial = s.EnablePractice = s.EnableRemedial = false;
+            s.EnableTutorial2 = s.EnablePractice2 = s.EnableRemedial2 = false;
+            s.EnableTutorial3 = s.EnablePractice3 = s.EnableRemedial3 = false;
+            s.Trials = "0";
+            s.FixedStimDuration = true;
+            s.ProbeDuration = 0.5;
+            s.ResponseTimeoutTime = 2;
+        }));
+        EngineLoop.RunFor(1);
+        TaskScene.Click("NewDmccCuedTaskSwitchingTaskModePanel/ControllerViewElements/TrosViewElements/DefaultTapElement");
+        WaitForLabel("A4");
+        EngineLoop.RunFor(1);
+        Assert.DoesNotContain("StimulusViewElements/label \"A4\"", Host.InputScript.Screen());   // the probe is gone
+        TaskScene.Click(Buttons + "buttonA/button");   // vowel, 1 s after the probe showed
+        Assert.True(scene.RunUntilFinished(30));
+        var late = LastLog(scene, "NewDmccCuedTaskSwitching")["Events"].AsJsonArray
+            .Select(e => e.AsJsonObject).Single(e => e["Event"].AsString == "Trial");
+        Assert.Equal(1, late["Response"].AsInteger);
+        Assert.False(late["TimedOut"].AsBoolean);
     }
 }

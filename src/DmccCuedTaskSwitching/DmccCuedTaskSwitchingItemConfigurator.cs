@@ -79,7 +79,7 @@ namespace DmccCuedTaskSwitching
 
         protected virtual void SetResponses()
         {
-            // The probe duration is set with the responses, since it bounds the answer window.
+            // The probe duration is set with the responses.
             _stim.timingConfig.probeDuration = _trial.probeDuration;
             _stim.button1Label = _trial.button1Label;
             _stim.button2Label = _trial.button2Label;

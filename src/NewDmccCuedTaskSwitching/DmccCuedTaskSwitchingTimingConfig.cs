@@ -4,7 +4,7 @@ namespace NewDmccCuedTaskSwitching
 {
   /// <summary>
   /// Phase durations in seconds, copied onto every trial by the data source: the inter-trial
-  /// interval, the cue, the blank delay, the probe (also the answer window) and the feedback.
+  /// interval, the cue, the blank delay, the probe, the feedback and the answer window (responseTimeoutTime).
   /// With fixedStimDuration the probe always stays up for probeDuration and the trial then waits
   /// out the rest of responseTimeoutTime; without it the probe goes at the answer.
   /// </summary>

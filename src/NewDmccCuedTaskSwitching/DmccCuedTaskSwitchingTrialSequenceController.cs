@@ -26,8 +26,8 @@ namespace NewDmccCuedTaskSwitching {
             // buttons appear only once the probe is shown.
             var showResponseStep = new EmptyStep();
             
-            // response timeout matches the probe duration
-            getResponseStep = new GetResponseStep<int>("Response", Mathf.RoundToInt(_config.timingConfig.probeDuration * 1000f), false);
+            // the answer window is the configured response timeout
+            getResponseStep = new GetResponseStep<int>("Response", Mathf.RoundToInt(_config.timingConfig.responseTimeoutTime * 1000f), false);
 
             var stimSequence = new SimpleSequence("stim")
                 .AddShow("ITI", null)
