@@ -125,5 +125,12 @@ public class PodTests
         frequencies.value = 1;
         Assert.Equal(new[] { "60 dB | 62.6 dB [2.6] | 60.1 dB [0.1]", "70 dB | n/a | 70.2 dB [0.2]" }, Rows(table));
         Assert.Equal(("2.6 dB", Color.red), (largestError.text, largestError.color));
+
+        // A validation file without broadband results shows no broadband rows.
+        var noBroadband = Json("Validation.json");
+        noBroadband.Remove("Broadband");
+        panel.ViewValidation(new ValidationResults(noBroadband));
+        Field<Dropdown>(panel, "typeDropdown").value = 2;
+        Assert.Empty(Rows(table));
     }
 }

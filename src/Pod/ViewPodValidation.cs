@@ -99,7 +99,7 @@ namespace Pod
                 case FrequencySource.BroadBand:
                     // Broadband points are not keyed by frequency, so the selected frequency is
                     // ignored here.
-                    return profile.Broadband.Points;
+                    return profile.Broadband?.Points;
 
                 case FrequencySource.Oscillator:
                     return profile.Oscillator?
