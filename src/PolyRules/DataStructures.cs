@@ -38,10 +38,8 @@ namespace PolyRules
                 instructions.Shape = Shape.Value;
             if (BorderThickness != null)
                 instructions.BorderThickness = BorderThickness.Value;
-            // BorderColor is written into InnerColor, so a property set carrying both ends with
-            // InnerColor's value.
             if (BorderColor != null)
-                instructions.InnerColor = BorderColor.Value;
+                instructions.BorderColor = BorderColor.Value;
             if (InnerColor != null)
                 instructions.InnerColor = InnerColor.Value;
             if (!string.IsNullOrEmpty(InnerColorHexVal))
@@ -70,6 +68,10 @@ namespace PolyRules
                     if (instructions.Children == null)
                     {
                         instructions.Children = new ShapeBuildInstructions[Children.Length];
+                        for (int i = 0; i < Children.Length; i++)
+                        {
+                            instructions.Children[i] = ShapeBuildInstructions.GenericShape;
+                        }
                     }
                     else if (instructions.Children.Length < Children.Length)
                     {
@@ -113,10 +115,9 @@ namespace PolyRules
             if (BorderThickness != null) jsonObject.Add(nameof(BorderThickness), BorderThickness.Value);
             if (BorderColor != null) jsonObject.Add(nameof(BorderColor), BorderColor.Value.ToString());
             if (InnerColor != null) jsonObject.Add(nameof(InnerColor), InnerColor.Value.ToString());
-            // A hex value is written under its own key, while FromJson only reads it back from the
-            // InnerColor key.
+            // A hex value is written under its own key, which FromJson reads back after InnerColor.
             if (!string.IsNullOrEmpty(InnerColorHexVal)) jsonObject.Add(nameof(InnerColorHexVal), InnerColorHexVal);
-            // Written under "SizeMultiplier", but FromJson reads the size from the "Size" key.
+            // Written under "SizeMultiplier"; FromJson reads the size from this key or "Size".
             if (SizeMultiplier != null) jsonObject.Add(nameof(SizeMultiplier), SizeMultiplier.Value.ToString());
             if (Texture != null) jsonObject.Add(nameof(Texture), Texture.Value.ToString());
             if (Rotation != null) jsonObject.Add(nameof(Rotation), Rotation.Value);
@@ -165,10 +166,14 @@ namespace PolyRules
                     case nameof(BorderColor):
                         result.BorderColor = ParseNullableEnum<PolyRulesColor>(val);
                         break;
+                    case nameof(InnerColorHexVal):
+                        result.InnerColorHexVal = val.AsString;
+                        break;
                     case nameof(Texture):
                         result.Texture = ParseNullableEnum<PolyRulesTexture>(val);
                         break;
                     case "Size":
+                    case nameof(SizeMultiplier):
                         result.SizeMultiplier = ParseNullableEnum<PolyRulesSize>(val);
                         break;
                     case nameof(Rotation):
@@ -308,11 +313,13 @@ namespace PolyRules
         public static PolyRulesRuleSet FromJson(JsonObject jsonObject)
         {
             var ruleSet = new PolyRulesRuleSet();
-            // Id is written by ToJson but not read back here, so a round trip loses it.
             foreach (var (key, val) in jsonObject)
             {
                 switch (key)
                 {
+                    case "Id":
+                        ruleSet.Id = val.AsString;
+                        break;
                     case "DisplayText":
                         ruleSet.DisplayText = val.AsString;
                         break;

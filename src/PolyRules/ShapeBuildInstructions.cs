@@ -12,6 +12,7 @@ namespace PolyRules
     {
         public PolyRulesShape Shape;
         public float BorderThickness;
+        public PolyRulesColor BorderColor;
         public PolyRulesColor InnerColor;
         public string InnerColorHexVal;
         public PolyRulesSize SizeMultiplier;
