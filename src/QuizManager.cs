@@ -274,7 +274,7 @@ public class QuizManager : ModePanel
         {
 
             roundsText.text = $"Round {currentRound} of {totalRounds}";
-            if (per >= 0.8)
+            if (per >= 0.8 && questions.ContainsKey(currentDifficulty + 1))
             {
                 currentDifficulty += 1;
                 ScoreText.text = "You have passed this level;\n Next Level: Level " + currentDifficulty;
