@@ -59,13 +59,14 @@ namespace SOM.Core
             // The count goes up before the loading wait, so stages started in the same window see
             // the correct order.
             activitySetupCoordinator.NotifyNewSomStageStarted();
+            bool shouldTransIn = activitySetupCoordinator.ShouldCurrentStageTransIn();
 
             while (!AreAllTaskDoneLoading())
             {
                 await UniTask.Yield();
             }
 
-            if (activitySetupCoordinator.ShouldCurrentStageTransIn())
+            if (shouldTransIn)
             {
                 // SetupActivity is sent only once per activity, by the stage that transitions in.
                 TaskEventManager.Instance.TriggerEvent("SetupActivity", activitySetupCoordinator);
