@@ -302,17 +302,18 @@ namespace SOM.Game
                 StimulusStarted = true;
                 stageManager.SetTimelineVisible(true);
                 listeningButtonManager?.NotifyPlayingButton(currentlyPlayingButtonIndex);
+                int playedButtonIndex = currentlyPlayingButtonIndex;
 
-                yield return PlayClipsInParallelAndWait(listeningConfig.ClipSets[currentlyPlayingButtonIndex]);
+                yield return PlayClipsInParallelAndWait(listeningConfig.ClipSets[playedButtonIndex]);
 
                 StopAllClips();
-                if (!isClipSetPlayed[currentlyPlayingButtonIndex])
+                if (!isClipSetPlayed[playedButtonIndex])
                 {
-                    isClipSetPlayed[currentlyPlayingButtonIndex] = true;
+                    isClipSetPlayed[playedButtonIndex] = true;
                     isClipSetPlayedCount++;
 
                     // all of the clip sets (one for each button) have finished playing, so the stim has finished
-                    listeningButtonManager?.NotifyButtonCompleted(currentlyPlayingButtonIndex);
+                    listeningButtonManager?.NotifyButtonCompleted(playedButtonIndex);
                     if (isClipSetPlayedCount >= isClipSetPlayed.Length)
                     {
                         StimulusFinished = true;
