@@ -72,12 +72,13 @@ public class RandomLinearLRAngle : SimpleDoubleValueStore, ILRSpatializeAngleEnv
 {
     double ILRSpatializeAngleEnvelope.GetAngle(bool target)
     {
-        // A new Random is created on each call, and the target flag is ignored, so target and
+        // A shared Random is used for every call, and the target flag is ignored, so target and
         // standard draws come from the same range. Example: Value 10 and Max 30 give an angle in
         // [10, 30).
-        System.Random r = new System.Random();
+        System.Random r = sharedRandom;
         return Value + (r.NextDouble() * (Max - Value));
     }
+    private static readonly System.Random sharedRandom = new System.Random();
     [DisplayInputField("Max")]
     public double Max { get; set; }
 }
