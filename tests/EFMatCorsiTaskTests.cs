@@ -63,6 +63,11 @@ public class EFMatCorsiTaskTests
         Assert.Equal(new[] { true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
         var summary = SomTaskTests.Events(scene.DataFolder, "Battery").Single()["Data"];
         Assert.Equal(2, summary["Span"].AsInteger);
+
+        // A custom length list with an entry too long for an int is refused, not thrown.
+        var custom = new CorsiBlocksCustomTrialLength { CustomLengthTrials = "3, 99999999999" };
+        Assert.False(custom.IsValidInput());
+        Assert.Empty(custom.GetCustomLengthTrialList());
     }
 
     [Fact]

@@ -34,17 +34,21 @@ namespace Stimuli
             
             foreach (var str in split.Select(x => x.Trim()).Where(x => x.Length > 0).ToList())
             {
-                // Rejects signs, decimals and inner spaces before int.Parse, so "-3", "4.5" and "1
-                // 2" fail here instead of throwing.
+                // Rejects signs, decimals and inner spaces before parsing, so "-3", "4.5" and "1
+                // 2" fail here.
                 if (str.Any(c => c < '0' || c > '9'))
                 {
                     result = null;
                     return false;
                 }
 
-                // Cannot overflow on long digit strings? It can: "99999999999" passes the digit
-                // check and int.Parse throws OverflowException.
-                int count = int.Parse(str);
+                // Long digit strings such as "99999999999" pass the digit check but do not fit
+                // in an int, so they are rejected here.
+                if (!int.TryParse(str, out int count))
+                {
+                    result = null;
+                    return false;
+                }
                 // Bounds are inclusive: "2, 10" is accepted, "1" or "11" fails.
                 if (count is < 2 or > 10)
                 {
