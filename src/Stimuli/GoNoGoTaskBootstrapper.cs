@@ -145,10 +145,10 @@ namespace Stimuli
         {
             if (gngStageInfo.TaskParameters is SimpleRTTaskParameters)
             {
-                return new GoNoGoSimpleRTTaskController().Configure(new GoNoGoTaskControllerConfig { viewElements = (GoNoGoTaskControllerViewElements)dch, taskConfig = CreateTaskConfig() });
+                return new GoNoGoSimpleRTTaskController().Configure(new GoNoGoTaskControllerConfig { taskConfig = CreateTaskConfig(), viewElements = (GoNoGoTaskControllerViewElements)dch });
             }
 
-            return new GoNoGoTaskController().Configure(new GoNoGoTaskControllerConfig { viewElements = (GoNoGoTaskControllerViewElements)dch, taskConfig = CreateTaskConfig() });
+            return new GoNoGoTaskController().Configure(new GoNoGoTaskControllerConfig { taskConfig = CreateTaskConfig(), viewElements = (GoNoGoTaskControllerViewElements)dch });
         }
 
         /// <summary>
@@ -198,10 +198,9 @@ namespace Stimuli
 
         private void ApplySkin(GoNoGoTaskStageInfo stageInfo)
         {
-            // GameObject.Find returns null when no object named "SkinProvider" exists, so
-            // GetComponent would throw before the null check below; that check only covers an
-            // object that exists without a SkinProvider component.
-            var skinProvider = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+            // GameObject.Find returns null when no object named "SkinProvider" exists; the null
+            // check below covers that case and an object that exists without a SkinProvider component.
+            var skinProvider = GameObject.Find("SkinProvider")?.GetComponent<SkinProvider>();
             if (skinProvider == null)
             {
                 return;
