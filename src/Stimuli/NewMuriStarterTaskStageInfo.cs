@@ -99,18 +99,18 @@ namespace Stimuli
         public class NewMuriStarterLivesDifficultyAlgorithm : Algorithm.AdaptiveDifficultyAlgorithm.LivesDifficultyAlgorithm { }
         
         /// <summary>
-        /// The defaults for the staircase fields fall outside their stated ranges:
-        /// MinimumDifficulty has a minimum of 12 and a maximum of 10, and the step sizes default to
-        /// 1 while their minimum is 2. Check how BGC.Parameters handles such bounds before relying
-        /// on them.
+        /// The defaults for the staircase fields lie inside their stated ranges:
+        /// MinimumDifficulty ranges from 1 to 10, and the step sizes default to
+        /// 1 with a minimum of 1. BGC.Parameters enforces these bounds when values
+        /// are entered.
         /// </summary>
         [BGC.Parameters.IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 1, 1, 10)]
-        [BGC.Parameters.IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 12, 10)]
+        [BGC.Parameters.IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, 10)]
         [BGC.Parameters.IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 2, 15)]
         [BGC.Parameters.IntFieldDisplay("NumHitsToProgress", "NumHitsToProgress", 2, 2, 10)]
         [BGC.Parameters.IntFieldDisplay("NumErrorsToRegress", "NumErrorsToRegress", 2, 2, 10)]
-        [BGC.Parameters.IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, 2, 10)]
-        [BGC.Parameters.IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, 2, 10)]
+        [BGC.Parameters.IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, 1, 10)]
+        [BGC.Parameters.IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, 1, 10)]
         public class NewMuriStarterSimpleStaircaseAlgorithmClass : Algorithm.AdaptiveDifficultyAlgorithm.SimpleStaircaseDifficultyAlgorithm { }
         
         
