@@ -288,16 +288,15 @@ namespace Stimuli
 	}
 
 	/// <summary>
-	/// ProgressionStepSize and RegressionStepSize default to 1 while their minimum is 2, so the
-	/// default lies outside the allowed range.
+	/// ProgressionStepSize and RegressionStepSize default to 1, which is also their minimum.
 	/// </summary>
 	[IntFieldDisplayAttribute("StartingDifficulty", "StartingDifficulty", 2, 2, 10)]
 	[IntFieldDisplayAttribute("MinimumDifficulty", "MinimumDifficulty", 2, 2, 10)]
 	[IntFieldDisplayAttribute("MaximumDifficulty", "MaximumDifficulty", 15, 2, 15)]
 	[IntFieldDisplayAttribute("NumHitsToProgress", "NumHitsToProgress", 2, 2, 10)]
 	[IntFieldDisplayAttribute("NumErrorsToRegress", "NumErrorsToRegress", 2, 2, 10)]
-	[IntFieldDisplayAttribute("ProgressionStepSize", "ProgressionStepSize", 1, 2, 10)]
-	[IntFieldDisplayAttribute("RegressionStepSize", "RegressionStepSize", 1, 2, 10)]
+	[IntFieldDisplayAttribute("ProgressionStepSize", "ProgressionStepSize", 1, 1, 10)]
+	[IntFieldDisplayAttribute("RegressionStepSize", "RegressionStepSize", 1, 1, 10)]
 	internal class RecollectSpanSimpleStaircaseAlgorithmClass 
 		: SimpleStaircaseDifficultyAlgorithm
 	{
@@ -316,8 +315,8 @@ namespace Stimuli
 	[IntFieldDisplayAttribute("MaximumDifficulty", "MaximumDifficulty", 10, 2, 10)]
 	[IntFieldDisplayAttribute("NumHitsToProgress", "NumHitsToProgress", 2, 2, 10)]
 	[IntFieldDisplayAttribute("NumErrorsToRegress", "NumErrorsToRegress", 2, 2, 10)]
-	[IntFieldDisplayAttribute("ProgressionStepSize", "ProgressionStepSize", 1, 2, 10)]
-	[IntFieldDisplayAttribute("RegressionStepSize", "RegressionStepSize", 1, 2, 10)]
+	[IntFieldDisplayAttribute("ProgressionStepSize", "ProgressionStepSize", 1, 1, 10)]
+	[IntFieldDisplayAttribute("RegressionStepSize", "RegressionStepSize", 1, 1, 10)]
 	internal class RecollectSpanSimpleStaircaseAlgorithm 
 		: SimpleStaircaseDifficultyAlgorithm
 	{
