@@ -31,6 +31,7 @@ namespace Stimuli
 			return new SkinningTaskConfig
 			{
 				BuilderConfig = new SkinningTaskBuilderConfig(stageInfo, assessmentInfo, scriptContext),
+				LoggingMeta = LoggingMeta,
 
 				FeedbackDuration = (float) stageInfo.FeedbackDuration,
 				FeedbackSettings = stageInfo.FeedbackSettings,
