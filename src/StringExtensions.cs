@@ -37,9 +37,9 @@ public static class StringExtensions
                 if (n <= 0)
                 {
                     // No space found: force hard wrap
-                    n = charCount - 1;
+                    n = charCount > 1 ? charCount - 1 : 1;
                     skipCount = 0;
-                    append = true;
+                    append = charCount > 1;
                 }
             }
 
