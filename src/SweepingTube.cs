@@ -66,10 +66,10 @@ public class SweepingTube : MonoBehaviour
             float u      = isStart ? 0f : 1f;                          // UV.x constant
             float angle  = isStart ? 0f : sweepRad;
             Vector3 radial = new Vector3(Mathf.Cos(angle), 0f, Mathf.Sin(angle));
-            // The start plate's normal is flipped so each plate faces away from the swept body.
+            // The end plate's normal is flipped so each plate faces away from the swept body.
             Vector3 normal = isStart
-                           ? -Vector3.Cross(Vector3.up, radial).normalized
-                           :  Vector3.Cross(Vector3.up, radial).normalized;
+                           ?  Vector3.Cross(Vector3.up, radial).normalized
+                           : -Vector3.Cross(Vector3.up, radial).normalized;
 
             for (int h = 0; h < heightSegments; ++h)
             {
