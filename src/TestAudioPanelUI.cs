@@ -65,8 +65,8 @@ public class TestAudioPanelUI : BGC.UI.Panels.ModePanel
 
         recordingText = recordButton.GetComponentInChildren<Text>();
         recordButton.onClick.AddListener(ToggleRecordingAndPlayback);
-        // Throws if no microphone is present, since devices[0] is read unguarded.
-        microphoneName = Microphone.devices[0];
+        // Uses the first microphone, or null (the default device) when none is listed.
+        microphoneName = Microphone.devices.Length > 0 ? Microphone.devices[0] : null;
         microphoneNameDisplay.text = microphoneName;
     }
 
@@ -89,7 +89,7 @@ public class TestAudioPanelUI : BGC.UI.Panels.ModePanel
 
         // Recording stops by itself when the clip length is reached; this catches that and moves
         // the button to the playback state.
-        if (recording)
+        if (recording && recordButton.interactable)
         {
             if (!Microphone.IsRecording(microphoneName)) {
                 EndRecording();
