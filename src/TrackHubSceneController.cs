@@ -130,7 +130,7 @@ public class TrackHubSceneController : ModePanel, ITrackHubController, ITrackHub
     {
         var tcs = new TaskCompletionSource<bool>();
         ModalDialog.ShowSimpleModal(
-            ModalDialog.Mode.NETWORKJOB,
+            ModalDialog.Mode.ALERT,
             Localized("study-finished-header", "Study Finished"),
             Localized("all-tracks-completed-body", "You have completed all tracks in this study."),
             _ => tcs.TrySetResult(true));

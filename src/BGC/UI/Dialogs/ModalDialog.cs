@@ -29,7 +29,6 @@ public class ModalDialog : MonoBehaviour
         ALERT = OK,
         WarningStop = OK,
         HappyStop = OK,
-        NETWORKJOB = OK,
 
         /// <summary>"Yes", then "No".</summary>
         YesNo,
