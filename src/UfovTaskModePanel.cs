@@ -161,7 +161,8 @@ public class UfovTaskModePanel : EFMatTaskModePanel
     /// </summary>
     private void ApplySkin(UfovTaskStageInfo stageInfo)
     {
-        SkinProvider skinProvider = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+        GameObject skinProviderObject = GameObject.Find("SkinProvider");
+        SkinProvider skinProvider = skinProviderObject != null ? skinProviderObject.GetComponent<SkinProvider>() : null;
         // Without a provider component, the serialized view elements stay in use.
         if (skinProvider == null)
             return;
