@@ -359,8 +359,8 @@ public class VisualizationPanelUI : ModePanel
         var assessmentPath = Path.Combine(DataManagement.PathForDataDirectory("Stimuli"), setName + "_" + dateTimeString);
         Directory.CreateDirectory(assessmentPath);
 
-        // CRM grid and pipe tasks build only the target interval, so there is no standard to save.
-        if (assessment.TaskConfiguration is ICRMGridTask || assessment.TaskConfiguration is ICRMPipesTask)
+        // Target-only tasks build only the target interval, so there is no standard to save.
+        if (!fullStimulusSet)
         {
             // NextAvailableFilePath keeps repeated saves in the same folder from overwriting
             // earlier files.
@@ -423,6 +423,12 @@ public class VisualizationPanelUI : ModePanel
     void SimulateRestart()
     {
         InitiateRun();
+        saveWavButton.interactable         = false;
+        regenerateButton.interactable      = false;
+        playButton.interactable            = false;
+        simulateCorrectButton.interactable = false;
+        simulateIncorrectButton.interactable = false;
+        simulateRestartButton.interactable = false;
     }
 
     void ToggleParameters()
