@@ -90,11 +90,10 @@ public class VoiceRunnerGameManager : GameManager, MMEventListener<BGCPlayerSpaw
     {
         // Pointer input is read here only in tap mode or before stage info exists; swipe mode is
         // driven by the level manager's control scheme.
-        if (RunnerStageInfo != null && RunnerStageInfo.InputMode != InputMode.Tap)
-            return;
+        var readPointer = RunnerStageInfo == null || RunnerStageInfo.InputMode == InputMode.Tap;
 
         //Tap to input logic
-        if (Input.GetMouseButtonDown(0))
+        if (readPointer && Input.GetMouseButtonDown(0))
         {
             var clickPosition = Input.mousePosition;
             // Fixed depth so the screen point projects onto a plane in front of the camera; the y
