@@ -33,7 +33,7 @@ namespace NewDmccAxCpt {
         
         protected override DmccAxCptDataset UseDataset(DmccAxCptDataSource dataSource)
         {
-            return dataSource.DatasetWithKey(_taskConfig.datasetId);
+            return dataSource.DatasetWithKey("default");
         }
         
         protected override ICoreTaskTros UseCoreTaskTros()

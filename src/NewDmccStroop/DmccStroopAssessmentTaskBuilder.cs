@@ -34,7 +34,7 @@ namespace NewDmccStroop
 
         protected override DmccStroopDataset UseDataset(DmccStroopDataSource dataSource)
         {
-            return dataSource.DatasetWithKey(_taskConfig.datasetId);
+            return dataSource.DatasetWithKey("default");
         }
 
         protected override ICoreTaskTros UseCoreTaskTros()

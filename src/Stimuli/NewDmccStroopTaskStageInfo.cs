@@ -5,8 +5,7 @@ namespace Stimuli
 {
     /// <summary>
     /// Stroop task stage, started through the NewDmccStroopTask scene's entry point. DatasetId and
-    /// TrialJsonFile (its DownloadPath) choose the trial JSON (DatasetId is also the dataset the
-    /// assessment phase runs, so it is "default" unless the data source holds another); Trials and
+    /// TrialJsonFile (its DownloadPath) choose the trial JSON; Trials and
     /// PracticeTrials become fixedTrials and fixedPracticeTrials (comma-separated zero-based
     /// indices); the word, blank and inter-trial durations and the response timeout (seconds) become
     /// the timing config; the keyboard settings the response keys, one per colour button (e.g.
