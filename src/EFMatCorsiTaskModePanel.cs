@@ -56,11 +56,9 @@ public class EFMatCorsiTaskModePanel : EFMatTaskModePanel
     private EFMatCorsiTaskConfig CreateTaskConfig() {
         EFMatCorsiTaskStageInfo stageInfo = baseStageInfo as EFMatCorsiTaskStageInfo;
         
-        // This dereferences stageInfo before the null check, so the fallback further down is only
-        // reached if this line does not throw.
-        _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
-
         if (stageInfo != null) {
+            // Copied only when _loggingMeta has been set, which DoBeginTask does.
+            if (_loggingMeta != null) _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
             // The stimulus type, stimulus display time, cue timings, slide durations and trial
             // count are fixed here, whatever the stage settings say.
             return new EFMatCorsiTaskConfig {

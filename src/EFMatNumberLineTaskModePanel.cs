@@ -31,11 +31,9 @@ public class EFMatNumberLineTaskModePanel : EFMatTaskModePanel
     private EFMatNumberLine.EFMatNumberLineTaskConfig CreateTaskConfig() {
         EFMatNumberLineTaskStageInfo stageInfo = baseStageInfo as EFMatNumberLineTaskStageInfo;
         
-        // This dereferences stageInfo before the null check, so the default branch is only reached
-        // if this line does not throw.
-        _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
-
         if (stageInfo != null) {
+            // Copied only when _loggingMeta has been set, which DoBeginTask does.
+            if (_loggingMeta != null) _loggingMeta.includeFeedbackTimeInReactionTime = stageInfo.IncludeFeedbackTimeInReactionTime;
             return new EFMatNumberLineTaskConfig {
                 taskOnlyType = stageInfo.TaskOnlyType,
                 enableTutorial = stageInfo.EnableTutorial,
