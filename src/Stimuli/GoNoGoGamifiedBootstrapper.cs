@@ -17,12 +17,12 @@ namespace Stimuli
     {
         protected override ITaskController CreateController()
         {        
-            // The controller gets the bootstrapper's view elements and a newly built task config.
+            // The task config is built first, so the view elements are those its skin leaves.
             return new GoNoGoGamifiedTaskController()
                 .Configure(new GoNoGoTaskControllerConfig()
                 {
-                    viewElements = this.viewsConfig,
-                    taskConfig = CreateTaskConfig()
+                    taskConfig = CreateTaskConfig(),
+                    viewElements = this.viewsConfig
                 });
         }
 
