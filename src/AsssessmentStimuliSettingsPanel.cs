@@ -21,8 +21,8 @@ public class AsssessmentStimuliSettingsPanel : AsssessmentSettingsPanel
     {
         stimuliDropdown.ClearOptions();
         stimuliDropdown.AddOptions(stimCollection.Stimuli.Select(x => x.ItemTitle).ToList());
-        // Setting value here runs before the old listener is removed, so a listener from an
-        // earlier collection may fire.
+        // ClearOptions has already set the value to 0 without notifying, so this fires no
+        // listener from an earlier collection.
         stimuliDropdown.value = 0;
         stimuliDropdown.RefreshShownValue();
         if (stimCollection.Stimuli.Count == 0)
