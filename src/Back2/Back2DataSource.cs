@@ -43,10 +43,10 @@ namespace Back2
         /// </summary>
         private Back2Dataset CreateFixedTrials(string fixedTrials, Back2DatasetConfigLoader loader)
         {
-            string[] coords = string.Concat(fixedTrials.Where(c => !char.IsWhiteSpace(c)))
+            string[] trialIndexes = string.Concat(fixedTrials.Where(c => !char.IsWhiteSpace(c)))
                 .Split(",", System.StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < coords.Length; i++) {                
-                int index = StringToInt(coords[i]);
+            for (int i = 0; i < trialIndexes.Length; i++) {                
+                int index = StringToInt(trialIndexes[i]);
                 if (index < 0 || index >= loader.Items.Count) {
                     continue;
                 }

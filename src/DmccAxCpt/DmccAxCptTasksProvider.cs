@@ -185,9 +185,9 @@ namespace DmccAxCpt{
             _taskConfig.stimulusSet = ((DmccAxCptTaskControllerViewElements)_viewElements).stimulusSets[0];
             baseBuilder.SetTaskConfig(_taskConfig);            
             
-            string logKey = "";
+            string stimTypeKey = "";
             baseBuilder.SetItemConfigurator(
-              ItemConfiguratorWithKey(logKey)
+              ItemConfiguratorWithKey(stimTypeKey)
             );
             baseBuilder.SetItemConfiguratorConfig(
               ItemConfiguratorConfig(_taskConfig.dataset)

@@ -52,11 +52,11 @@ namespace DmccCuedTaskSwitching
         {
             // Whitespace is stripped before splitting, so " 3, 0 ,3" becomes ["3","0","3"].
             // Indices keep their order, and duplicates repeat the trial.
-            string[] output = string.Concat(fixedTrials.Where(c => !Char.IsWhiteSpace(c))).Split(",");
+            string[] trialIndexes = string.Concat(fixedTrials.Where(c => !Char.IsWhiteSpace(c))).Split(",");
 
-            for (int i = 0; i < output.Length; i++)
+            for (int i = 0; i < trialIndexes.Length; i++)
             {
-                int index = StringToInt(output[i]);
+                int index = StringToInt(trialIndexes[i]);
                 // Indices that are out of range or unparsable are dropped without any message.
                 // With 10 items, "2,12,x" keeps only item 2.
                 if (index >= 0 && index < loader.Items.Count)

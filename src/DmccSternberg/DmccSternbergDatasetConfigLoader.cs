@@ -74,18 +74,18 @@ namespace DmccSternberg
 		/// no blank gives 4.
 		/// </summary>
 		private int LengthOfList1(JsonArray words) {
-			int z = -1;
+			int length = -1;
 			for (int i = 0; i < words.Count; i++) {
 				if (words[i] == "") {
-					z = i;
+					length = i;
 					break;
 				}
 			}
-			z++;
-			if (z < 1 || z >= 4) {
-				z = 4;
+			length++;
+			if (length < 1 || length >= 4) {
+				length = 4;
 			}
-			return z;
+			return length;
 		}
 	}	
 }

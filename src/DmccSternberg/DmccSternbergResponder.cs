@@ -40,13 +40,13 @@ namespace DmccSternberg
 		/// </summary>
 		protected override ITaskResponderOutput ConstructOutput(ITaskView sender)
 		{
-			var template				= (sender as IDmccSternbergResponderSource);
+			var source					= (sender as IDmccSternbergResponderSource);
 
 			return new DmccSternbergResponderOutput
 			{
 				startTime				= _startTime,
-				responseTime            = _noResponseTimeout ? -1 : template.GetResponseTime(),
-				responseStartTime       = template.GetResponseStartTime(),
+				responseTime            = _noResponseTimeout ? -1 : source.GetResponseTime(),
+				responseStartTime       = source.GetResponseStartTime(),
 				elapsedTime				= _elapsedTime,
 				timedOut				= _noResponseTimeout
 			};

@@ -91,9 +91,9 @@ namespace DmccSternberg
                 for (int i = 0; i < keyboardInput.keys.Count; i++)
                 {
                     // Keyboard key i sends index i, so the first key sends 0 as button A does.
-                    int keyIndexInc = i;
+                    int keyIndex = i;
                     keyboardInput.onKeyDownEvents.Add(new UnityEngine.Events.UnityEvent());
-                    keyboardInput.onKeyDownEvents[i].AddListener(delegate { TappedButton(keyIndexInc); });
+                    keyboardInput.onKeyDownEvents[i].AddListener(delegate { TappedButton(keyIndex); });
                 }
 
                 if (_config.keyboardInputConfig.keyLabelsEnabled)

@@ -65,16 +65,16 @@ namespace NewDmccSternberg
 
         protected virtual bool SetTrial(int trialIndex)
         {
-            DmccSternbergDataset dataSource = _config.dataset;
+            DmccSternbergDataset dataset = _config.dataset;
 
-            if (trialIndex < 0 || trialIndex >= dataSource.Trials.Count)
+            if (trialIndex < 0 || trialIndex >= dataset.Trials.Count)
             {
                 // bad trial params index, no trial was set
                 _trial = null;
                 return false;
             }
 
-            _trial = dataSource.Trials[trialIndex];
+            _trial = dataset.Trials[trialIndex];
             return true;
         }
 
