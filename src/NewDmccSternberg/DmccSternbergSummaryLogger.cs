@@ -30,7 +30,7 @@ namespace NewDmccSternberg
             jsonData.Add("StartTime", startTime);
             // EndTime is read when this runs, so it reflects when finalizing happens, not the last
             // response.
-            jsonData.Add("EndTime", (double) Epoch.Time);
+            jsonData.Add("EndTime", Epoch.Time);
 
             //commit json data to general log
             log.LogJsonObject(name, start, jsonData);

@@ -22,7 +22,7 @@ namespace NewDmccStroop
                 { "NumIncorrect", output.totalIncorrect },
                 { "NoResponse", output.totalNoResponse },
                 { "StartTime", startTime },
-                { "EndTime", (double)Epoch.Time }
+                { "EndTime", Epoch.Time }
             });
         }
     }
