@@ -22,8 +22,7 @@ namespace Back2
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            CoreGeneralTaskBuilder b = base.BaseBuilder();
-            return b;
+            return base.BaseBuilder();
         }
 
 		protected override GeneralTask UseTask()

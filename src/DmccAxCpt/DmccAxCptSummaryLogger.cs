@@ -18,8 +18,6 @@ namespace DmccAxCpt {
             var output = accumulatorOutput as DmccAxCptAccumulatorOutput;
             
             var log = LogManager.GetBatteryLog();
-            var name = logName;
-            var start = startTime;
             
             var body = new LightJson.JsonObject();
             
@@ -34,7 +32,7 @@ namespace DmccAxCpt {
             body.Add("EndTime", Epoch.Time);
 
 
-            log.LogJsonObject(name, start, body);
+            log.LogJsonObject(logName, startTime, body);
         }
     }
 }

@@ -408,10 +408,7 @@ namespace DmccAxCpt{
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var baseBuilder = base.BaseBuilder();
-
-
-            return baseBuilder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTask UseTask()
@@ -457,10 +454,7 @@ namespace DmccAxCpt{
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var baseBuilder = base.BaseBuilder();
-
-
-            return baseBuilder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTask UseTask()

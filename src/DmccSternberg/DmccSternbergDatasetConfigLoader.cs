@@ -32,8 +32,7 @@ namespace DmccSternberg
 			{
 				Items = new List<DmccSternbergDatasetItem>();
 			}
-			var list = json;
-			foreach (var jsonItem in list)
+			foreach (var jsonItem in json)
 			{
 				// Button labels are fixed here. Button index 0 shows "NO" and index 1 shows "YES",
 				// and correct is compared against that index.

@@ -11,8 +11,7 @@ namespace DmccStroop {
 	public class DmccStroopTutorialTaskBuilder : DmccStroopAssessmentTaskBuilder {
 		
 		protected override CoreGeneralTaskBuilder BaseBuilder() {
-			var builder = base.BaseBuilder();
-			return builder;
+			return base.BaseBuilder();
 		}
 
 

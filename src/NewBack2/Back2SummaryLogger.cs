@@ -15,9 +15,6 @@ namespace NewBack2
             Back2AccumulatorOutput output = accumulatorOutput as Back2AccumulatorOutput;
             BatteryLog logger = LogManager.GetBatteryLog();
 
-            string logName = this.logName;
-            double startTimeValue = this.startTime;
-
             JsonObject json = new JsonObject();
             json.Add("Parameters", serializedScriptContext);
             json.Add("TotalTrials", output.totalTrials);
@@ -28,7 +25,7 @@ namespace NewBack2
             // End time is taken when Finalize runs.
             json.Add("EndTime", BGC.Utility.Epoch.Time);
 
-            logger.LogJsonObject(logName, startTimeValue, json);
+            logger.LogJsonObject(logName, startTime, json);
         }
     }
 }

@@ -12,8 +12,7 @@ namespace NewBack2
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            CoreGeneralTaskBuilder builder = base.BaseBuilder();
-            return builder;
+            return base.BaseBuilder();
         }
         protected override GeneralTask UseTask()
         {

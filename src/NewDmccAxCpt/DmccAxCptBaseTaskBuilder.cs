@@ -154,8 +154,7 @@ namespace NewDmccAxCpt {
         /// <param name="stimTypeKey">The stim type key.</param>
         protected virtual DmccAxCptItemConfigurator ItemConfiguratorWithKey(string stimTypeKey)
         {
-            var itemConfigurator = new DmccAxCptItemConfigurator();
-            return itemConfigurator;
+            return new DmccAxCptItemConfigurator();
         }
         
         /// <summary>

@@ -27,8 +27,7 @@ namespace NewDmccAxCpt {
         /// </summary>
         private void CreateDataSets()
         {
-            var provider = new DmccAxCptDatasetConfigLoader();
-            var configLoader = provider.Load(null,
+            var configLoader = new DmccAxCptDatasetConfigLoader().Load(null,
                                         _config.datasetSourceAssetSet.GetJsonText(_config.datasetId, _config.trialJsonFile.DownloadPath));
             _datasets = new Dictionary<string, DmccAxCptDataset>();
             

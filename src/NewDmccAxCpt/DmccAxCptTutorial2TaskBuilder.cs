@@ -14,8 +14,7 @@ namespace NewDmccAxCpt {
         /// </summary>
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var builder = base.BaseBuilder();
-            return builder;
+            return base.BaseBuilder();
         }
         protected override TaskPattern.GeneralTask UseTask()
         {

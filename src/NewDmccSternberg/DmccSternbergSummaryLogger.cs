@@ -17,8 +17,6 @@ namespace NewDmccSternberg
 
             //grab a reference to general battery log
             var log = LogManager.GetBatteryLog();
-            var name = logName;
-            var start = startTime;
             var jsonData = new JsonObject();
 
             //write out JSON formatted stuff here
@@ -33,7 +31,7 @@ namespace NewDmccSternberg
             jsonData.Add("EndTime", Epoch.Time);
 
             //commit json data to general log
-            log.LogJsonObject(name, start, jsonData);
+            log.LogJsonObject(logName, startTime, jsonData);
         }
     }
 }

@@ -44,11 +44,10 @@ namespace NewDmccStroop
 
         protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig()
         {
-            MuriTutorialsTrosConfig config = new MuriTutorialsTrosConfig
+            return new MuriTutorialsTrosConfig
             {
                 tutorialKeys = new string[] { "task" }
             };
-            return config;
         }
     }
 }

@@ -38,11 +38,10 @@ namespace NewDmccStroop
 
         protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig()
         {
-            NewMuri.MuriTutorialsTrosConfig config = new NewMuri.MuriTutorialsTrosConfig
+            return new NewMuri.MuriTutorialsTrosConfig
             {
                 tutorialKeys = new string[] { "practice" }
             };
-            return config;
         }
     }
 }

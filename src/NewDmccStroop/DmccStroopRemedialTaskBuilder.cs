@@ -27,11 +27,10 @@ namespace NewDmccStroop
 
         protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig()
         {
-            NewMuri.MuriTutorialsTrosConfig config = new NewMuri.MuriTutorialsTrosConfig
+            return new NewMuri.MuriTutorialsTrosConfig
             {
                 tutorialKeys = new string[] { "remedial" }
             };
-            return config;
         }
     }
 }

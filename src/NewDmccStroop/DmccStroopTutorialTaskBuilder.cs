@@ -39,11 +39,10 @@ namespace NewDmccStroop
 
         protected override ICoreTaskTrosConfig UseCoreTaskTrosConfig()
         {
-            MuriTutorialsTrosConfig config = new MuriTutorialsTrosConfig
+            return new MuriTutorialsTrosConfig
             {
                 tutorialKeys = new string[] { "stroop-01", "stroop-02", "stroop-03", "stroop-04" }
             };
-            return config;
         }
 
         /// <summary>
