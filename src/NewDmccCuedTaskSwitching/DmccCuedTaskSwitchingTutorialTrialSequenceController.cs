@@ -27,8 +27,8 @@ namespace NewDmccCuedTaskSwitching {
         protected override List<ITrialSequence> BuildSequences()
         {
           
-            // A timeout of -1 is passed here, unlike the timed controller, which passes the probe
-            // duration in milliseconds.
+            // A timeout of -1 is passed here, unlike the timed controller, which passes the response
+            // timeout (responseTimeoutTime) in milliseconds.
             getResponseStep = new GetResponseStep<int>("Response", -1, false, 0, true);
 
             var showITIStep = new SimpleSequence("showITI")
