@@ -52,19 +52,19 @@ namespace CoreSpan
             letterBag.Reset();
             numberBag.Reset();
 
-            bool patternStartWithNumber = true;
+            bool patternStartsWithLetter = true;
 
             // Only an empty previous sequence picks the starting kind at random; otherwise it
             // follows the previous sequence's first symbol.
             if (previousSequence == "")
             {
-                patternStartWithNumber = Random.value <= 0.5f;
+                patternStartsWithLetter = Random.value <= 0.5f;
             }
             else
             {
                 if (char.IsLetter(previousSequence[0]))
                 {
-                    patternStartWithNumber = false;
+                    patternStartsWithLetter = false;
                 }
             }
 
@@ -74,7 +74,7 @@ namespace CoreSpan
 
 
             // Generate the letter pattern
-            int patternLength = (length + (patternStartWithNumber ? 1 : 0)) / 2;
+            int patternLength = (length + (patternStartsWithLetter ? 1 : 0)) / 2;
             List<char> letterPattern = new List<char>(patternLength);
 
             for (int i = 0; i < patternLength; ++i)
@@ -101,7 +101,7 @@ namespace CoreSpan
 
 
             // Generate the number pattern
-            patternLength = (length + (patternStartWithNumber ? 0 : 1)) / 2;
+            patternLength = (length + (patternStartsWithLetter ? 0 : 1)) / 2;
             List<char> numberPattern = new List<char>(patternLength);
 
             for (int i = 0; i < patternLength; ++i)
@@ -124,7 +124,7 @@ namespace CoreSpan
             }
 
             // The third argument fills BuildPattern's letterFirst parameter.
-            return BuildPattern(letterPattern, numberPattern, patternStartWithNumber);
+            return BuildPattern(letterPattern, numberPattern, patternStartsWithLetter);
         }
 
         private void RemovePatternFromBags(string pattern)

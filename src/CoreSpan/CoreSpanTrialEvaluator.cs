@@ -60,12 +60,12 @@ namespace CoreSpan {
                 return false;
             }
 
-            var orderedInputLetters = new string(inputSequence.Where(c => char.IsLetter(c) == false).ToArray()); 
-            var orderedTargetLetters = new string(_targetSequence.Where(c => char.IsLetter(c) == false).OrderBy(c => c).ToArray());
-            Debug.Log(orderedTargetLetters);
-            Debug.Log(orderedInputLetters);
+            var inputNumbers = new string(inputSequence.Where(c => char.IsLetter(c) == false).ToArray()); 
+            var orderedTargetNumbers = new string(_targetSequence.Where(c => char.IsLetter(c) == false).OrderBy(c => c).ToArray());
+            Debug.Log(orderedTargetNumbers);
+            Debug.Log(inputNumbers);
 
-            return String.Equals(orderedInputLetters, orderedTargetLetters);
+            return String.Equals(inputNumbers, orderedTargetNumbers);
         }
 
         public string GetTargetSequence() {

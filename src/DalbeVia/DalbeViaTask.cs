@@ -109,10 +109,10 @@ namespace DalbeVia
 
 		protected override ITaskTrialFeedbackProperties CreateTrialFeedbackProperties(ITaskTrialOutput trialOutput, ITaskTrialResult trialResult)
 		{
-			DalbeViaTaskTrialResult trialResult_turned = trialResult as DalbeViaTaskTrialResult;
+			DalbeViaTaskTrialResult result = trialResult as DalbeViaTaskTrialResult;
 			return new DalbeViaFeedbackProperties {
-				isCorrect = trialResult_turned.isCorrect,
-				isTimeout = trialResult_turned.timedOut,
+				isCorrect = result.isCorrect,
+				isTimeout = result.timedOut,
 				timingConfig = _taskConfig.TimingConfig as DalbeViaTimingConfig
 			};
 		}

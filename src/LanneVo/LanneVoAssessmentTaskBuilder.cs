@@ -24,8 +24,8 @@ namespace LanneVo
             _taskConfig.stimulusSet = (_viewElements as LanneVoTaskControllerViewElements).stimulusSets[0];
             builder.SetTaskConfig(_taskConfig);
             // The key is passed on as an empty string.
-            string StimTypeKeyMe = "";
-            builder.SetItemConfigurator(ItemConfiguratorWithKey(StimTypeKeyMe));
+            string stimTypeKey = "";
+            builder.SetItemConfigurator(ItemConfiguratorWithKey(stimTypeKey));
             builder.SetItemConfiguratorConfig(ItemConfiguratorConfig(_taskConfig.dataset));
             return builder;
         }

@@ -21,7 +21,7 @@ namespace MuriHub
         /// Set by PresentTrialFeedback so that the HideStims at the end of a still-running display
         /// sequence skips once, leaving feedback in control of the hiding.
         /// </summary>
-        private bool _really;
+        private bool _skipNextHide;
 
         private Action<ITaskTrialFeedback> _feedbackDone;
         private Action<ITaskTrialFeedback> _timeoutFeedbackDone;
@@ -79,8 +79,8 @@ namespace MuriHub
         private void HideStims()
         {
             // One-shot skip consumed on the first HideStims call after feedback begins.
-            if (_really) { _really = false; return; }
-            _really = false;
+            if (_skipNextHide) { _skipNextHide = false; return; }
+            _skipNextHide = false;
             _elements.stimA.image?.gameObject.SetActive(false);
             _elements.stimA.outline?.gameObject.SetActive(false);
         }
@@ -103,7 +103,7 @@ namespace MuriHub
             Debug.Log("present feedback\n");
             // Must be set before HideStims runs in the feedback path, since it changes how that
             // call behaves.
-            _really = true;
+            _skipNextHide = true;
             _feedbackDone = done;
             CancelDelayTimer(); // cancel pending feedback timer
 

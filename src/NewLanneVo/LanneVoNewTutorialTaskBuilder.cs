@@ -14,8 +14,8 @@ namespace NewLanneVo
         {
             // The tutorial sequence takes its ids from the Simon stage info registered with the
             // global service provider.
-            var iids = GlobalServiceProvider.GetContextId<Stimuli.NewLanneVoTaskStageInfo>();
-            return new SimpleStimResponseTutorialTrialSequenceController<int>(iids);
+            var contextId = GlobalServiceProvider.GetContextId<Stimuli.NewLanneVoTaskStageInfo>();
+            return new SimpleStimResponseTutorialTrialSequenceController<int>(contextId);
         }
 
         protected override LanneVoDataset UseDataset(LanneVoDataSource dataSource)

@@ -9,7 +9,7 @@ namespace NewLanneVo
 	/// </summary>
 	public class LanneVoRemedialTaskBuilder : LanneVoPracticeTaskBuilder
 	{
-        #region eitem conf
+        #region Task and dataset
         protected override GeneralTask UseTask()
         {
             return new LanneVoRemedialTask();

@@ -17,7 +17,7 @@ namespace NewMuriHub
         /// Set by feedback so the HideStims call after a cancelled display delay skips once,
         /// instead of re-hiding after feedback.
         /// </summary>
-        private bool _really;
+        private bool _skipNextHide;
 
         MuriHubStimulusViewElements _elements => Elements as MuriHubStimulusViewElements;
         MuriHubStimulusViewConfig _config => Config as MuriHubStimulusViewConfig;
@@ -75,14 +75,14 @@ namespace NewMuriHub
         {
             // The first HideStims after feedback only clears the flag, so the pending ShowStims
             // continuation leaves the view alone.
-            if (_really) // the problem is that timeouts are supposed to interrupt normal behaviors
+            if (_skipNextHide) // the problem is that timeouts are supposed to interrupt normal behaviors
             {
-                _really = false;
+                _skipNextHide = false;
                 return;
             }
 
             // Always cleared, so the next trial hides normally.
-            _really = false;
+            _skipNextHide = false;
 
             _elements.stimA.image?.gameObject.SetActive(false);
             _elements.stimA.outline?.gameObject.SetActive(false);
@@ -120,7 +120,7 @@ namespace NewMuriHub
         {
             Debug.Log("present feedback\n");
             // Must be set before CancelDelayTimer, so the resumed ShowStims sees it.
-            _really = true;
+            _skipNextHide = true;
             _feedbackDone = done;
             CancelDelayTimer();
             MuriHubFeedbackProperties feedbackProperties = properties as MuriHubFeedbackProperties;
@@ -144,7 +144,7 @@ namespace NewMuriHub
 
         private async UniTaskVoid DoTimeoutFeedback(MuriHubFeedbackProperties feedbackProperties)
         {
-            // Called while _really is set, so this call only clears the flag and leaves the
+            // Called while _skipNextHide is set, so this call only clears the flag and leaves the
             // picture visible.
             HideStims();
             ShowX(true);

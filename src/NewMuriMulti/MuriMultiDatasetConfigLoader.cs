@@ -81,13 +81,13 @@ public class MuriMultiDatasetConfigLoader : NewMuri.DatasetConfigLoader
 
           Items = new List<MuriMultiDatasetItem>();
 
-          foreach (JsonValue pair in json)
+          foreach (JsonValue trialJson in json)
           {
-              Debug.Log($"trialJsone: {pair}\n");
+              Debug.Log($"trialJsone: {trialJson}\n");
 
               // meta, stim and response are required for each trial. A missing one fails on the
               // cast or on access.
-              JsonObject meta = (JsonObject)pair["meta"];
+              JsonObject meta = (JsonObject)trialJson["meta"];
               Items.Add(new MuriMultiDatasetItem
               {
                   itiDuration = 0.25f,
@@ -95,10 +95,10 @@ public class MuriMultiDatasetConfigLoader : NewMuri.DatasetConfigLoader
                   stimB = "dotted",
                   probe = "edge",
 
-                  stimulusItems = StimulusItems((JsonObject)pair["stim"]),
-                  responseItems = ResponseItems((JsonObject)pair["response"]),
+                  stimulusItems = StimulusItems((JsonObject)trialJson["stim"]),
+                  responseItems = ResponseItems((JsonObject)trialJson["response"]),
                   colorDictionary = _colorDictionary,
-                  correct = (int)pair["correctResponse"],
+                  correct = (int)trialJson["correctResponse"],
 
                   condition = (string)meta["condition"],
                   trialNumber = (int)meta["trial_n"],
@@ -179,14 +179,14 @@ public class MuriMultiDatasetConfigLoader : NewMuri.DatasetConfigLoader
           {
               // The image and label are nested under "element", while state and position sit on
               // the outer object.
-              var test = element["element"];
+              var responseElement = element["element"];
 
               responseItems.Add(new MurMultiResponseItem
               {
                   state = (string)element["state"],
 
-                  imageName = (string)test["image"],
-                  label = (string)test["label"] == "na" ? "" : (string)test["label"],
+                  imageName = (string)responseElement["image"],
+                  label = (string)responseElement["label"] == "na" ? "" : (string)responseElement["label"],
                   timing = TimingWithKey("response"),
                   position = (string)element["position"]
               });

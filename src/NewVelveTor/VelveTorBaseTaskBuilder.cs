@@ -68,9 +68,9 @@ namespace NewVelveTor
         /// </summary>
         protected override GeneralTaskTrial UseTrial()
         {
-            var task = new VelveTorTaskTrial();
-            task.SetCompressedConfig(_taskConfig.CompressedConfig);
-            return task;
+            var trial = new VelveTorTaskTrial();
+            trial.SetCompressedConfig(_taskConfig.CompressedConfig);
+            return trial;
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace NewVelveTor
         {
             //	Configure base trial properties
             //  Setup the item configurator with the params provided by the controller
-            var cPsItemConfigParams = new GeneralTaskItemConfiguratorParams()
+            var configParams = new GeneralTaskItemConfiguratorParams()
             {
                 trialIndex = ((InfiniteSequenceAlgorithmValue)algorithmValue).SequenceIndex,
                 trialOutput = TrialOutput,
@@ -73,7 +73,7 @@ namespace NewVelveTor
             };
             // Must run before the HasItemConfig check and the view configs, because TrialConfig,
             // StimConfig and ResponseConfig are read from the state this update sets.
-            _itemConfigurator.Update(cPsItemConfigParams);
+            _itemConfigurator.Update(configParams);
 
             //	Check if theres an item
             if (!_itemConfigurator.HasItemConfig) return null;

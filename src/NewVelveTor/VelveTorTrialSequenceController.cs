@@ -17,7 +17,7 @@ namespace NewVelveTor
 		//==========================================================
 		protected override List<ITrialSequence> BuildSequences()
         {
-            var eitiStep = new EmptyStep();
+            var onsetStep = new EmptyStep();
 
             // The timeout is converted to whole milliseconds, e.g. 2.5 s becomes 2500.
             getResponseStep = new GetResponseStep<int>(
@@ -36,7 +36,7 @@ namespace NewVelveTor
                     .AddWaitSeconds(_config.timingConfig.itiDuration)
                 .AddHide("ITI")
                 .AddShow("Stim")
-                    .AddStep(eitiStep)
+                    .AddStep(onsetStep)
                     .AddWaitFor(getResponseStep)
                 .AddHide("Stim")
             ;
@@ -45,7 +45,7 @@ namespace NewVelveTor
             // shown, not during the ITI.
             var responseSequence = new SimpleSequence("resp")
                 .AddEventHandler(responseView)
-                .AddWaitFor(eitiStep)
+                .AddWaitFor(onsetStep)
                 .AddShow("")
                     .AddStep(getResponseStep)
                 .AddHide("")

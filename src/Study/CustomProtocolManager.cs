@@ -782,9 +782,9 @@ namespace Study
 				JsonArray sequence = sequenceValue.AsJsonArray;
 
 				// Find the last element in the sequence that can end it
-				int firstEndElementIndex = -1;
+				int lastEndElementIndex = -1;
 				// The search runs backward, so the index found is the last element that can be
-				// final, despite the variable's name.
+				// final.
 				for (int i = sequence.Count - 1; i >= 0; i--)
 				{
 					JsonValue elementValue = sequence[i];
@@ -794,16 +794,16 @@ namespace Study
 					
 					if (ProtocolKeys.SequenceElement.CanTypeBeFinal(type))
 					{
-						firstEndElementIndex = i;
+						lastEndElementIndex = i;
 						break;
 					}
 				}
 
 				// If we found an end element and it's not the last element, remove everything after it
-				if (firstEndElementIndex >= 0 && firstEndElementIndex < sequence.Count - 1)
+				if (lastEndElementIndex >= 0 && lastEndElementIndex < sequence.Count - 1)
 				{
 					JsonArray cleanedSequence = new JsonArray();
-					for (int i = 0; i <= firstEndElementIndex; i++)
+					for (int i = 0; i <= lastEndElementIndex; i++)
 					{
 						cleanedSequence.Add(sequence[i]);
 					}

@@ -38,7 +38,7 @@ namespace DorbeDex.Popz.Span.New
             // Read before the switch, but the loop only reads children, so the count stays valid.
             int childCount = transform.childCount;
             this.difficultyClass = difficultyClass;
-            string allListed;
+            string tierName;
             
             //e.g. bronzeStartingPlatforms
             List<Transform> relevantTransforms = new List<Transform>();
@@ -47,7 +47,7 @@ namespace DorbeDex.Popz.Span.New
             {
                 case DifficultyClass.Bronze:
                     PopzCamera.instance.SetSpline2D(bronzeSpline);
-                    allListed = DifficultyClass.Bronze.ToString().ToUpperInvariant();
+                    tierName = DifficultyClass.Bronze.ToString().ToUpperInvariant();
                     foreach (Transform platform in bronzePlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -59,7 +59,7 @@ namespace DorbeDex.Popz.Span.New
                     break;
                 case DifficultyClass.Silver:
                     PopzCamera.instance.SetSpline2D(silverSpline);
-                    allListed = DifficultyClass.Silver.ToString().ToUpperInvariant();
+                    tierName = DifficultyClass.Silver.ToString().ToUpperInvariant();
                     foreach (Transform platform in silverPlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -71,7 +71,7 @@ namespace DorbeDex.Popz.Span.New
                     break;
                 case DifficultyClass.Gold:
                     PopzCamera.instance.SetSpline2D(goldSpline);
-                    allListed = DifficultyClass.Gold.ToString().ToUpperInvariant();
+                    tierName = DifficultyClass.Gold.ToString().ToUpperInvariant();
                     foreach (Transform platform in goldPlatformsParent)
                     {
                         relevantTransforms.Add(platform);
@@ -82,7 +82,7 @@ namespace DorbeDex.Popz.Span.New
                     }
                     break;
                 default:
-                    allListed = "INVALID_DIFFICULTY_NAME".ToUpperInvariant();
+                    tierName = "INVALID_DIFFICULTY_NAME".ToUpperInvariant();
                     break;
             }
             
@@ -95,7 +95,7 @@ namespace DorbeDex.Popz.Span.New
                 Transform possiblyMatch = transform.GetChild(i);
                 // Case-insensitive substring match on the tier name. Objects that do not
                 // match are not deactivated here.
-                if (possiblyMatch.name.ToUpperInvariant().Contains(allListed))
+                if (possiblyMatch.name.ToUpperInvariant().Contains(tierName))
                 {
                     possiblyMatch.gameObject.SetActive(true);
                 }
