@@ -83,7 +83,7 @@ namespace CoreKnowledgeBuilder {
         /// The one-step flow: Done dismisses straight away.
         /// </summary>
         public void Present(CoreKnowledgeBuilderPreTrialFeedbackViewElements properties){
-            _elements = properties as CoreKnowledgeBuilderPreTrialFeedbackViewElements;
+            _elements = properties;
             _elements.container.gameObject.SetActive(true);
             AddListeners();
         }
@@ -92,7 +92,7 @@ namespace CoreKnowledgeBuilder {
         /// The two-step flow: Done first switches to the round announcement.
         /// </summary>
         public void Present1(CoreKnowledgeBuilderPreTrialFeedbackViewElements properties){
-            _elements = properties as CoreKnowledgeBuilderPreTrialFeedbackViewElements;
+            _elements = properties;
             _elements.container.gameObject.SetActive(true);
             AddListeners1();
         }
@@ -212,7 +212,7 @@ namespace CoreKnowledgeBuilder {
         }
 
         public void Show1(CoreKnowledgeBuilderPreTrialFeedbackViewElements properties, int currDiff, int newDiff, int percentCorrect, int trial, int maxTrial, Action done){
-            _elements = properties as CoreKnowledgeBuilderPreTrialFeedbackViewElements;
+            _elements = properties;
             // Quit is offered only while the global player data is not locked.
             if (BGC.Users.PlayerData.GlobalData.IsLocked)
             {

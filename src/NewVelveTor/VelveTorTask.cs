@@ -132,18 +132,18 @@ namespace NewVelveTor
         /// </summary>
         protected override void SetupLoggers()
         {
-            ((EFMatTrialLogger)TrialLogger).logName = "NewVelveTor";
-            ((EFMatSummaryLogger)TaskSummaryLogger).startTime = OldEFMatPresentationTime;
-            ((EFMatSummaryLogger)TaskSummaryLogger).logName = "NewVelveTor";
+            TrialLogger.logName = "NewVelveTor";
+            TaskSummaryLogger.startTime = OldEFMatPresentationTime;
+            TaskSummaryLogger.logName = "NewVelveTor";
 
             //	Configure loggers with task config properties
             PartLoggingMeta pMeta = (PartLoggingMeta)_taskConfig?.LoggingMeta;
             // Without logging meta the stage info, reaction-time feedback flag and script context
             // are left at their logger defaults.
             if (pMeta == null) return;
-            ((EFMatTrialLogger)TrialLogger).serializedStageInfo = pMeta.serializedBatteryStageInfo;
-            ((EFMatTrialLogger)TrialLogger).includeFeedbackTimeInReactionTime = pMeta.includeFeedbackTimeInReactionTime;
-            ((EFMatSummaryLogger)TaskSummaryLogger).serializedScriptContext = pMeta.serializedScriptingContext;
+            TrialLogger.serializedStageInfo = pMeta.serializedBatteryStageInfo;
+            TrialLogger.includeFeedbackTimeInReactionTime = pMeta.includeFeedbackTimeInReactionTime;
+            TaskSummaryLogger.serializedScriptContext = pMeta.serializedScriptingContext;
         }
 
         /// <summary>
