@@ -154,9 +154,7 @@ namespace DalbeVia
         // Task Builder Overrides
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var builder = base.BaseBuilder();
-
-            return builder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTaskView UseTaskView()

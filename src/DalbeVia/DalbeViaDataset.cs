@@ -24,8 +24,7 @@ namespace DalbeVia
         protected override IJalvotiaDatasetItem NextTrialWithIndex(int index = 0)
         {
             if (index < 0 || index >= Trials.Count) return null;
-            var trial = Trials[index];
-            return trial;
+            return Trials[index];
         }
 
         public DalbeViaDataset CreateZeroTrials()

@@ -66,8 +66,7 @@ namespace MuriMulti
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var builder = base.BaseBuilder();
-            return builder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTask UseTask()
@@ -118,8 +117,7 @@ namespace MuriMulti
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var builder = base.BaseBuilder();
-            return builder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTask UseTask()

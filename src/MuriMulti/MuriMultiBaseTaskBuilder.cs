@@ -100,8 +100,7 @@ namespace MuriMulti
         {
             // A keyboard config of another type leaves keyboardInputObject null.
             var keyboardInputObject = keyboardConfig as NewGeneralTaskResponseKeyboardInput;
-            var config = new NewGeneralTaskResponseKeyboardInputConfig{keyboardInputObject = keyboardInputObject};
-            return config;
+            return new NewGeneralTaskResponseKeyboardInputConfig{keyboardInputObject = keyboardInputObject};
         }
 
         protected override ITaskViewElements UseResponseViewElements() 
@@ -164,8 +163,7 @@ namespace MuriMulti
         /// </summary>
         protected virtual MuriMultiItemConfigurator ItemConfiguratorWithKey(string stimTypeKey)
         {
-            MuriMultiItemConfigurator itemConfigrator = new MuriMultiItemConfigurator();
-            return itemConfigrator;
+            return new MuriMultiItemConfigurator();
         }
 
         protected virtual MuriMultiItemConfiguratorConfig ItemConfiguratorConfig(MuriMultiDataset dataset)

@@ -11,8 +11,7 @@ namespace NewVelveTor
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var builder = base.BaseBuilder();
-            return builder;
+            return base.BaseBuilder();
         }
 
         protected override GeneralTaskView UseTaskView()
