@@ -10,7 +10,7 @@ namespace CoreKnowledgeBuilder
     /// which round and level come (after the first round, with the last round's score and whether
     /// the level goes up, stays or goes down, and a Quit button). Each answer is logged to the
     /// "CoreKnowledgeBuilder" log and counted for the summary. (The practice and remedial
-    /// phases are in CoreKnowledgeBuilderTask.cs.)
+    /// phases are in CoreKnowledgeBuilderPracticeTask.cs.)
     /// </summary>
     public class CoreKnowledgeBuilderTask : GeneralTask
     {

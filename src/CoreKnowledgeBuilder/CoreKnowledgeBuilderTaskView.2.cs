@@ -5,7 +5,7 @@ namespace CoreKnowledgeBuilder
     /// <summary>
     /// The task screen: shows its container while the task runs; GetElements gives the task's
     /// remedial splash and round screens. (The quiz's view element types are in
-    /// CoreKnowledgeBuilderTaskView.cs.)
+    /// CoreKnowledgeBuilderPreTrialFeedbackView.cs.)
     /// </summary>
     public class CoreKnowledgeBuilderTaskView : GeneralTaskView
     {

@@ -1,4 +1,4 @@
-//CoreKnowledgeBuilderTask.cs
+//CoreKnowledgeBuilderPracticeTask.cs
 using UnityEngine;
 using KBGeneralTask;
 using TaskPattern;
