@@ -24,7 +24,7 @@ namespace EFMatFluency
         private EFMatFluencyResponseInputView _inputLabelView;
         private EFMatFluencyResponseItemView _deleteButtonView;
         private EFMatFluencyResponseItemView _submitButtonView;
-        protected System.Action<ITaskTrialFeedback> dld;
+        protected System.Action<ITaskTrialFeedback> _feedbackDone;
 
         private ISequenceResponseHandle<int> responseHandle;
 
@@ -179,7 +179,7 @@ namespace EFMatFluency
         /// </summary>
         public virtual void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
-            dld = done;
+            _feedbackDone = done;
             EFMatFluencyFeedbackProperties feedbackProperties = properties as EFMatFluencyFeedbackProperties;
             Debug.Log(string.Format("[EFMatFluencyResponseView] PresentTrialFeedback: {0}\n", feedbackProperties.duration));
             RunAfterDelay(feedbackProperties.duration, FeedbackDone);
@@ -188,8 +188,8 @@ namespace EFMatFluency
         protected void FeedbackDone()
         {
             // The callback is cleared after use so it fires at most once per feedback.
-            dld?.Invoke(this);
-            dld = null;
+            _feedbackDone?.Invoke(this);
+            _feedbackDone = null;
         }
 
         /// <summary>

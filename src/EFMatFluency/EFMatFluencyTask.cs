@@ -29,7 +29,7 @@ namespace EFMatFluency
             
             // TimedOut is read before the times are adjusted, because a timed-out trial has its
             // times overwritten below.
-            var selection = seqOutput.Response.TimedOut;
+            var timedOut = seqOutput.Response.TimedOut;
             var selectedInt = seqOutput.Response.Value;
             var stimTime = (trial.StimulusView() as ITaskStimulusTimesSource).GetPresentationTime();
             
@@ -43,7 +43,7 @@ namespace EFMatFluency
             // scored on whatever Value the response step holds.
             var isCorrect = IsCorrect(selectedInt, correctAnswer);
 
-            if (selection)
+            if (timedOut)
             {
                 // On timeout both response and reaction time become -1 so logs can tell a
                 // timed-out trial from a real response.
@@ -68,7 +68,7 @@ namespace EFMatFluency
                 responseTime = responseTime,
                 reactionTime = reactionTime,
 
-                timedOut = selection,
+                timedOut = timedOut,
 
                 isCorrect = isCorrect,
             };

@@ -14,7 +14,7 @@ namespace EFMatRuleSwitch
     {
         private GeneralPartLog TrialLog;
         /// <summary>
-        /// Must be set through SetItemConfig1 before the first AddResults, since trial rows read
+        /// Must be set through SetItemConfig before the first AddResults, since trial rows read
         /// the trial index and values from it.
         /// </summary>
         private EFMatRuleSwitchLetterNumberItemConfigurator itemConfigurator = null;
@@ -75,7 +75,7 @@ namespace EFMatRuleSwitch
             });
         }
 
-        public void SetItemConfig1(EFMatRuleSwitchLetterNumberItemConfigurator itemConfig)
+        public void SetItemConfig(EFMatRuleSwitchLetterNumberItemConfigurator itemConfig)
         {
             itemConfigurator = itemConfig;
         }

@@ -181,10 +181,9 @@ namespace EFMatRuleSwitch
 
         public void ImageColor(Image image, Color baseColor, bool selected)
         {
-            var dimmed = baseColor;
             // Channels can go below zero for dark base colours; an unselected image gets the base
             // colour back unchanged.
-            var color = selected ? new Color(dimmed.r - _darkenAmount, dimmed.g - _darkenAmount, dimmed.b - _darkenAmount) : dimmed;
+            var color = selected ? new Color(baseColor.r - _darkenAmount, baseColor.g - _darkenAmount, baseColor.b - _darkenAmount) : baseColor;
             image.color = color;
         }
     }

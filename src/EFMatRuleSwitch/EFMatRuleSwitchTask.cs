@@ -81,7 +81,7 @@ namespace EFMatRuleSwitch
 
         protected override void LogTrialOutput(ITaskTrialOutput trialOutput)
         {
-            ((EFMatRuleSwitchLetterNumberTrialLogger)TrialLogger).SetItemConfig1(_itemConfigurator);
+            ((EFMatRuleSwitchLetterNumberTrialLogger)TrialLogger).SetItemConfig(_itemConfigurator);
             TrialLogger.AddResults(TrialResult, trialOutput);
         }
 

@@ -55,7 +55,7 @@ namespace Stimuli
         /// <summary>
         /// No derived state needs rectifying for this task.
         /// </summary>
-        public override void UpdateStateVarRectifier(InputRectificationContainer tad)
+        public override void UpdateStateVarRectifier(InputRectificationContainer rectifier)
         {
         }
 

@@ -42,7 +42,7 @@ namespace Stimuli
 		/// <summary>
 		/// Nothing to rectify; every field stands alone.
 		/// </summary>
-		public override void UpdateStateVarRectifier(InputRectificationContainer tad)
+		public override void UpdateStateVarRectifier(InputRectificationContainer rectifier)
 		{
 		}
 

@@ -14,7 +14,7 @@ namespace Stimuli
         /// <summary>
         /// Null if paired with any other stage info type; it is not read in this class.
         /// </summary>
-        protected XRPsysBaseStageInfo gngStageInfo => stageInfo as XRPsysBaseStageInfo;
+        protected XRPsysBaseStageInfo baseStageInfo => stageInfo as XRPsysBaseStageInfo;
 
         /// <summary>
         /// Keeps the created config in the field as well as returning it.
