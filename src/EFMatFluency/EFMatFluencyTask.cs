@@ -118,7 +118,7 @@ namespace EFMatFluency
 
             // The base pretrial is delayed by the inter-trial interval; with itiTime 0 it still
             // runs through the coroutine instead of inline.
-            BGC.Utility.CoroutineUtility.RunFunctionAfterTime((float)config.itiTime, () => base.DoPretrial(trial));
+            BGC.Utility.CoroutineUtility.RunFunctionAfterTime(config.itiTime, () => base.DoPretrial(trial));
         }
 
         /// <summary>

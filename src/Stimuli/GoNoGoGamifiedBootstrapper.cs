@@ -28,11 +28,10 @@ namespace Stimuli
 
         protected override void StartController()
         {
-            // The double cast through object compiles whatever the declared type of stageInfo is,
-            // but at run time the stage info must implement IGamifiedTaskStageInfo or an
+            // At run time the stage info must implement IGamifiedTaskStageInfo or an
             // InvalidCastException is thrown. FinishTask and the mode panel's quit handler are
             // passed as callbacks.
-            GameSceneManager.BeginTask((IGamifiedTaskStageInfo)(object)stageInfo, taskConfig, controller, FinishTask, modePanel.OnConfirmedQuit);
+            GameSceneManager.BeginTask((IGamifiedTaskStageInfo)stageInfo, taskConfig, controller, FinishTask, modePanel.OnConfirmedQuit);
         }
 
         /// <summary>

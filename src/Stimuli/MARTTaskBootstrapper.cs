@@ -18,7 +18,7 @@ namespace Stimuli
                 LoggingMeta = new NewMuri.Core.PartLoggingMeta
                 {
                     serializedBatteryStageInfo = dci.Serialize(),
-                    serializedScriptingContext = ((BGC.Scripting.RuntimeContext)scriptContext).Serialize()
+                    serializedScriptingContext = scriptContext.Serialize()
                 },
                 TracksAssetBundle = martStageInfo.TracksAssetBundle,
                 TracksManifestJson = martStageInfo.GetTracksJsonOrLoadDefault(),

@@ -101,15 +101,14 @@ namespace Stimuli {
         }
 
         /// <summary>
-        /// Copies the stage's n-back difficulty change settings; the cast throws if another
-        /// property type is selected.
+        /// Copies the stage's n-back difficulty change settings.
         /// </summary>
         protected virtual CoreNBackDifficultyChange SetDifficultyChangeProperties() {
             var casted = this.dci as CoreNBackTaskStageInfo;
             return new CoreNBackDifficultyChange() {
-                TargetDifficulties = ((NBackDifficultyChangeProperties)casted.DifficultyChangeProperties).TargetDifficulties,
-                TriggerOnAnyChange = ((NBackDifficultyChangeProperties)casted.DifficultyChangeProperties).TriggerOnAnyChange,
-                DifficultyChangedBehavior =  ((NBackDifficultyChangeProperties)casted.DifficultyChangeProperties).DifficultyChangedBehavior
+                TargetDifficulties = casted.DifficultyChangeProperties.TargetDifficulties,
+                TriggerOnAnyChange = casted.DifficultyChangeProperties.TriggerOnAnyChange,
+                DifficultyChangedBehavior =  casted.DifficultyChangeProperties.DifficultyChangedBehavior
             }.Initialize(1);
         }
 
@@ -161,7 +160,7 @@ namespace Stimuli {
                 var algorithm = taskConfig.difficultyAlgorithm as CoreNBackSimpleStaircaseAlgorithm;
                 if (algorithm != null) {
                     algorithm.StartingDifficulty = casted.StartingDifficulty;
-                    var terminationRule = algorithm.TerminationRule as Algorithm.AdaptiveDifficultyAlgorithm.SimpleStaircase.TrialCountTermination;
+                    var terminationRule = algorithm.TerminationRule;
                     if (terminationRule != null) {
                         terminationRule.SetTrialCountOverride(casted.NumTrials);
                     }
@@ -171,7 +170,7 @@ namespace Stimuli {
                 var algorithm = taskConfig.difficultyAlgorithm as CoreNBackOnlineWeightedAlgorithm;
                 if (algorithm != null) {
                     algorithm.StartingDifficulty = casted.StartingDifficulty;
-                    var terminationRule = algorithm.TerminationRule as Algorithm.AdaptiveDifficultyAlgorithm.OnlineWeightedAlgorithm.TrialCountTermination;
+                    var terminationRule = algorithm.TerminationRule;
                     if (terminationRule != null) {
                         terminationRule.SetTrialCountOverride(casted.NumTrials);
                     }
@@ -181,7 +180,7 @@ namespace Stimuli {
                 var algorithm = taskConfig.difficultyAlgorithm as CoreNBackRecencyWeightedAlgorithm;
                 if (algorithm != null) {
                     algorithm.StartingDifficulty = casted.StartingDifficulty;
-                    var terminationRule = algorithm.TerminationRule as Algorithm.AdaptiveDifficultyAlgorithm.RecencyWeightedAlgorithm.TrialCountTermination;
+                    var terminationRule = algorithm.TerminationRule;
                     if (terminationRule != null) {
                         terminationRule.SetTrialCountOverride(casted.NumTrials);
                     }
@@ -199,7 +198,7 @@ namespace Stimuli {
             // The progression feedback screen is hidden for tutorial stages.
             var gmd = (RecollectCommonGameProperties)((IGamifiedTaskStageInfo)this.dci).GamifiedProperties;
 
-            return (new RecollectNBackGamifiedTaskController() as RecollectNBackGamifiedTaskController)
+            return new RecollectNBackGamifiedTaskController()
                 .Configure(new CoreNBackTaskControllerConfig {
                     viewElements = this.dch as CoreNBackTaskControllerViewElements,
                     taskConfig = taskConfigLocal,
@@ -212,7 +211,7 @@ namespace Stimuli {
         /// before the controller is built; OnTaskFinished releases the bundle.
         /// </summary>
         protected override void BeforeCreateController() {
-            (this.dci as IPropertyGroup).InitializeParameters(this.scriptContext);
+            this.dci.InitializeParameters(this.scriptContext);
             RecollectCommonGameProperties.staticSoundBundle.LoadBundle();
         }
         protected override void StartController() {

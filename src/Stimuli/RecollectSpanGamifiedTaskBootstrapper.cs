@@ -125,7 +125,7 @@ namespace Stimuli {
             var gmd = (RecollectCommonGameProperties)((IGamifiedTaskStageInfo)this.dci).GamifiedProperties;
             // The controller receives a freshly built config, not taskConfigLocal, but both share
             // the same algorithm object from the stage, so the input applied above still holds.
-            return (new RecollectSpanGamifiedTaskController() as RecollectSpanGamifiedTaskController)
+            return new RecollectSpanGamifiedTaskController()
                 .Configure(new RecollectSpanTaskControllerConfig {
                     viewElements = this.dch as RecollectSpanTaskControllerViewElements,
                     taskConfig = this.CreateTaskConfig(),

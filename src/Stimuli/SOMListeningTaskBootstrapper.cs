@@ -26,7 +26,7 @@ namespace Stimuli
                 LoggingMeta = new PartLoggingMeta
                 {
                     serializedBatteryStageInfo = batteryStageInfo.Serialize(),
-                    serializedScriptingContext = ((RuntimeContext)scriptContext).Serialize(),
+                    serializedScriptingContext = scriptContext.Serialize(),
                 },
                 TracksAssetBundle = listeningStageInfo.TracksAssetBundle,
                 TracksManifestJson = listeningStageInfo.GetTracksJsonOrLoadDefault(),

@@ -25,7 +25,7 @@ namespace Stimuli
 			// The stage info and script context are captured in serialized form.
 			var LoggingMeta = new PartLoggingMeta();
 			LoggingMeta.serializedBatteryStageInfo = stageInfo.Serialize();
-			LoggingMeta.serializedScriptingContext = ((RuntimeContext)scriptContext).Serialize();
+			LoggingMeta.serializedScriptingContext = scriptContext.Serialize();
 
 			
 			return new SkinningTaskConfig

@@ -233,7 +233,7 @@ namespace Stimuli
             }
             if (targetType == typeof(double))
             {
-                return (double)value.AsNumber;
+                return value.AsNumber;
             }
             if (targetType == typeof(float))
             {

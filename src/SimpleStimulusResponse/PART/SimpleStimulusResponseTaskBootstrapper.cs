@@ -163,7 +163,7 @@ namespace SimpleStimulusResponse.PART
             // Lets the time-constraint option end the task through FinishTask when its limit is
             // reached.
             SimpleStimulusResponseTaskStageInfo stageInfo = (dci as SimpleStimulusResponseTaskStageInfo);
-            (stageInfo.TaskTimeConstraintOption as SimpleStimulusResponseTaskTimeConstraintOptionsBase).SetCallback(FinishTask);
+            stageInfo.TaskTimeConstraintOption.SetCallback(FinishTask);
         }
 
         protected virtual void ShowQuitPanel()
