@@ -76,8 +76,7 @@ namespace EFMatFluency
 
         private bool IsCorrect(int selectedInt, int correctAnswer)
         {
-            var isCorrect = selectedInt == correctAnswer;
-            return isCorrect;
+            return selectedInt == correctAnswer;
         }        
 
         /// <summary>

@@ -15,8 +15,7 @@ namespace EFMatRuleSwitch
             // Reuses an existing view so repeated calls keep one instance.
             if (View == null)
             {
-                EFMatMockTrialView trialView = new EFMatRuleSwitchMockTrialView();
-                View = trialView;
+                View = new EFMatRuleSwitchMockTrialView();
             }
         }
     }

@@ -15,8 +15,7 @@ namespace EFMatRuleSwitch
             {
                 // The mock trial view is attached here so sequence events can drive the shown
                 // stimuli.
-                var localView = new EFMatRuleSwitchMockTrialTutorialActivityView().SetMockTrialView(MockTrialView());
-                View = localView;
+                View = new EFMatRuleSwitchMockTrialTutorialActivityView().SetMockTrialView(MockTrialView());
                 
             }
         }

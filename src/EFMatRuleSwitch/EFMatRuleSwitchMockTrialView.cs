@@ -183,8 +183,7 @@ namespace EFMatRuleSwitch
         {
             // Channels can go below zero for dark base colours; an unselected image gets the base
             // colour back unchanged.
-            var color = selected ? new Color(baseColor.r - _darkenAmount, baseColor.g - _darkenAmount, baseColor.b - _darkenAmount) : baseColor;
-            image.color = color;
+            image.color = selected ? new Color(baseColor.r - _darkenAmount, baseColor.g - _darkenAmount, baseColor.b - _darkenAmount) : baseColor;
         }
     }
 }

@@ -155,8 +155,7 @@ namespace Ufov
 
         protected virtual UfovTaskConfig ShallowCloneConfig(UfovTaskConfig taskConfg)
         {
-            UfovTaskConfig clone = EFMat.EFMatCloneUtil.ShallowClone(taskConfg); 
-            return clone;
+            return EFMat.EFMatCloneUtil.ShallowClone(taskConfg);
         }
     }
 }
