@@ -27,7 +27,7 @@ namespace EFMatCorsi
                 new SimpleSequence("endTrial").AddStep(new EndStep()),
                 new SimpleSequence("endTask").AddAbort("Tutorial ended.")
             };
-            for (int block = 0; block < 9; block++)
+            for (int block = 0; block < EFMatCorsiDataset.NumBlocks; block++)
             {
                 sequences.Add(new SimpleSequence($"cue{block}").AddEventHandler(stimulusView).AddHide("cue").AddShow("cue", block));
                 sequences.Add(new SimpleSequence($"tap{block}").AddEventHandler(responseView).AddEvent($"tap{block}"));

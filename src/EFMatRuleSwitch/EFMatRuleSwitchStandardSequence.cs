@@ -28,8 +28,8 @@ namespace EFMatRuleSwitch
 
         public static System.Collections.Generic.List<ValueNamePair> GetFirstAssessment() => new System.Collections.Generic.List<ValueNamePair>
         {
-            new ValueNamePair(0, "Shapes"),
-            new ValueNamePair(1, "Colors")
+            new ValueNamePair((int)EFMatCongruencyDatasetItem.FirstAssessment.Shapes, "Shapes"),
+            new ValueNamePair((int)EFMatCongruencyDatasetItem.FirstAssessment.Colors, "Colors")
         };
     }
 }

@@ -160,7 +160,7 @@ namespace Pod
             {
                 // Index 2 is Broadband in the type order set by FinishSetup. A dummy frequency of
                 // 0 is listed because broadband lookups ignore the frequency.
-                if (newIndex == 2) // broadband
+                if ((FrequencySource)newIndex == FrequencySource.BroadBand) // broadband
                 {
                     frequencies = new List<double> { 0.0 };
                     frequencyDropdown.AddOptions(new List<string> { "Broadband" });

@@ -72,10 +72,10 @@ namespace Stimuli
         {
             return new List<ValueNamePair>
             {
-                new ValueNamePair(0, "Default"),
-                new ValueNamePair(1, "WIRCS"),
-                new ValueNamePair(2, "EFMat"),
-                new ValueNamePair(3, "ADHD")
+                new ValueNamePair((int)SkinType.Default, "Default"),
+                new ValueNamePair((int)SkinType.WIRCS, "WIRCS"),
+                new ValueNamePair((int)SkinType.EFMat, "EFMat"),
+                new ValueNamePair((int)SkinType.ADHD, "ADHD")
             };
         }
         
@@ -256,8 +256,8 @@ namespace Stimuli
         {
             return new List<ValueNamePair>()
             {
-                new ValueNamePair(0, "Dogs and Cats"),
-                new ValueNamePair(3, "Letters"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.StimSetType.DogsAndCats, "Dogs and Cats"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.StimSetType.Letters, "Letters"),
             };
         }
         // Integer values 0 to 12 are what the Task Only dropdown stores. Each must correspond to a
@@ -266,19 +266,19 @@ namespace Stimuli
         {
             return new List<ValueNamePair>()
             {
-                new ValueNamePair(0, "None"),
-                new ValueNamePair(1, "Dog Practice"),
-                new ValueNamePair(2, "Dog Practice and Remedial"),
-                new ValueNamePair(3, "Dog Assessment"),
-                new ValueNamePair(4, "Cat Practice"),
-                new ValueNamePair(5, "Cat Practice and Remedial"),
-                new ValueNamePair(6, "Cat Assessment"),
-                new ValueNamePair(7, "Dogs and Cats Practice"),
-                new ValueNamePair(8, "Dogs and Cats Practice and Remedial"),
-                new ValueNamePair(9, "Dogs and Cats Assessment"),
-                new ValueNamePair(10, "Letter Practice"),
-                new ValueNamePair(11, "Letter Practice and Remedial"),
-                new ValueNamePair(12, "Letter Assessment")
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.None, "None"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogPractice, "Dog Practice"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogPracticeAndRemedial, "Dog Practice and Remedial"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogAssessment, "Dog Assessment"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.CatPractice, "Cat Practice"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.CatPracticeAndRemedial, "Cat Practice and Remedial"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.CatAssessment, "Cat Assessment"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogsAndCatsPractice, "Dogs and Cats Practice"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogsAndCatsPracticeAndRemedial, "Dogs and Cats Practice and Remedial"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.DogsAndCatsAssessment, "Dogs and Cats Assessment"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.LetterPractice, "Letter Practice"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.LetterPracticeAndRemedial, "Letter Practice and Remedial"),
+                new ValueNamePair((int)EFMatCancellationTaskConfig.TaskOnlyType.LetterAssessment, "Letter Assessment")
             };
         }
 
