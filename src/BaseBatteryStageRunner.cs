@@ -335,11 +335,11 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 	{
 		if (subBatteryRunner != null)
 		{
-			bool flag = await subBatteryRunner.RunNextStage();
+			bool subBatteryContinues = await subBatteryRunner.RunNextStage();
 			// Accumulated with OR, so a window pushed anywhere inside the nested battery is
 			// remembered here.
 			PushedWindowState |= subBatteryRunner.PushedWindowState;
-			if (flag)
+			if (subBatteryContinues)
 			{
 				return true;
 			}
@@ -364,14 +364,14 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 				}
 				catch (ScriptRuntimeException ex)
 				{
-					string text = "(Unknown)";
+					string stageName = "(Unknown)";
 					if (currentStage is ConditionalSubBatteryStageInfo conditionalSubBatteryStageInfo)
 					{
-						text = conditionalSubBatteryStageInfo.DisplayName;
+						stageName = conditionalSubBatteryStageInfo.DisplayName;
 					}
 					// A script failure is turned into an error screen. The method returns true
 					// because a window is now showing.
-					menuManager.InitiateErrorBreak("Script Runtime Error: Battery stage \"" + text + "\" failed with error: " + ex.Message + ".", 30, false, true, scriptContext);
+					menuManager.InitiateErrorBreak("Script Runtime Error: Battery stage \"" + stageName + "\" failed with error: " + ex.Message + ".", 30, false, true, scriptContext);
 					return true;
 				}
 				catch (Exception ex2)
@@ -381,12 +381,12 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 					{
 						Debug.LogError(ex2.InnerException);
 					}
-					string text2 = "(Unknown)";
+					string stageName = "(Unknown)";
 					if (currentStage is ConditionalSubBatteryStageInfo conditionalSubBatteryStageInfo2)
 					{
-						text2 = conditionalSubBatteryStageInfo2.DisplayName;
+						stageName = conditionalSubBatteryStageInfo2.DisplayName;
 					}
-					menuManager.InitiateErrorBreak("Script Runtime Error: Battery stage \"" + text2 + "\" failed with exception: " + ex2.Message + ".", 30, false, true, scriptContext);
+					menuManager.InitiateErrorBreak("Script Runtime Error: Battery stage \"" + stageName + "\" failed with exception: " + ex2.Message + ".", 30, false, true, scriptContext);
 					return true;
 				}
 			}
@@ -454,8 +454,8 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 		UpdateFrameRate(currentStage);
 		if (currentStage is SubBatteryStageInfo subBatteryStageInfo)
 		{
-			BatteryInfo battery3 = subBatteryStageInfo.GetBattery();
-			if (battery3 == null)
+			BatteryInfo subBattery = subBatteryStageInfo.GetBattery();
+			if (subBattery == null)
 			{
 				menuManager.InitiateErrorBreak("Missing SubBattery: " + subBatteryStageInfo.DisplayText, 6, false, true, scriptContext);
 				PushedWindowState = true;
@@ -463,7 +463,7 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 			}
 			// A plain sub-battery never loops, so any looping context left from an earlier
 			// conditional is cleared.
-			subBatteryRunner = new StandardBatteryStageRunner(battery3.Stages, scriptContext, CreateSubBatteryContext("SubBattery: " + battery3.Name), menuManager);
+			subBatteryRunner = new StandardBatteryStageRunner(subBattery.Stages, scriptContext, CreateSubBatteryContext("SubBattery: " + subBattery.Name), menuManager);
 			loopingScriptContext = null;
 			return await RunNextStage();
 		}
@@ -523,14 +523,14 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 		}
 		if (currentStage is ProgressionSubBatteryStageInfo progressionSubBatteryStageInfo)
 		{
-			BatteryInfo battery2 = progressionSubBatteryStageInfo.GetBattery();
-			if (battery2 == null)
+			BatteryInfo progressionBattery = progressionSubBatteryStageInfo.GetBattery();
+			if (progressionBattery == null)
 			{
 				menuManager.InitiateErrorBreak("Missing HubBattery: " + progressionSubBatteryStageInfo.DisplayText, 6, false, true, scriptContext);
 				PushedWindowState = true;
 				return true;
 			}
-			ProgressionSubBatteryStageRunner progressionSubBatteryRunner = new ProgressionSubBatteryStageRunner(progressionSubBatteryStageInfo, battery2.Stages, scriptContext, CreateSubBatteryContext(progressionSubBatteryStageInfo.DisplayName), menuManager);
+			ProgressionSubBatteryStageRunner progressionSubBatteryRunner = new ProgressionSubBatteryStageRunner(progressionSubBatteryStageInfo, progressionBattery.Stages, scriptContext, CreateSubBatteryContext(progressionSubBatteryStageInfo.DisplayName), menuManager);
 			await progressionSubBatteryRunner.InitializeAsync();
 			subBatteryRunner = progressionSubBatteryRunner;
 			loopingScriptContext = null;
@@ -656,10 +656,10 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 		}
 		if (currentStage is LanguageBatteryStage languageBatteryStage)
 		{
-			if (GlobalServiceProvider.TryGetResourceFromContext<LocalizationManager>(serviceProviderContextId, "localizationManager", out var resource2))
+			if (GlobalServiceProvider.TryGetResourceFromContext<LocalizationManager>(serviceProviderContextId, "localizationManager", out var localizationManager))
 			{
 				// The method throws if DataTaskID is not a valid Guid string.
-				resource2.AddLocalizationData(Guid.Parse(languageBatteryStage.DataTaskID), languageBatteryStage.SelectedLanguage, languageBatteryStage.LanguageData.ProcessedData);
+				localizationManager.AddLocalizationData(Guid.Parse(languageBatteryStage.DataTaskID), languageBatteryStage.SelectedLanguage, languageBatteryStage.LanguageData.ProcessedData);
 			}
 			else
 			{
@@ -676,8 +676,8 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 				{
 					// Progress is stored as a double. The variable must already exist in the
 					// script context; it is not created here.
-					double num = scriptContext.GetExistingValue<double>(curProgressKey) + incrementProgressStageInfo.IncrementBy;
-					scriptContext.SetExistingValue(curProgressKey, num);
+					double newProgress = scriptContext.GetExistingValue<double>(curProgressKey) + incrementProgressStageInfo.IncrementBy;
+					scriptContext.SetExistingValue(curProgressKey, newProgress);
 				}
 				else
 				{
@@ -735,14 +735,14 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 		}
 		if (currentStage is VisualizationStageInfo visualizationStageInfo)
 		{
-			AssessmentInfo assessmentInfo2 = visualizationStageInfo.AssessmentInfo;
-			if (assessmentInfo2 != null)
+			AssessmentInfo visualizedAssessment = visualizationStageInfo.AssessmentInfo;
+			if (visualizedAssessment != null)
 			{
-				if (!assessmentInfo2.HasLevelRegulation())
+				if (!visualizedAssessment.HasLevelRegulation())
 				{
-					assessmentInfo2 = CloneAndAddLevelRegulation(assessmentInfo2);
+					visualizedAssessment = CloneAndAddLevelRegulation(visualizedAssessment);
 				}
-				menuManager.InitiateVisualization(assessmentInfo2, scriptContext);
+				menuManager.InitiateVisualization(visualizedAssessment, scriptContext);
 				PushedWindowState = true;
 			}
 			return true;
@@ -1435,16 +1435,16 @@ public abstract class BaseBatteryStageRunner : IBatteryStageRunner
 	/// </summary>
 	private IBatteryStageEntryPoint RunGeneralBatteryStageInitializationHelper(BatteryStageInfo stageInfo, Guid contextId, Scene scene, GeneralTaskBootstrapper bootstrapper = null)
 	{
-		IBatteryStageEntryPoint componentInChildren = scene.GetComponentInChildren<IBatteryStageEntryPoint>(false);
-		componentInChildren.Setup(contextId, scriptContext, delegate(FinishBatteryStageParams finishParams)
+		IBatteryStageEntryPoint entryPoint = scene.GetComponentInChildren<IBatteryStageEntryPoint>(false);
+		entryPoint.Setup(contextId, scriptContext, delegate(FinishBatteryStageParams finishParams)
 		{
 			OnStageFinished(stageInfo, scene.name, contextId, finishParams);
 		});
 		if (bootstrapper != null)
 		{
-			componentInChildren.SetBootstrapper(bootstrapper);
+			entryPoint.SetBootstrapper(bootstrapper);
 		}
-		return componentInChildren;
+		return entryPoint;
 	}
 
 	private void RunAssessment(AssessmentInfo assessment, BatteryStageInfo parentStageInfo, Guid contextId)

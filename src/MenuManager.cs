@@ -516,7 +516,7 @@ public class MenuManager : MonoBehaviour {
         }
 
         // Load the appropriate scene if applicable
-        bool switchingOutOfActiveWindow = currentWindowState == WindowState.MAX;
+        bool isFirstWindow = currentWindowState == WindowState.MAX;
         // Nothing to slide away from on the first window or in ShowInstantly mode.
         bool sliding = currentScene != null && mode != ShowPanelMode.ShowInstantly;
         // The snapshot must be taken before the old scene is deactivated below, so the copy still
@@ -644,7 +644,7 @@ public class MenuManager : MonoBehaviour {
 
         // The first window, and ShowInstantly, snap to the origin. Everything else slides in from
         // the chosen side.
-        if (mode == ShowPanelMode.ShowInstantly || switchingOutOfActiveWindow) newCurrentModePanel.RectTransform.localPosition = Vector2.zero;
+        if (mode == ShowPanelMode.ShowInstantly || isFirstWindow) newCurrentModePanel.RectTransform.localPosition = Vector2.zero;
         else {
             var translator = new ModePanelTranslator(Direction.Forward, panelAxis, flipRight ? Orientation.Positive : Orientation.Negative);
             newCurrentModePanel.LerpHandler.Activate(flipTime, translator, null, null);

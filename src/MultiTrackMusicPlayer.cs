@@ -112,13 +112,13 @@ public class MultiTrackMusicPlayer : MonoBehaviour
 	private void LateUpdate()
 	{
 		var stateOne = _sourceStates[0];
-		var playingOne = stateOne != AudioSourceState.Stopped && stateOne != AudioSourceState.Playing;
+		var fadingOne = stateOne != AudioSourceState.Stopped && stateOne != AudioSourceState.Playing;
 
 		var stateTwo = _sourceStates[1];
-		var playingTwo = stateTwo != AudioSourceState.Stopped && stateTwo != AudioSourceState.Playing;
+		var fadingTwo = stateTwo != AudioSourceState.Stopped && stateTwo != AudioSourceState.Playing;
 
-		if (playingOne) UpdateFading(0);
-		if (playingTwo) UpdateFading(1);
+		if (fadingOne) UpdateFading(0);
+		if (fadingTwo) UpdateFading(1);
 	}
 
 	#endregion
@@ -347,12 +347,12 @@ public class MultiTrackMusicPlayer : MonoBehaviour
 		{
 			case AudioSourceState.FadingIn:
 			{
-				var c = Time.time - _sourceStartTimes[index];
-				var d = c / _transitionLength;
+				var elapsed = Time.time - _sourceStartTimes[index];
+				var progress = elapsed / _transitionLength;
 				
-				if (d < 1)
+				if (progress < 1)
 				{
-					_sources[index].volume = _fadeInCurve.Evaluate(d) * _volumeScale;
+					_sources[index].volume = _fadeInCurve.Evaluate(progress) * _volumeScale;
 				}
 				else
 				{
@@ -365,12 +365,12 @@ public class MultiTrackMusicPlayer : MonoBehaviour
 			
 			case AudioSourceState.FadingOut:
 			{
-				var c = Time.time - _sourceStartTimes[index];
-				var d = c / _transitionLength;
+				var elapsed = Time.time - _sourceStartTimes[index];
+				var progress = elapsed / _transitionLength;
 				
-				if (d < 1)
+				if (progress < 1)
 				{
-					_sources[index].volume = _fadeOutCurve.Evaluate(d) * _sourceStartVolumes[index];
+					_sources[index].volume = _fadeOutCurve.Evaluate(progress) * _sourceStartVolumes[index];
 				}
 				else
 				{

@@ -31,8 +31,8 @@ public static class SceneLoaderUtil
 
         // Looked up by name after loading; with two scenes of that name open, this returns only
         // one of them.
-        Scene samView = SceneManager.GetSceneByName(name);
-        onLoad?.Invoke(samView);
+        Scene loadedScene = SceneManager.GetSceneByName(name);
+        onLoad?.Invoke(loadedScene);
     }
 
     public static void UnloadScene(Scene scene, Action onFinish)

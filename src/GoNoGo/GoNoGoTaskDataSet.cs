@@ -388,7 +388,7 @@ namespace GoNoGo
 
             List<GoNoGoDirection> directions = new List<GoNoGoDirection>();
 
-            for (int remainingCount = 0; remainingCount < count; remainingCount++)
+            for (int directionIndex = 0; directionIndex < count; directionIndex++)
             {
                 // Stops early once every direction has been ruled out, so the list can be shorter
                 // than count.
@@ -400,7 +400,7 @@ namespace GoNoGo
                 if (navTrialDataConfig != null )
                 {
                     // if an entry exists in nav trial data, use that
-                    direction = navTrialDataConfig.Directions[remainingCount];
+                    direction = navTrialDataConfig.Directions[directionIndex];
                 }
                 else
                 {

@@ -182,7 +182,7 @@ namespace GoNoGo
 		}
 
 
-		protected void CreateSimpleRTRemedialTask(int remedialCount)
+		protected void CreateSimpleRTRemedialTask(int remedialTaskNumber)
 		{
 			Tasks.Add(new GoNoGoSimpleRTRemedialTaskBuilder()
 			{
@@ -190,7 +190,7 @@ namespace GoNoGo
 				TaskConfig = ShallowCloneConfig(GoNoGoTaskConfig),
 				ViewElements = ViewElements,
 				BuilderConfig = GoNoGoTaskConfig.BuilderConfig,
-				RemedialTaskNumber = remedialCount
+				RemedialTaskNumber = remedialTaskNumber
 			}.BuildTask());
 		}
 

@@ -180,14 +180,14 @@ namespace PolyRules
             var numRulesApplied = 0;
             foreach (var r in rules)
             {
-                // For example, inverse=false and reverseRules=false gives reverse=true, so the
+                // For example, inverse=false and reverseRules=false gives copyFromTarget=true, so the
                 // property is copied and matches.
-                var reverse = !r.inverse ^ reverseRules;
+                var copyFromTarget = !r.inverse ^ reverseRules;
                 var success = false;
                 switch (r.property)
                 {
                     case PolyRulesMatchProperty.Shape:
-                        if (reverse)
+                        if (copyFromTarget)
                         {
                             shape.Shape = targetShape.Shape;
                             success = true;
@@ -198,7 +198,7 @@ namespace PolyRules
                         }
                         break;
                     case PolyRulesMatchProperty.Color:
-                        if (reverse)
+                        if (copyFromTarget)
                         {
                             shape.InnerColor = targetShape.InnerColor;
                             success = true;
@@ -209,7 +209,7 @@ namespace PolyRules
                         }
                         break;
                     case PolyRulesMatchProperty.Texture:
-                        if (reverse)
+                        if (copyFromTarget)
                         {
                             shape.Texture = targetShape.Texture;
                             success = true;
@@ -220,7 +220,7 @@ namespace PolyRules
                         }
                         break;
                     case PolyRulesMatchProperty.Size:
-                        if (reverse)
+                        if (copyFromTarget)
                         {
                             shape.SizeMultiplier = targetShape.SizeMultiplier;
                             success = true;

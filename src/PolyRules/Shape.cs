@@ -138,9 +138,9 @@ namespace PolyRules
             }
         }
 
-        private void SetChildConstraints(ShapeBuildInstructions builder, int childCount, bool isFoodRules)
+        private void SetChildConstraints(ShapeBuildInstructions builder, int childIndex, bool isFoodRules)
         {
-            RectTransform rt = Children[childCount].ActiveShapeRenderer.rectTransform;
+            RectTransform rt = Children[childIndex].ActiveShapeRenderer.rectTransform;
             rt.localScale = Vector2.one * ChildScale;
             Vector2 selfModifier = PolyRulesSizeExtensions.ToVector2(builder.SizeMultiplier);
             // With n children, each is sized to parent/(n+2), e.g. three children each take a
@@ -161,7 +161,7 @@ namespace PolyRules
             // scale; for n=2 the offsets are about -0.125s and +0.125s before scaling.
             var spreadOut = rt.rect.width + 20;
             rt.localPosition = new Vector3(
-                (-spreadOut / 2 + (3f + 2 * childCount) * spreadOut / (builder.Children.Length * 4)) * rt.localScale.x,
+                (-spreadOut / 2 + (3f + 2 * childIndex) * spreadOut / (builder.Children.Length * 4)) * rt.localScale.x,
                 0f, 0f);
         }
 
