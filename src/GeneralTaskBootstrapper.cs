@@ -56,7 +56,7 @@ public abstract class GeneralTaskBootstrapper
     {
         // Works on a clone so the parameter and script setup does not change the caller's
         // AssessmentInfo.
-        this.assessmentInfo = (AssessmentInfo) assessmentInfo.Clone();
+        this.assessmentInfo = assessmentInfo.Clone();
         this.assessmentInfo.InitializeParameters(scriptContext);
         this.assessmentInfo.InitializeScripts(scriptContext);
         // The algorithm is set up after parameters and scripts and before InitializeAssessment.

@@ -160,7 +160,7 @@ public class OctButtonController : MonoBehaviour
         m_label.color = m_textColor;
         m_label.fontSize = m_fontSize;
 
-        ((HorizontalOrVerticalLayoutGroup)GetComponent<HorizontalLayoutGroup>()).spacing = m_labelSpacing;
+        GetComponent<HorizontalLayoutGroup>().spacing = m_labelSpacing;
 
         // Now assign the frame stuff //
         GetComponent<CoreUIGradient>().EffectGradient = m_backgroundColor;

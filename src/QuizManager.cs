@@ -112,8 +112,7 @@ public class QuizManager : ModePanel
         instructionsMenuButton.text = "Quit";
         if (baseStageInfo != null)
         {
-            var stageInfo = (Stimuli.KBStageInfo)baseStageInfo;
-            questionJson = stageInfo.QuestionsJson.ProcessedData.AsJsonArray;
+            questionJson = baseStageInfo.QuestionsJson.ProcessedData.AsJsonArray;
         }
     }
 
