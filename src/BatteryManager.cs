@@ -467,8 +467,7 @@ public static class BatteryManager
     public static bool HasConfiguration<T>() where T : class, IBatteryStageConfiguration
     {
         // No runner means no battery is running, which gives false instead of throwing.
-        bool result = batteryStageRunner?.HasConfiguration<T>() ?? false;
-        return result;
+        return batteryStageRunner?.HasConfiguration<T>() ?? false;
     }
 
     /// <summary>

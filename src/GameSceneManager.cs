@@ -71,12 +71,10 @@ public static class GameSceneManager
         Action onFinish,
         Action onAbort)
     {
-        var goalStageInfo = stageInfo;
-        
         var contextId = GlobalServiceProvider.GetContextId(stageInfo.GetType());
         if (contextId != default)
         {
-            GlobalServiceProvider.MapSceneToContext(goalStageInfo.GamifiedProperties.GameSceneName, contextId);
+            GlobalServiceProvider.MapSceneToContext(stageInfo.GamifiedProperties.GameSceneName, contextId);
         }
 
         TaskEventManager.Instance.TriggerEvent(TaskEvent.SetupTask, stageInfo, taskConfig);

@@ -75,8 +75,7 @@ public class RandomLinearLRAngle : SimpleDoubleValueStore, ILRSpatializeAngleEnv
         // A shared Random is used for every call, and the target flag is ignored, so target and
         // standard draws come from the same range. Example: Value 10 and Max 30 give an angle in
         // [10, 30).
-        System.Random r = sharedRandom;
-        return Value + (r.NextDouble() * (Max - Value));
+        return Value + (sharedRandom.NextDouble() * (Max - Value));
     }
     private static readonly System.Random sharedRandom = new System.Random();
     [DisplayInputField("Max")]

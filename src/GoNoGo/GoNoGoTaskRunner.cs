@@ -129,8 +129,7 @@ namespace GoNoGo
 
 			if (taskOutput is not null)
 			{
-					var failedPractice = taskOutput.failedPractice;
-					return failedPractice;
+					return taskOutput.failedPractice;
 			}
 			return false;
 			
@@ -160,8 +159,7 @@ namespace GoNoGo
 				return -1;
 			}
 
-			var index = Tasks.IndexOf(task);
-			return index;
+			return Tasks.IndexOf(task);
 		}
 
 		protected ITask TaskAtIndex(int index)
@@ -176,8 +174,7 @@ namespace GoNoGo
 				return null;
 			}
 
-			var task = Tasks[index];
-			return task;
+			return Tasks[index];
 		}
 	}
 }
