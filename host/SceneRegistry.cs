@@ -205,7 +205,7 @@ namespace Host
                 // A list of assets is read from a JSON array, one element an asset.
                 string file = typeof(ScriptableObject).IsAssignableFrom(element) ? DataFile(sceneName, name, ".json") : null;
                 var items = file == null ? new List<object>() : Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(file))
-                    .Select(item => (object)item.ToObject(element, Newtonsoft.Json.JsonSerializer.Create(AssetSettings))).ToList();
+                    .Select(item => item.ToObject(element, Newtonsoft.Json.JsonSerializer.Create(AssetSettings))).ToList();
                 if (context.Counts.TryGetValue(path, out int count))
                 {
                     items = Enumerable.Range(0, count).Select(i => Create(element, name + i, parent, context, path + i)).ToList();

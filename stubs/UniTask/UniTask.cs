@@ -72,7 +72,7 @@ namespace Cysharp.Threading.Tasks
                 {
                     try
                     {
-                        ((Action)continuation)();
+                        continuation();
                     }
                     catch (Exception e)
                     {
