@@ -11,7 +11,7 @@ public class NewDmccAxCptTaskTests
 
     static TaskScene Start(System.Action<NewDmccAxCptTaskStageInfo> set)
     {
-        var scene = new TaskScene(TaskScene.StageInfo<NewDmccAxCptTaskStageInfo>(s =>
+        return new TaskScene(TaskScene.StageInfo<NewDmccAxCptTaskStageInfo>(s =>
         {
             s.EnableTutorial = s.EnablePractice = s.EnableTutorial2 = s.EnablePractice2 = false;
             s.DelayDuration = 1;
@@ -19,7 +19,6 @@ public class NewDmccAxCptTaskTests
             s.Response1Timeout = s.Response2Timeout = 2;
             set(s);
         }));
-        return scene;
     }
 
     static void WaitFor(string letter) =>

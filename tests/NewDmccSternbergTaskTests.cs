@@ -11,12 +11,11 @@ public class NewDmccSternbergTaskTests
 
     static TaskScene Start(System.Action<NewDmccSternbergTaskStageInfo> set)
     {
-        var scene = new TaskScene(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
+        return new TaskScene(TaskScene.StageInfo<NewDmccSternbergTaskStageInfo>(s =>
         {
             s.ResponseTimeoutTime = 3;
             set(s);
         }));
-        return scene;
     }
 
     static void WaitForProbe(string probe) =>

@@ -11,7 +11,7 @@ public class NewVelveTorTaskTests
 
     static TaskScene Start()
     {
-        var scene = new TaskScene(TaskScene.StageInfo<NewVelveTorTaskStageInfo>(s =>
+        return new TaskScene(TaskScene.StageInfo<NewVelveTorTaskStageInfo>(s =>
         {
             s.EnableTutorial = false;
             s.PracticeTrials = "0, 1";
@@ -20,7 +20,6 @@ public class NewVelveTorTaskTests
             s.UsingKeyboardInputs = true;
             s.KeyboardInputs = "LeftArrow, RightArrow";
         }));
-        return scene;
     }
 
     static void Continue()

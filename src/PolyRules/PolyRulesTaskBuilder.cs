@@ -21,7 +21,7 @@ namespace PolyRules
         public ITask BuildTask()
         {
             PolyRulesTaskBuilderConfig builderConfig = TaskConfig.BuilderConfig;
-            GeneralTask task = new GeneralTaskBuilder()
+            return new GeneralTaskBuilder()
                 .SetTask(new PolyRulesTask { Intro = UseTaskIntro() })
                 .SetTaskConfig(TaskConfig)
                 .SetTaskView(new PolyRulesTaskView(), _viewElements.TaskViewElements)
@@ -35,7 +35,6 @@ namespace PolyRules
                 .SetItemConfigurator(new PolyRulesTaskItemConfigurator())
                 .SetItemConfiguratorConfig(new PolyRulesTaskItemConfiguratorConfig { TimingConfig = TaskConfig.TimingConfig, Dataset = _dataset })
                 .Build(builderConfig);
-            return task;
         }
 
         protected virtual ITaskActivity UseTaskIntro()
