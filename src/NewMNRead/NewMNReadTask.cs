@@ -135,7 +135,7 @@ namespace NewMNRead
                 { "Phase", Tutorial ? "Tutorial" : "Assessment" },
                 { "Sentences", results.Count },
                 { "TotalErrors", results.Sum(r => r.errors) },
-                { "ReadingAcuity", results.Count > 0 ? results.Min(r => r.logMAR) + results.GroupBy(r => r.logMAR).Sum(size => size.Min(r => 0.1 * r.errors / Math.Max(1, r.words))) : JsonValue.Null },
+                { "ReadingAcuity", results.Count > 0 ? results.Min(r => r.logMAR) + results.GroupBy(r => r.logMAR).Sum(size => size.Min(r => ChartStep * r.errors / Math.Max(1, r.words))) : JsonValue.Null },
                 { "CriticalPrintSize", plateau.Count > 0 ? plateau.Min(r => r.logMAR) : JsonValue.Null },
                 { "MaxReadingSpeed", plateau.Count > 0 ? plateau.Average(r => r.wordsPerMinute) : JsonValue.Null },
                 { "StartTime", startTime },
