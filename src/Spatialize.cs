@@ -75,9 +75,8 @@ public class RandomLinearLRAngle : SimpleDoubleValueStore, ILRSpatializeAngleEnv
         // A shared Random is used for every call, and the target flag is ignored, so target and
         // standard draws come from the same range. Example: Value 10 and Max 30 give an angle in
         // [10, 30).
-        return Value + (sharedRandom.NextDouble() * (Max - Value));
+        return Value + (BGC.Mathematics.CustomRandom.NextDouble() * (Max - Value));
     }
-    private static readonly System.Random sharedRandom = new System.Random();
     [DisplayInputField("Max")]
     public double Max { get; set; }
 }
