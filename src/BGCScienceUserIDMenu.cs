@@ -1063,9 +1063,8 @@ public class BGCScienceUserIDMenu : SubFrame
             loadStatus = ProtocolManager.TryUpdateProtocol(BGCScience.ProtocolSet, BGCScience.ProtocolKey, SequenceIndex, ElementNumber);
         }
 
-        // Every status here returns true, including Uninitialized, InvalidProtocol and unknown
-        // ones; those only show a dialog, so callers never reach their own failure branch from
-        // this method.
+        // Uninitialized, InvalidProtocol and unknown statuses show a dialog and return false, so
+        // callers take their own failure branch.
         switch (loadStatus)
         {
             case ProtocolStatus.ReadyToExecute:
@@ -1088,7 +1087,7 @@ public class BGCScienceUserIDMenu : SubFrame
                         "Failed to load or locate protocol set \"{0}\".\n\nChange to valid value, like \"DefaultSet\", before proceeding.";
 
                 ModalDialog.ShowSimpleModal(ModalDialog.Mode.WarningStop, headerMessage, string.Format(bodyMessage, BGCScience.ProtocolSet));
-                return true;
+                return false;
             }
             case ProtocolStatus.InvalidProtocol:
             {
@@ -1104,7 +1103,7 @@ public class BGCScienceUserIDMenu : SubFrame
                         "Invalid protocolKey \"{0}\".\n\nChange to a valid value before proceeding.";
 
                 ModalDialog.ShowSimpleModal(ModalDialog.Mode.WarningStop, headerMessage, string.Format(bodyMessage, BGCScience.ProtocolKey));
-                return true;
+                return false;
             }
             case ProtocolStatus.SessionElementLimitExceeded:
             {
@@ -1131,7 +1130,7 @@ public class BGCScienceUserIDMenu : SubFrame
                 
                 ModalDialog.ShowSimpleModal(ModalDialog.Mode.WarningStop, headerMessage, string.Format(formatMessage, loadStatus));
 
-                return true;
+                return false;
             }
         }
     }

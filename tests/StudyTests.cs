@@ -320,6 +320,17 @@ public sealed class StudyTests : IDisposable
     }
 
     [Fact]
+    public void S5_ParticipantLogin_AProtocolKeyThatTheProtocolFileLacksIsRefusedAndNothingRuns()
+    {
+        StartProgram(OldStudy.Select(f => (f.Item1, f.Item1 == Path.Combine("Users", "OLD1.json") ? f.Item2.Replace("\"Main\"", "\"Nope\"") : f.Item2)).ToArray());
+        Click("userButtonPanel/OLD1/selectButton");
+        Click("startButton");
+        Assert.True(Shows("modalDialog/Body \"Unable to load protocol for user OLD1\""));
+        EngineLoop.RunFor(1);
+        Assert.False(BatteryManager.IsRunningBattery);
+    }
+
+    [Fact]
     public void S5_ParticipantLogin_TheStudyExampleRefusesAnUnknownCodeThenCreatesDownloadsAndRunsTheSessionAfterThePassword()
     {
         data = Path.Combine(Path.GetTempPath(), "study-example-" + Guid.NewGuid().ToString("N"));
