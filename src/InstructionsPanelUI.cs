@@ -144,18 +144,15 @@ public class InstructionsPanelUI : ModePanel
                 this.continueButton.GetComponentInChildren<Text>().text = "Quit";
             }
         }
-        // The button stays hidden unless a quit button was requested and the protocol is parallel.
+        // The button stays hidden unless a quit button was requested.
         this.continueButton.gameObject.SetActive(false);
         this.skipTaskButton.gameObject.SetActive(false);
         this.showQuitButton = showQuitButton;
         this.statusPanel.gameObject.SetActive(false);
         if (showQuitButton)
         {
-            if (ProtocolManager.IsParallelProtocol)
-            {
-                this.continueButton.gameObject.SetActive(true);
-                this.continueButton.interactable = true;
-            }
+            this.continueButton.gameObject.SetActive(true);
+            this.continueButton.interactable = true;
         }
         //No automated UI functionality in lock mode since there is nothing to advance to.
         this.pressButtonTime = 0;

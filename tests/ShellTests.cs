@@ -199,8 +199,10 @@ public class ShellTests
 
         UnityEngine.Object.FindObjectOfType<MenuManager>().InitiateLockdown("Session Completed", true);
         Assert.True(Shows("InstructionsPanelUI/titleText \"Session Completed\""));
-        Assert.DoesNotContain("continueButton", Screen);   // quitting is offered only to parallel protocols
+        Assert.Contains("InstructionsPanelUI/continueButton/Text \"Quit\"", Screen);
         Assert.DoesNotContain("skipTaskButton", Screen);
+        Click("continueButton");
+        Assert.True(EngineLoop.RunUntil(() => EngineLoop.QuitRequested, 5));
     }
 
     [Fact]
